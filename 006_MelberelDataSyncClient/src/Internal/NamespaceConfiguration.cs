@@ -1,0 +1,9 @@
+namespace Melberel.DataSync.Client.Internal
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    internal class NamespaceConfiguration
+    {
+    }
+}

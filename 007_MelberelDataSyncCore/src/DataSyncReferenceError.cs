@@ -1,0 +1,6 @@
+namespace Melberel.DataSync.Core
+{
+    public class DataSyncReferenceError : DataSyncError
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Melberel.DataSync.Core
+{
+    [AttributeUsage(AttributeTargets.Property, Inherited = true)]
+    public class DateTimeLocalAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Melberel.DataSync.Core
+{
+    public interface IFilterReplacement
+    {
+        string GenerateFilter(IEnumerable<object> dependencies);
+    }
+}

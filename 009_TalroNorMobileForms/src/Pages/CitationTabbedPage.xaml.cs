@@ -1,0 +1,20 @@
+using System.Diagnostics.CodeAnalysis;
+using TalroNor.Mobile.Forms.CustomPages;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TalroNor.Mobile.Forms.Pages
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    [ExcludeFromCodeCoverage]
+    [XamlFilePath("Pages\\TalroNor\\Citation\\CitationTabbedPage.xaml")]
+    public partial class CitationTabbedPage : BindableTabbedPage
+    {
+        public CitationTabbedPage()
+        {
+            // Applies the XAML bindings, which resolve against whatever BindingContext the page
+            // receives.
+            InitializeComponent();
+        }
+    }
+}

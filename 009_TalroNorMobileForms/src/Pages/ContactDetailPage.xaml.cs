@@ -1,0 +1,19 @@
+using System.Diagnostics.CodeAnalysis;
+using TalroNor.Mobile.Forms.Common.Base;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TalroNor.Mobile.Forms.Pages
+{
+
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    [ExcludeFromCodeCoverage]
+    public partial class ContactDetailPage : BasePage
+    {
+        public ContactDetailPage()
+        {
+            // Builds the declared layout; named elements stay null until this runs.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using TalroNor.Mobile.Forms.Shared;
+using System.Diagnostics.CodeAnalysis;
+using TalroNor.Mobile.Forms.ViewModels;
+using TalroNor.Mobile.Forms.ViewModels.TalroNor;
+using TELRETIA.Mobile.Core.Manager;
+using TELRETIA.Portable.Common;
+
+namespace TalroNor.Mobile.Forms.Pages
+{
+    [XamlCompilation(XamlCompilationOptions.Compile), ExcludeFromCodeCoverage]
+    public partial class VehicleHistoryListPage : BasePage
+    {
+        public VehicleHistoryListPage()
+        {
+            // Builds the XAML tree; card templates bind back to this page, named Self, for GroupId
+            // and FieldDefPageId.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Prirotix.Mobile.Core.MVVM.Interfaces;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace TalroNor.Mobile.Forms.Pages.iTrak.WatchedList
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    public partial class WatchedListPage : BasePage
+    {
+        public WatchedListPage()
+        {
+            // Builds the XAML layout; refresh, selection and notices all work through bindings.
+            InitializeComponent();
+        }
+    }
+}

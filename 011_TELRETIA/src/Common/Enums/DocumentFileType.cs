@@ -1,0 +1,12 @@
+namespace TELRETIA.Common.Enums
+{
+    public enum DocumentFileType
+    {
+        /// <summary>
+        /// These codes differ from DocManType, so the two enums cannot be cast into each other.
+        /// </summary>
+        DocManEnterprise = 149,
+
+        DocManBlert = 150
+    }
+}

@@ -1,0 +1,11 @@
+using SQLite;
+
+namespace TELRETIA.Dto
+{
+    /// <summary>
+    /// Has no members, so it serialises as an empty object.
+    /// </summary>
+    public class ReportSearch
+    {
+    }
+}

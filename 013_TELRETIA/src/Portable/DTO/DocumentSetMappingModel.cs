@@ -1,0 +1,27 @@
+using TELRETIA.Common.Enums;
+using TELRETIA.Portable.Application.Interface.Model;
+using TELRETIA.Portable.Core.Interface.Model;
+
+namespace TELRETIA.Portable.DTO
+{
+    /// <summary>
+    /// Document set mapping
+    /// </summary>
+    public class DocumentSetMappingModel : IDocumentSetMapping
+    {
+        /// <summary>
+        /// Gets or sets the entity type
+        /// </summary>
+        public IDocumentSetMappingEntity Entity { get; set; }
+
+        /// <summary>
+        /// Gets or sets the document set entity type
+        /// </summary>
+        public DocumentSetMappingType EntityType { get; set; }
+
+        /// <summary>
+        /// Gets or sets the document set mapped group
+        /// </summary>
+        public IGroup Group { get; set; }
+    }
+}
