@@ -1,6 +1,22 @@
 namespace TELRETIA.Common.Core
 {
+    using System;
     using TELRETIA.Common.Core.Services;
+
+    public abstract class DisposableCoreBase : Factory.IWeakFactoryHost
+    {
+        public Factory.IWeakFactory WeakFactory => Factory.WeakFactory.Shared;
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        protected virtual void Dispose(bool disposing)
+        {
+        }
+    }
 
     // ReSharper disable once InconsistentNaming
     public abstract class DisposableCoreBase<TService> : DisposableCoreBase where TService : ServiceBase
