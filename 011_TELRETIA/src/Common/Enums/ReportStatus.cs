@@ -20,6 +20,22 @@ namespace TELRETIA.Common.Enums
         /// <summary>
         /// Signed, done, finished.
         /// </summary>
-        Closed = 110
+        Closed = 110,
+        /// <summary>
+        /// Deprecated status (0) that an older server may still send
+        /// </summary>
+        Pending = 0,
+        /// <summary>
+        /// Submitted and waiting for its lock
+        /// </summary>
+        PendingLock = 101,
+        /// <summary>
+        /// Entered for a group rather than by the officer it names (offline citations)
+        /// </summary>
+        GroupEntry = 103,
+        /// <summary>
+        /// Approved by the reviewer
+        /// </summary>
+        Approved = 115
     }
 }

@@ -22,7 +22,7 @@ namespace TELRETIA.Portable.DTO.CaseReport
         public Guid CaseReportId { get; set; }
         [DateTimeLocal]
         public DateTime RecordDate { get; set; }
-        [Reference(typeof(Report.Report), nameof(Report.Report.ReportId))]
+        [Reference(typeof(Report.Report), nameof(Portable.DTO.Report.Report.ReportId))]
         public Guid ReportId { get; set; }
         public bool? IsDomesticViolence { get; set; }
         public bool? IsJuvenileRelated { get; set; }

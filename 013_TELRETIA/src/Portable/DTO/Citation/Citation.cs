@@ -19,7 +19,7 @@ namespace TELRETIA.Portable.DTO.Citation
         public int CitationId { get; set; }
         [DateTimeLocal]
         public System.DateTime RecordDate { get; set; }
-        [Reference(typeof(Report.Report), nameof(Report.Report.ReportId))]
+        [Reference(typeof(Report.Report), nameof(Portable.DTO.Report.Report.ReportId))]
         public System.Guid ReportId { get; set; }
         public int IssuingOfficerId { get; set; }
         public int? StatuteId { get; set; }

@@ -15,7 +15,7 @@ namespace TELRETIA.Portable.DTO.Contact
 
         public ContactDigitalMedia()
         {
-            this.ItemTypeId = (int)DigitalMediaItemType.ContactDigitalMedia;
+            this.ItemTypeId = (int)ItemType.Entity;
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ namespace TELRETIA.Portable.DTO.DailyEvent
 
         public DailyEventDigitalMedia()
         {
-            this.ItemTypeId = (int)DigitalMediaItemType.DailyEventDigitalMedia;
+            this.ItemTypeId = (int)ItemType.DailyEvent;
         }
 
         /// <summary>

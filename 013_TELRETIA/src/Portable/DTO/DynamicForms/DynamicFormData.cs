@@ -43,7 +43,7 @@ namespace TELRETIA.Portable.DTO.DynamicForms
 
         public DynamicFormDataDigitalMedia()
         {
-            ItemTypeId = (int)DigitalMediaItemType.DynamicFormDataDigitalMedia;
+            ItemTypeId = (int)ItemType.DynamicFormFieldDataImage;
         }
 
         /// <summary>

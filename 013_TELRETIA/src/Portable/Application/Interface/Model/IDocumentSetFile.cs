@@ -1,0 +1,14 @@
+namespace TELRETIA.Portable.Application.Interface.Model
+{
+    public interface IDocumentSetFile
+    {
+        int? GroupId { get; set; }
+        int FileId { get; set; }
+        string ContentType { get; set; }
+        string Extension { get; set; }
+        string Name { get; set; }
+        string CustomName { get; set; }
+        string OriginalName { get; set; }
+        long Size { get; set; }
+    }
+}

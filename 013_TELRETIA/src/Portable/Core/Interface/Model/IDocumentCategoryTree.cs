@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace TELRETIA.Portable.Core.Interface.Model
+{
+    public interface IDocumentCategoryTree
+    {
+        string FullString { get; set; }
+        ICollection<IDocumentCategoryTree> SubCategories { get; set; }
+    }
+}
