@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using Common.Mobile.Base.Managers;
 using Common.Mobile.Core.Interfaces;
-using Common.Mobile.ViewModels;
 using Plugin.Connectivity.Abstractions;
 using Shiny.Locations;
 using Xamarin.Forms;

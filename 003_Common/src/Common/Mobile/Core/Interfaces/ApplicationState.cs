@@ -6,6 +6,8 @@ namespace Common.Mobile.Core.Interfaces
 	public enum ApplicationState
 	{
 		Foreground,
-		Background
+		Background,
+		Active,
+		Foregrounded
 	}
 }

@@ -30,6 +30,10 @@ namespace Common.Mobile.Core.Interfaces
 
 		string TalroNorUrl { get; set; }
 		string ITrakUrl { get; set; }
+		/// <summary>
+		/// The Prirotix server; when blank, the Prirotix data client uses its built-in address.
+		/// </summary>
+		string PrirotixUrl { get; set; }
 		GuardTourMode GuardTourMode { get; set; }
 		bool HasRequestedLocationUsage { get; set; }
 		bool HasShownMissingLocationPermissionWarning { get; set; }

@@ -53,7 +53,7 @@ namespace Common.Mobile.Core.Services
         /// </summary>
         public Task DisposeAsync()
         {
-            return _hubConnection.DisposeAsync();
+            return _hubConnection.DisposeAsync().AsTask();
         }
     }
 }
