@@ -1,4 +1,3 @@
-using Common.Mobile.Core.Dto;
 using Newtonsoft.Json;
 using System.Diagnostics.CodeAnalysis;
 

@@ -1,4 +1,3 @@
-using Common.Mobile.Core.Database;
 using SQLite;
 using System;
 using System.Diagnostics.CodeAnalysis;

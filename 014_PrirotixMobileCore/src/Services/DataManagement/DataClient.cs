@@ -24,11 +24,13 @@ namespace Prirotix.Mobile.Core.Services.DataManagement
         public const string API_VERSION = "/api/v2/";
         
         private readonly IHttpService _sharedHttpRestClient;
+        private readonly IApplicationSettings _applicationSettings;
         public OfflineDatabase OfflineDB { get; private set; }
  
-        public DataClient(IHttpService httpClient, ISQLite sqlite)
+        public DataClient(IHttpService httpClient, ISQLite sqlite, IApplicationSettings applicationSettings)
         {
             _sharedHttpRestClient = httpClient ?? throw new ArgumentNullException(nameof(httpClient));
+            _applicationSettings = applicationSettings ?? throw new ArgumentNullException(nameof(applicationSettings));
             // Every request passes through IncludeCommonHeader, which adds the signing headers.
             _sharedHttpRestClient.RequestFilter = IncludeCommonHeader;
             InitializeOfflineDatabase(sqlite);
@@ -81,8 +83,10 @@ namespace Prirotix.Mobile.Core.Services.DataManagement
 
         private string GetFullApiUrl(string endPoint)
         {
-            // Always builds on BASE_URL; DEV_BASE_URL is not used here.
-            return $"{BASE_URL}{API_VERSION}{endPoint}";
+            // Builds on the PrirotixUrl setting, else on BASE_URL; DEV_BASE_URL is not used here.
+            _applicationSettings.Load();
+            var baseUrl = string.IsNullOrWhiteSpace(_applicationSettings.PrirotixUrl) ? BASE_URL : _applicationSettings.PrirotixUrl;
+            return $"{baseUrl}{API_VERSION}{endPoint}";
         }
 
         private void IncludeCommonHeader(HttpRequestMessage request)
