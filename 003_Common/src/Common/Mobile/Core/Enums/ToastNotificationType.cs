@@ -8,6 +8,7 @@ namespace Common.Mobile.Core.Enums
 		Info,
 		Success,
 		Warning,
-		Error
+		Error,
+		Message
 	}
 }
