@@ -1,7 +1,7 @@
 // Stand-in for TinyIoC's container, which is neither in the tree (003 holds only its helper types)
 // nor served: only what 003's DI calls, written from those calls. Compiled into Common.Mobile.Core
 // beside 003's TinyIoC folder. Unregistered concrete classes are built on each resolve; a
-// constructor's parameters are resolved from the container, Lazy<T> and Func<T> as deferred resolves.
+// constructor's parameters are resolved from the container, a Lazy<T> as a deferred resolve.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -119,20 +119,11 @@ namespace TinyIoC
                 return registration.GetObject(this);
             }
 
-            if (resolveType.IsGenericType)
+            if (resolveType.IsGenericType && resolveType.GetGenericTypeDefinition() == typeof(Lazy<>))
             {
-                var definition = resolveType.GetGenericTypeDefinition();
-                var argument = resolveType.GetGenericArguments()[0];
-
-                if (definition == typeof(Lazy<>))
-                {
-                    return CreateDeferred(nameof(CreateLazy), argument);
-                }
-
-                if (definition == typeof(Func<>))
-                {
-                    return CreateDeferred(nameof(CreateFunc), argument);
-                }
+                return GetType().GetMethod(nameof(CreateLazy), BindingFlags.NonPublic | BindingFlags.Instance)
+                                .MakeGenericMethod(resolveType.GetGenericArguments())
+                                .Invoke(this, null);
             }
 
             return Construct(resolveType);
@@ -158,16 +149,7 @@ namespace TinyIoC
             return options;
         }
 
-        object CreateDeferred(string factoryName, Type argument)
-        {
-            return GetType().GetMethod(factoryName, BindingFlags.NonPublic | BindingFlags.Instance)
-                            .MakeGenericMethod(argument)
-                            .Invoke(this, null);
-        }
-
         Lazy<T> CreateLazy<T>() => new Lazy<T>(() => (T)Resolve(typeof(T)));
-
-        Func<T> CreateFunc<T>() => () => (T)Resolve(typeof(T));
 
         /// <summary>
         /// Uses the constructor marked with TinyIoCConstructorAttribute, else the public one with
