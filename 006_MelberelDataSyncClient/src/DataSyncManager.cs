@@ -20,6 +20,7 @@ namespace Melberel.DataSync.Client
 	public class DataSyncManager : IDataSyncManager
 	{
 		private readonly List<Type> _lazyLoading = new List<Type>();
+		private readonly List<Type> _generateIdIfUnset = new List<Type>();
 		private readonly Dictionary<Guid, BinaryLazyDownload> _pendingDownloads = new Dictionary<Guid, BinaryLazyDownload>();
 		private readonly Dictionary<Type, Dictionary<PropertyInfo, ReferenceAttribute>> _referencesMap = new Dictionary<Type, Dictionary<PropertyInfo, ReferenceAttribute>>();
 		private readonly Dictionary<string, Dictionary<string, Type>> _dependencyMap = new Dictionary<string, Dictionary<string, Type>>();
@@ -119,6 +120,14 @@ namespace Melberel.DataSync.Client
 			ConfigureSyncFor<TBinaryTable>(deleteExistingData);
 			if (enableLazyLoading)
 				_lazyLoading.Add(typeof(TBinaryTable));
+		}
+
+		public void ConfigureSyncFor<TBinaryTable>(bool generateIdIfUnset, bool deleteExistingData, bool enableLazyLoading = false)
+			where TBinaryTable : IBinarySynchronizable
+		{
+			ConfigureSyncFor<TBinaryTable>(enableLazyLoading, deleteExistingData);
+			if (generateIdIfUnset)
+				_generateIdIfUnset.Add(typeof(TBinaryTable));
 		}
 
 		/// <summary>
@@ -329,6 +338,7 @@ namespace Melberel.DataSync.Client
 		/// <summary>
 		/// Guid keys get a new sequential Guid. Integer keys get MAX(id)+1, or 1 when the table is
 		/// empty; two inserts running at the same time can get the same id.
+		/// Tables configured with generateIdIfUnset keep a key already set.
 		/// </summary>
 		public async Task InsertAsync(Type table, ISynchronizable row)
 		{
@@ -336,7 +346,11 @@ namespace Melberel.DataSync.Client
 			await Task.Run(() =>
 			{
 				var tableName = StorageClient.GetTableName(table);
-				if (this._idColumnsMap[table].PropertyType == typeof(Guid))
+				if (_generateIdIfUnset.Contains(table) && IsIdSet(table, row))
+				{
+					// The key already set is kept.
+				}
+				else if (this._idColumnsMap[table].PropertyType == typeof(Guid))
 				{
 					var id = SequentialGuid.NewGuid();
 					this._idColumnsMap[table].SetValue(row, id);
@@ -366,6 +380,12 @@ namespace Melberel.DataSync.Client
 				});
 			});
 			RaiseOnSyncChanged();
+		}
+
+		private bool IsIdSet(Type table, ISynchronizable row)
+		{
+			var id = this._idColumnsMap[table].GetValue(row);
+			return id is Guid guid ? guid != Guid.Empty : (int) id > 0;
 		}
 
 		public async Task UpdateAsync<TTable>(TTable row)
@@ -1407,8 +1427,8 @@ namespace Melberel.DataSync.Client
 				if (existingDependencyMap != null)
 					dependencyMap.Id = existingDependencyMap.Id;
 
-				// Uses Equals, which for DataSyncDependencyMap may be reference equality, in which
-				// case any existing map is rewritten and counted as a change.
+				// Uses Equals, which DataSyncDependencyMap overrides to compare values, so an
+				// unchanged map is neither rewritten nor counted as a change.
 				if (existingDependencyMap != null && Equals(existingDependencyMap, dependencyMap) == false)
 				{
 					this.StorageClient.Update(dependencyMap);

@@ -32,6 +32,11 @@ namespace Melberel.DataSync.Client
         /// </summary>
         void ConfigureSyncFor<TBinaryTable>(bool enableLazyLoading, bool deleteExistingData = true) where TBinaryTable : IBinarySynchronizable;
 
+        /// <summary>
+        /// A binary table whose inserts keep a key already set and generate one only when unset.
+        /// </summary>
+        void ConfigureSyncFor<TBinaryTable>(bool generateIdIfUnset, bool deleteExistingData, bool enableLazyLoading = false) where TBinaryTable : IBinarySynchronizable;
+
         void OverwriteServerChanges(Type table, ISynchronizable row);
 
         bool HasPendingSyncChanges();

@@ -2,8 +2,8 @@ namespace Melberel.DataSync.Core
 {
     public enum Features
     {
-        BatchOperations = 1,
-        Compression = 2,
+        SupportsBatchRequests = 1,
+        SupportsCompression = 2,
         BatchPull = 3
     }
 }

@@ -36,7 +36,7 @@ namespace Melberel.DataSync.Client.Internal
                 TransactionLogId = Id,
                 Key = Key,
                 RecordDate = RecordDate,
-                Operation = Operation,
+                Operation = (DataSyncOperation)Operation,
                 DataType = row.GetType(),
                 Data = JsonConvert.SerializeObject(row),
                 Dependents = (dependents ?? new List<int>()).Distinct().ToList()
