@@ -1,0 +1,9 @@
+using System;
+
+namespace iTrak.Mobile.DTO
+{
+    public class Department
+    {
+        public Guid Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace iTrak.Mobile.DTO
+{
+    public enum DesignRecordType
+    {
+        Part
+    }
+}
