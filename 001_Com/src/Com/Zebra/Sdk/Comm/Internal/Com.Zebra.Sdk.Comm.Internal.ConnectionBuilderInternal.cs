@@ -17,14 +17,14 @@ namespace Com.Zebra.Sdk.Comm.Internal {
 				if (implementingClasses_jfieldId == IntPtr.Zero)
 					implementingClasses_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "implementingClasses", "Ljava/util/Set;");
 				IntPtr __ret = JNIEnv.GetStaticObjectField (class_ref, implementingClasses_jfieldId);
-				return Android.Runtime.JavaSet.FromJniHandle (__ret, JniHandleOwnership.TransferLocalRef);
+				return global::Android.Runtime.JavaSet.FromJniHandle (__ret, JniHandleOwnership.TransferLocalRef);
 			}
 			set  {
 				if (implementingClasses_jfieldId == IntPtr.Zero)
 					implementingClasses_jfieldId = JNIEnv.GetStaticFieldID (class_ref, "implementingClasses", "Ljava/util/Set;");
 				// The field keeps its own reference to the new Java set, so the local reference
 				// can be deleted right after the set.
-				IntPtr native_value = Android.Runtime.JavaSet.ToLocalJniHandle (value);JNIEnv.SetStaticField (class_ref, implementingClasses_jfieldId, native_value);
+				IntPtr native_value = global::Android.Runtime.JavaSet.ToLocalJniHandle (value);JNIEnv.SetStaticField (class_ref, implementingClasses_jfieldId, native_value);
 				JNIEnv.DeleteLocalRef (native_value);
 						}
 		}

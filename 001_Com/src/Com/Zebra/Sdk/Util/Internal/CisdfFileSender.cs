@@ -31,7 +31,7 @@ namespace Com.Zebra.Sdk.Util.Internal {
 
 		static IntPtr id_ctor_Lcom_zebra_sdk_comm_Connection_Ljava_util_List_;
 		[global::Android.Runtime.RegisterAttribute (".ctor", "(Lcom/zebra/sdk/comm/Connection;Ljava/util/List;)V", "")]
-		public unsafe CisdfFileSender (Zebra.Communications.IConnection p0, global::System.Collections.Generic.IList<PrinterFileDescriptor> p1)
+		public unsafe CisdfFileSender (global::Zebra.Communications.IConnection p0, global::System.Collections.Generic.IList<PrinterFileDescriptor> p1)
 			: base (IntPtr.Zero, JniHandleOwnership.DoNotTransfer)
 		{
 			// A non-zero handle means the Java object was already created, for example when Java
@@ -71,7 +71,7 @@ namespace Com.Zebra.Sdk.Util.Internal {
 		static IntPtr id_send_Lcom_zebra_sdk_comm_Connection_Lcom_zebra_sdk_util_internal_PrinterFileDescriptor_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.zebra.sdk.util.internal']/class[@name='CisdfFileSender']/method[@name='send' and count(parameter)=2 and parameter[1][@type='com.zebra.sdk.comm.Connection'] and parameter[2][@type='com.zebra.sdk.util.internal.PrinterFileDescriptor']]"
 		[Register ("send", "(Lcom/zebra/sdk/comm/Connection;Lcom/zebra/sdk/util/internal/PrinterFileDescriptor;)V", "")]
-		public static unsafe void Send (Zebra.Communications.IConnection p0, PrinterFileDescriptor p1)
+		public static unsafe void Send (global::Zebra.Communications.IConnection p0, PrinterFileDescriptor p1)
 		{
 			// Method IDs are looked up once and cached; a race between threads only repeats the
 			// lookup and stores the same value.
@@ -85,7 +85,7 @@ namespace Com.Zebra.Sdk.Util.Internal {
 		static IntPtr id_send_Lcom_zebra_sdk_comm_Connection_Ljava_util_List_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.zebra.sdk.util.internal']/class[@name='CisdfFileSender']/method[@name='send' and count(parameter)=2 and parameter[1][@type='com.zebra.sdk.comm.Connection'] and parameter[2][@type='java.util.List']]"
 		[Register ("send", "(Lcom/zebra/sdk/comm/Connection;Ljava/util/List;)V", "")]
-		public static unsafe void Send (Zebra.Communications.IConnection p0, global::System.Collections.Generic.IList<PrinterFileDescriptor> p1)
+		public static unsafe void Send (global::Zebra.Communications.IConnection p0, global::System.Collections.Generic.IList<PrinterFileDescriptor> p1)
 		{
 			if (id_send_Lcom_zebra_sdk_comm_Connection_Ljava_util_List_ == IntPtr.Zero)
 				id_send_Lcom_zebra_sdk_comm_Connection_Ljava_util_List_ = JNIEnv.GetStaticMethodID (class_ref, "send", "(Lcom/zebra/sdk/comm/Connection;Ljava/util/List;)V");

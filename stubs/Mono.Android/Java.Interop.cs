@@ -1,0 +1,112 @@
+// Stand-in for the Java.Interop surface that Mono.Android's newer generated bindings (002) use: peer
+// members, method invocation by id and argument values, and the type registrations. Headless, as
+// Android.Runtime's JNIEnv: a class reference is a handle from the counter, a call returns a null
+// reference, and creating an instance gives it a new handle.
+using System;
+using Android.Runtime;
+
+namespace Java.Interop
+{
+    public interface IJavaPeerable
+    {
+        JniObjectReference PeerReference { get; }
+    }
+
+    public struct JniObjectReference
+    {
+        public JniObjectReference(IntPtr handle)
+        {
+            Handle = handle;
+        }
+
+        public IntPtr Handle { get; }
+    }
+
+    public struct JniArgumentValue
+    {
+        private readonly IntPtr _value;
+
+        public JniArgumentValue(IntPtr value)
+        {
+            _value = value;
+        }
+    }
+
+    public sealed class JniType
+    {
+        internal JniType(string name)
+        {
+            Name = name;
+            PeerReference = new JniObjectReference(JNIEnv.FindClass(name));
+        }
+
+        public string Name { get; }
+
+        public JniObjectReference PeerReference { get; }
+    }
+
+    public class JniPeerMembers
+    {
+        private JniType _jniPeerType;
+
+        public JniPeerMembers(string jniPeerTypeName, Type managedPeerType)
+        {
+            JniPeerTypeName = jniPeerTypeName;
+            ManagedPeerType = managedPeerType;
+            InstanceMethods = new JniInstanceMethods();
+        }
+
+        public string JniPeerTypeName { get; }
+
+        public Type ManagedPeerType { get; }
+
+        public JniType JniPeerType => _jniPeerType ?? (_jniPeerType = new JniType(JniPeerTypeName));
+
+        public JniInstanceMethods InstanceMethods { get; }
+    }
+
+    public sealed unsafe class JniInstanceMethods
+    {
+        internal JniInstanceMethods()
+        {
+        }
+
+        public JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters)
+        {
+            return new JniObjectReference(JNIEnv.StartCreateInstance(declaringType, constructorSignature));
+        }
+
+        public void FinishCreateInstance(string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters)
+        {
+        }
+
+        public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
+        {
+            return new JniObjectReference(IntPtr.Zero);
+        }
+    }
+
+    /// <summary>
+    /// The binding assemblies' package lookups. There is no Java side to hand class names in, so
+    /// registering keeps nothing.
+    /// </summary>
+    public static class TypeManager
+    {
+        public static void RegisterPackages(string[] packages, Converter<string, Type>[] lookups)
+        {
+        }
+
+        /// <summary>
+        /// Finds "javaName:managedName" among the mappings and gives the managed name, a nested type
+        /// written "Outer+Inner" as Type.GetType reads it, or null.
+        /// </summary>
+        public static string LookupTypeMapping(string[] mappings, string javaType)
+        {
+            string prefix = javaType + ":";
+            foreach (var mapping in mappings)
+                if (mapping.StartsWith(prefix, StringComparison.Ordinal))
+                    return mapping.Substring(prefix.Length).Replace('/', '+');
+            return null;
+        }
+    }
+}
