@@ -1,12 +1,14 @@
 // Stand-in for Mono.Android's Android.Runtime namespace: the JNI surface that the generated bindings
 // (001, 002) and the Android parts call. Headless: there is no Java VM. A handle is a number from a
-// counter; a class, method or field id is such a handle too; a JNI call does nothing and returns the
-// default (null for an object, a string or an array). Java objects made here are kept by handle, so
-// GetObject finds a managed peer again.
+// counter; a class, method or field id is such a handle too. A JNI call does nothing: one that gives a
+// Java object gives a new handle, which GetObject wraps in a new peer as Mono.Android wraps a Java
+// object it has not seen; strings and arrays come back null, numbers zero, booleans false. Peers are
+// kept by handle, so GetObject finds a managed peer again.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 
 namespace Android.Runtime
@@ -87,6 +89,20 @@ namespace Android.Runtime
             lock (Peers)
                 return Peers.TryGetValue(handle, out var peer) ? peer.Target : null;
         }
+
+        /// <summary>
+        /// A new peer of the type, or of its Invoker for an interface or abstract class, around a
+        /// handle; null when an interface or abstract class has no Invoker.
+        /// </summary>
+        public static object CreatePeer(Type type, IntPtr handle, JniHandleOwnership transfer)
+        {
+            if (type.IsInterface || type.IsAbstract)
+                type = type.Assembly.GetType(type.FullName + "Invoker");
+            if (type == null)
+                return null;
+            return Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
+                null, new object[] { handle, transfer }, null);
+        }
     }
 
     public struct JValue
@@ -108,8 +124,9 @@ namespace Android.Runtime
     }
 
     /// <summary>
-    /// The JNI calls: class, method and field lookups give handles; calls, field reads and array
-    /// conversions give the default value; writes and reference releases do nothing.
+    /// The JNI calls: class, method and field lookups give handles, and so do calls and field reads
+    /// that give a Java object; the others give the default value; writes and reference releases do
+    /// nothing.
     /// </summary>
     public static unsafe partial class JNIEnv
     {
@@ -173,8 +190,8 @@ namespace Android.Runtime
         public static int CallIntMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => 0;
         public static long CallLongMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => 0;
         public static long CallLongMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => 0;
-        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => IntPtr.Zero;
-        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => IntPtr.Zero;
+        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => JniHandles.Next();
+        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => JniHandles.Next();
 
         public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) { }
         public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) { }
@@ -184,8 +201,8 @@ namespace Android.Runtime
         public static int CallNonvirtualIntMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => 0;
         public static long CallNonvirtualLongMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => 0;
         public static long CallNonvirtualLongMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => 0;
-        public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => IntPtr.Zero;
-        public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => IntPtr.Zero;
+        public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => JniHandles.Next();
+        public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => JniHandles.Next();
 
         public static void CallStaticVoidMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) { }
         public static void CallStaticVoidMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) { }
@@ -197,14 +214,14 @@ namespace Android.Runtime
         public static int CallStaticIntMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => 0;
         public static long CallStaticLongMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => 0;
         public static long CallStaticLongMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => 0;
-        public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => IntPtr.Zero;
-        public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => IntPtr.Zero;
+        public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => JniHandles.Next();
+        public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => JniHandles.Next();
 
         public static bool GetBooleanField(IntPtr jobject, IntPtr jfieldID) => false;
         public static int GetIntField(IntPtr jobject, IntPtr jfieldID) => 0;
         public static long GetLongField(IntPtr jobject, IntPtr jfieldID) => 0;
-        public static IntPtr GetObjectField(IntPtr jobject, IntPtr jfieldID) => IntPtr.Zero;
-        public static IntPtr GetStaticObjectField(IntPtr jclass, IntPtr jfieldID) => IntPtr.Zero;
+        public static IntPtr GetObjectField(IntPtr jobject, IntPtr jfieldID) => JniHandles.Next();
+        public static IntPtr GetStaticObjectField(IntPtr jclass, IntPtr jfieldID) => JniHandles.Next();
 
         public static void SetField(IntPtr jobject, IntPtr jfieldID, bool val) { }
         public static void SetField(IntPtr jobject, IntPtr jfieldID, int val) { }

@@ -1,7 +1,7 @@
 // Stand-in for the Java.Interop surface that Mono.Android's newer generated bindings (002) use: peer
 // members, method invocation by id and argument values, and the type registrations. Headless, as
-// Android.Runtime's JNIEnv: a class reference is a handle from the counter, a call returns a null
-// reference, and creating an instance gives it a new handle.
+// Android.Runtime's JNIEnv: a class reference is a handle from the counter, creating an instance or
+// calling a method that gives an object gives a new handle, and the other calls give the default.
 using System;
 using Android.Runtime;
 
@@ -30,6 +30,16 @@ namespace Java.Interop
         {
             _value = value;
         }
+
+        public JniArgumentValue(bool value)
+        {
+            _value = new IntPtr(value ? 1 : 0);
+        }
+
+        public JniArgumentValue(int value)
+        {
+            _value = new IntPtr(value);
+        }
     }
 
     public sealed class JniType
@@ -54,6 +64,7 @@ namespace Java.Interop
             JniPeerTypeName = jniPeerTypeName;
             ManagedPeerType = managedPeerType;
             InstanceMethods = new JniInstanceMethods();
+            StaticMethods = new JniStaticMethods();
         }
 
         public string JniPeerTypeName { get; }
@@ -63,6 +74,8 @@ namespace Java.Interop
         public JniType JniPeerType => _jniPeerType ?? (_jniPeerType = new JniType(JniPeerTypeName));
 
         public JniInstanceMethods InstanceMethods { get; }
+
+        public JniStaticMethods StaticMethods { get; }
     }
 
     public sealed unsafe class JniInstanceMethods
@@ -82,7 +95,38 @@ namespace Java.Interop
 
         public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
         {
-            return new JniObjectReference(IntPtr.Zero);
+            return new JniObjectReference(JniHandles.Next());
+        }
+
+        public void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
+        {
+        }
+
+        public bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
+        {
+            return false;
+        }
+
+        public int InvokeNonvirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
+        {
+            return 0;
+        }
+
+        public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
+        {
+            return new JniObjectReference(JniHandles.Next());
+        }
+    }
+
+    public sealed unsafe class JniStaticMethods
+    {
+        internal JniStaticMethods()
+        {
+        }
+
+        public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters)
+        {
+            return new JniObjectReference(JniHandles.Next());
         }
     }
 

@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Java.Lang namespace: the managed peers of Java objects. Headless: a peer's
-// handle is a number from Android.Runtime's counter; GetObject finds a peer again by its handle.
+// handle is a number from Android.Runtime's counter; GetObject finds a peer again by its handle, or
+// wraps a handle it has not seen in a new peer.
 // Throwable derives from System.Exception, as in Mono.Android, because the code throws and catches it.
 using System;
 using Android.Runtime;
@@ -52,7 +53,9 @@ namespace Java.Lang
 
         public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject
         {
-            return handle == IntPtr.Zero ? null : JniHandles.Peer(handle) as T;
+            if (handle == IntPtr.Zero)
+                return null;
+            return JniHandles.Peer(handle) as T ?? (T)JniHandles.CreatePeer(typeof(T), handle, transfer);
         }
 
         public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject

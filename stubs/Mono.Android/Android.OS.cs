@@ -1,0 +1,101 @@
+// Stand-in for Mono.Android's Android.OS namespace: the build level, bundles, binders and handlers.
+// Headless: a handler runs the work posted to it on the thread pool once its delay has passed.
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Android.Runtime;
+
+namespace Android.OS
+{
+    public enum BuildVersionCodes
+    {
+        O = 26,
+        P = 28,
+    }
+
+    public static partial class Build
+    {
+        public static partial class VERSION
+        {
+            /// <summary>
+            /// The API level the stand-in runs as.
+            /// </summary>
+            public static BuildVersionCodes SdkInt => BuildVersionCodes.P;
+        }
+    }
+
+    public interface IBinder : IJavaObject
+    {
+    }
+
+    [Register("android/os/Bundle", DoNotGenerateAcw = true)]
+    public sealed partial class Bundle : Java.Lang.Object
+    {
+        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+
+        public Bundle()
+        {
+        }
+
+        public void PutAll(Bundle bundle)
+        {
+            foreach (var pair in bundle._values)
+                _values[pair.Key] = pair.Value;
+        }
+
+        public void PutBoolean(string key, bool value) => _values[key] = value;
+
+        public void PutInt(string key, int value) => _values[key] = value;
+
+        public void PutString(string key, string value) => _values[key] = value;
+
+        /// <summary>
+        /// The int kept under the key, or 0.
+        /// </summary>
+        public int GetInt(string key) => _values.TryGetValue(key, out var value) && value is int i ? i : 0;
+
+        /// <summary>
+        /// The string kept under the key, or null.
+        /// </summary>
+        public string GetString(string key) => _values.TryGetValue(key, out var value) ? value as string : null;
+    }
+
+    [Register("android/os/Handler", DoNotGenerateAcw = true)]
+    public partial class Handler : Java.Lang.Object
+    {
+        private readonly List<KeyValuePair<Java.Lang.IRunnable, CancellationTokenSource>> _posted =
+            new List<KeyValuePair<Java.Lang.IRunnable, CancellationTokenSource>>();
+
+        public Handler()
+        {
+        }
+
+        public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis)
+        {
+            var cancel = new CancellationTokenSource();
+            var post = new KeyValuePair<Java.Lang.IRunnable, CancellationTokenSource>(r, cancel);
+            lock (_posted)
+                _posted.Add(post);
+
+            Task.Delay(TimeSpan.FromMilliseconds(delayMillis), cancel.Token).ContinueWith(t =>
+            {
+                lock (_posted)
+                    _posted.Remove(post);
+                if (!t.IsCanceled)
+                    r.Run();
+            });
+            return true;
+        }
+
+        /// <summary>
+        /// Drops the posts of the runnable that have not run yet.
+        /// </summary>
+        public void RemoveCallbacks(Java.Lang.IRunnable r)
+        {
+            lock (_posted)
+                foreach (var post in _posted.FindAll(p => p.Key == r))
+                    post.Value.Cancel();
+        }
+    }
+}
