@@ -6,6 +6,7 @@ namespace Plugin.Connectivity.Abstractions
 {
     public class ConnectivityChangedEventArgs : EventArgs
     {
+        public bool IsConnected { get; set; }
     }
 
     public interface IConnectivity

@@ -22,7 +22,7 @@ namespace Common.Mobile.Forms.Controls.FirstLaunch
             nameof(SelectedProduct),
             typeof(Product),
             typeof(ProductSelectionView),
-            Product.Trakker,
+            Product.None,
             BindingMode.TwoWay);
 
         public Product SelectedProduct
@@ -59,14 +59,14 @@ namespace Common.Mobile.Forms.Controls.FirstLaunch
         {
             // Nothing checked and the switch off gives Trakker, the same as the property's
             // default.
-            Product newProduct = Product.Trakker;
+            Product newProduct = Product.None;
 
             if (iTrakRadioButton.IsChecked)
-                newProduct = prirotixSwitch.IsToggled ? Product.TrakkerPrirotixITrak : Product.TrakkerPlus;
+                newProduct = prirotixSwitch.IsToggled ? Product.iTrak_Prirotix : Product.iTrak;
             else if (talroNorRadioButton.IsChecked)
-                newProduct = prirotixSwitch.IsToggled ? Product.TrakkerPrirotixTalroNor : Product.TrakkerTalroNor;
+                newProduct = prirotixSwitch.IsToggled ? Product.TalroNor_Prirotix : Product.TalroNor;
             else if (prirotixSwitch.IsToggled)
-                newProduct = Product.OkrhodMelberel;
+                newProduct = Product.Prirotix;
 
             SelectedProduct = newProduct;
         }
@@ -116,7 +116,7 @@ namespace Common.Mobile.Forms.Controls.FirstLaunch
                 if (contentView == talroNorTooltip)
                     TooltipCommand?.Execute(TooltipProduct.TalroNor);
                 else if (contentView == iTrakTooltip)
-                    TooltipCommand?.Execute(TooltipProduct.Trakker);
+                    TooltipCommand?.Execute(TooltipProduct.iTrak);
                 else if (contentView == prirotixTooltip)
                     TooltipCommand?.Execute(TooltipProduct.Prirotix);
             }

@@ -44,7 +44,7 @@ namespace Common.Mobile.Forms.PageModels.UrlSetup
                 case TooltipProduct.TalroNor:
                     AlertNotification("TalroNor", "Can be installed by itself or with Prirotix.");
                     break;
-                case TooltipProduct.ITrak:
+                case TooltipProduct.iTrak:
                     AlertNotification("iTrak", "Can be installed by itself or with Prirotix.");
                     break;
             }
