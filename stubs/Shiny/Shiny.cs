@@ -1,5 +1,5 @@
 // Stand-in for the Shiny packages, which are not served: only the GPS manager, request, reading and
-// delegate types and the position distance that 003 and 014 call, written from those calls.
+// delegate types and the position distance that 003, 014 and 015 call, written from those calls.
 using System;
 using System.Threading.Tasks;
 
@@ -71,6 +71,7 @@ namespace Shiny.Locations
 
     public interface IGpsReading
     {
+        Position Position { get; }
     }
 
     public interface IGpsDelegate

@@ -10,7 +10,6 @@ using Xamarin.Forms.Xaml;
 namespace Prirotix.Mobile.Forms.Pages.Main
 {
     [SuppressMessage("ReSharper", "RedundantNameQualifier")]
-    [XamlFilePath("Pages\\Main\\MainPage.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     [ExcludeFromCodeCoverage]
     public partial class MainPage : BasePage
@@ -26,7 +25,7 @@ namespace Prirotix.Mobile.Forms.Pages.Main
             // the stored edition.
             _applicationSettings.Load();
 
-            if (_applicationSettings.Product == Product.Prophet)
+            if (_applicationSettings.Product == Product.Prirotix)
             {
                 NavigationPage.SetHasNavigationBar(this, false);
             }
@@ -71,5 +70,11 @@ namespace Prirotix.Mobile.Forms.Pages.Main
         {
             (BindingContext as MainPageModel).PanelHeaderTappedCommand?.Execute(null);
         }
+
+        /// <summary>
+        /// Null until BindingContext is set, or when it holds anything other than a MainPageModel,
+        /// so callers must check for null.
+        /// </summary>
+        MainPageModel vm => BindingContext as MainPageModel;
     }
 }
