@@ -17,5 +17,16 @@ namespace Common.Mobile.Forms
         /// Completes once the app is back in the foreground.
         /// </summary>
         Task WaitForOnResume();
+
+        /// <summary>
+        /// True while the app is in the background.
+        /// </summary>
+        bool IsAppInBackground { get; }
+
+        /// <summary>
+        /// Set while the camera or a file picker has the app in the background, so going back to
+        /// it is not handled as the user's return.
+        /// </summary>
+        bool IsBackgroundForPhotoOrFile { get; set; }
     }
 }

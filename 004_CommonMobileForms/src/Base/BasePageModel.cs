@@ -47,6 +47,7 @@ namespace Common.Mobile.Forms.Base
         public static Func<IPermissions> PermissionsFactory { get; set; } = DI.Get<IPermissions>;
         public static Func<IPopupNavigation> PopupNavigationFactory { get; set; } = () => Rg.Plugins.Popup.Services.PopupNavigation.Instance;
         public static Func<IMedia> MediaFactory { get; set; } = () => CrossMedia.Current;
+        public static Func<PageResolver> PageResolverFactory { get; set; } = () => new PageResolver();
 
         private IRootNavigation _rootNavigation;
         private IApplicationSettings _applicationSettings;
@@ -70,6 +71,11 @@ namespace Common.Mobile.Forms.Base
         /// The page showing this page model.
         /// </summary>
         public Page CurrentPage { get; set; }
+
+        /// <summary>
+        /// Closes the page; each page model sets what closing does, and the pages bind to it.
+        /// </summary>
+        public ICommand CloseCommand { get; set; }
 
         protected IRootNavigation RootNavigation => _rootNavigation ?? (_rootNavigation = RootNavigationFactory());
         protected IApplicationSettings ApplicationSettings => _applicationSettings ?? (_applicationSettings = ApplicationSettingsFactory());
@@ -268,6 +274,19 @@ namespace Common.Mobile.Forms.Base
             return RootNavigation.PopToPageModelAsync(this, targetPageModel, data);
         }
 
+        /// <summary>
+        /// Goes back to the page model that opened this one, handing it the data.
+        /// </summary>
+        public Task PopToPreviousPageModelAsync(object data = null)
+        {
+            return RootNavigation.PopToPageModelAsync(this, PreviousPageModel, data);
+        }
+
+        public Task PushModalPageAsync(Page page)
+        {
+            return RootNavigation.PushModalPageAsync(page);
+        }
+
         public virtual Task GoToLogin(object state = null)
         {
             return RootNavigation.GoToLogin(state);
@@ -387,6 +406,24 @@ namespace Common.Mobile.Forms.Base
             RunOnUiThread(() => HudDisplay.Dismiss());
         }
 
+        public Task InfoToastNotificationAsync(string message, double seconds = 3)
+        {
+            return RunOnUiThreadAsync(() =>
+            {
+                InfoToastNotification(message, seconds);
+                return Task.CompletedTask;
+            });
+        }
+
+        public Task WarningToastNotificationAsync(string message, double seconds = 3)
+        {
+            return RunOnUiThreadAsync(() =>
+            {
+                WarningToastNotification(message, seconds);
+                return Task.CompletedTask;
+            });
+        }
+
         protected void TrackEvent(string name)
         {
             Analytics.TrackEvent(name);
@@ -440,6 +477,39 @@ namespace Common.Mobile.Forms.Base
         protected Task<bool> RequestCameraPermission()
         {
             return RequestPermission<Permissions.Camera>();
+        }
+
+        protected Task<bool> RequestLocationPermission()
+        {
+            return RequestPermission<Permissions.LocationWhenInUse>();
+        }
+
+        protected Task<bool> RequestLocationWhenInUsePermission()
+        {
+            return RequestPermission<Permissions.LocationWhenInUse>();
+        }
+
+        /// <summary>
+        /// Whether the permission is granted, without asking for it.
+        /// </summary>
+        protected async Task<bool> HasPermission<TPermission>() where TPermission : Permissions.BasePermission, new()
+        {
+            return await PermissionsFactory().CheckStatusAsync<TPermission>() == PermissionStatus.Granted;
+        }
+
+        protected bool IsPhone()
+        {
+            return DeviceManager.IsPhone;
+        }
+
+        protected bool IsAndroid()
+        {
+            return DeviceManager.IsAndroid;
+        }
+
+        protected bool IsiOS()
+        {
+            return DeviceManager.IsiOS;
         }
 
         protected Task<bool> RequestReadOnlyStoragePermission()

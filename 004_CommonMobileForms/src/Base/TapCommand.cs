@@ -68,6 +68,12 @@ namespace Common.Mobile.Forms.Base
     /// </summary>
     public class TapCommand : TapCommand<object>
     {
+        /// <summary>
+        /// How long (ms) a list waits after handling a tap before it takes the next, so one tap is
+        /// not handled twice.
+        /// </summary>
+        public static int HardCodedDelay { get; set; } = 500;
+
         public TapCommand(Func<Task> execute, Func<bool> canExecute = null)
             : base(_ => execute(), canExecute == null ? (Func<object, bool>)null : _ => canExecute())
         {

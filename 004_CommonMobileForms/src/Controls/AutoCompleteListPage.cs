@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.Base;
 using Xamarin.Forms;
@@ -12,6 +13,8 @@ namespace Common.Mobile.Forms.Controls
     /// </summary>
     public interface IAutoCompleteListPage
     {
+        string Title { get; set; }
+
         DataTemplate ItemTemplate { get; set; }
 
         event EventHandler<AutoCompleteObject> SelectItemInListEvent;
@@ -21,6 +24,11 @@ namespace Common.Mobile.Forms.Controls
         event EventHandler SelectCancelledEvent;
 
         void Open();
+
+        /// <summary>
+        /// Opens the list and completes with the item picked, or null when it was cancelled.
+        /// </summary>
+        Task<AutoCompleteObject> OpenAndWaitSelection();
     }
 
     /// <summary>
@@ -88,6 +96,24 @@ namespace Common.Mobile.Forms.Controls
             _isClosing = false;
             _searchBar.Text = string.Empty;
             DI.Get<IRootNavigation>().PushModalPageAsync(this);
+        }
+
+        public Task<AutoCompleteObject> OpenAndWaitSelection()
+        {
+            var selection = new TaskCompletionSource<AutoCompleteObject>();
+            EventHandler<AutoCompleteObject> selected = (sender, item) => selection.TrySetResult(item);
+            EventHandler closed = null;
+            closed = (sender, e) =>
+            {
+                SelectItemInListEvent -= selected;
+                AutoCompleteViewClosed -= closed;
+                selection.TrySetResult(null);
+            };
+
+            SelectItemInListEvent += selected;
+            AutoCompleteViewClosed += closed;
+            Open();
+            return selection.Task;
         }
 
         /// <summary>

@@ -24,6 +24,14 @@ namespace Common.Mobile.Forms.Controls
 
         public string AutoCompleteObjectStringId { get; set; }
 
+        /// <summary>
+        /// A copy that can be changed without changing this one.
+        /// </summary>
+        public virtual AutoCompleteObject Clone()
+        {
+            return (AutoCompleteObject)MemberwiseClone();
+        }
+
         public override bool Equals(object obj)
         {
             return obj is AutoCompleteObject other

@@ -53,6 +53,31 @@ namespace Common.Mobile.Forms.Helpers
         }
 
         /// <summary>
+        /// Removes the items, with one Reset.
+        /// </summary>
+        public void RemoveRange(IEnumerable<T> collection)
+        {
+            CheckReentrancy();
+
+            foreach (var item in collection.ToList())
+            {
+                Items.Remove(item);
+            }
+
+            OnPropertyChanged(new PropertyChangedEventArgs(nameof(Count)));
+            OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
+        }
+
+        public void ForEach(System.Action<T> action)
+        {
+            foreach (var item in Items.ToList())
+            {
+                action(item);
+            }
+        }
+
+        /// <summary>
         /// Clears the collection and fills it with the items, with one Reset.
         /// </summary>
         public void ReplaceRange(IEnumerable<T> collection)
