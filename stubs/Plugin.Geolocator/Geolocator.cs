@@ -1,5 +1,5 @@
 // Stand-in for the Plugin.Geolocator package, which is not served: only the abstractions that 003's
-// LocationManager calls, written from those calls.
+// LocationManager and 010 call, written from those calls.
 using System;
 using System.Threading.Tasks;
 
@@ -12,6 +12,14 @@ namespace Plugin.Geolocator.Abstractions
 
     public class Position
     {
+        public DateTimeOffset Timestamp { get; set; }
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+        public double Altitude { get; set; }
+        public double Accuracy { get; set; }
+        public double AltitudeAccuracy { get; set; }
+        public double Heading { get; set; }
+        public double Speed { get; set; }
     }
 
     public class PositionEventArgs : EventArgs

@@ -93,7 +93,7 @@ namespace TELRETIA.Mobile.Core.Bases
         /// give three lists of 1000, 1000 and 500. No items give an empty string. The pattern wraps
         /// the joined chunk through its {0} placeholder.
         /// </summary>
-        protected string BuildInConditionForQuery<T>(string column, IEnumerable<T> items, string pattern, string separator)
+        protected string BuildInConditionForQuery<T>(string column, IEnumerable<T> items, string pattern = "{0}", string separator = ",")
         {
             const int CHUNK_SIZE = 1000; // Adjust the chunk size based on SQLite limitations
 
@@ -249,7 +249,7 @@ namespace TELRETIA.Mobile.Core.Bases
                 {
                     switch (ex.Type)
                     {
-                        case DataSyncExceptionType.ChangesConflictedWithServer:
+                        case DataSyncExceptionType.Concurrency:
                             // Local changes win: server changes are overwritten, then the sync
                             // runs again until CanRetry refuses.
                             await ex.OverwriteServerChangesAsync();
@@ -262,7 +262,7 @@ namespace TELRETIA.Mobile.Core.Bases
 
                         // Marked failed and local data discarded; retry is still false here, so
                         // continue ends the loop.
-                        case DataSyncExceptionType.AfterPullRefreshOfflineDb:
+                        case DataSyncExceptionType.Validation:
                             cacheStatusSetter.Invoke(CacheStatus.CompletedFailed);
 
                             await ex.DiscardLocalAsync();
@@ -271,14 +271,14 @@ namespace TELRETIA.Mobile.Core.Bases
 
                         // Not an error for the caller: the status is restored, the user is marked
                         // signed out and the task completes without throwing.
-                        case DataSyncExceptionType.ReauthorizationRequired:
+                        case DataSyncExceptionType.Unauthorized:
                             cacheStatusSetter.Invoke(previousCacheStatus);
                             authenticationManager.SetIsAuthenticated(false, null);
                             break;
 
                         // The status is restored and the server is flagged unavailable; no
                         // exception is thrown.
-                        case DataSyncExceptionType.BackendError:
+                        case DataSyncExceptionType.ServerDown:
                             cacheStatusSetter.Invoke(previousCacheStatus);
                             authenticationManager.SetIsServerUnavailable(true, true);
                             break;

@@ -21,16 +21,10 @@ using Common.Mobile.Core.Services.DataManagement;
 using IdentityModel.OidcClient;
 using IdentityModel.OidcClient.Results;
 using Melberel.DataSync.Core;
-using Melberel.DataSync.Core.Controllers;
 using TELRETIA.Dto;
-using TELRETIA.Mobile.Core.Components;
 using TELRETIA.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Models;
-using TELRETIA.Mobile.Dto.Caching;
-using TELRETIA.Mobile.Dto.Offline;
-using TELRETIA.Mobile.Dto.Shared;
 using TELRETIA.Portable.DTO;
-using TELRETIA.Portable.DTO.Constants;
 using ServiceStack;
 using SQLite;
 
@@ -158,7 +152,7 @@ namespace TELRETIA.Mobile.Core.Services.DataManagement
         {
             // The request object is flattened into a query string and appended with "?", so the
             // URL passed in must not already carry one.
-            var queryString = Common.Mobile.Core.Services.DataManagement.QueryStringHelper.ToQueryString(request);
+            var queryString = global::Common.Mobile.Core.Services.DataManagement.QueryStringHelper.ToQueryString(request);
 
             return this.Get<TResponse>(relativeOrAbsoluteUrl + "?" + queryString);
         }
@@ -192,7 +186,7 @@ namespace TELRETIA.Mobile.Core.Services.DataManagement
 
         public async Task<TResponse> GetAsync<TResponse, TRequest>(TRequest request, string relativeOrAbsoluteUrl) where TResponse : class
         {
-            var queryString = Common.Mobile.Core.Services.DataManagement.QueryStringHelper.ToQueryString(request);
+            var queryString = global::Common.Mobile.Core.Services.DataManagement.QueryStringHelper.ToQueryString(request);
 
             return await this.GetAsync<TResponse>(relativeOrAbsoluteUrl + "?" + queryString);
         }

@@ -3,13 +3,10 @@ using Common.Mobile.Core.Utilities;
 using Microsoft.AppCenter.Analytics;
 using Melberel.DataSync.Client;
 using Melberel.DataSync.Core;
-using TELRETIA.Common.Constants;
 using TELRETIA.Common.Enums;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Mobile.Core.Services.DataManagement;
-using TELRETIA.Mobile.Core.Services.DataManagement.ActualDtos;
-using TELRETIA.Mobile.Core.Services.DataManagement.Extensions;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.DTO.CaseReport;
@@ -26,6 +23,12 @@ using Xamarin.Forms.Internals;
 using ServiceStack;
 using Report = TELRETIA.Portable.DTO.Report.Report;
 using ReportAddress = TELRETIA.Portable.DTO.Report.ReportAddress;
+using CaseReport = TELRETIA.Portable.DTO.CaseReport.CaseReport;
+using ReportDate = TELRETIA.Portable.DTO.Report.ReportDate;
+using ReportIncident = TELRETIA.Portable.DTO.Report.ReportIncident;
+using ReportNarrative = TELRETIA.Portable.DTO.Report.ReportNarrative;
+using ReportType = TELRETIA.Common.Enums.ReportType;
+using DailyEvent = TELRETIA.Portable.DTO.DailyEvent.DailyEvent;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {
@@ -117,7 +120,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                         Date = DateTime.Now,
                         DateTypeId = ReportDateType.DateReported,
                     },
-                    Status = TELRETIA.Common.Enums.ReportStatus.Started,
+                    Status = TELRETIA.Common.Enums.ReportStatus.InProgress,
                 }
             };
 
@@ -187,7 +190,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             {
                 UpdateInsertReportDate(caseReport.Report.DateReported?.Date ?? caseReport.RecordDate, report.ReportId, ReportDateType.DateReported, caseReport.RecordDate),
                 UpdateInsertReportDate(caseReport.Report.OccurredDate?.Date, report.ReportId, ReportDateType.OccurredDate, caseReport.RecordDate),
-                UpdateInsertReportDate(caseReport.Report.OccurredEndDate?.Date, report.ReportId, ReportDateType.OccurredEndDate, caseReport.RecordDate)
+                UpdateInsertReportDate(caseReport.Report.OccurredEndDate?.Date, report.ReportId, ReportDateType.IncidentOccurredBefore, caseReport.RecordDate)
             };
             // The three date writes run concurrently against the same ReportDate table; each
             // touches a different DateTypeId, so they do not overwrite one another.
@@ -232,7 +235,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     caseReport.Report.ReportAddress = _cacheManager.GetOfflineSyncTable<ReportAddress>().FirstOrDefault(p => p.ReportId == caseReport.ReportId);
                     caseReport.Report.DateReported = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == caseReport.ReportId && p.DateTypeId == ReportDateType.DateReported);
                     caseReport.Report.OccurredDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == caseReport.ReportId && p.DateTypeId == ReportDateType.OccurredDate);
-                    caseReport.Report.OccurredEndDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == caseReport.ReportId && p.DateTypeId == ReportDateType.OccurredEndDate);
+                    caseReport.Report.OccurredEndDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == caseReport.ReportId && p.DateTypeId == ReportDateType.IncidentOccurredBefore);
                     caseReport.Report.Narrative = _cacheManager.GetOfflineSyncTable<ReportNarrative>().FirstOrDefault(p => p.ReportId == caseReport.ReportId);
                 }
             }
@@ -692,7 +695,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     caseReport.Report.ReportAddress = _cacheManager.GetOfflineSyncTable<ReportAddress>().FirstOrDefault(p => p.ReportId == caseReport.ReportId) ?? new ReportAddress();
                     caseReport.Report.DateReported = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == caseReport.ReportId && p.DateTypeId == ReportDateType.DateReported);
                     caseReport.Report.OccurredDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == caseReport.ReportId && p.DateTypeId == ReportDateType.OccurredDate);
-                    caseReport.Report.OccurredEndDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == caseReport.ReportId && p.DateTypeId == ReportDateType.OccurredEndDate);
+                    caseReport.Report.OccurredEndDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == caseReport.ReportId && p.DateTypeId == ReportDateType.IncidentOccurredBefore);
                     caseReport.Report.Narrative = _cacheManager.GetOfflineSyncTable<ReportNarrative>().FirstOrDefault(p => p.ReportId == caseReport.ReportId);
                 }
             }
@@ -718,17 +721,17 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             {
                 switch (ex.GetType().Name)
                 {
-                    // Exceptions are matched by type name; a push conflict signs the user out and
-                    // then rethrows nothing, a timeout marks the server unavailable, and any other
-                    // DataSyncException is swallowed.
+                    // Exceptions are matched by type name; an unauthorized sync signs the user out
+                    // and then rethrows nothing, an unreachable server marks it unavailable, and any
+                    // other DataSyncException is swallowed.
                     case "DataSyncException":
                         var dsEx = (ex as DataSyncException);
-                        if (dsEx.Type == DataSyncExceptionType.PushConflict)
+                        if (dsEx.Type == DataSyncExceptionType.Unauthorized)
                         {
                             _authenticationManager.SetIsAuthenticated(false);
                         }
 
-                        if (dsEx.Type == DataSyncExceptionType.Timeout)
+                        if (dsEx.Type == DataSyncExceptionType.ServerDown)
                         {
                             _authenticationManager.SetIsServerUnavailable(true, true);
 							return;
@@ -807,13 +810,13 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             {
                 ReportDateType.DateReported,
                 ReportDateType.OccurredDate,
-                ReportDateType.OccurredEndDate
+                ReportDateType.IncidentOccurredBefore
             };
 
             // When the sync client supports relational pulls, all related tables are pulled in one
             // dependent batch keyed on CaseReport.ReportId; otherwise each table is pulled
             // separately.
-            var hasChanges = await _cacheManager.HasDataSyncFeatureAsync<Portable.DTO.CaseReport.CaseReport>(Features.IsRelational);
+            var hasChanges = await _cacheManager.HasDataSyncFeatureAsync<Portable.DTO.CaseReport.CaseReport>(Features.BatchPull);
             if (hasChanges)
             {
                 var dependOn = typeof(Portable.DTO.CaseReport.CaseReport);

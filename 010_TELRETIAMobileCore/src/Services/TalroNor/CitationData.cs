@@ -12,7 +12,6 @@ using TELRETIA.Portable.DTO.Citation;
 using TELRETIA.Portable.DTO.Contact;
 using TELRETIA.Portable.DTO.Report;
 using TELRETIA.Portable.DTO.Vehicle;
-using TELRETIA.Portable.Common.Extensions.Utility;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +21,13 @@ using SQLite;
 using TELRETIA.Portable.DTO.Property;
 using ServiceStack;
 using TELRETIA.Mobile.Core.Services.DataManagement;
-using TELRETIA.Dto.Violation;
+using Property = TELRETIA.Portable.DTO.Property.Property;
+using ReportAddress = TELRETIA.Portable.DTO.Report.ReportAddress;
+using ReportDate = TELRETIA.Portable.DTO.Report.ReportDate;
+using ReportNarrative = TELRETIA.Portable.DTO.Report.ReportNarrative;
+using ReportType = TELRETIA.Common.Enums.ReportType;
+using ReportViolation = TELRETIA.Portable.DTO.Report.ReportViolation;
+using Vehicle = TELRETIA.Portable.DTO.Vehicle.Vehicle;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {
@@ -54,28 +59,28 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
         public async Task<SubmitReportResponse> Submit(Guid reportId, int? reviewSet = null)
         {
-            var response = await _reportMiscData.SubmitReport(reportId, ReportType.Citation, reviewSet);
+            var response = await _reportMiscData.SubmitReport(reportId, ReportType.CitationReport, reviewSet);
             return response;
         }
 
         public string GetCitationModuleName()
         {
-            return _reportUserData.GetModuleName(ReportType.Citation);
+            return _reportUserData.GetModuleName(ReportType.CitationReport);
         }
 
         public bool IsOrio(int groupId)
         {
-            return _reportUserData.IsOrio(ReportType.Citation, groupId);
+            return _reportUserData.IsOrio(ReportType.CitationReport, groupId);
         }
 
         public bool IsReviewed(int groupId)
         {
-            return _reportUserData.IsReviewed(ReportType.Citation, groupId);
+            return _reportUserData.IsReviewed(ReportType.CitationReport, groupId);
         }
 
         public bool BypassWebValidationInMobile(int groupId)
         {
-            return _reportUserData.BypassWebValidationInMobile(ReportType.Citation, groupId);
+            return _reportUserData.BypassWebValidationInMobile(ReportType.CitationReport, groupId);
         }
 
         public Portable.DTO.Citation.Citation NewCitation(int userId, int groupId)
@@ -129,8 +134,8 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     _reportMiscData.PullReportDate(syncKey, reportIds,
                         new List<ReportDateType>
                         {
-                            ReportDateType.Occurred,
-                            ReportDateType.Paid
+                            ReportDateType.OccurredDate,
+                            ReportDateType.PaidDate
                         }, shouldIgnoreDelta),
                     _reportMiscData.PullReportDigitalMedia(syncKey, reportIds,shouldIgnoreDelta),
                     _reportMiscData.PullReportNarrative(syncKey, reportIds, shouldIgnoreDelta),
@@ -140,7 +145,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
                 // Property rows are pulled only when the sync server reports the Delta feature for
                 // Property. Every other sub-pull always runs.
-                var hasFeature = await _cacheManager.HasDataSyncFeatureAsync<Property>(Features.Delta);
+                var hasFeature = await _cacheManager.HasDataSyncFeatureAsync<Property>(Features.BatchPull);
                 if (hasFeature)
                 {
                     tasks.Add(_reportMiscData.PullProperty(syncKey, reportIds, shouldIgnoreDelta));
@@ -173,12 +178,12 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                         // An invalid token marks the session as signed out; a server-unavailable
                         // error only sets the unavailable flag. Other DataSyncException types
                         // change nothing and are swallowed.
-                        if (dataSyncException.Type == DataSyncExceptionType.InvalidToken)
+                        if (dataSyncException.Type == DataSyncExceptionType.Unauthorized)
                         {
                             _authenticationManager.SetIsAuthenticated(false);
                         }
 
-                        if (dataSyncException.Type == DataSyncExceptionType.ServerUnavailable)
+                        if (dataSyncException.Type == DataSyncExceptionType.ServerDown)
                         {
                             _authenticationManager.SetIsServerUnavailable(true, true);
                         }
@@ -233,32 +238,32 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     citation.Report.ReportAddress = _cacheManager.GetOfflineSyncTable<ReportAddress>().FirstOrDefault(p => p.ReportId == citation.ReportId);
 
                     // Add report date
-                    citation.Report.OccurredDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.Occurred);
+                    citation.Report.OccurredDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.OccurredDate);
 
                     // Add report narrative
                     citation.Report.Narrative = _cacheManager.GetOfflineSyncTable<ReportNarrative>().FirstOrDefault(p => p.ReportId == citation.ReportId);
                 }
-                citation.PaymentDueDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.Paid);
+                citation.PaymentDueDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.PaidDate);
             }
             return citation;
         }
 
         private void LoadCitationFieldDef()
         {
-            var allGroups = _reportUserData.GetAllGroupsForModule(ModulesType.CitationManagement);
+            var allGroups = _reportUserData.GetAllGroupsForModule((int)ZenmerelModuleType.Citation);
             if (_fieldDefData.HasBatchSupport)
             {
                 // Seven requests are built per group and sent in one call; for example, three
                 // groups give 21 requests.
                 var fielddefList = allGroups.Select(x => new List<FieldDefFieldRequest>
                 {
-                    new FieldDefFieldRequest(ReportEntityType.Report, x.Id.Value, true),
-                    new FieldDefFieldRequest(ReportEntityType.ReportNarrative, x.Id.Value, true),
-                    new FieldDefFieldRequest(ReportEntityType.ReportMedia, x.Id.Value, true),
-                    new FieldDefFieldRequest(ReportEntityType.Contact, x.Id.Value, true),
-                    new FieldDefFieldRequest(ReportEntityType.CitationViolations, x.Id.Value, true),
-                    new FieldDefFieldRequest(ReportEntityType.Payment, x.Id.Value, true),
-                    new FieldDefFieldRequest(ReportEntityType.Vehicle, x.Id.Value, true),
+                    new FieldDefFieldRequest((int)FieldDefPageEnum.Page.CitationReportMain, x.Id.Value, true),
+                    new FieldDefFieldRequest((int)FieldDefPageEnum.Page.Narrative, x.Id.Value, true),
+                    new FieldDefFieldRequest((int)FieldDefPageEnum.Page.DigitalMediaSingle, x.Id.Value, true),
+                    new FieldDefFieldRequest((int)FieldDefPageEnum.Page.EntityContactSingle, x.Id.Value, true),
+                    new FieldDefFieldRequest((int)FieldDefPageEnum.Page.CitationReportMain, x.Id.Value, true),
+                    new FieldDefFieldRequest((int)FieldDefPageEnum.Page.CitationReportMain, x.Id.Value, true),
+                    new FieldDefFieldRequest((int)FieldDefPageEnum.Page.VehicleSingle, x.Id.Value, true),
                 }).SelectMany(x => x).ToList();
                 _fieldDefData.SetFieldDefFields(fielddefList);
             }
@@ -268,12 +273,12 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 {
                     // Load for report detail screen - the order here matters to synchronous 
                     // load to avoid HasValidEntry appearing in the current screen
-                    _fieldDefData.SetFieldDefFields(ReportEntityType.Report, group.Id.Value, true);
-                    _fieldDefData.SetFieldDefFields(ReportEntityType.ReportNarrative, group.Id.Value, true);
-                    _fieldDefData.SetFieldDefFields(ReportEntityType.ReportMedia, group.Id.Value, true);
-                    _fieldDefData.SetFieldDefFields(ReportEntityType.Contact, group.Id.Value, true);
-                    _fieldDefData.SetFieldDefFields(ReportEntityType.CitationViolations, group.Id.Value, true);
-                    _fieldDefData.SetFieldDefFields(ReportEntityType.Payment, group.Id.Value, true);
+                    _fieldDefData.SetFieldDefFields((int)FieldDefPageEnum.Page.CitationReportMain, group.Id.Value, true);
+                    _fieldDefData.SetFieldDefFields((int)FieldDefPageEnum.Page.Narrative, group.Id.Value, true);
+                    _fieldDefData.SetFieldDefFields((int)FieldDefPageEnum.Page.DigitalMediaSingle, group.Id.Value, true);
+                    _fieldDefData.SetFieldDefFields((int)FieldDefPageEnum.Page.EntityContactSingle, group.Id.Value, true);
+                    _fieldDefData.SetFieldDefFields((int)FieldDefPageEnum.Page.CitationReportMain, group.Id.Value, true);
+                    _fieldDefData.SetFieldDefFields((int)FieldDefPageEnum.Page.CitationReportMain, group.Id.Value, true);
                 }
             }
         }
@@ -396,14 +401,14 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             // With Delta support, every table is fetched in one batched call whose operations
             // depend on Citation.ReportId. loadReportDetails is not consulted in that branch, so
             // report details are always pulled there.
-            var hasFeature = await _cacheManager.HasDataSyncFeatureAsync<Portable.DTO.Citation.Citation>(Features.Delta);
+            var hasFeature = await _cacheManager.HasDataSyncFeatureAsync<Portable.DTO.Citation.Citation>(Features.BatchPull);
 
             if (hasFeature)
             {
                 var DateList = new List<ReportDateType>
                         {
-                            ReportDateType.Occurred,
-                            ReportDateType.Paid
+                            ReportDateType.OccurredDate,
+                            ReportDateType.PaidDate
                         };
                 List<PullOperation> pullOperations = new List<PullOperation>()
                 {
@@ -446,7 +451,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     {
                         var reportTask = _reportMiscData.PullReport(syncKey, listOfReportIdsFromCitations);
                         var reportAddressTask = _reportMiscData.PullReportAddress(syncKey, listOfReportIdsFromCitations);
-                        var reportDateTask = _reportMiscData.PullReportDate(syncKey, listOfReportIdsFromCitations, new List<ReportDateType> { ReportDateType.Occurred, ReportDateType.Paid });
+                        var reportDateTask = _reportMiscData.PullReportDate(syncKey, listOfReportIdsFromCitations, new List<ReportDateType> { ReportDateType.OccurredDate, ReportDateType.PaidDate });
                         var reportDigitalMediaTask = _reportMiscData.PullReportDigitalMedia(syncKey, listOfReportIdsFromCitations);
                         var reportNarrativeTask = _reportMiscData.PullReportNarrative(syncKey, listOfReportIdsFromCitations);
                         var contactTask = _reportMiscData.PullContact(syncKey, listOfReportIdsFromCitations);
@@ -615,7 +620,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     var user = _reportUserData.GetUser();
 
                     // Check if the logged in user has "Read" - "Own" and "Other" permission then return true
-                    var permission = _reportUserData.GetUserRolePermission(ZenmerelModuleType.Violations, result.Item1);
+                    var permission = _reportUserData.GetUserRolePermission(ZenmerelModuleType.Citation, result.Item1);
 
                     if (permission == null || !permission.IsReader)
                     {
@@ -765,12 +770,12 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     citation.Report.ReportAddress = _cacheManager.GetOfflineSyncTable<ReportAddress>().FirstOrDefault(p => p.ReportId == citation.ReportId);
 
                     // Add report date
-                    citation.Report.OccurredDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.Occurred);
+                    citation.Report.OccurredDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.OccurredDate);
 
                     // Add report narrative
                     citation.Report.Narrative = _cacheManager.GetOfflineSyncTable<ReportNarrative>().FirstOrDefault(p => p.ReportId == citation.ReportId);
                 }
-                citation.PaymentDueDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.Paid);
+                citation.PaymentDueDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.PaidDate);
             }
             return citation;
         }

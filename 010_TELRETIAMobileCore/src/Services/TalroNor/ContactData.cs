@@ -12,7 +12,6 @@ using Melberel.DataSync.Core;
 using TELRETIA.Common.Extensions;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Bases;
-using TELRETIA.Mobile.Core.Global;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Mobile.Core.Utilities;
@@ -904,7 +903,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             {
                 // Dictionary.Add throws on a duplicate key. Two contacts with the same EntityId in
                 // one result list would fail the whole search.
-                thumbnailTaskDictionary.Add(citationContact.EntityId, _digitalMediaData.GetDigitalMediaManagerForThumbnailByParentIdAsync(citationContact.EntityId.ToString(), -1, (int)DigitalMediaLibraryEnum.CitationPersonDirectory));
+                thumbnailTaskDictionary.Add(citationContact.EntityId, _digitalMediaData.GetDigitalMediaManagerForThumbnailByParentIdAsync(citationContact.EntityId.ToString(), -1, (int)TELRETIA.Common.Enums.ItemType.Entity));
             }
 
             // Pull down the results

@@ -1,6 +1,5 @@
-using Common.Mobile.Core.DI;
+using Common.Mobile.Core;
 using TELRETIA.Common.Extensions;
-using Prirotix.Mobile.Core.Bases;
 using Shiny;
 using System;
 using System.Collections.Generic;
@@ -9,22 +8,20 @@ using System.Linq.Expressions;
 using System.Text;
 using System.Threading.Tasks;
 using TELRETIA.Dto;
-using TELRETIA.Mobile.Core.Services.Common;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.DTO.DailyEvent;
 using Melberel.DataSync.Client;
-using static Prirotix.Mobile.Core.Utilities.SyncHelper;
-using TELRETIA.Portable.DTO.Identity;
 using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Common.Enums;
 using Melberel.DataSync.Core;
 using SQLite;
 using TELRETIA.Mobile.Core.Models;
 using Microsoft.AppCenter.Analytics;
-using FieldDefField = TELRETIA.Portable.DTO.Incident.FieldDefField;
+using FieldDefField = TELRETIA.Dto.FieldDefField;
 using Common.Mobile.Core.Utilities;
-using TELRETIA.Common.Enums.IDs;
+using DailyEvent = TELRETIA.Portable.DTO.DailyEvent.DailyEvent;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {
@@ -168,7 +165,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             // The batch path sends all three pull operations in one call and lets the sync layer
             // resolve the dependencies. The fallback path pulls step by step, using ids read from
             // the local cache.
-            var hasDataSyncFeature = await _cacheManager.HasDataSyncFeatureAsync<DailyEvent>(Features.BatchSync);
+            var hasDataSyncFeature = await _cacheManager.HasDataSyncFeatureAsync<DailyEvent>(Features.BatchPull);
             if (hasDataSyncFeature)
             {
                 await ExecuteBatchSync();
@@ -181,7 +178,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
         private async Task ExecuteBatchSync()
         {
-            var syncKey = nameof(DailyEventSync);
+            var syncKey = "DailyEventSync";
             var pullOperations = new List<PullOperation>
             {
                 GetDailyEventPullOperation(),
@@ -189,12 +186,12 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 GetDigitalMediaPullOperation()
             };
             
-            await _cacheManager.PullOfflineSyncTables(syncKey, pullOperations, ignoreDelta: false);
+            await _cacheManager.PullOfflineSyncTables(syncKey, pullOperations, isForSearchResult: false);
         }
         
         private async Task ExecuteParallelSync()
         {
-            var syncKey = nameof(DailyEventSync);
+            var syncKey = "DailyEventSync";
 
             await PullDailyEvent(syncKey);
             // The id list is read back from the local sync table after the pull, so it covers
@@ -246,13 +243,13 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             var groupsList = _reportUserData.GetAllGroupsForModule((int) ZenmerelModuleType.DailyEvent);
             if (_fieldDefData.HasBatchSupport)
             {
-                _fieldDefData.SetFieldDefFields(groupsList.Select(x => new FieldDefFieldRequest((int)FieldUsageType.DailyEvent, x.Id.Value, true)).ToList());
+                _fieldDefData.SetFieldDefFields(groupsList.Select(x => new FieldDefFieldRequest((int)FieldDefPageEnum.Page.DailyEventSingle, x.Id.Value, true)).ToList());
                 return;
             }
             
             foreach (var group in groupsList)
             {
-                _fieldDefData.SetFieldDefFields((int)FieldUsageType.DailyEvent, group.Id.Value, true);
+                _fieldDefData.SetFieldDefFields((int)FieldDefPageEnum.Page.DailyEventSingle, group.Id.Value, true);
             }
         }
         private async Task PullDailyEvent(string syncKey)
@@ -564,7 +561,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         public async Task PullDailyEventById(int dailyEventId)
         {
             var query = $"IsInactive = False and ID = {dailyEventId}";
-            var syncKey = nameof(DailyEventSync);
+            var syncKey = "DailyEventSync";
             
             try
             {
@@ -580,7 +577,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             {
                 _authenticationManager.SetIsAuthenticated(false);
             }
-            catch (DataSyncException dx) when (dx.Type == DataSyncExceptionType.ServiceUnavailable)
+            catch (DataSyncException dx) when (dx.Type == DataSyncExceptionType.ServerDown)
             {
                 _authenticationManager.SetIsServerUnavailable(true, true);
             }
@@ -628,7 +625,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             {
                 _authenticationManager.SetIsAuthenticated(false);
             }
-            catch (DataSyncException dx) when (dx.Type == DataSyncExceptionType.ServiceUnavailable)
+            catch (DataSyncException dx) when (dx.Type == DataSyncExceptionType.ServerDown)
             {
                 _authenticationManager.SetIsServerUnavailable(true, true);
             }

@@ -2,7 +2,6 @@ using Common.Mobile.Core.Utilities;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
-using TELRETIA.Mobile.Core.Utility;
 using ServiceStack;
 using SQLite;
 using System;

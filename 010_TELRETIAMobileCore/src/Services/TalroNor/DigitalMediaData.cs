@@ -4,7 +4,6 @@ using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Mobile.Core.Services.DataManagement;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Portable.DTO;
-using TELRETIA.Portable.Model;
 using SQLite;
 
 using System;

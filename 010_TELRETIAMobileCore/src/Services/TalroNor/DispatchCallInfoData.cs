@@ -17,7 +17,6 @@ using Common.Mobile.Core;
 using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Services;
 using Common.Mobile.Core.Utilities;
-using TELRETIA.Mobile.Core.Extensions.ServiceStackApiClient;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {

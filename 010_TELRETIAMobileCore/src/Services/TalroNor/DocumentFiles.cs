@@ -3,7 +3,6 @@ using Common.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using Common.Mobile.Core.Utilities;
-using Shiny.Logging;
 using Shiny;
 using System.Threading.Tasks;
 using System;

@@ -4,7 +4,6 @@ using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
 using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
-using TELRETIA.Mobile.Core.Utils;
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;

@@ -5,14 +5,13 @@ using TELRETIA.Dto;
 using System.Collections.Generic;
 using System.Linq;
 using System;
-using TELRETIA.Portable.Common.Filters;
 using ServiceStack.Text;
 using Common.Mobile.Core.Utilities;
 using ServiceStack;
-using TELRETIA.Portable.DTO.LO;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.Common;
 using TELRETIA.Mobile.Core.Utilities;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {

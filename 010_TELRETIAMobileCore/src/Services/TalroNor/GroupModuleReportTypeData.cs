@@ -1,4 +1,3 @@
-using Common.Mobile.Core.Extension;
 using Common.Mobile.Core.Utilities;
 using TELRETIA.Common.Enums;
 using TELRETIA.Mobile.Core.Bases;

@@ -6,28 +6,18 @@ using Plugin.Connectivity.Abstractions;
 using TELRETIA.Dto;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.DTO.DynamicForms;
-using TELRETIA.Portable.DTO.Filter;
 using TELRETIA.Portable.DTO.GuardTour;
-using TELRETIA.Portable.DTO.Modifier;
-using TELRETIA.Portable.DTO.Rule;
 using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Mobile.Core.Utilities;
-using TELRETIA.Mobile.Core.Utilities.Filtering;
 using TELRETIA.Common.Extensions;
 using Newtonsoft.Json;
-using TELRETIA.Portable.DTO.Timezone;
-using TELRETIA.Portable.DTO.Specifications;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Runtime.CompilerServices;
-using TELRETIA.Mobile.Core.Exceptions;
-using TELRETIA.Mobile.Core.Utilities.Notifications;
-using TELRETIA.Mobile.Core.Database;
 using TELRETIA.Common.Enums;
-using TELRETIA.Mobile.Core.Services.Identity;
 using TELRETIA.Mobile.Core.Models;
 using SQLite;
 using Logger = Common.Mobile.Core.Utilities.Logger;
@@ -252,7 +242,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         /// </summary>
         public string GetGuardTourModuleName()
         {
-            var guardModuleInfo = _dataClient.OfflineDB.Table<GroupModule>().Where(m => m.ModuleId == (int)Module.GuardTour && m.ModuleCustomLabel != null && !m.IsInactive).ToList();
+            var guardModuleInfo = _dataClient.OfflineDB.Table<GroupModule>().Where(m => m.ModuleId == (int)ZenmerelModuleType.GuardTour && m.ModuleCustomLabel != null && !m.IsInactive).ToList();
 
             if (!guardModuleInfo.Any())
             {
@@ -373,7 +363,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
             foreach (var field in dynamicForm.Fields)
             {
-                if (field.FieldType == DynamicFormFieldType.Dropdown || field.FieldType == DynamicFormFieldType.CascadingDropdown)
+                if (field.FieldType == DynamicFormFieldType.Dropdown || field.FieldType == DynamicFormFieldType.RadioButton)
                 {
                     field.DropdownValues = _dataClient.OfflineDB.Table<DynamicFormFieldDropdownValue>()
                                               .Where(g => g.DynamicFormFieldId == field.DynamicFormFieldId)
@@ -500,7 +490,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
         private string GetGuardTourModuleNameFromSystemSettings()
         {
-            var moduleSettings = _dataClient.OfflineDB.Table<Dto.Module>().FirstOrDefault(m => m.ID == (int)Module.GuardTour);
+            var moduleSettings = _dataClient.OfflineDB.Table<Dto.Module>().FirstOrDefault(m => m.ID == (int)ZenmerelModuleType.GuardTour);
 
             return moduleSettings == null ? string.Empty : moduleSettings.CustomLabel;
         }
@@ -512,7 +502,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         /// </summary>
         private string GetGuardTourModuleNameFromGroupSettings()
         {
-            var moduleSettings = _dataClient.OfflineDB.Table<GroupModule>().Where(m => m.ModuleId == (int)Module.GuardTour).ToList();
+            var moduleSettings = _dataClient.OfflineDB.Table<GroupModule>().Where(m => m.ModuleId == (int)ZenmerelModuleType.GuardTour).ToList();
             if (moduleSettings.Count == 1 && moduleSettings[0].ModuleCustomLabel != null)
             {
                 return moduleSettings[0].ModuleCustomLabel;
@@ -588,7 +578,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 // the newly downloaded tour set.
                 var guardTourIds = _dataClient.OfflineDB.Table<GuardTourModel>().Select(g => g.GuardTourId).ToList();
 
-                var isDataSyncServer = await _cacheManager.HasDataSyncFeatureAsync<GuardTourPatrol>(Features.Sync);
+                var isDataSyncServer = await _cacheManager.HasDataSyncFeatureAsync<GuardTourPatrol>(Features.BatchPull);
                 if (isDataSyncServer)
                 {
                     var dynamicFormFieldIds = GetDynamicFormFieldIds();
@@ -639,17 +629,17 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             {
                 switch (ex.Type)
                 {
-                    case DataSyncExceptionType.Conflict:
+                    case DataSyncExceptionType.Concurrency:
                         await ex.CancelAndUpdateLocalAsync();
                         break;
-                    case DataSyncExceptionType.Cancelation:
+                    case DataSyncExceptionType.Validation:
                         await ex.DiscardLocalAsync();
                         break;
                     case DataSyncExceptionType.Unauthorized:
                         CacheStatus = previousCacheStatus;
                         _authenticationManager.SetIsAuthenticated(false);
                         break;
-                    case DataSyncExceptionType.Retriable:
+                    case DataSyncExceptionType.ServerDown:
                         CacheStatus = previousCacheStatus;
                         _authenticationManager.SetIsServerUnavailable(true, true);
                         break;
@@ -930,7 +920,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         {
             // Media is pulled only for form data of the digital-media-upload field type. Other
             // form data never carries attachments here.
-            var digitalMediaDynamicFormDataIds = this._cacheManager.GetOfflineSyncTable<DynamicFormData>().Where(x => x.FieldType == DynamicFormFieldType.DigitalMediaUpload).Select(g => g.DynamicFormDataId).ToList();
+            var digitalMediaDynamicFormDataIds = this._cacheManager.GetOfflineSyncTable<DynamicFormData>().Where(x => x.FieldType == DynamicFormFieldType.DigitalMedia).Select(g => g.DynamicFormDataId).ToList();
 
             if (digitalMediaDynamicFormDataIds.Count == 0)
             {
@@ -1095,7 +1085,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         {
             foreach (var field in dynamicForm.Fields)
             {
-                if (field.FieldType == DynamicFormFieldType.Dropdown || field.FieldType == DynamicFormFieldType.CascadingDropdown)
+                if (field.FieldType == DynamicFormFieldType.Dropdown || field.FieldType == DynamicFormFieldType.RadioButton)
                 {
                     _dataClient.OfflineDB.InsertOrReplaceAll(field.DropdownValues);
                 }
@@ -1109,17 +1099,17 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         /// </summary>
         private void LoadGuardTourFieldDef()
         {
-            var groups = _groupData.GetAllGroupsForModule((int)Module.GuardTour);
+            var groups = _groupData.GetAllGroupsForModule((int)ZenmerelModuleType.GuardTour);
             if (_fieldDefData.HasBatchSupport)
             {
                 var request = groups.Select(x => new List<FieldDefFieldRequest>()
                 {
-                    new FieldDefFieldRequest(ReasonCode.GuardTourReportReasonCode, x.Id.Value, distinguishByModule: true),
-                    new FieldDefFieldRequest(FieldDef.Text9, x.Id.Value, distinguishByModule: true),
-                    new FieldDefFieldRequest(ReasonCode.GuardTourNoteAssignedReasonCode, x.Id.Value, distinguishByModule: true),
+                    new FieldDefFieldRequest((int)FieldDefPageEnum.Page.GuardTourMain, x.Id.Value, isForMobile: true),
+                    new FieldDefFieldRequest((int)FieldDefPageEnum.Page.GuardTourMain, x.Id.Value, isForMobile: true),
+                    new FieldDefFieldRequest((int)FieldDefPageEnum.Page.GuardTourSchedule, x.Id.Value, isForMobile: true),
                 }).SelectMany(x => x)
                 .ToList();
-                request.Add(new FieldDefFieldRequest(ReasonCode.GuardTourNoteAssignedReasonCode, -1, distinguishByModule: false));
+                request.Add(new FieldDefFieldRequest((int)FieldDefPageEnum.Page.GuardTourSchedule, -1, isForMobile: false));
                 _fieldDefData.SetFieldDefFields(request);
 
                 return;
@@ -1127,12 +1117,12 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
             foreach (var group in groups)
             {
-                _fieldDefData.SetFieldDefFields(ReasonCode.GuardTourReportReasonCode, group.Id.Value, true);
-                _fieldDefData.SetFieldDefFields(FieldDef.Text9, group.Id.Value, true);
-                _fieldDefData.SetFieldDefFields(ReasonCode.GuardTourNoteAssignedReasonCode, group.Id.Value, true);
+                _fieldDefData.SetFieldDefFields((int)FieldDefPageEnum.Page.GuardTourMain, group.Id.Value, true);
+                _fieldDefData.SetFieldDefFields((int)FieldDefPageEnum.Page.GuardTourMain, group.Id.Value, true);
+                _fieldDefData.SetFieldDefFields((int)FieldDefPageEnum.Page.GuardTourSchedule, group.Id.Value, true);
             }
 
-            _fieldDefData.SetFieldDefFields( ReasonCode.GuardTourNoteAssignedReasonCode, -1, false);
+            _fieldDefData.SetFieldDefFields( (int)FieldDefPageEnum.Page.GuardTourSchedule, -1, false);
 
         }
 
@@ -1145,14 +1135,14 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         {
             //Obtain tours assigned to officer thus far so that we can check which tours have been modified in navigator
             var offTourIds = _dataClient.OfflineDB.Table<GuardTourModel>()
-                                        .Where(g => g.StatusId != (int)GuardTourStatusTypes.Complete
-                                                    &&  g.StatusId != (int)GuardTourStatusTypes.Pending
-                                                    && g.StatusId != (int)GuardTourStatusTypes.Missed)
+                                        .Where(g => g.StatusId != (int)GuardTourPatrolStatus.Complete
+                                                    &&  g.StatusId != (int)GuardTourPatrolStatus.Scheduled
+                                                    && g.StatusId != (int)GuardTourPatrolStatus.Incomplete)
                                         .Select(g => g.GuardTourId)
                                         .ToList();
 
             var pendingTourIds = _dataClient.OfflineDB.Table<GuardTourModel>()
-                                          .Where(g => g.StatusId == (int)GuardTourStatusTypes.Pending)
+                                          .Where(g => g.StatusId == (int)GuardTourPatrolStatus.Scheduled)
                                           .Select(g => g.GuardTourId).ToList();
 
             var response = new ResponseDTO<GuardTourStatusNotification>();

@@ -35,7 +35,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
         protected GuardTourOfficerData()
         {
-            _dataClient = Common.Mobile.Core.Utilities.DI.Get<IDataClient>();
+            _dataClient = global::Common.Mobile.Core.Utilities.DI.Get<IDataClient>();
         }
 
         public virtual List<Officer> GetGuardTourOfficersByGroupIdsCache(int[] groupIds)

@@ -1,9 +1,5 @@
 using TELRETIA.Common.Enums;
-using TELRETIA.ExtensionMethods;
-using TELRETIA.LoggingHelper;
 using TELRETIA.Mobile.Core.Bases;
-using TELRETIA.Mobile.Core.Constants;
-using TELRETIA.Mobile.Core.Constants.Dynamic;
 using TELRETIA.Mobile.Core.Models.TalroNor;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.DTO.Bolo;

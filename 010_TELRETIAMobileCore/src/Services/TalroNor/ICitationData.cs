@@ -4,6 +4,7 @@ using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.DTO.Citation;
+using Citation = TELRETIA.Portable.DTO.Citation.Citation;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {

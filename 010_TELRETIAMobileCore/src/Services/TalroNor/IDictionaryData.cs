@@ -1,6 +1,5 @@
 using TELRETIA.Common.Enums;
 using TELRETIA.Dto;
-using TELRETIA.LoggingHelper;
 using TELRETIA.Mobile.Core.Bases;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -17,7 +17,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         /// itemTypeId defaults to -1, used to mean no item type filter.
         /// </summary>
         DigitalMediaManager GetDigitalMediaManagerForThumbnailByParentId(string parentId, int groupId, int itemTypeId = -1);
-        Task<DigitalMediaManager> GetDigitalMediaManagerForThumbnailByParentIdAsync(string parentId, int groupId, int itemTypeId = -1);
+        Task<DigitalMediaManager> GetDigitalMediaManagerForThumbnailByParentIdAsync(string parentId, int groupId = -1, int itemTypeId = -1);
         /// <summary>
         /// Takes an int parent id, while the lookups take parent ids as strings.
         /// </summary>

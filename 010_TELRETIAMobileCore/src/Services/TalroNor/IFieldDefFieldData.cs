@@ -1,7 +1,5 @@
 using TELRETIA.Common;
 using TELRETIA.Common.Enums;
-using TELRETIA.ExtensionMethods;
-using TELRETIA.LoggingHelper;
 using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Portable.DTO;

@@ -2,6 +2,7 @@ using TELRETIA.Common.Enums;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Bases;
 using System.Collections.Generic;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {

@@ -1,11 +1,9 @@
 using TELRETIA.Common;
 using TELRETIA.Common.Enums;
 using TELRETIA.Dto;
-using TELRETIA.ExtensionMethods;
 using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Models.TalroNor;
-using TELRETIA.Portable.Common.DataAccess;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.DTO.Bolo;
 using TELRETIA.Portable.DTO.CaseReport;
@@ -20,6 +18,7 @@ using System;
 using System.Collections.Generic;
 using System.Dynamic;
 using System.Threading.Tasks;
+using DailyEvent = TELRETIA.Portable.DTO.DailyEvent.DailyEvent;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {

@@ -7,6 +7,8 @@ using Melberel.DataSync.Core;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ReportNarrative = TELRETIA.Portable.DTO.Report.ReportNarrative;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {

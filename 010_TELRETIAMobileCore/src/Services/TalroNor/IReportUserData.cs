@@ -2,6 +2,7 @@ using TELRETIA.Common.Enums;
 using TELRETIA.Dto;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {

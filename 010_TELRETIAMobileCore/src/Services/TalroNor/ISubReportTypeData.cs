@@ -3,6 +3,7 @@ using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Bases;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {

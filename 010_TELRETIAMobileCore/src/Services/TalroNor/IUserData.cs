@@ -8,6 +8,7 @@ using TELRETIA.Portable.DTO;
 using Shiny;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {

@@ -8,11 +8,10 @@ using System.Threading.Tasks;
 using Common.Mobile.Core.Services;
 using Common.Mobile.Core.Utilities;
 using TELRETIA.Mobile.Core.Bases;
-using TELRETIA.Mobile.Core.Services.Core;
 using TELRETIA.Mobile.Core.Services.DataManagement;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Portable.DTO;
-using ResponseDTO = TELRETIA.Portable.DTO.Core.ResponseDTO;
+using ResponseDTO = TELRETIA.Portable.DTO.ResponseDTO;
 using TELRETIA.Dto;
 
 #endregion

@@ -8,10 +8,10 @@ using Common.Mobile.Core.Utilities;
 using Microsoft.AppCenter.Crashes;
 using Newtonsoft.Json;
 using TELRETIA.Mobile.Core.Bases;
-using TELRETIA.Mobile.Core.Services.Core;
 using TELRETIA.Mobile.Core.Services.DataManagement;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Mobile.Core.Models.TalroNor;
+using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.DTO.GuardTour;
 #endregion
 

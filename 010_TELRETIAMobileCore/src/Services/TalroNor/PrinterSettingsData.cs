@@ -171,7 +171,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
             try
             {
-                var printerSettingTask = _dataClient.GetAsync<ResponseDTO<PrinterSettings>>(PrinterSettingsUrl, shouldUseHttpCache: true).ContinueWith(t =>
+                var printerSettingTask = _dataClient.GetAsync<ResponseDTO<PrinterSettings>>(PrinterSettingsUrl, true).ContinueWith(t =>
                 {
                     // An empty response writes nothing, leaving the cache cleared.
                     if (t.Result?.Results?.Count > 0)
@@ -181,7 +181,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 });
                 
                 // "-1" and -1 are passed as the parent and group to fetch the shared print logo.
-                var digitalMediaTask = _digitalMediaData.GetDigitalMediaManagerForThumbnailByParentIdAsync("-1",-1, (int)DigitalMediaSearchType.PrintLogo)
+                var digitalMediaTask = _digitalMediaData.GetDigitalMediaManagerForThumbnailByParentIdAsync("-1",-1, (int)TELRETIA.Common.Enums.ItemType.CitationPrintLogo)
                         .ContinueWith(t =>
                         {
                             // A blank logo is not cached, so GetPrintLogoModelFromCache then finds

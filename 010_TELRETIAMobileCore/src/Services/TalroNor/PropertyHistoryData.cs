@@ -22,7 +22,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         /// Returns the history with the response status message as the batch id. A null id gives
         /// (null, ""), while errors or no results give an empty list and "".
         /// </summary>
-        public async Task<(List<PropertyHistory> propertyHistories, string batchId)> GetPropertyHistoryById(int? propertyId)
+        public async Task<(List<PropertyHistory>, string)> GetPropertyHistoryById(int? propertyId)
         {
             if (propertyId == null)
             {

@@ -164,10 +164,10 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
                 var reportDateTypes = new List<ReportDateType>
                 {
-                    ReportDateType.CreateDate,
-                    ReportDateType.ReportStartDate,
-                    ReportDateType.ReportEndDate,
-                    ReportDateType.IRAutoArrest_Start
+                    ReportDateType.DateReported,
+                    ReportDateType.OccurredDate,
+                    ReportDateType.IncidentOccurredBefore,
+                    ReportDateType.ApprehensionTime
                 };
 
                 // All pulls run together; any one failing makes WhenAll throw after they all
@@ -267,7 +267,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             // Only case-report entries are used; each ReportId string is parsed as a Guid, so an
             // unparsable value throws and stops the sync.
             return _dataClient.OfflineDB.Table<Portable.DTO.PassDownLog.PassDownLog>()
-                .Where(x => x.Type == Common.Enums.PassDownLogType.CaseReport)
+                .Where(x => x.Type == Common.Enums.ReportType.CaseReport)
                 .Select(x => Guid.Parse(x.ReportId)).Distinct().ToList();
         }
 

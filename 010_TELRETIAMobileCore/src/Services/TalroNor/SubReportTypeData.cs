@@ -9,6 +9,7 @@ using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Common.Enums;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TELRETIA.Mobile.Core.Services.TalroNor
 {

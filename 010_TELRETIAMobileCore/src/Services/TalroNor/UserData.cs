@@ -14,31 +14,21 @@ using TELRETIA.Mobile.Core.Bases;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Portable.DTO;
-using Alert = TELRETIA.Dto.Alert;
 using AutoNumberingSetting = TELRETIA.Dto.AutoNumberingSetting;
 using Datum = TELRETIA.Dto.Datum;
 using DigitalMediaManager = TELRETIA.Dto.DigitalMediaManager;
-using DrawingTool = TELRETIA.Dto.DrawingTool;
 using GeoLocation = TELRETIA.Dto.GeoLocation;
 using GeoLocationRequest = TELRETIA.Dto.GeoLocationRequest;
 using GeoPosition = TELRETIA.Dto.GeoPosition;
 using Group = TELRETIA.Dto.Group;
 using GroupMember = TELRETIA.Dto.GroupMember;
 using GroupModule = TELRETIA.Dto.GroupModule;
-using GroupSetting = TELRETIA.Dto.GroupSetting;
 using Module = TELRETIA.Dto.Module;
 using MobileLogin = TELRETIA.Dto.MobileLogin;
 using MobileLogout = TELRETIA.Dto.MobileLogout;
 using Permission = TELRETIA.Dto.Permission;
 using Person = TELRETIA.Dto.Person;
-using Rank = TELRETIA.Dto.Rank;
-using Recording = TELRETIA.Dto.Recording;
 using Report = TELRETIA.Dto.Report;
-using ReportCodeGroup = TELRETIA.Dto.ReportCodeGroup;
-using ReportGroup = TELRETIA.Dto.ReportGroup;
-using Signature = TELRETIA.Dto.Signature;
-using Tab = TELRETIA.Dto.Tab;
-using TabContent = TELRETIA.Dto.TabContent;
 using User = TELRETIA.Dto.User;
 using Xamarin.Forms;
 using Shiny;
@@ -102,18 +92,18 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         {
             switch (reportType)
             {
-                case ReportType.Citation:
-                    ZenmerelModuleType citationModuleID = ZenmerelModuleType.Citations;
+                case ReportType.CitationReport:
+                    ZenmerelModuleType citationModuleID = ZenmerelModuleType.Citation;
                     var citationModule = GetModules().FirstOrDefault(m => m.ID == (int) citationModuleID);
 
                     return citationModule?.CustomLabel ?? string.Empty;
-                case ReportType.TrafficCollision:
-				    ZenmerelModuleType caseReportModuleID = ZenmerelModuleType.Cases;
+                case ReportType.CaseReport:
+				    ZenmerelModuleType caseReportModuleID = ZenmerelModuleType.CaseReport;
 				    var caseReportModule = GetModules().FirstOrDefault(m => m.ID == (int) caseReportModuleID);
 				
 				    return caseReportModule?.CustomLabel ?? string.Empty;
-				case ReportType.Memo:
-					ZenmerelModuleType boloReportModuleID = ZenmerelModuleType.BOLO;
+				case ReportType.BoloReport:
+					ZenmerelModuleType boloReportModuleID = ZenmerelModuleType.Bolo;
 					var boloReportModule = GetModules().FirstOrDefault(m => m.ID == (int)boloReportModuleID);
 
 					return boloReportModule?.CustomLabel ?? string.Empty;
@@ -569,7 +559,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 				if (user == null)
 					return null;
 
-				var webserviceUri = $"/api/digitalmediamanager/?groupid=-1&parentid={user.Id}&isInactive=0&MaxRecordsReturned=-1&itemType={(int)DigitalMediaType.UserProfileImage}";
+				var webserviceUri = $"/api/digitalmediamanager/?groupid=-1&parentid={user.Id}&isInactive=0&MaxRecordsReturned=-1&itemType={(int)ItemType.User}";
 
 				var res = await _dataClient.GetAsync<ResponseDTO<DigitalMediaManager>>(webserviceUri, false);
 

@@ -37,7 +37,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 return false;
             }
 
-            if (roleTypeToCheck == RoleType.Admin)
+            if (roleTypeToCheck == RoleType.Administrator)
             {
                 // A null admin flag counts as not granted.
                 return groupMember.IsGroupAdmin ?? false;

@@ -264,7 +264,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             // A lifted comparison with null is false, so a null id skips this lookup.
             if (vehicleId > 0)
             {
-                var digitalMediaForVehicleId = await _digitalMediaData.GetDigitalMediaManagerForThumbnailByParentIdAsync(vehicleId.ToString(), -1, (int)TELRETIA.Common.Enums.ZenmerelModuleType.VehicleCard);
+                var digitalMediaForVehicleId = await _digitalMediaData.GetDigitalMediaManagerForThumbnailByParentIdAsync(vehicleId.ToString(), -1, (int)TELRETIA.Common.Enums.ItemType.Vehicle);
                 if (digitalMediaForVehicleId != null)
                 {
                     vehicleImage = digitalMediaForVehicleId.DigitalMediaData;

@@ -217,11 +217,11 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
                 await PullDailyLogInfoFrom(SyncKey, new List<Guid>() { dailyLogId });
                 await PullDailyLogIncidentFile(SyncKey, new List<Guid>() { dailyLogId });
             }
-            catch (DataSyncException dse) when (dse.Type == DataSyncExceptionType.NotAuthorized)
+            catch (DataSyncException dse) when (dse.Type == DataSyncExceptionType.Unauthorized)
             {
                 _authenticationManager.SetIsAuthenticated(false);
             }
-            catch (DataSyncException dse) when (dse.Type == DataSyncExceptionType.NetworkError)
+            catch (DataSyncException dse) when (dse.Type == DataSyncExceptionType.ServerDown)
             {
                 _authenticationManager.SetIsServerUnavailable(true);
             }

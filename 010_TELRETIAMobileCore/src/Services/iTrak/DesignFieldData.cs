@@ -82,7 +82,7 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
             }
             catch (Exception ex)
             {
-                Common.Mobile.Core.Utilities.Logger.Log(ex);
+                global::Common.Mobile.Core.Utilities.Logger.Log(ex);
                 // The status can only be CompletedSuccessfully here if another caller finished
                 // while this one was awaiting; that success is kept.
                 if (CacheStatus != CacheStatus.CompletedSuccessfully)

@@ -55,7 +55,7 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
             }
             catch (Exception ex)
             {
-                Common.Mobile.Core.Utilities.Logger.Log(ex);
+                global::Common.Mobile.Core.Utilities.Logger.Log(ex);
                 if (CacheStatus != CacheStatus.CompletedSuccessfully)
                 {
                     CacheStatus = CacheStatus.CompletedFailed;

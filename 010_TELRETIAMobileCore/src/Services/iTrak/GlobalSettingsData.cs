@@ -59,7 +59,7 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
             }
             catch (Exception ex)
             {
-                Common.Mobile.Core.Utilities.Logger.Log(ex);
+                global::Common.Mobile.Core.Utilities.Logger.Log(ex);
                 // The status is kept if a concurrent call has already succeeded in the meantime.
                 if (CacheStatus != CacheStatus.CompletedSuccessfully)
                 {
@@ -86,7 +86,7 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
             }
             catch (Exception ex)
             {
-                Common.Mobile.Core.Utilities.Logger.Log(ex);
+                global::Common.Mobile.Core.Utilities.Logger.Log(ex);
             }
             // On any failure or empty reply, directory login is reported as disabled.
             return (new ActiveDirectoryResponse() { IsActiveDirectoryEnabled = false });
@@ -134,7 +134,7 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
                 }
                 catch (Exception ex)
                 {
-                    Common.Mobile.Core.Utilities.Logger.Log(ex);
+                    global::Common.Mobile.Core.Utilities.Logger.Log(ex);
                 }
 
                 // The fallback is stored even after a failed request, so later calls without force

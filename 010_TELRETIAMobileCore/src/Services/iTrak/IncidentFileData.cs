@@ -7,7 +7,6 @@ using Microsoft.AppCenter.Analytics;
 using Melberel.DataSync.Client;
 using Melberel.DataSync.Core;
 using TELRETIA.Mobile.Core.Bases;
-using TELRETIA.Mobile.Core.Exceptions;
 using TELRETIA.Mobile.Core.Services.iTrak.DataManagement;
 using Shiny;
 using System;
@@ -185,7 +184,7 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
                     .SetIsAuthenticated(false);
             }
             catch (DataSyncException dataSyncException)
-                when (dataSyncException.Type == DataSyncExceptionType.ServiceUnavailable)
+                when (dataSyncException.Type == DataSyncExceptionType.ServerDown)
             {
                 _authenticationManager
                     .SetIsServerUnavailable(true, true);

@@ -9,7 +9,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Mobile.Core.Utilities;
-using TELRETIA.Mobile.Core.Model.IncidentFile;
 using Subject = iTrak.Mobile.DTO.Subject;
 using iTrak.Mobile.DTO.CaseItem;
 using TELRETIA.Mobile.Core.Services.DataManagement;

@@ -18,6 +18,8 @@ using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Portable.DTO;
 using Xamarin.Forms;
 using IUserData = TELRETIA.Mobile.Core.Services.iTrak.IUserData;
+using Property = iTrak.Mobile.DTO.Property;
+using RolePermission = iTrak.Mobile.DTO.RolePermission;
 
 namespace TELRETIA.Mobile.Core.Services.iTrak
 {

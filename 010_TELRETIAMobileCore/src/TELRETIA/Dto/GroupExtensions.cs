@@ -6,7 +6,7 @@ namespace TELRETIA.Dto
 {
     public static class GroupExtensions
     {
-        public static bool HasAutoNumbering(this Group group, ReportType reportType)
+        public static bool HasAutoNumbering(this Group group, TELRETIA.Common.Enums.ReportType reportType)
         {
             var groupData = DI.Get<IGroupData>();
 

@@ -19,7 +19,8 @@ namespace TELRETIA.Common.Enums
         TowedTime                   = 112,
         DueDate                     = 114,//used for supplements
         PaidDate                    = 115,//used for supplements
-        CitationCancelled           = 116
+        CitationCancelled           = 116,
+        DateReported                = 117
     }
 
     /// <summary>

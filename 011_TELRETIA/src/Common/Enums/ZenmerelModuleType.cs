@@ -27,6 +27,8 @@ namespace TELRETIA.Common.Enums
 
         IncidentFile = 156,
 
-        PassDownLog = 146
+        PassDownLog = 146,
+
+        MeterMaid = 157
     }
 }

@@ -56,9 +56,8 @@ namespace TELRETIA.Mobile.Core.Services.iTrak.DataManagement
             _userPermissionData = userPermissionData;
             _telretiaCacheManager = telretiaCacheManager;
 
-            // The load task is discarded, so HasGuardTour is read from whatever settings are in
-            // memory when the constructor runs.
-            _ = _applicationSettings.Load();
+            // Settings are loaded first, so HasGuardTour is read from the saved settings.
+            _applicationSettings.Load();
             HasGuardTour = _applicationSettings.HasGuardTour;
             // Reset builds the sync base URI from the data client, so it must run before any sync
             // table is configured.

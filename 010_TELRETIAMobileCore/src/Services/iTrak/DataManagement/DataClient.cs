@@ -11,8 +11,6 @@ using iTrak.Mobile.DTO;
 using Melberel.DataSync.Client;
 using Plugin.Connectivity.Abstractions;
 using TELRETIA.Mobile.Core.Bases;
-using TELRETIA.Mobile.Core.DTO.Common;
-using TELRETIA.Mobile.Core.Exceptions;
 using TELRETIA.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.DataManagement;

@@ -45,7 +45,7 @@ namespace TELRETIA.Common.Enums
 
 		public static bool HasNfcFlag(this TechnologyType technologyType)
 		{
-			return technologyType.HasFlag(TechnologyType.NFC);
+			return technologyType.HasFlag(TechnologyType.Nfc);
 		}
 
 		public static bool HasNfcFlag(this TechnologyType? technologyType)
