@@ -313,10 +313,16 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor.DataManagement
             }
 
             // Every report module keeps its report, its contacts, vehicles and property in the
-            // shared report tables.
-            if (_hasCaseReport || _hasCitation || _hasBolo || _hasPassDownLog)
+            // shared report tables; a daily event has a report too. Parents are configured before
+            // the tables that refer to them.
+            var hasReports = _hasCaseReport || _hasCitation || _hasBolo || _hasPassDownLog;
+            if (hasReports || _hasDailyEvent)
             {
                 _dataSyncManager.ConfigureSyncFor<Report>(deleteExistingData);
+            }
+
+            if (hasReports)
+            {
                 _dataSyncManager.ConfigureSyncFor<ReportAddress>(deleteExistingData);
                 _dataSyncManager.ConfigureSyncFor<ReportDate>(deleteExistingData);
                 _dataSyncManager.ConfigureSyncFor<ReportDigitalMedia>(generateIdIfUnset: true, deleteExistingData);
@@ -335,6 +341,13 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor.DataManagement
                 _dataSyncManager.ConfigureSyncFor<PropertyDigitalMedia>(generateIdIfUnset: true, deleteExistingData);
             }
 
+            if (_hasDailyEvent || _hasPassDownLog)
+            {
+                _dataSyncManager.ConfigureSyncFor<DailyEvent>(deleteExistingData);
+                _dataSyncManager.ConfigureSyncFor<DailyEventDigitalMedia>(generateIdIfUnset: true, deleteExistingData);
+                _dataSyncManager.ConfigureSyncFor<BackupOfficer>(deleteExistingData);
+            }
+
             if (_hasBolo)
             {
                 _dataSyncManager.ConfigureSyncFor<UserBolo>(deleteExistingData);
@@ -345,13 +358,6 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor.DataManagement
                 _dataSyncManager.ConfigureSyncFor<PassDownIsRead>(deleteExistingData);
             }
 
-            if (_hasDailyEvent || _hasPassDownLog)
-            {
-                _dataSyncManager.ConfigureSyncFor<DailyEvent>(deleteExistingData);
-                _dataSyncManager.ConfigureSyncFor<DailyEventDigitalMedia>(generateIdIfUnset: true, deleteExistingData);
-                _dataSyncManager.ConfigureSyncFor<BackupOfficer>(deleteExistingData);
-            }
-
             if (_hasDispatch)
             {
                 _dataSyncManager.ConfigureSyncFor<DispatchedOfficer>(deleteExistingData);
@@ -359,16 +365,16 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor.DataManagement
 
             if (_hasGuardTour)
             {
-                _dataSyncManager.ConfigureSyncFor<GuardTourScheduleNote>(deleteExistingData);
-                _dataSyncManager.ConfigureSyncFor<GuardTourScheduleOfficer>(deleteExistingData);
                 _dataSyncManager.ConfigureSyncFor<GuardTourPatrol>(deleteExistingData);
                 _dataSyncManager.ConfigureSyncFor<GuardTourPatrolActivity>(deleteExistingData);
                 _dataSyncManager.ConfigureSyncFor<GuardTourPatrolCheckpoint>(deleteExistingData);
                 _dataSyncManager.ConfigureSyncFor<GuardTourPatrolDigitalMedia>(generateIdIfUnset: true, deleteExistingData);
                 _dataSyncManager.ConfigureSyncFor<GuardTourPatrolCheckpointDigitalMedia>(generateIdIfUnset: true, deleteExistingData);
-                _dataSyncManager.ConfigureSyncFor<GuardTourPatrolDynamicFormData>(deleteExistingData);
+                _dataSyncManager.ConfigureSyncFor<GuardTourScheduleNote>(deleteExistingData);
+                _dataSyncManager.ConfigureSyncFor<GuardTourScheduleOfficer>(deleteExistingData);
                 _dataSyncManager.ConfigureSyncFor<DynamicFormData>(deleteExistingData);
                 _dataSyncManager.ConfigureSyncFor<DynamicFormDataDigitalMedia>(generateIdIfUnset: true, deleteExistingData);
+                _dataSyncManager.ConfigureSyncFor<GuardTourPatrolDynamicFormData>(deleteExistingData);
             }
 
             // Under iTrak the iTrak cache manager restores the upload queue once all tables exist.

@@ -1,0 +1,330 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Common.Mobile.Core;
+using Common.Mobile.Core.Interfaces;
+using Common.Mobile.Core.Services;
+using Common.Mobile.Core.Utilities;
+using Melberel.DataSync.Client;
+using Newtonsoft.Json.Linq;
+using Plugin.Connectivity.Abstractions;
+using SQLite;
+using TELRETIA.Dto;
+using TELRETIA.Mobile.Core.Bases;
+using TELRETIA.Mobile.Core.Interfaces;
+using TELRETIA.Mobile.Core.Models;
+using TELRETIA.Mobile.Core.Services.TalroNor;
+using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
+using TELRETIA.Portable.DTO;
+using TELRETIA.Portable.DTO.Bolo;
+using Xunit;
+
+namespace TalroNor.Mobile.Tests
+{
+    // 010: the TalroNor data classes against SQLite in a temp folder and a server on 127.0.0.1.
+    public class MobileCoreTests : IDisposable
+    {
+        // An interface stand-in: members answer from Values (a value, or a Func over the
+        // arguments) or with their type's default; every call is recorded.
+        public class Fake<T> : DispatchProxy where T : class
+        {
+            public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+            public readonly List<(string Name, object[] Args)> Calls = new List<(string, object[])>();
+
+            public static (T Object, Fake<T> Fake) New()
+            {
+                var proxy = Create<T, Fake<T>>();
+                return (proxy, (Fake<T>)(object)proxy);
+            }
+
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                lock (Calls) Calls.Add((method.Name, args));
+                if (method.Name.StartsWith("set_"))
+                {
+                    Values[method.Name.Substring(4)] = args[0];
+                    return null;
+                }
+
+                var key = method.Name.StartsWith("get_") ? method.Name.Substring(4) : method.Name;
+                if (Values.TryGetValue(key, out var value))
+                    return value is Func<object[], object> answer ? answer(args) : value;
+
+                var type = method.ReturnType;
+                if (type == typeof(Task))
+                    return Task.CompletedTask;
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
+                {
+                    var result = type.GenericTypeArguments[0];
+                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(result)
+                        .Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
+                }
+                return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+            }
+        }
+
+        class Sqlite : ISQLite
+        {
+            readonly string _path;
+            public Sqlite(string path) => _path = path;
+            public SQLiteConnection GetConnection() => new SQLiteConnection(_path);
+            public Task<Stream> GetDatabaseBackupAsync() => throw new NotSupportedException();
+        }
+
+        readonly string _dbPath = Path.Combine(Path.GetTempPath(), $"mobilecore-{Guid.NewGuid():N}.db3");
+        readonly HttpListener _listener = new HttpListener();
+        readonly List<(string Method, string Path, string Body, string Authorization)> _requests = new List<(string, string, string, string)>();
+        Func<string, string, string, (int Status, string Reply)> _route = (m, p, b) => (404, "");
+        readonly int _port;
+        readonly IApplicationSettings _settings;
+        readonly Fake<IAuthenticationManager> _authentication;
+        readonly Fake<IUserPermissionData> _permissions;
+        readonly DataClient _client;
+        readonly DataSyncManager _syncManager = new DataSyncManager();
+        readonly CacheManager _cacheManager;
+
+        public MobileCoreTests()
+        {
+            _port = FreePort();
+            _listener.Prefixes.Add($"http://127.0.0.1:{_port}/");
+            _listener.Start();
+            _ = Task.Run(ServeAsync);
+
+            var (settings, _) = Fake<IApplicationSettings>.New();
+            _settings = settings;
+            _settings.TalroNorUrl = $"http://127.0.0.1:{_port}/cesitalronor";
+            IAuthenticationManager authentication;
+            (authentication, _authentication) = Fake<IAuthenticationManager>.New();
+            var (connectivity, connectivityFake) = Fake<IConnectivity>.New();
+            connectivityFake.Values["IsConnected"] = true;
+            IUserPermissionData permissions;
+            (permissions, _permissions) = Fake<IUserPermissionData>.New();
+
+            _client = new DataClient(new HttpService(), _settings, Fake<ICredentialsService>.New().Object, Fake<IDeviceManager>.New().Object,
+                new Sqlite(_dbPath), authentication, () => null);
+            _cacheManager = new CacheManager(_client, _settings, connectivity, _syncManager, Fake<IDataSyncUploadHandler>.New().Object, permissions);
+            _cacheManager.CreateOfflineTables();
+            _cacheManager.ResetCacheStatus();
+
+            // A signed-in user 5 of session "s1" on a password login.
+            _client.OfflineDB.Insert(new AuthenticationSettingsModel { AuthenticationMode = "DB" });
+            _client.OfflineDB.Insert(new MobileLogin { IsAuthenticated = true, sessionId = "s1", ReportOfflineNumber = "M7-41", HasBolo = true });
+            _client.OfflineDB.Insert(new CurrentUser { Id = 5 });
+
+            DI.RegisterInstance<IDataClient>(_client);
+            DI.RegisterInstance<IAuthenticationManager>(authentication);
+            var (logger, loggerFake) = Fake<ILogger>.New();
+            loggerFake.Values["Log"] = (Func<object[], object>)(args => { Console.WriteLine(args[0]); return null; });
+            DI.RegisterInstance(logger);
+        }
+
+        public void Dispose()
+        {
+            _listener.Stop();
+            _client.OfflineDB.Close();
+            File.Delete(_dbPath);
+        }
+
+        [Fact]
+        public void WebApiCallsGoToTheWebApiBesideTheSiteWithTheSessionHeader()
+        {
+            _route = (m, p, b) => (200, "{\"Results\":[]}");
+
+            Assert.True(_client.KeepSessionAlive());
+            _settings.TalroNorUrl = $"http://127.0.0.1:{_port}/CesiTalroNorWebApi";
+            _client.Get<ResponseDTO<User>>("/api/user/?Id=5");
+
+            Assert.Equal("/ZENMERELTalroNorWebApi/api/ping", _requests[0].Path);
+            Assert.Equal("/CesiTalroNorWebApi/api/user/?Id=5", _requests[1].Path);
+            var token = Convert.ToBase64String(Encoding.Unicode.GetBytes("5:s1"));
+            Assert.Equal($"TELRETIA-MOBILE-SESSION {token}", _requests[0].Authorization);
+        }
+
+        [Fact]
+        public async Task AnUnauthorizedReplyEndsTheSessionAndTimeoutsOrServerErrorsMarkTheServerUnavailable()
+        {
+            foreach (var (status, showPage) in new[] { (401, true), (408, true), (503, false) })
+            {
+                _authentication.Calls.Clear();
+                _route = (m, p, b) => (status, "");
+
+                var reply = await _client.GetAsync<ResponseDTO<User>>("/api/user/?Id=5", showPage);
+
+                Assert.Empty(reply.Results);
+                var call = Assert.Single(_authentication.Calls);
+                if (status == 401)
+                    Assert.Equal(("SetIsAuthenticated", false), (call.Name, (bool)call.Args[0]));
+                else
+                    Assert.Equal(("SetIsServerUnavailable", true, showPage), (call.Name, (bool)call.Args[0], (bool)call.Args[1]));
+            }
+        }
+
+        [Fact]
+        public async Task TheCacheLoadsTheReferenceDataIntoTheLocalDatabase()
+        {
+            foreach (var map in new Action[]
+            {
+                DI.MapClassToInterface<DictionaryData, IDictionaryData>, DI.MapClassToInterface<GroupDictionaryMappingData, IGroupDictionaryMappingData>,
+                DI.MapClassToInterface<GroupModuleReportTypeData, IGroupModuleReportTypeData>, DI.MapClassToInterface<SubReportTypeData, ISubReportTypeData>,
+                DI.MapClassToInterface<LocationData, ILocationData>, DI.MapClassToInterface<IncidentTypeData, IIncidentTypeData>,
+                DI.MapClassToInterface<ViolationData, IViolationData>, DI.MapClassToInterface<DispositionData, IDispositionData>,
+                DI.MapClassToInterface<LocationBeaconData, ILocationBeaconData>
+            })
+                map();
+            _route = (m, p, b) =>
+                p.EndsWith("/api/Disposition") ? (200, "{\"Results\":[{\"ID\":1,\"Value\":\"Closed\"},{\"ID\":2,\"Value\":\"Open\"}]}")
+                : p.StartsWith("/ZENMERELTalroNorWebApi/api/locations") ? (200, "{\"Results\":[{\"Id\":9,\"Name\":\"Gate\",\"FullString\":\"Gate\"}]}")
+                : p.Contains("/api/MobileDictionary") || p.Contains("/api/Dictionary/") ? (200, "[]")
+                : (200, "{\"Results\":[]}");
+            _cacheManager.SetDataSyncUserPermissions();
+
+            Assert.True(await _cacheManager.LoadCache(forceCacheDownload: true));
+
+            Assert.Equal(new[] { "Closed", "Open" }, _client.OfflineDB.Table<Disposition>().OrderBy(d => d.ID).Select(d => d.Value));
+            Assert.Equal("Gate", _client.OfflineDB.Table<HLocation>().Single().Name);
+            Assert.True(_cacheManager.IsCacheCompletedSuccessfully());
+            Assert.Contains(_requests, r => r.Path.StartsWith("/ZENMERELTalroNorWebApi/api/violations"));
+            Assert.True(_settings.OfflineEnableStartDateTime > DateTime.Now.AddMinutes(-1));
+
+            // Within 24 hours a finished cache is not downloaded again.
+            _requests.Clear();
+            Assert.True(await _cacheManager.LoadCache(forceCacheDownload: false));
+            Assert.Empty(_requests);
+            // Past 24 hours the cache is stale (offline login is refused on it).
+            _settings.OfflineEnableStartDateTime = DateTime.Now.AddHours(-24);
+            Assert.False(_cacheManager.IsCacheNewerThan24Hours());
+        }
+
+        [Fact]
+        public async Task ABoloReadOfflineIsSentWithTheNextLoadAndTheListComesFromTheServer()
+        {
+            var (reportUser, reportUserFake) = Fake<IReportUserData>.New();
+            reportUserFake.Values["GetUser"] = new User { Id = 5 };
+            _permissions.Values["UserBelongsToAGroupWithReadPermission"] = true;
+            _cacheManager.SetDataSyncUserPermissions();
+            _cacheManager.CreateOfflineSyncTables();
+            var boloData = new BoloData(_client, _cacheManager, DI.Get<IAuthenticationManager>(), Fake<IReportMiscData>.New().Object, reportUser);
+            Guid first = Guid.NewGuid(), second = Guid.NewGuid();
+            boloData.InsertSingleBoloIntoCache(new Bolo { ReportId = first, GroupId = 3 });
+            boloData.InsertSingleBoloIntoCache(new Bolo { ReportId = second, GroupId = 3 });
+            _route = (m, p, b) =>
+                p == "/ZENMERELTalroNorWebApi/api/Bolo/" ? (200, $"{{\"Results\":[{{\"ReportId\":\"{first}\",\"GroupId\":3}},{{\"ReportId\":\"{second}\",\"GroupId\":3}}]}}")
+                : p.Contains("/library/") ? (404, "")
+                : p.EndsWith("/Pull") ? (200, "[]")
+                : (200, EchoWithVersion(b));
+
+            await boloData.MarkAsRead(5, first, isOffline: true);
+
+            Assert.Empty(_requests);
+            Assert.Equal(1, boloData.GetUnreadBoloCount());
+
+            await boloData.LoadBoloAndData(loadReportDetails: false);
+
+            var push = Assert.Single(_requests, r => r.Method == "POST" && r.Path == "/ZENMERELTalroNorWebApi/api/sync/UserBoloSync");
+            var pushed = JObject.Parse(push.Body);
+            Assert.Equal((5, first, true), ((int)pushed["UserId"], (Guid)pushed["ReportId"], (bool)pushed["IsRead"]));
+            Assert.Contains(_requests, r => r.Path.EndsWith("/api/sync/UserBoloSync/Pull") && r.Body.Contains("UserId = 5"));
+            Assert.Equal(CacheStatus.CompletedSuccessfully, BoloData.CacheStatus);
+            Assert.Equal(2, boloData.GetBoloListFromCache().Count);
+            Assert.Equal(1, boloData.GetUnreadBoloCount());
+            Assert.True(boloData.GetReadInformation(5, first).IsRead);
+        }
+
+        [Fact]
+        public async Task APassDownEntryReadOfflineIsMarkedReadAndKeepsItsReadMark()
+        {
+            var (reportUser, reportUserFake) = Fake<IReportUserData>.New();
+            reportUserFake.Values["GetUser"] = new User { Id = 5 };
+            _client.OfflineDB.Execute("UPDATE MobileLogin SET HasPassDownLog = 1");
+            _permissions.Values["UserBelongsToAGroupWithReadPermission"] = true;
+            _cacheManager.SetDataSyncUserPermissions();
+            _cacheManager.CreateOfflineSyncTables();
+            var passDownLogData = new PassDownLogData(_client, _cacheManager, DI.Get<IAuthenticationManager>(), reportUser, Fake<IDailyEventData>.New().Object);
+            var report = Guid.NewGuid();
+            _client.OfflineDB.Insert(new TELRETIA.Portable.DTO.PassDownLog.PassDownLog { ReportId = report.ToString().ToUpper(), Type = TELRETIA.Common.Enums.ReportType.CaseReport });
+            _client.OfflineDB.Insert(new TELRETIA.Portable.DTO.PassDownLog.PassDownLog { ReportId = "12", Type = TELRETIA.Common.Enums.ReportType.DailyEvent });
+
+            await passDownLogData.MarkAsRead(5, report, null, null, isOffline: true);
+
+            Assert.Equal(1, passDownLogData.GetUnreadPassDownLogCount());
+            Assert.True(passDownLogData.GetPassDownLogByReportIdFromCache(report.ToString()).IsRead);
+            Assert.Equal(5, passDownLogData.GetReadInformation(5, report).fk_User);
+
+            // A reload keeps the read mark on the entry the server sends again.
+            _route = (m, p, b) =>
+                p == "/ZENMERELTalroNorWebApi/api/PassDownLog/" ? (200, $"{{\"Results\":[{{\"ReportId\":\"{report}\",\"Type\":103}},{{\"ReportId\":\"12\",\"Type\":100}}]}}")
+                : p.Contains("/library/") ? (404, "")
+                : p.EndsWith("/Pull") ? (200, "[]")
+                : (200, EchoWithVersion(b));
+            await passDownLogData.LoadPassDownLogAndData(loadReportDetails: false);
+
+            Assert.Contains(_requests, r => r.Method == "POST" && r.Path.EndsWith("/api/sync/PassDownIsReadSync"));
+            Assert.Equal(new[] { true, false }, passDownLogData.GetPassDownLogListFromCache().OrderBy(p => p.Type == TELRETIA.Common.Enums.ReportType.DailyEvent).Select(p => p.IsRead));
+        }
+
+        [Fact]
+        public async Task ACaseReportMadeOfflineTakesTheNextOfflineNumberAndIsKeptWithItsDates()
+        {
+            _permissions.Values["UserBelongsToAGroupWithReadPermission"] = true;
+            _cacheManager.SetDataSyncUserPermissions();
+            _cacheManager.CreateOfflineSyncTables();
+            var caseReportData = new CaseReportData(_client, _cacheManager, new FieldDefFieldData(_client), DI.Get<IAuthenticationManager>(),
+                Fake<IReportMiscData>.New().Object, Fake<IReportUserData>.New().Object, new DictionaryData(_client), new IncidentTypeData(_client));
+
+            var caseReport = caseReportData.NewCaseReport(5, 3);
+            await caseReportData.UpdateInsertCaseReport(caseReport, isOffline: true, DateTime.Now);
+
+            Assert.Equal("M7-41", caseReport.Report.OfflineMobileNumber);
+            Assert.Equal("M7-42", _client.OfflineDB.Table<MobileLogin>().Single().ReportOfflineNumber);
+            Assert.Empty(_requests);
+            var saved = caseReportData.GetCaseReportByReferenceId(caseReport.ReferenceId);
+            Assert.Equal("M7-41", saved.Report.OfflineMobileNumber);
+            Assert.Equal(caseReport.Report.ReportId, saved.ReportId);
+            Assert.Equal(caseReport.RecordDate.Date, saved.Report.DateReported.Date?.Date);
+        }
+
+        static string EchoWithVersion(string body)
+        {
+            var row = JObject.Parse(body);
+            row["Version"] = Convert.ToBase64String(new byte[] { 7 });
+            return row.ToString();
+        }
+
+        static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        async Task ServeAsync()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = await _listener.GetContextAsync(); }
+                catch (Exception) { return; }
+
+                var body = new StreamReader(context.Request.InputStream).ReadToEnd();
+                var path = context.Request.Url.PathAndQuery;
+                lock (_requests)
+                    _requests.Add((context.Request.HttpMethod, path, body, context.Request.Headers["Authorization"]));
+
+                var (status, reply) = _route(context.Request.HttpMethod, path, body);
+                context.Response.StatusCode = status;
+                var bytes = Encoding.UTF8.GetBytes(reply ?? "");
+                context.Response.ContentType = "application/json";
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }
+        }
+    }
+}
