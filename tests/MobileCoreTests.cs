@@ -101,6 +101,8 @@ namespace TalroNor.Mobile.Tests
             _settings.TalroNorUrl = $"http://127.0.0.1:{_port}/cesitalronor";
             IAuthenticationManager authentication;
             (authentication, _authentication) = Fake<IAuthenticationManager>.New();
+            _authentication.Values["IsAuthenticated"] = true;
+            _authentication.Values["SetIsServerUnavailable"] = (Func<object[], object>)(args => _authentication.Values["IsServerUnavailable"] = args[0]);
             var (connectivity, connectivityFake) = Fake<IConnectivity>.New();
             connectivityFake.Values["IsConnected"] = true;
             IUserPermissionData permissions;
@@ -234,6 +236,11 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(2, boloData.GetBoloListFromCache().Count);
             Assert.Equal(1, boloData.GetUnreadBoloCount());
             Assert.True(boloData.GetReadInformation(5, first).IsRead);
+
+            // An unavailable server leaves the cached list as it was.
+            _route = (m, p, b) => (503, "");
+            await boloData.LoadBoloAndData(loadReportDetails: false);
+            Assert.Equal(2, boloData.GetBoloListFromCache().Count);
         }
 
         [Fact]

@@ -220,9 +220,11 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             await _cacheManager.PushOfflineSyncTables();
 
             var response = await _dataClient.GetAsync<ResponseDTO<PassDownLog>>(PassDownLogUrl, true);
-            if (response?.Results == null)
+            // A refused or unanswered call returns an empty reply and flags the session; the cached
+            // list then stays as it was.
+            if (!_authenticationManager.IsAuthenticated || _authenticationManager.IsServerUnavailable || response?.Results == null)
             {
-                throw new InvalidOperationException("The pass-down log could not be loaded");
+                return;
             }
 
             var userId = _reportUserData.GetUser()?.Id;
