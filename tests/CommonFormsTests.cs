@@ -95,7 +95,7 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
-        public async Task UrlSetupChecksATalroNorServerByItsPingAndStopsWhenTheCallerSaysNo()
+        public async Task UrlSetupChecksATalroNorServerByItsAnonymousSettingsAndStopsWhenTheCallerSaysNo()
         {
             var handler = new Handler();
             var model = UrlSetup(Product.TalroNor, handler);
@@ -107,7 +107,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Empty(handler.Urls);
 
             await model.ExecuteUrlEntryCommand();
-            Assert.Equal(new[] { "https://server.example/itrak/api/ping" }, handler.Urls);
+            Assert.Equal(new[] { "https://server.example/itrak/api/systemsetting/authentication?client=Mobile" }, handler.Urls);
             Assert.False(_host.Settings.Values.ContainsKey("TalroNorUrl"));
         }
 

@@ -22,7 +22,7 @@ namespace Common.Mobile.Forms.PageModels.UrlSetup
         /// The paths each product's server answers with 200 when the URL is right.
         /// </summary>
         public const string ITrakValidationPath = "/api/v1/validation";
-        public const string TalroNorValidationPath = "/api/ping";
+        public const string TalroNorValidationPath = "/api/systemsetting/authentication?client=Mobile";
 
         public static Func<IHttpService> HttpServiceFactory { get; set; } = DI.Get<IHttpService>;
 
