@@ -22,7 +22,7 @@ namespace TalroNor.Mobile.Droid
         {
         }
 
-        public Task<BrowserResult> InvokeAsync(BrowserOptions options)
+        public Task<BrowserResult> InvokeAsync(BrowserOptions options, System.Threading.CancellationToken cancellationToken = default)
         {
             var task = new TaskCompletionSource<BrowserResult>();
 

@@ -27,6 +27,7 @@ using System.Collections.Generic;
 using Xamarin.Essentials.Implementation;
 using Xamarin.Essentials.Interfaces;
 using Xamarin.Forms;
+using Application = Android.App.Application;
 
 namespace TalroNor.Mobile.Droid
 {
@@ -95,7 +96,7 @@ namespace TalroNor.Mobile.Droid
 
         internal static void UnhandledExceptionHandler(object sender, RaiseThrowableEventArgs ex)
         {
-            Console.WriteLine(ex.Exception.Message + Environment.NewLine + ex.Exception.StackTrace);
+            Console.WriteLine(ex.Exception.Message + System.Environment.NewLine + ex.Exception.StackTrace);
 
             // A positive ID means a user is signed in, so the crash report carries the user and
             // organization. Otherwise it is sent without properties.

@@ -72,7 +72,7 @@ namespace Acr.UserDialogs
         Task AlertAsync(AlertConfig config);
     }
 
-    public static class UserDialogs
+    public static partial class UserDialogs
     {
         public static IUserDialogs Instance { get; } = new UserDialogsImpl();
     }

@@ -12,12 +12,37 @@ namespace Android.App
     public enum NotificationImportance
     {
         Low = 2,
+        Default = 3,
+        High = 4,
+    }
+
+    public enum NotificationPriority
+    {
+        High = 1,
+    }
+
+    [Flags]
+    public enum NotificationDefaults
+    {
+        Sound = 0x1,
+        Vibrate = 0x2,
+    }
+
+    public enum NotificationVisibility
+    {
+        Public = 1,
     }
 
     [Flags]
     public enum PendingIntentFlags
     {
         UpdateCurrent = 0x8000000,
+        OneShot = 0x40000000,
+    }
+
+    public enum StopForegroundFlags
+    {
+        Remove = 1,
     }
 
     [Flags]
@@ -36,6 +61,7 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class)]
     public sealed partial class ServiceAttribute : Attribute
     {
+        public Android.Content.PM.ForegroundService ForegroundServiceType { get; set; }
     }
 
     [Register("android/app/Application", DoNotGenerateAcw = true)]
@@ -58,6 +84,20 @@ namespace Android.App
         /// The app's context: the application created last, or a plain one made on first use.
         /// </summary>
         public static Context Context => _context ?? new Application();
+
+        private static string _hostDataDirectory;
+
+        /// <summary>
+        /// The host's hook (not Android's): the folder that stands for the app's private data on the
+        /// device. By default a folder named after the package under this user's local data.
+        /// </summary>
+        public static string HostDataDirectory
+        {
+            get => _hostDataDirectory ?? System.IO.Path.Combine(
+                System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData, System.Environment.SpecialFolderOption.Create),
+                "android-data", Context.PackageName ?? "app");
+            set => _hostDataDirectory = value;
+        }
     }
 
     [Register("android/app/Service", DoNotGenerateAcw = true)]
@@ -95,13 +135,17 @@ namespace Android.App
         {
         }
 
+        public void StopForeground(StopForegroundFlags flags)
+        {
+        }
+
         /// <summary>
-        /// Stops the service: it is no longer running, and is destroyed.
+        /// Stops the service if it runs: it is no longer running, and is destroyed once.
         /// </summary>
         public void StopSelf()
         {
-            ServiceStopped(this);
-            OnDestroy();
+            if (ServiceStopped(this))
+                OnDestroy();
         }
     }
 
@@ -117,6 +161,37 @@ namespace Android.App
     public sealed partial class NotificationChannel : Java.Lang.Object
     {
         public NotificationChannel(string id, string name, NotificationImportance importance)
+        {
+            Id = id;
+            Name = name;
+            Importance = importance;
+        }
+
+        public string Id { get; }
+
+        public string Name { get; }
+
+        public string Description { get; set; }
+
+        public NotificationImportance Importance { get; set; }
+
+        public void EnableLights(bool lights)
+        {
+        }
+
+        public void EnableVibration(bool vibration)
+        {
+        }
+
+        public void SetShowBadge(bool showBadge)
+        {
+        }
+
+        public void SetSound(Android.Net.Uri sound, Android.Media.AudioAttributes audioAttributes)
+        {
+        }
+
+        public void SetVibrationPattern(long[] pattern)
         {
         }
     }
@@ -145,16 +220,65 @@ namespace Android.App
         }
     }
 
+    /// <summary>
+    /// What to do later on the app's behalf: start an activity, or send a broadcast to a receiver.
+    /// Two pending intents are the same when they do the same to the same class with the same request
+    /// code, as on Android.
+    /// </summary>
     [Register("android/app/PendingIntent", DoNotGenerateAcw = true)]
     public sealed partial class PendingIntent : Java.Lang.Object
     {
-        private PendingIntent()
+        internal enum PendingKind
         {
+            Activity,
+            Broadcast,
         }
+
+        private PendingIntent(PendingKind kind, int requestCode, Intent intent)
+        {
+            Kind = kind;
+            RequestCode = requestCode;
+            Intent = intent;
+        }
+
+        internal PendingKind Kind { get; }
+
+        internal int RequestCode { get; }
+
+        internal Intent Intent { get; }
+
+        internal string Key => $"{Kind}/{RequestCode}/{Intent?.Component?.FullName}/{Intent?.Action}";
 
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
         {
-            return new PendingIntent();
+            return new PendingIntent(PendingKind.Activity, requestCode, intent);
+        }
+
+        public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags)
+        {
+            return new PendingIntent(PendingKind.Broadcast, requestCode, intent);
+        }
+
+        /// <summary>
+        /// Does what was set aside: starts the activity, or creates the receiver and hands it the
+        /// intent, on the main thread.
+        /// </summary>
+        internal void Send()
+        {
+            var context = Application.Context;
+            if (Kind == PendingKind.Activity)
+            {
+                context.StartActivity(Intent);
+                return;
+            }
+
+            if (Intent?.Component == null || !typeof(BroadcastReceiver).IsAssignableFrom(Intent.Component))
+                return;
+            Android.OS.Looper.MainLooper.Post(() =>
+            {
+                var receiver = (BroadcastReceiver)Activator.CreateInstance(Intent.Component, true);
+                receiver.OnReceive(context, Intent);
+            }, 0);
         }
     }
 }

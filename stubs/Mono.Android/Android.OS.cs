@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Android.OS namespace: the build level, bundles, binders and handlers.
-// Headless: a handler runs the work posted to it on the thread pool once its delay has passed.
+// Headless: a handler made without a looper runs the work posted to it on the thread pool once its
+// delay has passed; one made on a looper (the main looper, say) runs it on that looper's thread.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -10,6 +11,8 @@ namespace Android.OS
 {
     public enum BuildVersionCodes
     {
+        JellyBeanMr2 = 18,
+        Lollipop = 21,
         O = 26,
         P = 28,
     }
@@ -37,6 +40,12 @@ namespace Android.OS
         public Bundle()
         {
         }
+
+        public ICollection<string> KeySet() => _values.Keys;
+
+        public bool ContainsKey(string key) => _values.ContainsKey(key);
+
+        public bool GetBoolean(string key) => _values.TryGetValue(key, out var value) && value is bool b && b;
 
         public void PutAll(Bundle bundle)
         {
@@ -67,12 +76,33 @@ namespace Android.OS
         private readonly List<KeyValuePair<Java.Lang.IRunnable, CancellationTokenSource>> _posted =
             new List<KeyValuePair<Java.Lang.IRunnable, CancellationTokenSource>>();
 
+        private readonly Looper _looper;
+
         public Handler()
         {
         }
 
+        public Handler(Looper looper)
+        {
+            _looper = looper;
+        }
+
+        public Looper Looper => _looper;
+
+        public bool Post(Action action) => PostDelayed(action, 0);
+
+        public bool Post(Java.Lang.IRunnable r) => PostDelayed(r, 0);
+
+        public bool PostDelayed(Action action, long delayMillis) => PostDelayed(new Java.Lang.Runnable(action), delayMillis);
+
         public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis)
         {
+            if (_looper != null)
+            {
+                _looper.Post(r.Run, delayMillis, r);
+                return true;
+            }
+
             var cancel = new CancellationTokenSource();
             var post = new KeyValuePair<Java.Lang.IRunnable, CancellationTokenSource>(r, cancel);
             lock (_posted)
@@ -93,6 +123,7 @@ namespace Android.OS
         /// </summary>
         public void RemoveCallbacks(Java.Lang.IRunnable r)
         {
+            _looper?.Remove(r);
             lock (_posted)
                 foreach (var post in _posted.FindAll(p => p.Key == r))
                     post.Value.Cancel();

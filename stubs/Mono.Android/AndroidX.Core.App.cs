@@ -1,5 +1,6 @@
 // Stand-in for the AndroidX.Core.App namespace (the AndroidX core library's notification builder):
-// headless, the builder takes the notification's parts and builds a notification that is shown nowhere.
+// headless, the builder takes the notification's parts and builds a notification that is shown nowhere;
+// also AndroidX.Core.Content's context helpers and file provider.
 using Android.App;
 using Android.Content;
 using Android.Runtime;
@@ -14,6 +15,24 @@ namespace AndroidX.Core.App
             public Builder(Context context)
             {
             }
+
+            public Builder(Context context, string channelId)
+            {
+            }
+
+            public Builder SetAutoCancel(bool autoCancel) => this;
+
+            public Builder SetDefaults(int defaults) => this;
+
+            public Builder SetPriority(int priority) => this;
+
+            public Builder SetSound(Android.Net.Uri sound) => this;
+
+            public Builder SetStyle(Style style) => this;
+
+            public Builder SetVibrate(long[] pattern) => this;
+
+            public Builder SetVisibility(int visibility) => this;
 
             public Builder SetChannelId(string channelId) => this;
 
@@ -30,6 +49,86 @@ namespace AndroidX.Core.App
             public Builder SetSmallIcon(int icon) => this;
 
             public Notification Build() => new Notification();
+        }
+
+        [Register("androidx/core/app/NotificationCompat$Style", DoNotGenerateAcw = true)]
+        public abstract partial class Style : Java.Lang.Object
+        {
+        }
+
+        [Register("androidx/core/app/NotificationCompat$BigTextStyle", DoNotGenerateAcw = true)]
+        public partial class BigTextStyle : Style
+        {
+            public BigTextStyle()
+            {
+            }
+
+            public BigTextStyle SetBigContentTitle(string title) => this;
+
+            public BigTextStyle BigText(string cs) => this;
+        }
+    }
+
+    /// <summary>
+    /// The user has left the app's notifications on.
+    /// </summary>
+    [Register("androidx/core/app/NotificationManagerCompat", DoNotGenerateAcw = true)]
+    public sealed partial class NotificationManagerCompat : Java.Lang.Object
+    {
+        private NotificationManagerCompat()
+        {
+        }
+
+        public static NotificationManagerCompat From(Context context) => new NotificationManagerCompat();
+
+        public bool AreNotificationsEnabled() => true;
+    }
+
+    /// <summary>
+    /// A back stack of intents; its pending intent starts the last one.
+    /// </summary>
+    [Register("androidx/core/app/TaskStackBuilder", DoNotGenerateAcw = true)]
+    public sealed partial class TaskStackBuilder : Java.Lang.Object
+    {
+        private readonly Context _context;
+        private Intent _last;
+
+        private TaskStackBuilder(Context context)
+        {
+            _context = context;
+        }
+
+        public static TaskStackBuilder Create(Context context) => new TaskStackBuilder(context);
+
+        public TaskStackBuilder AddNextIntent(Intent nextIntent)
+        {
+            _last = nextIntent;
+            return this;
+        }
+
+        public PendingIntent GetPendingIntent(int requestCode, int flags)
+        {
+            return PendingIntent.GetActivity(_context, requestCode, _last, (PendingIntentFlags)flags);
+        }
+    }
+}
+
+namespace AndroidX.Core.Content
+{
+    public partial class ContextCompat
+    {
+        public static void StartForegroundService(Context context, Intent intent) => context.StartForegroundService(intent);
+    }
+
+    /// <summary>
+    /// Content URIs for the app's own files: content://authority/name.
+    /// </summary>
+    [Register("androidx/core/content/FileProvider", DoNotGenerateAcw = true)]
+    public partial class FileProvider : Java.Lang.Object
+    {
+        public static Android.Net.Uri GetUriForFile(Context context, string authority, Java.IO.File file)
+        {
+            return Android.Net.Uri.Parse("content://" + authority + "/" + System.Uri.EscapeDataString(System.IO.Path.GetFileName(file.Path)));
         }
     }
 }

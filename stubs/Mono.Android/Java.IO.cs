@@ -61,6 +61,18 @@ namespace Java.IO
     [Register("java/io/File", DoNotGenerateAcw = true)]
     public partial class File : Java.Lang.Object
     {
+        /// <summary>
+        /// A path on this machine's file system.
+        /// </summary>
+        public File(string pathname)
+        {
+            Path = pathname;
+        }
+
+        public string Path { get; }
+
+        public string AbsolutePath => System.IO.Path.GetFullPath(Path);
+
         protected File(IntPtr javaReference, JniHandleOwnership transfer)
             : base(javaReference, transfer)
         {

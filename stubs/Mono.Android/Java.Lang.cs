@@ -17,6 +17,19 @@ namespace Java.Lang
         void Run();
     }
 
+    [Register("java/lang/Runnable", DoNotGenerateAcw = true)]
+    public sealed partial class Runnable : Object, IRunnable
+    {
+        private readonly System.Action _handler;
+
+        public Runnable(System.Action handler)
+        {
+            _handler = handler;
+        }
+
+        public void Run() => _handler();
+    }
+
     [Register("java/lang/Object", DoNotGenerateAcw = true)]
     public partial class Object : IJavaObject, IJavaPeerable
     {
@@ -141,6 +154,19 @@ namespace Java.Lang
 
         public Exception(IntPtr handle, JniHandleOwnership transfer)
             : base(handle, transfer)
+        {
+        }
+    }
+
+    [Register("java/lang/IllegalArgumentException", DoNotGenerateAcw = true)]
+    public partial class IllegalArgumentException : Exception
+    {
+        public IllegalArgumentException()
+        {
+        }
+
+        public IllegalArgumentException(string message)
+            : base(message)
         {
         }
     }

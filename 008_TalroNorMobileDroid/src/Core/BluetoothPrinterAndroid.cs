@@ -14,7 +14,6 @@ namespace TalroNor.Mobile.Droid.Core {
     using Android.Bluetooth;
     using System.Threading.Tasks;
     using Xamarin.Forms;
-    using Zebra.Android.Printer;
     using Zebra.Communications;
     using Zebra.Device;
     using Zebra.Printer;

@@ -19,7 +19,7 @@ namespace TalroNor.Mobile.Droid.Core
         /// </summary>
         public void Show(string message, Common.Mobile.Core.Interfaces.MaskType maskType, int progress = -1)
         {
-            AndHUD.Shared.Show(CrossCurrentActivity.Current.Activity, message, progress, maskType);
+            AndHUD.Shared.Show(CrossCurrentActivity.Current.Activity, message, progress, (AndroidHUD.MaskType)maskType);
         }
 
         public void Dismiss()
@@ -45,7 +45,7 @@ namespace TalroNor.Mobile.Droid.Core
             AndHUD.Shared.ShowToast(
                 CrossCurrentActivity.Current.Activity,
                 message,
-                maskType,
+                (AndroidHUD.MaskType)maskType,
                 System.TimeSpan.FromSeconds(timeout),
                 showToastCentered);
         }

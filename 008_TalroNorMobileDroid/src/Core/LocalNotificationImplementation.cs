@@ -149,7 +149,7 @@ namespace TalroNor.Mobile.Droid.Core
             }
             catch (Exception ex)
             {
-                Logger.LogError(ex);
+                Logger.Log(ex);
             }
         }
         /// <summary>

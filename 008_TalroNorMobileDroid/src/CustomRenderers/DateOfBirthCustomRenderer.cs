@@ -9,6 +9,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using DatePicker = Xamarin.Forms.DatePicker;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.DatePicker), typeof(TalroNor.Mobile.Droid.CustomRenderers.DateOfBirthCustomRenderer))]
+
 namespace TalroNor.Mobile.Droid.CustomRenderers
 {
     [ExcludeFromCodeCoverage]

@@ -7,6 +7,8 @@ using TalroNor.Mobile.Droid.Listeners;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.Editor), typeof(TalroNor.Mobile.Droid.CustomRenderers.EditorCustomRenderer))]
+
 namespace TalroNor.Mobile.Droid.CustomRenderers
 {
     [ExcludeFromCodeCoverage]

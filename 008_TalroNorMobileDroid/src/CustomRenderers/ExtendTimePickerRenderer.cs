@@ -12,6 +12,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using TimePicker = Xamarin.Forms.TimePicker;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.TimePicker), typeof(TalroNor.Mobile.Droid.CustomRenderers.ExtendTimePickerRenderer))]
+
 namespace TalroNor.Mobile.Droid.CustomRenderers
 {
     [ExcludeFromCodeCoverage]

@@ -9,6 +9,8 @@ using TalroNor.Mobile.Droid.CustomRenderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.ListView), typeof(TalroNor.Mobile.Droid.CustomRenderers.ListViewRenderer))]
+
 namespace TalroNor.Mobile.Droid.CustomRenderers
 {
 	[ExcludeFromCodeCoverage]

@@ -14,6 +14,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using WebView = Xamarin.Forms.WebView;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.WebView), typeof(TalroNor.Mobile.Droid.CustomRenderers.NotesViewRendererAndroid))]
+
 namespace TalroNor.Mobile.Droid.CustomRenderers
 {
     [ExcludeFromCodeCoverage]
@@ -82,7 +84,8 @@ namespace TalroNor.Mobile.Droid.CustomRenderers
                         headers.Set(HttpRequestHeader.KeepAlive, "true");
                         AddAuthHeader(headers.Set);
 
-                        var request = new HttpWebRequest(new Uri(url)) { Headers = headers };
+                        var request = (HttpWebRequest)WebRequest.Create(new Uri(url));
+                        request.Headers = headers;
                         using (var response = request.GetResponse() as HttpWebResponse)
                         {
                             using (Stream responseStream = response.GetResponseStream())

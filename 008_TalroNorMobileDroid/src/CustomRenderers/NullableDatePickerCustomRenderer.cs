@@ -11,6 +11,8 @@ using Xamarin.Forms.Platform.Android;
 using DateTime = System.DateTime;
 using DatePicker = Xamarin.Forms.DatePicker;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(TalroNor.Mobile.Forms.Controls.NullableDatePicker), typeof(TalroNor.Mobile.Droid.CustomRenderers.NullableDatePickerCustomRenderer))]
+
 namespace TalroNor.Mobile.Droid.CustomRenderers
 {
     [ExcludeFromCodeCoverage]

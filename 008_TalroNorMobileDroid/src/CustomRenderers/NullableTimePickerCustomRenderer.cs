@@ -10,6 +10,8 @@ using TalroNor.Mobile.Forms.Controls;
 using TalroNor.Mobile.Forms.Util;
 using TimePicker = Xamarin.Forms.TimePicker;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(TalroNor.Mobile.Forms.Controls.NullableTimePicker), typeof(TalroNor.Mobile.Droid.CustomRenderers.NullableTimePickerCustomRenderer))]
+
 namespace TalroNor.Mobile.Droid.CustomRenderers
 {
     [ExcludeFromCodeCoverage]

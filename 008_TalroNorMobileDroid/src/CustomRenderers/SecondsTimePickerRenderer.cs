@@ -13,6 +13,8 @@ using TalroNor.Mobile.Droid.CustomRenderers;
 using TalroNor.Mobile.Forms.Controls;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(TalroNor.Mobile.Forms.Controls.SecondsTimePicker), typeof(TalroNor.Mobile.Droid.CustomRenderers.SecondsTimePickerRenderer))]
+
 namespace TalroNor.Mobile.Droid.CustomRenderers
 {
 	/// <summary>

@@ -8,6 +8,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android.AppCompat;
 using TalroNor.Mobile.Droid.CustomRenderers;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Xamarin.Forms.TabbedPage), typeof(TalroNor.Mobile.Droid.CustomRenderers.TabbedPageCustomRenderer))]
+
 namespace TalroNor.Mobile.Droid.CustomRenderers
 {
 	[ExcludeFromCodeCoverage]

@@ -3,7 +3,6 @@ using Android.Content;
 using Android.Graphics;
 using Android.OS;
 using Android.Widget;
-using AndroidX.Preference;
 using XamarinForms.CustomControls.CustomRenderer;
 using XamarinForms.CustomControls.Droid.CustomRenderer;
 using Xamarin.Forms.Platform.Android;
