@@ -47,13 +47,13 @@ namespace Xamarin.Forms
         public static void Init(Context activity, Bundle bundle)
         {
             Context = activity;
-            if (IsInitialized)
-                return;
-
             Device.PlatformServices = new AndroidPlatformServices();
             Device.Info = new AndroidDeviceInfo(activity);
             Device.SetIdiom(TargetIdiom.Phone);
             Device.SetFlags(_flags);
+            if (IsInitialized)
+                return;
+
             Registrar.RegisterAll(new[] { typeof(ExportRendererAttribute) });
             DependencyService.Register<ISystemResourcesProvider, SystemResourcesProvider>();
             HeadlessDialogs.Listen();
