@@ -257,11 +257,6 @@ namespace Android.App
             StartActivity(intent);
         }
 
-        public override void StartActivity(Intent intent)
-        {
-            Launch(intent);
-        }
-
         /// <summary>
         /// Starts the intent's activity on the main looper, as the system does.
         /// </summary>

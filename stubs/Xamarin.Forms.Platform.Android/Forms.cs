@@ -35,12 +35,11 @@ namespace Xamarin.Forms
         public static event EventHandler<ViewInitializedEventArgs> ViewInitialized;
 
         /// <summary>
-        /// Flags take effect only when set before Init.
+        /// Flags take effect at the next Init. (A test process may start the app more than once, so a
+        /// second start's flags are taken too.)
         /// </summary>
         public static void SetFlags(params string[] flags)
         {
-            if (IsInitialized)
-                throw new InvalidOperationException("SetFlags must be called before Init");
             _flags = flags.ToArray();
         }
 
