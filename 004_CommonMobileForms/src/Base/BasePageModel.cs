@@ -23,6 +23,7 @@ using Rg.Plugins.Popup.Contracts;
 using Xamarin.Essentials;
 using Xamarin.Essentials.Interfaces;
 using Xamarin.Forms;
+using IConnectivity = Plugin.Connectivity.Abstractions.IConnectivity;
 
 namespace Common.Mobile.Forms.Base
 {
