@@ -77,6 +77,11 @@ namespace Common.Mobile.Forms.Pages
         protected virtual bool ShouldHandleConnectionLost() => true;
         protected virtual bool ShouldShowConnectionLostPage(ConnectivityChangedEventArgs e) => true;
 
+        /// <summary>
+        /// Whether the page offers the side menu; pages that do override it.
+        /// </summary>
+        protected virtual bool ShowMenu => false;
+
         protected override void OnAppearing()
         {
             base.OnAppearing();

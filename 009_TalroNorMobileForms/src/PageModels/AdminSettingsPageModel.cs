@@ -14,7 +14,6 @@ using TELRETIA.Core.Authorization;
 using TELRETIA.Mobile.Core.Services.DataManagement;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
-using TELRETIA.Mobile.Core.Services.TalroNor.Sync;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Util;
 using Xamarin.Forms;

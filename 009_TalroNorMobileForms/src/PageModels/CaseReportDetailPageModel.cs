@@ -7,16 +7,12 @@ using TELRETIA.Dto.Interface;
 using Common.Mobile.Forms.Base;
 using System.Threading.Tasks;
 using System.Linq;
-using Common.Mobile.Forms.Services;
-using TELRETIA.Portable.Common.Extensions;
 using TELRETIA.Common.Enums;
 using TalroNor.Mobile.Forms.Models;
 using TalroNor.Mobile.Forms.Util;
 using System.Windows.Input;
 using TalroNor.Mobile.Forms.Base;
-using TELRETIA.Mobile.Core.Services.TalroNor.Impl;
 using Common.Mobile.Forms.Controls;
-using TalroNor.Mobile.Forms.Extensions.TalroNor;
 using Common.Mobile.Forms.Helpers;
 
 namespace TalroNor.Mobile.Forms.PageModels

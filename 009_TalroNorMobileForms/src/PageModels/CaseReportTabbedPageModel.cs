@@ -8,7 +8,6 @@ using TELRETIA.Common.Enums;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Portable.DTO.CaseReport;
-using Prirotix.Mobile.Core.ModalPageStack;
 using Xamarin.Forms;
 using System.Linq;
 using TalroNor.Mobile.Forms.PageModels.TalroNor;

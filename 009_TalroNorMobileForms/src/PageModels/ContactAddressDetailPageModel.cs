@@ -7,9 +7,9 @@ namespace TalroNor.Mobile.Forms.PageModels
     using Common.Mobile.Forms.Controls;
     using Common.Mobile.Forms.Helpers;
     using Common.Mobile.Resources;
-    using TalroNor.Mobile.Forms.Base;
-    using TalroNor.Mobile.Forms.Models;
-    using TalroNor.Mobile.Resources;
+    using global::TalroNor.Mobile.Forms.Base;
+    using global::TalroNor.Mobile.Forms.Models;
+    using global::TalroNor.Mobile.Resources;
     using TELRETIA.Mobile.Core.Models;
     using TELRETIA.Mobile.Core.Services.DataManagement;
     using TELRETIA.Mobile.Core.Services.TalroNor;

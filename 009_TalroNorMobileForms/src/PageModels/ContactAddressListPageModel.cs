@@ -4,9 +4,9 @@ namespace TalroNor.Mobile.Forms.PageModels
     using System.Windows.Input;
     using Common.Mobile.Forms.Controls;
     using Common.Mobile.Forms.Helpers;
-    using TalroNor.Mobile.Forms.Base;
-    using TalroNor.Mobile.Forms.Models;
-    using TalroNor.Mobile.Forms.Util;
+    using global::TalroNor.Mobile.Forms.Base;
+    using global::TalroNor.Mobile.Forms.Models;
+    using global::TalroNor.Mobile.Forms.Util;
     using Microsoft.AppCenter.Analytics;
     using TELRETIA.Mobile.Core.Services.TalroNor;
     using TELRETIA.Portable.DTO.Contact;

@@ -3,7 +3,6 @@ using Common.Mobile.Forms.Controls;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Helpers;
 using Common.Mobile.Forms.Helpers;
-using TELRETIA.Portable.DTO.TalroNor;
 
 namespace TalroNor.Mobile.Forms.PageModels
 {

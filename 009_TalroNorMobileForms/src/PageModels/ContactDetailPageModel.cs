@@ -29,10 +29,7 @@ using TalroNor.Mobile.Forms.Controls;
 using TalroNor.Mobile.Forms.Enums;
 using TalroNor.Mobile.Forms.Helpers;
 using TalroNor.Mobile.Forms.Models;
-using TalroNor.Mobile.Forms.Models.Contact;
-using TalroNor.Mobile.Forms.Pages.AutoSearches;
 using TalroNor.Mobile.Forms.Pages.Contact;
-using TalroNor.Mobile.Forms.Pages.Contact.Cautions;
 using TalroNor.Mobile.Forms.Util;
 
 using PopModel = TELRETIA.Dto.MasterName;

@@ -6,7 +6,7 @@ using System.Windows.Input;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Models;
 using TalroNor.Mobile.Forms.PageModels.TalroNor;
-using TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo;
+using global::TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using Xamarin.Forms;

@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Common.Mobile.Forms.Controls;
 using Common.Mobile.Forms.Helpers;
-using Common.Mobile.Forms.Validation;
 using Common.Mobile.Resources;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.DataManagement;

@@ -1,16 +1,11 @@
-using Common.Mobile.Core.Services.Storage;
 using Melberel.DataSync.Client;
 using Prirotix.Mobile.Core;
-using Prirotix.Mobile.Forms.Navigation;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Factories;
 using TalroNor.Mobile.Forms.Models;
-using TalroNor.Mobile.Forms.Monitors;
-using TalroNor.Mobile.Forms.Services.Camera;
 using TalroNor.Mobile.Forms.Util;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core;
-using TELRETIA.Mobile.Core.Platform;
 using TELRETIA.Mobile.Core.Services.DataManagement;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Input;
 using TalroNor.Mobile.Forms.Base;
-using TalroNor.Mobile.Forms.Controls.ExtendedTreeView;
+using static TalroNor.Mobile.Forms.Controls.ExtendedTreeView;
 using TELRETIA.Dto;
 using TELRETIA.Portable.Application.Interface.Model;
 using Xamarin.Forms;

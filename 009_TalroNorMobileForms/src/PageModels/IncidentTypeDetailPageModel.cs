@@ -1,7 +1,5 @@
 using System.Windows.Input;
 using Common.Mobile.Resources;
-using Prirotix.Mobile.Core.Commands;
-using Prirotix.Mobile.Core.ModalPageStack;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Models;
 using TalroNor.Mobile.Forms.Util;

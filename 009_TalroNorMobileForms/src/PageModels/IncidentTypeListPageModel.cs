@@ -1,8 +1,6 @@
 using System.Windows.Input;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Models;
-using Prirotix.Mobile.Core.Commands;
-using Prirotix.Mobile.Core.ModalPageStack;
 using TalroNor.Mobile.Forms.Util;
 using System;
 using System.Threading.Tasks;

@@ -1,7 +1,7 @@
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TalroNor.Mobile.Forms.Base;
-using TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo;
+using global::TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo;
 using System;
 using System.Collections.Generic;
 using System.Windows.Input;

@@ -2,12 +2,6 @@ using System.Diagnostics.CodeAnalysis;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Common.Mobile.Forms.Pages;
-using TalroNor.Mobile.Core.Interface;
-using TalroNor.Mobile.Core.Context;
-using TalroNor.Mobile.Core.Collection;
-using TalroNor.Mobile.Core.ViewModel.AdminSettings;
-using TalroNor.Mobile.Core.ViewModel;
-using TalroNor.Mobile.Core.Utilities;
 
 namespace TalroNor.Mobile.Forms.Pages
 {

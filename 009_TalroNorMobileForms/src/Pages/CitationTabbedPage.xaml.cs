@@ -7,7 +7,6 @@ namespace TalroNor.Mobile.Forms.Pages
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     [ExcludeFromCodeCoverage]
-    [XamlFilePath("Pages\\TalroNor\\Citation\\CitationTabbedPage.xaml")]
     public partial class CitationTabbedPage : BindableTabbedPage
     {
         public CitationTabbedPage()

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using TalroNor.Mobile.Forms.Common.Base;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using TalroNor.Mobile.Forms.ViewModels.ContactHistory;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

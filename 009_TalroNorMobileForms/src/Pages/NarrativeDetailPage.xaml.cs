@@ -1,5 +1,4 @@
 using TalroNor.Mobile.Forms.Controls;
-using TalroNor.Portable.DTO.Narratives;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,5 +1,4 @@
 using TalroNor.Mobile.Forms.Pages.TalroNor.Property;
-using TalroNor.Portable.DTO.BLL.Property;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;

@@ -7,14 +7,10 @@ using Prirotix.Mobile.Forms.Pages;
 
 using Xamarin.Essentials;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 using FFImageLoading.Forms;
 
-using References = TELRETIA.Portable.DTO.References;
-using TalroNor = TELRETIA.Portable.DTO.TalroNor;
 
-using TalroNor.Mobile.Core;
 
 using AutoCompleteView = Common.Mobile.Forms.Controls.AutoCompleteView;
 using InfiniteScrollBehavior = Common.Mobile.Forms.Behaviors.InfiniteScrollBehavior;
@@ -22,10 +18,16 @@ using FieldDefView = global::TalroNor.Mobile.Forms.Controls.FieldDefView;
 
 namespace TalroNor.Mobile.Forms.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public partial class PropertyFilterListPage : BasePage
     {
+        private global::TalroNor.Mobile.Forms.Pages.BasePage This;
+
+        public PropertyFilterListPage()
+        {
+            this.InitializeComponent();
+        }
+
         /// <summary>
         /// Builds the page in code: a list layer and a filter layer both fill the same
         /// AbsoluteLayout, and the filter layer is added second so it draws over the list whenever
@@ -253,6 +255,47 @@ namespace TalroNor.Mobile.Forms.Pages
         private static T GetResource<T>(string key)
         {
             return (T)Application.Current.Resources[key];
+        }
+
+        /// <summary>
+        /// Builds one card of the property list: a thin bar beside the description, type, color
+        /// and brand of the item.
+        /// </summary>
+        private sealed class bt
+        {
+            internal PropertyFilterListPage root;
+            internal object[] parentValues;
+
+            internal object LoadDataTemplate()
+            {
+                var details = new StackLayout
+                {
+                    Padding = new Thickness(0d, 10d),
+                    HorizontalOptions = LayoutOptions.FillAndExpand,
+                    Spacing = 3d
+                };
+                details.Children.Add(CreateCardLabel("Description", null));
+                details.Children.Add(CreateCardLabel("PropertyType.AutoCompleteObjectText", "Property Type: {0}"));
+                details.Children.Add(CreateCardLabel("PropertyColor.AutoCompleteObjectText", "Property Color: {0}"));
+                details.Children.Add(CreateCardLabel("Brand", "Brand: {0}"));
+
+                var row = new StackLayout
+                {
+                    HorizontalOptions = LayoutOptions.FillAndExpand,
+                    Orientation = StackOrientation.Horizontal
+                };
+                row.Children.Add(new BoxView { BackgroundColor = GetResource<Color>("MelberelLtGrayColor"), WidthRequest = 3d });
+                row.Children.Add(details);
+
+                return new ViewCell { View = new Common.Mobile.Forms.Controls.CardView { CardContent = row } };
+            }
+
+            private static Label CreateCardLabel(string path, string stringFormat)
+            {
+                var label = new Label { Style = GetResource<Style>("CardBodyLabel") };
+                label.SetBinding(Label.TextProperty, new Binding(path, stringFormat: stringFormat));
+                return label;
+            }
         }
     }
 }

@@ -1,10 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using TalroNor.Mobile.Forms.Shared;
 using System.Diagnostics.CodeAnalysis;
-using TalroNor.Mobile.Forms.ViewModels;
-using TalroNor.Mobile.Forms.ViewModels.TalroNor;
-using TELRETIA.Mobile.Core.Manager;
 using TELRETIA.Portable.Common;
 
 namespace TalroNor.Mobile.Forms.Pages

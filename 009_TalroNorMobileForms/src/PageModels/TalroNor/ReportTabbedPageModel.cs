@@ -18,6 +18,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
 using LabelResources = TalroNor.Mobile.Resources.LabelResources;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TalroNor.Mobile.Forms.PageModels.TalroNor
 {

@@ -3,9 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using TELRETIA.Portable.Dto.Application.Common;
 
-using AppResources = TalroNor.Mobile.Forms.Resources.AppResources;
 
 namespace TalroNor.Mobile.Forms.Pages.Vehicle
 {

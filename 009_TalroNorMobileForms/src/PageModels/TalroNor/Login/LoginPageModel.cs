@@ -26,7 +26,6 @@ using TELRETIA.Mobile.Core.Services;
 using TELRETIA.Dto;
 using IdentityModel.OidcClient;
 using TalroNor.Mobile.Forms.Helpers;
-using Common.Mobile.Core.Services.Local;
 
 namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
 {

@@ -1,12 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Input;
 
-using TELRETIA.Mobile.Core.Common.Extension;
-using TELRETIA.Mobile.Core.Common.Extension.Xamarin.Forms;
-using TELRETIA.Portable.Common.Constant;
-using TELRETIA.Portable.Common.Helper;
 
-using ResX = TalroNor.Mobile.Forms.Resources.i18.Texts;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
