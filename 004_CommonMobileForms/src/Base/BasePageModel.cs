@@ -99,6 +99,11 @@ namespace Common.Mobile.Forms.Base
             RaisePropertyChanged(((MemberExpression)property.Body).Member.Name);
         }
 
+        protected void OnPropertyChanged([CallerMemberName] string propertyName = null)
+        {
+            RaisePropertyChanged(propertyName);
+        }
+
         #endregion
 
         #region Life cycle

@@ -331,7 +331,7 @@ namespace TalroNor.Mobile.Forms.Base
             // Polls every 300 ms until every delegate reports Complete at the same check; with no
             // caches passed All is true and this returns at once, and there is no timeout, so a
             // cache that never completes keeps the caller waiting forever.
-            while (!caches.All(x => x() == CacheStatus.Complete))
+            while (!caches.All(x => x() == CacheStatus.CompletedSuccessfully))
             {
                 await Task.Delay(300);
             }

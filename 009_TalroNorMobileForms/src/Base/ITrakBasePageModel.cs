@@ -83,7 +83,7 @@ namespace TalroNor.Mobile.Forms.Base
                 case ITrakModuleType.IncidentFile:
                     permission = "Edit_IncidentFile";
                     break;
-                case ITrakModuleType.Note:
+                case ITrakModuleType.IncidentFileNarrative:
                     permission = "DetailedReport_Notes_Edit";
                     break;
             }
@@ -106,7 +106,7 @@ namespace TalroNor.Mobile.Forms.Base
                     case ITrakModuleType.IncidentFile:
                         permission = "EditOwn_IncidentFile";
                         break;
-                    case ITrakModuleType.Note:
+                    case ITrakModuleType.IncidentFileNarrative:
                         permission = "DetailedReport_Notes_EditMyOwn";
                         break;
                 }
@@ -152,7 +152,7 @@ namespace TalroNor.Mobile.Forms.Base
                     permission = "View_IncidentFile";
                     break;
                 // Notes use the incident-file view permissions, both here and in the "own" check.
-                case ITrakModuleType.Note:
+                case ITrakModuleType.IncidentFileNarrative:
                     permission = "View_IncidentFile";
                     break;
             }
@@ -172,7 +172,7 @@ namespace TalroNor.Mobile.Forms.Base
                     case ITrakModuleType.IncidentFile:
                         permission = "ViewMyOwn_IncidentFile";
                         break;
-                    case ITrakModuleType.Note:
+                    case ITrakModuleType.IncidentFileNarrative:
                         permission = "ViewMyOwn_IncidentFile";
                         break;
                 }
@@ -229,7 +229,7 @@ namespace TalroNor.Mobile.Forms.Base
                 case ITrakModuleType.IncidentFile:
                     permission = "Create_IncidentFile";
                     break;
-                case ITrakModuleType.Note:
+                case ITrakModuleType.IncidentFileNarrative:
                     permission = "DetailedReport_Notes_Create";
                     break;
             }
@@ -294,7 +294,7 @@ namespace TalroNor.Mobile.Forms.Base
             // Only Notes can be deleted here. Every other module is denied.
             switch (moduleType)
             {
-                case ITrakModuleType.Note:
+                case ITrakModuleType.IncidentFileNarrative:
                     permission = "DetailedReport_Notes_Delete";
                     break;
             }
@@ -321,7 +321,7 @@ namespace TalroNor.Mobile.Forms.Base
                     exceptionMessage += $" - {dataSyncError.ExceptionMessage}";
                 }
 
-                if (dataSyncException.Type == DataSyncExceptionType.LockException)
+                if (dataSyncException.Type == DataSyncExceptionType.Concurrency)
                 {
                     // The user name is cut from the server message. If either marker is missing
                     // the name is empty, and the message reads "locked by ." with no name.

@@ -185,8 +185,8 @@ namespace TalroNor.Mobile.Forms.Base
             {
                 // Any other user may save if granted either safety-timer role in the report's
                 // group.
-                var hasRoles = UserPermissionData.UserIsGrantedRoleInGroup(RoleType.SafetyTimerIsGrantedRole, groupId)
-                    || UserPermissionData.UserIsGrantedRoleInGroup(RoleType.SafetyTimerNotificationIsGrantedRole, groupId);
+                var hasRoles = UserPermissionData.UserIsGrantedRoleInGroup(RoleType.Administrator, groupId)
+                    || UserPermissionData.UserIsGrantedRoleInGroup(RoleType.Supervisor, groupId);
 
                 if (!hasRoles)
                 {

@@ -1,7 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using ExtendedTreeView;
+using static TalroNor.Mobile.Forms.Controls.ExtendedTreeView;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

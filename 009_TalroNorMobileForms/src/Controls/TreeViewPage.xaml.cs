@@ -1,5 +1,4 @@
 using Common.Mobile.Forms.Helpers;
-using Common.Mobile.Forms.ViewExtension;
 using TELRETIA.Dto.Interface;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TalroNor.Mobile.Forms.Pages;
@@ -16,7 +15,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 namespace TalroNor.Mobile.Forms.Controls
 {
-    [XamlFilePath("Controls\\Tree\\TreeViewPage.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     [ExcludeFromCodeCoverage]
     public partial class TreeViewPage : BasePage

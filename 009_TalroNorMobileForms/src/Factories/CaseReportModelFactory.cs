@@ -2,6 +2,7 @@ using TalroNor.Mobile.Forms.Models;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Portable.DTO.CaseReport;
+using CaseReport = TELRETIA.Portable.DTO.CaseReport.CaseReport;
 using System;
 
 namespace TalroNor.Mobile.Forms.Factories
@@ -27,7 +28,8 @@ namespace TalroNor.Mobile.Forms.Factories
                 IsJuvenileRelated = caseReport.IsJuvenileRelated ?? false,
                 IsDomesticViolence = caseReport.IsDomesticViolence ?? false,
                 PassDownExpireDate = DateTime.SpecifyKind(caseReport.PassDownExpireDate ?? DateTime.Now.AddDays(1), DateTimeKind.Local),
-                IncludeInPassDown = caseReport.IncludeInPassDown ?? false
+                IncludeInPassDown = caseReport.IncludeInPassDown ?? false,
+                GuardTourScheduleId = caseReport.Report.GuardTourScheduleId ?? 0
             };
 
             // Runs after the initializer so the date and visibility fields are set on the finished

@@ -3,6 +3,7 @@ using TalroNor.Mobile.Forms.Models;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Portable.DTO.Citation;
+using Citation = TELRETIA.Portable.DTO.Citation.Citation;
 using System;
 using System.Collections.Generic;
 

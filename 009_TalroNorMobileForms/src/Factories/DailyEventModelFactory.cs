@@ -6,6 +6,7 @@ using TalroNor.Mobile.Forms.Models;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Portable.DTO.DailyEvent;
+using DailyEvent = TELRETIA.Portable.DTO.DailyEvent.DailyEvent;
 using System;
 using System.Linq;
 
@@ -34,6 +35,16 @@ namespace TalroNor.Mobile.Forms.Factories
             _userData = userData;
             _dailyEventData = dailyEventData;
             _dictionaryData = dictionaryData;
+        }
+
+        /// <summary>
+        /// Builds the model of the stored daily event with this id; null when there is none.
+        /// </summary>
+        public DailyEventModel Create(int dailyEventId)
+        {
+            var dailyEvent = _dailyEventData.GetSyncTableDailyEventById(dailyEventId);
+
+            return dailyEvent == null ? null : Create(dailyEvent);
         }
 
         /// <summary>

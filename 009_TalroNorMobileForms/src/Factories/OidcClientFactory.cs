@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Common.Mobile.Core.Interfaces.Rest;
 using IdentityModel.OidcClient;
 using IdentityModel.OidcClient.Browser;
 using TELRETIA.Mobile.Core;
@@ -114,7 +113,7 @@ namespace TalroNor.Mobile.Forms.Factories
             {
                 return string.Join(" ", Constants.Scopes_iTrak);
             }
-            else if (_applicationSettings.GuardTourMode == GuardTourMode.CleanTraQOnly)
+            else if (_applicationSettings.GuardTourMode == GuardTourMode.CleanTraqStandAlone)
             {
                 return string.Join(" ", Constants.Scopes_CleanTraQ);
             }

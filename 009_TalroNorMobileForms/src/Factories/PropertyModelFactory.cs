@@ -7,6 +7,7 @@ using TalroNor.Mobile.Forms.Models;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Portable.DTO.Property;
+using Property = TELRETIA.Portable.DTO.Property.Property;
 
 namespace TalroNor.Mobile.Forms.Factories
 {

@@ -70,7 +70,7 @@ namespace TalroNor.Mobile.Forms.Models
 
         public override ReportType ReportType
         {
-            get { return ReportType.Citation; }
+            get { return ReportType.CitationReport; }
         }
 
         public AutoCompleteObject CitationType

@@ -26,14 +26,14 @@ namespace TalroNor.Mobile.Forms.Models
             dto.MobileNote = model.Notes;
             dto.ReportId = new Guid(model.ReportId);
             // Without an occurred date on the model, the citation's record date is used.
-            dto.Report.OccurredDate = new ReportDate { ReportId = dto.ReportId, DateTypeId = ReportDateType.ReportOccurredDate, Date = model.CitationOccurredDate ?? dto.RecordDate };
+            dto.Report.OccurredDate = new ReportDate { ReportId = dto.ReportId, DateTypeId = ReportDateType.OccurredDate, Date = model.CitationOccurredDate ?? dto.RecordDate };
             dto.Report.OfflineMobileNumber = model.ReportOfflineNumber;
             dto.Report.TrackingNumber = model.TrackingNumber;
             dto.Report.Status = model.ReportStatus;
             dto.Report.ReferenceNumber = model.ReferenceNumber;
             // Each call with a due date builds a new due-date record stamped with the current
             // local time.
-            dto.PaymentDueDate = model.PaymentDueDate == null ? null : new ReportDate { Date = model.PaymentDueDate, DateTypeId = ReportDateType.PaymentDueDate, RecordDate = DateTime.Now, ReportId = dto.ReportId, Recorder = dto.Recorder };
+            dto.PaymentDueDate = model.PaymentDueDate == null ? null : new ReportDate { Date = model.PaymentDueDate, DateTypeId = ReportDateType.DueDate, RecordDate = DateTime.Now, ReportId = dto.ReportId, Recorder = dto.Recorder };
             dto.Report.GroupId = model.GroupId;
             dto.Report.DispositionId = model.Disposition.AutoCompleteObjectId != -1 ? model.Disposition.AutoCompleteObjectId : (int?) null;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Common.Mobile.Forms.Controls;
 using Common.Mobile.Forms.Helpers;
-using TalroNor.Mobile.Forms.Interfaces;
 using SQLite;
 using Xamarin.Forms;
 

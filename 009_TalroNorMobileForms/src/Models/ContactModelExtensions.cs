@@ -2,8 +2,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Mobile.Forms.Extensions;
 using TELRETIA.Mobile.Core.Models;
-using TELRETIA.Mobile.Core.SaveModel;
 using TELRETIA.Portable.DTO.Contact;
+using TELRETIA.Dto;
 
 namespace TalroNor.Mobile.Forms.Models
 {
@@ -121,6 +121,85 @@ namespace TalroNor.Mobile.Forms.Models
             }
 
             return citationContact;
+        }
+
+        /// <summary>
+        /// The reverse of ToCitationContact, for a contact found by a search: null for null, and a
+        /// pick-list field with no id gives the empty choice. Inactive addresses and phones are
+        /// left out.
+        /// </summary>
+        public static ContactModel ToContactModel(this CitationContact contact)
+        {
+            if (contact == null)
+            {
+                return null;
+            }
+
+            var contactModel = new ContactModel
+            {
+                SqliteId = contact.SqliteId,
+                IsMinor = contact.IsMinor,
+                ReportId = contact.CitationId,
+                ContactType = ToAutoCompleteObject(contact.ContactTypeId, contact.ContactType),
+                DateOfBirth = contact.DateOfBirth,
+                DigitalMedia = contact.digitalMedia,
+                DigitalMediaHasBeenChanged = contact.DigitalMediaHasBeenChanged,
+                Email = contact.Email,
+                EntityId = contact.EntityId,
+                GroupId = contact.FieldDefGroupId,
+                FirstName = contact.FirstName,
+                MiddleName = contact.MiddleName,
+                LastName = contact.LastName,
+                IsInactive = contact.IsInactive ?? false,
+                MasterNameId = contact.MasterNameId ?? 0,
+                ODBCContactId = contact.ODBCContactId,
+                RecordDate = contact.RecordDate,
+                DriversLicense = contact.DriversLicenseNumber,
+                DriversLicenseState = contact.DriversLicenseState,
+                SSN = contact.SSNumber,
+                Gender = ToAutoCompleteObject(contact.GenderId, contact.Gender),
+                RaceEthnicity = ToAutoCompleteObject(contact.RaceEthnicityId, contact.RaceEthnicity),
+                HairColor = ToAutoCompleteObject(contact.HairColorId, contact.HairColor),
+                EyeColor = ToAutoCompleteObject(contact.EyeColorId, contact.EyeColor),
+                ApproximateAge = ToAutoCompleteObject(contact.ApproxAgeId, contact.ApproxAge),
+                Build = ToAutoCompleteObject(contact.BuildId, contact.Build),
+                Demeanor = ToAutoCompleteObject(contact.DemeanorId, contact.Demeanor),
+                Height = contact.Height,
+                Weight = contact.Weight,
+                Clothing = contact.Clothing
+            };
+
+            if (contact.MasterUseCautions?.Count > 0)
+            {
+                contactModel.MasterUseCautions = contact.MasterUseCautions;
+            }
+
+            if (contact.EntityUseCautions?.Count > 0)
+            {
+                contactModel.EntityUseCautions = contact.EntityUseCautions;
+            }
+
+            if (contact.Trespasses?.Count > 0)
+            {
+                contactModel.Trespasses = contact.Trespasses;
+            }
+
+            if (contact.Addresses?.Count > 0)
+            {
+                contactModel.Addresses.ReplaceRange(contact.Addresses.Where(x => x.IsInactive != true).Select(x => x.ToContactAddressModel()).ToList());
+            }
+
+            if (contact.PhoneNumbers?.Count > 0)
+            {
+                contactModel.PhoneNumbers.ReplaceRange(contact.PhoneNumbers.Where(x => x.IsInactive != true).Select(x => x.ToContactPhoneModel()).ToList());
+            }
+
+            return contactModel;
+        }
+
+        private static Common.Mobile.Forms.Controls.AutoCompleteObject ToAutoCompleteObject(int? id, string text)
+        {
+            return id > 0 ? new Common.Mobile.Forms.Controls.AutoCompleteObject(text, id.Value) : Common.Mobile.Forms.Controls.AutoCompleteObject.Default;
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using TELRETIA.Mobile.Core.Models;
-using TELRETIA.Mobile.Core.SaveModel;
 
 namespace TalroNor.Mobile.Forms.Models
 {

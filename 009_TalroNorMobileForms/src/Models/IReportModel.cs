@@ -1,9 +1,7 @@
 using Common.Mobile.Forms.Helpers;
 using TELRETIA.Common.Enums;
-using TELRETIA.Mobile.Core.Models.ReportEntry;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.DTO.DynamicForms;
-using TELRETIA.Portable.Resources;
 using TalroNor.Mobile.Forms.Enums;
 using TalroNor.Mobile.Forms.PageModels;
 using System;

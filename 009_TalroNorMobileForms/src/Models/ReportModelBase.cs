@@ -212,10 +212,10 @@ namespace TalroNor.Mobile.Forms.Models
                 // Any status not listed falls back to the same text as InProgress.
                 return ReportStatus switch
                 {
-                    ReportStatus.New => "Not Started",
-                    ReportStatus.Completed => "Completed",
+                    ReportStatus.NotStarted => "Not Started",
+                    ReportStatus.Closed => "Completed",
                     ReportStatus.InProgress => "In Progress",
-                    ReportStatus.InReview => "In Review",
+                    ReportStatus.ToReview => "In Review",
                     _ => "In Progress",
                 };
             }

@@ -111,12 +111,12 @@ namespace TalroNor.Mobile.Forms.Models
         public static TechnologyModel Nfc(bool isCompleted)
         {
             // The label resource is named NFC while the factory is Nfc; both refer to the same
-            // TechnologyType.NFC value.
+            // TechnologyType.Nfc value.
             return new TechnologyModel
             {
                 Name = LabelResources.NFC,
                 IsCompleted = isCompleted,
-                TechnologyType = TechnologyType.NFC
+                TechnologyType = TechnologyType.Nfc
             };
         }
     }

@@ -92,6 +92,76 @@ namespace TalroNor.Mobile.Forms.Models
         }
 
         /// <summary>
+        /// The reverse of ToCitationVehicle, for a vehicle found by a search: null for null, and
+        /// a pick-list field with no id gives the empty choice.
+        /// </summary>
+        public static VehicleModel ToVehicleModel(this TELRETIA.Mobile.Core.Models.CitationVehicle vehicle)
+        {
+            if (vehicle == null)
+            {
+                return null;
+            }
+
+            var vehicleModel = new VehicleModel(vehicle.GroupId ?? -1, vehicle.ReportId)
+            {
+                SqliteId = vehicle.SqliteId,
+                ParentSqliteId = vehicle.ParentSqliteId,
+                Id = vehicle.Id,
+                IsInactive = vehicle.IsInactive,
+                Recorder = vehicle.Recorder ?? 0,
+                DigitalMedia = vehicle.digitalMedia,
+                DigitalMediaHasBeenChanged = vehicle.DigitalMediaHasBeenChanged,
+                Damage = vehicle.Damage,
+                EntityId = vehicle.EntityId,
+                InsuranceCompany = vehicle.InsuranceCompany,
+                InsurancePolicyNumber = vehicle.InsurancePolicyNumber,
+                IsDamaged = vehicle.IsDamaged,
+                IsPrintInCitation = vehicle.IsPrintInCitation,
+                MasterVehicle = vehicle.MasterVehicle,
+                MasterVehicleId = vehicle.MasterVehicleId,
+                Model = vehicle.Model,
+                Note = vehicle.Note,
+                OwnerSqliteId = vehicle.OwnerSqliteId,
+                PermitNumber = vehicle.PermitNumber,
+                PermitNumbersCache = vehicle.PermitNumbersCache,
+                Plate = vehicle.Plate ?? string.Empty,
+                PlateExpiration = vehicle.PlateExpiration,
+                PlateState = vehicle.PlateState,
+                PlateType = ToAutoCompleteObject(vehicle.PlateTypeId, vehicle.PlateType),
+                VehicleColor = ToAutoCompleteObject(vehicle.VehicleColorId, vehicle.VehicleColor),
+                VehicleMake = ToAutoCompleteObject(vehicle.VehicleMakeId, vehicle.VehicleMake),
+                VehicleStyle = ToAutoCompleteObject(vehicle.VehicleStyleId, vehicle.VehicleStyle),
+                VehicleYear = vehicle.VehicleYear,
+                Vin = vehicle.Vin
+            };
+
+            // Dates travel as Unix time in text; a missing or unreadable one stays unset.
+            if (long.TryParse(vehicle.RecordDate, out var recordDate))
+            {
+                vehicleModel.RecordDate = recordDate.FromUnixTime();
+            }
+
+            if (long.TryParse(vehicle.ExpiryDate, out var expiryDate))
+            {
+                vehicleModel.ExpiryDate = expiryDate.FromUnixTime();
+            }
+
+            if (vehicle.VehicleTowInformation?.Count > 0)
+            {
+                vehicleModel.VehicleTowInformation.AddRange(vehicle.VehicleTowInformation);
+            }
+
+            vehicleModel.IsVehicleTowed = vehicle.IsVehicleTowed == true;
+
+            return vehicleModel;
+        }
+
+        private static Common.Mobile.Forms.Controls.AutoCompleteObject ToAutoCompleteObject(int? id, string text)
+        {
+            return id > 0 ? new Common.Mobile.Forms.Controls.AutoCompleteObject(text, id.Value) : Common.Mobile.Forms.Controls.AutoCompleteObject.Default;
+        }
+
+        /// <summary>
         /// Fills the given DTO in place when one is passed, so fields not assigned here keep their
         /// earlier values; otherwise a new DTO is created.
         /// </summary>

@@ -1,26 +1,19 @@
 using System;
 using System.Text;
 using System.Threading.Tasks;
-using TELRETIA.Portable.Domain.Interface;
-using TalroNor.Mobile.DependencyServices;
 using TalroNor.Mobile.Forms.PageModels;
-using Prirotix.Mobile.Core.Services.Navigation;
 using Prirotix.Mobile.Forms.PageModels;
 using System.Windows.Input;
-using Prirotix.Mobile.Core.Configuration;
-using Prirotix.Mobile.Forms.Rendering.FFImageLoading.Helpers;
 using Xamarin.Forms;
 using TalroNor.Mobile.Forms.Models;
-using TalroNor.Mobile.Common.DependencyServices;
 using Common.Mobile.Resources;
-using TalroNor.Mobile.Core.DependencyServices;
 using TalroNor.Mobile.Forms.Base;
 using Common.Mobile.Core;
 using System.Security.Cryptography;
 
 namespace TalroNor.Mobile.Forms.PageModels
 {
-    public class SafetyTimerPageModel : TalroNor.Mobile.Forms.Base.BasePageModel
+    public class SafetyTimerPageModel : global::TalroNor.Mobile.Forms.Base.BasePageModel
     {
         public const string SAFETY_CHECK_KEY = "safetycheck";
 

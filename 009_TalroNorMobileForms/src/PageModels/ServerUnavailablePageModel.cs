@@ -10,7 +10,7 @@ using TalroNor.Mobile.Resources;
 
 namespace TalroNor.Mobile.Forms.PageModels
 {
-	public class ServerUnavailablePageModel : TalroNor.Mobile.Forms.Base.BasePageModel
+	public class ServerUnavailablePageModel : global::TalroNor.Mobile.Forms.Base.BasePageModel
 	{
         private readonly IDataClientBase _dataClient;
 
@@ -80,7 +80,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                 });
                 // Cleared only after the pop has finished awaiting, so the flag says open until
                 // the page is gone.
-                AuthenticationManager.IsServerUnavailablePageOpen = false;
+                Common.Mobile.Core.AuthenticationManager.IsServerUnavailablePageOpen = false;
             }
             else
             {
@@ -100,7 +100,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                 {
                     await PopModalPageModelAsync(null);
                 });
-                AuthenticationManager.IsServerUnavailablePageOpen = false;
+                Common.Mobile.Core.AuthenticationManager.IsServerUnavailablePageOpen = false;
             }
         }
 

@@ -157,7 +157,7 @@ namespace TalroNor.Mobile.Forms.Pages
 
         protected override bool ShouldShowConnectionLostPage(ConnectivityChangedEventArgs e)
         {
-            if (GetType().Name == nameof(LoginPage))
+            if (GetType().Name == "LoginPage")
             {
                 return false;
             }
@@ -168,7 +168,7 @@ namespace TalroNor.Mobile.Forms.Pages
                 // whatever this method returns.
                 if (e.IsConnected && _cacheManager.Value.IsCacheWithErrors())
                 {
-                    _cacheManager.Value.ReloadCache(isInitialLoad: false, retryCount: 3);
+                    _cacheManager.Value.ReloadCache(forceCacheDownload: false, maxRetries: 3);
                 }
 
                 // In offline mode the offline banner takes the place of the connection-lost page.
@@ -261,7 +261,7 @@ namespace TalroNor.Mobile.Forms.Pages
         private async void HandleAuthenticationChanged(object sender, EventArgs e)
         {
             // Compares type names, so a page with either name in any namespace is skipped.
-            if (this.GetType().Name == nameof(LoginPage) || this.GetType().Name == nameof(MenuPage))
+            if (this.GetType().Name == "LoginPage" || this.GetType().Name == nameof(MenuPage))
             {
                 return;
             }

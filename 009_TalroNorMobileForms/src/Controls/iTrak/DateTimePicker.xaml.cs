@@ -1,10 +1,8 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using TalroNor.Mobile.Forms.Controls;
-using TalroNor.Mobile.Forms.Extensions;
 using TELRETIA.Mobile.Core.Services.iTrak;
 using TELRETIA.Portable.Common;
-using TELRETIA.Portable.Domain.Interface.iTrak;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -129,6 +127,28 @@ namespace TalroNor.Mobile.Forms.Controls.iTrak
                 return picker.DateTime;
             }
             return date;
+        }
+
+        /// <summary>
+        /// A limit moved past the value brings the value to the limit.
+        /// </summary>
+        private static void ValidateDate(BindableObject bindable, object oldValue, object newValue)
+        {
+            var picker = (DateTimePicker)bindable;
+            var date = picker.DateTime;
+            if (!date.HasValue)
+            {
+                return;
+            }
+
+            if (picker.MustBeGreaterThanDate.HasValue && date < picker.MustBeGreaterThanDate)
+            {
+                picker.DateTime = picker.MustBeGreaterThanDate;
+            }
+            else if (picker.MustBeLessThanDate.HasValue && date > picker.MustBeLessThanDate)
+            {
+                picker.DateTime = picker.MustBeLessThanDate;
+            }
         }
 
         private static void HandleDateTimeChanged(BindableObject bindable, object oldValue, object newValue)

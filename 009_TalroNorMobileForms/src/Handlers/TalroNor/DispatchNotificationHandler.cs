@@ -51,7 +51,7 @@ namespace TalroNor.Mobile.Forms.Handlers.TalroNor
             MapToDtoAndInsertInCache(notificationData);
 
             notificationData.TryGetValue("dispatchedAction", out string dispatchedAction);
-            if (dispatchedAction == DispatchNotificationAction.DispatchRemoved.ToString())
+            if (dispatchedAction == DispatchNotificationAction.DispatchOfficerRemoved.ToString())
             {
                 // Removal failures are logged and swallowed so the list refresh still runs.
                 try
@@ -60,7 +60,7 @@ namespace TalroNor.Mobile.Forms.Handlers.TalroNor
 
                     _dispatchCallInfoData.RemoveFromCache(
                         userId: Convert.ToInt32(userId),
-                        callId: Convert.ToInt32(boloId));
+                        dispatchCallId: Convert.ToInt32(boloId));
                 }
                 catch (Exception ex)
                 {
@@ -79,7 +79,7 @@ namespace TalroNor.Mobile.Forms.Handlers.TalroNor
                 tabPage = nav.CurrentPage;
             }
 
-            if (tabPage?.BindingContext is DispatchCallInfoListPageModel p)
+            if (tabPage?.BindingContext is IDispatchCallInfoListPageModel p)
             {
                 p.LoadDispatchCallListFromCache();
             }

@@ -14,7 +14,7 @@ namespace TELRETIA.Dto
     /// </summary>
     public static class CitationExtensions
     {
-        public static CitationSearch ToCitationSearchModel(this Citation citation)
+        public static CitationSearch ToCitationSearchModel(this TELRETIA.Portable.DTO.Citation.Citation citation)
         {
             var violationData = DI.Get<IViolationData>();
             var groupData = DI.Get<IGroupData>();
@@ -66,7 +66,7 @@ namespace TELRETIA.Dto
             var violationsTextString = string.Empty;
             // A null violation list is treated as empty, which leaves ViolationText as an empty
             // string.
-            var reportViolations = citation.ReportViolations ?? new List<ReportViolation>();
+            var reportViolations = citation.ReportViolations ?? new List<TELRETIA.Portable.DTO.Report.ReportViolation>();
             var nonInactiveReportViolations = reportViolations.Where(x => !x.IsInactive).ToList();
             foreach (var violation in nonInactiveReportViolations)
             {
@@ -88,7 +88,7 @@ namespace TELRETIA.Dto
         /// Prefers the reference number, then a positive tracking number; returns an empty string
         /// for a null report or when neither is set.
         /// </summary>
-        private static string GetCitationNumber(Report reportForCitation)
+        private static string GetCitationNumber(TELRETIA.Portable.DTO.Report.Report reportForCitation)
         {
             var citationNumberString = string.Empty;
             if (reportForCitation == null)

@@ -1,9 +1,7 @@
 using System.Diagnostics.CodeAnalysis;
 using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.Controls;
-using Prirotix.Mobile.Core.Services.Sqlite;
 using TELRETIA.Mobile.Core.Services.TalroNor;
-using TELRETIA.Portable.Common.Extensions;
 using TalroNor.Mobile.Forms.Models;
 
 namespace TELRETIA.Dto

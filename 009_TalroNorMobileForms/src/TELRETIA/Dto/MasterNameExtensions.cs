@@ -2,12 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.Controls;
-using Prirotix.Mobile.Core.Services.Sqlite;
 using TELRETIA.Common.Extensions;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Mobile.Core.Utilities;
-using TELRETIA.Portable.DTO.Entity;
-using TELRETIA.Portable.DTO.MasterName;
 using TalroNor.Mobile.Forms.Models;
 
 namespace TELRETIA.Dto
@@ -97,7 +94,7 @@ namespace TELRETIA.Dto
             // Only a positive entity id is searched, which excludes the -1 set above.
             if (contactModel.EntityId > 0)
             {
-                thumbnail = digitalMediaData.GetDigitalMediaManagerForThumbnailByParentId(contactModel.EntityId.ToString(), -1, (int)TELRETIA.Mobile.Core.Utilities.MediaType.mobileThumbnail);
+                thumbnail = digitalMediaData.GetDigitalMediaManagerForThumbnailByParentId(contactModel.EntityId.ToString(), -1, (int)TELRETIA.Common.Enums.ItemType.Entity);
             }
             if (string.IsNullOrWhiteSpace(thumbnail?.DigitalMediaData))
             {

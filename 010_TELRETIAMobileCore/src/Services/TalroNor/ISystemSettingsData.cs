@@ -11,10 +11,10 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
     public interface ISystemSettingsData : TELRETIA.Mobile.Core.Bases.IBaseData
     {
         /// <summary>
-        /// A null groupId and an empty dataType are the defaults, so callers that pass neither get
+        /// A null groupId and an empty data type are the defaults, so callers that pass neither get
         /// an unfiltered lookup.
         /// </summary>
-        Datum GetIndividualSystemSetting(int? groupId = null, string dataType = "");
+        Datum GetIndividualSystemSetting(int? groupId = null, string data = "");
         Task LoadSystemSettingData();
 
         Dictionary<int, string> GetGroupDateTimeFormatDict();

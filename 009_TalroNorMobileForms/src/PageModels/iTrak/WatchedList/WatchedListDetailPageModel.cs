@@ -71,7 +71,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.WatchedList
                 WatchedPerson = _watchedListModelFactory.Create(literal);
                 // Only notification payloads can show the banner: it appears when their action is
                 // Delete, meaning the person was removed from the list.
-                IsRemovedLabelVisible = WatchedPerson.Action == NotificationAction.Delete.ToString();
+                IsRemovedLabelVisible = WatchedPerson.Action == NotificationAction.Remove.ToString();
             }
         }
 

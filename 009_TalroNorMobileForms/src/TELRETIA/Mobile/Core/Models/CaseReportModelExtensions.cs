@@ -1,5 +1,4 @@
 using Melberel.DataSync.Core;
-using TELRETIA.Com.Extensions;
 using TELRETIA.Mobile.Core.Services;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Portable.DTO.CaseReport;
@@ -47,9 +46,9 @@ namespace TELRETIA.Mobile.Core.Models
             dto.Report.TrackingNumber = model.TrackingNumber;
             dto.Report.Status = model.ReportStatus;
 
-            dto.Report.OccurredDate = SetReportDate(model.IsOccurredDateVisible, model.OccurredDate, dto.Report.OccurredDate, TELRETIA.Common.Enums.ReportDateType.Occurred, dto.ReportId, dto.Recorder);
-            dto.Report.OccurredEndDate = SetReportDate(model.IsOccurredEndDateVisible, model.OccurredEndDate, dto.Report.OccurredEndDate, TELRETIA.Common.Enums.ReportDateType.OccurredEndDate, dto.ReportId, dto.Recorder);
-            dto.Report.DateReported = SetReportDate(model.IsDateReportedVisible, model.DateReported, dto.Report.DateReported, TELRETIA.Common.Enums.ReportDateType.Reported, dto.ReportId, dto.Recorder);
+            dto.Report.OccurredDate = SetReportDate(model.IsOccurredDateVisible, model.OccurredDate, dto.Report.OccurredDate, TELRETIA.Common.Enums.ReportDateType.OccurredDate, dto.ReportId, dto.Recorder);
+            dto.Report.OccurredEndDate = SetReportDate(model.IsOccurredEndDateVisible, model.OccurredEndDate, dto.Report.OccurredEndDate, TELRETIA.Common.Enums.ReportDateType.IncidentOccurredBefore, dto.ReportId, dto.Recorder);
+            dto.Report.DateReported = SetReportDate(model.IsDateReportedVisible, model.DateReported, dto.Report.DateReported, TELRETIA.Common.Enums.ReportDateType.DateReported, dto.ReportId, dto.Recorder);
 
             dto.IncludeInPassDown = model.IncludeInPassDown;
             // The expiry date is only sent while the report is included in pass-down.
