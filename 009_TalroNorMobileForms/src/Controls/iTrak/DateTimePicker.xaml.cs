@@ -12,7 +12,7 @@ namespace TalroNor.Mobile.Forms.Controls.iTrak
     [ExcludeFromCodeCoverage]
     public partial class DateTimePicker
     {
-        public static Func<IUserData> UserDataFactory { get; set; }
+        public static Func<IUserData> UserDataFactory { get; set; } = Common.Mobile.Core.Utilities.DI.Get<IUserData>;
 
         /// <summary>
         /// The default is captured once, when the type is initialised, so every picker starts at
@@ -92,8 +92,8 @@ namespace TalroNor.Mobile.Forms.Controls.iTrak
 
         /// <summary>
         /// Formats are static and are read again for each new picker; if the user settings are
-        /// null, the formats from an earlier read are kept. UserDataFactory must be set before the
-        /// first picker is created.
+        /// null, the formats from an earlier read are kept. UserDataFactory gives the registered iTrak
+        /// user data unless replaced.
         /// </summary>
         private static void SetFormats()
         {
