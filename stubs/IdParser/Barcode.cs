@@ -60,7 +60,12 @@ namespace IdParser
 
     public class Address
     {
+        public string StreetLine1 { get; set; }
+        public string StreetLine2 { get; set; }
+        public string City { get; set; }
         public string JurisdictionCode { get; set; }
+        public string PostalCode { get; set; }
+        public string JurisdictionCountry { get; set; }
     }
 
     public class Height
@@ -135,7 +140,15 @@ namespace IdParser
             var card = new IdentificationCard
             {
                 IdNumber = Get(elements, "DAQ"),
-                Address = new Address { JurisdictionCode = Get(elements, "DAJ") },
+                Address = new Address
+                {
+                    StreetLine1 = Get(elements, "DAG"),
+                    StreetLine2 = Get(elements, "DAH"),
+                    City = Get(elements, "DAI"),
+                    JurisdictionCode = Get(elements, "DAJ"),
+                    PostalCode = Get(elements, "DAK"),
+                    JurisdictionCountry = Get(elements, "DCG")
+                },
                 Name = new Name
                 {
                     First = Get(elements, "DAC") ?? Get(elements, "DCT"),

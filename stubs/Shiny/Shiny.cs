@@ -72,6 +72,7 @@ namespace Shiny.Locations
     public interface IGpsReading
     {
         Position Position { get; }
+        double PositionAccuracy { get; }
     }
 
     public interface IGpsDelegate

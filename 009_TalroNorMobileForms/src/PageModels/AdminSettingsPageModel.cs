@@ -8,6 +8,7 @@ using Common.Mobile.Core.Models;
 using Common.Mobile.Core.Services;
 using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.Models;
+using Common.Mobile.Forms.PageModels.UrlSetup;
 using IdentityModel.OidcClient;
 using Microsoft.AppCenter.Analytics;
 using TELRETIA.Core.Authorization;
@@ -264,8 +265,8 @@ namespace TalroNor.Mobile.Forms.PageModels
         {
             get
             {
-                // Shown only to administrators or supervisors of a Zenmerel, Task or Itinerary
-                // group, and never when the server's AuthenticationMode is "ITRAK".
+                // Shown only to administrators or supervisors of one of the user's groups, and never
+                // when the server's AuthenticationMode is "ITRAK".
                 if (UserIsGroupAdminOrSupervisor() && !AppIsItrakAuthenticationMode)
                 {
                     return true;
@@ -406,10 +407,10 @@ namespace TalroNor.Mobile.Forms.PageModels
             // the text stay unchanged for it.
             switch (_applicationSettings.Product)
             {
-                case Product.Exec: _applicationSettings.Product = Product.PrirotixTelretia; break;
-                case Product.PrirotixTelretia: _applicationSettings.Product = Product.Exec; break;
-                case Product.ITrak: _applicationSettings.Product = Product.PrirotixITrak; break;
-                case Product.PrirotixITrak: _applicationSettings.Product = Product.ITrak; break;
+                case Product.TalroNor: _applicationSettings.Product = Product.TalroNor_Prirotix; break;
+                case Product.TalroNor_Prirotix: _applicationSettings.Product = Product.TalroNor; break;
+                case Product.iTrak: _applicationSettings.Product = Product.iTrak_Prirotix; break;
+                case Product.iTrak_Prirotix: _applicationSettings.Product = Product.iTrak; break;
             }
 
             IsPrirotixEnabled = _applicationSettings.Product.HasPrirotix();
@@ -467,7 +468,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                 {
                     // Clears the server-unavailable flag before logging out so the login page
                     // opens online against the new address instead of offline.
-                    AuthenticationManager.SetIsServerUnavailable(isServerUnavailable: false, persist: true); //Remove offline mode
+                    AuthenticationManager.SetIsServerUnavailable(isServerUnavailable: false); //Remove offline mode
                     // The cache is reset only after logout finishes, so the logout runs while the
                     // old server's cached data is still present.
                     await LogoutAndRedirectToLogin();
@@ -526,22 +527,20 @@ namespace TalroNor.Mobile.Forms.PageModels
         }
 
         /// <summary>
-        /// Collects groups from all three modules and returns on the first group where the user
-        /// holds the GroupAdministrator or GroupSupervisor role. Groups with no Id are skipped.
+        /// Collects the user's groups and returns on the first group where the user holds the
+        /// Administrator or Supervisor role. Groups with no Id are skipped.
         /// </summary>
         private bool UserIsGroupAdminOrSupervisor()
         {
             var userGroups = new List<TELRETIA.Dto.Group>();
-            userGroups.AddRange(_groupData.GetAllGroupsForModule((int)ModuleType.Zenmerel));//Zenmerel
-            userGroups.AddRange(_groupData.GetAllGroupsForModule((int)ModuleType.Task));//Task
-            userGroups.AddRange(_groupData.GetAllGroupsForModule((int)ModuleType.Itinerary));//Itinerary
+            userGroups.AddRange(_groupData.GetAllGroups());
 
             foreach (var group in userGroups)
             {
                 if (group.Id.HasValue)
                 {
-                    if (_userPermissionData.UserIsGrantedRoleInGroup(RoleType.GroupAdministrator, group.Id.Value) ||
-                        _userPermissionData.UserIsGrantedRoleInGroup(RoleType.GroupSupervisor, group.Id.Value))
+                    if (_userPermissionData.UserIsGrantedRoleInGroup(RoleType.Administrator, group.Id.Value) ||
+                        _userPermissionData.UserIsGrantedRoleInGroup(RoleType.Supervisor, group.Id.Value))
                     {
                         return true;
                     }
@@ -595,7 +594,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 
         private async Task LogoutAndRedirectToLogin()
         {
-            bool userLoggedOut = await _userData.LogoutAsync(connectivityMode: ConnectivityManager.IsConnected, offlineMode: OfflineManager.IsOfflineMode, syncData: false, displayFeedback: true);
+            bool userLoggedOut = await _userData.LogoutAsync(ConnectivityManager.IsConnected, OfflineManager.IsOfflineMode, isManualLogout: true);
             if (userLoggedOut)
             {
                 // Session info is cleared only after logout reports success. A failed logout

@@ -14,6 +14,7 @@ using System.Windows.Input;
 using TalroNor.Mobile.Forms.Base;
 using Common.Mobile.Forms.Controls;
 using Common.Mobile.Forms.Helpers;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TalroNor.Mobile.Forms.PageModels
 {
@@ -440,7 +441,7 @@ namespace TalroNor.Mobile.Forms.PageModels
         {
             // The list offers only groups in which the user may create case reports. A group
             // without a permission record is left out, and the list is sorted by name.
-            GroupList.AddRange(_groupData.GetAllGroups().Where(x => _userPermissionData.GetUserRolePermission(ZenmerelModuleType.CaseReportSubmission, x.Id.Value)?.IsCreator ?? false).Select(x => new AutoCompleteObject(x.Name, x.Id.Value)).OrderBy(x => x.AutoCompleteObjectText), NotifyCollectionChangedAction.Add);
+            GroupList.AddRange(_groupData.GetAllGroups().Where(x => _userPermissionData.GetUserRolePermission(ZenmerelModuleType.CaseReport, x.Id.Value)?.IsCreator ?? false).Select(x => new AutoCompleteObject(x.Name, x.Id.Value)).OrderBy(x => x.AutoCompleteObjectText), NotifyCollectionChangedAction.Add);
         }
 
         private void LoadDispositionAutoCompleteListValues()
@@ -515,7 +516,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             var groupId = Parent.CaseReportModel.GroupId;
             // The permission service is an optional constructor argument. When it is absent, the
             // permission is null and no pass-down log access is granted.
-            Permission permission = _userPermissionData?.GetUserRolePermission(ZenmerelModuleType.PassDownLogSubmission, groupId);
+            Permission permission = _userPermissionData?.GetUserRolePermission(ZenmerelModuleType.PassDownLog, groupId);
             return permission;
     }
 

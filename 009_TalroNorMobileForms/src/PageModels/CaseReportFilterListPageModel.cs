@@ -21,8 +21,10 @@ using TELRETIA.Mobile.Core.Models;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Util;
 using TalroNor.Mobile.Forms.Models;
+using global::TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent;
 using TELRETIA.Portable.DTO.CaseReport;
 using static TalroNor.Mobile.Forms.Util.ZenmerelMobileSession;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TalroNor.Mobile.Forms.PageModels
 {

@@ -50,16 +50,16 @@ namespace TalroNor.Mobile.Forms.PageModels
             }
         }
 
-        public int FieldDefPageId => (int)FieldDefPages.CaseReports;
+        public int FieldDefPageId => (int)FieldDefPageEnum.Page.CaseReportMain;
 
         public MobileFieldConfig IncidentTypeFieldConfig { get; set; }
 
         public override IReportModel ReportModel => CaseReportModel;
 
         protected override string ReportName => "Case Report";
-        protected override ZenmerelModuleType ModuleType => ZenmerelModuleType.TalroNorCaseReport;
-        protected override ReportType ReportType => ReportType.RECaseReport;
-        protected override SubReportType MainSubReportType => SubReportType.RECaseMobile;
+        protected override ZenmerelModuleType ModuleType => ZenmerelModuleType.CaseReport;
+        protected override ReportType ReportType => ReportType.CaseReport;
+        protected override SubReportType MainSubReportType => SubReportType.CaseReportMainInfo;
         protected override object ReportDto => _caseReport;
 
         public CaseReportTabbedPageModel(ICaseReportData caseReportData, ISubReportTypeData subReportTypeData,

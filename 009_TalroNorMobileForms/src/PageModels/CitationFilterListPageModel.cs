@@ -17,6 +17,8 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using TELRETIA.Mobile.Core.Models;
 using static Microsoft.AppCenter.Analytics.Analytics;
+using Citation = TELRETIA.Portable.DTO.Citation.Citation;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TalroNor.Mobile.Forms.PageModels
 {
@@ -224,7 +226,7 @@ namespace TalroNor.Mobile.Forms.PageModels
         {
             get
             {
-                var nv = _userData.GetModuleName(ReportType.Citation);
+                var nv = _userData.GetModuleName(ReportType.CitationReport);
                 if (nv != null)
                 {
                     // Uses the module's custom name when one is set, such as "Tickets" giving

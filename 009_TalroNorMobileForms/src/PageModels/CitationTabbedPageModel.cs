@@ -59,9 +59,9 @@ namespace TalroNor.Mobile.Forms.PageModels
         public override IReportModel ReportModel => CitationModel;
         public MobileFieldConfig ViolationFieldConfig { get; set; }
         protected override string ReportName => "Citation";
-        protected override ZenmerelModuleType ModuleType => ZenmerelModuleType.Citations;
-        protected override SubReportType MainSubReportType => SubReportType.Citation;
-        protected override ReportType ReportType => ReportType.Citation;
+        protected override ZenmerelModuleType ModuleType => ZenmerelModuleType.Citation;
+        protected override SubReportType MainSubReportType => SubReportType.CitationMain;
+        protected override ReportType ReportType => ReportType.CitationReport;
         protected override object ReportDto => _citation;
 
         public CitationTabbedPageModel(
@@ -149,7 +149,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                 await UpdateInsertCitation();
                 if (!OfflineManager.IsOfflineMode)
                 {
-                    await _citationData.LoadCitationAndData(onlyDirty: true);
+                    await _citationData.LoadCitationAndData(false);
                 }
             }
             catch (Exception e)
@@ -323,10 +323,10 @@ namespace TalroNor.Mobile.Forms.PageModels
 
             // Without an occurred date, the date falls back to RecordDate (full value, not
             // truncated), so an occurred-date row is always written.
-            await UpdateInsertReportDate(citation.Report.OccurredDate?.Date ?? citation.RecordDate, report.ReportId, ReportDateType.CitationOccurredDate, citation.RecordDate);
+            await UpdateInsertReportDate(citation.Report.OccurredDate?.Date ?? citation.RecordDate, report.ReportId, ReportDateType.OccurredDate, citation.RecordDate);
             // A null payment due date deactivates an existing row or writes nothing, rather than
             // deleting.
-            await UpdateInsertReportDate(citation.PaymentDueDate?.Date, report.ReportId, ReportDateType.PaymentDueDate, citation.RecordDate);
+            await UpdateInsertReportDate(citation.PaymentDueDate?.Date, report.ReportId, ReportDateType.DueDate, citation.RecordDate);
         }
 
         /// <summary>
@@ -436,7 +436,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             {
                 try
                 {
-                    DailyEventData.CacheStatus = CacheStatus.OutOfDate;
+                    DailyEventData.CacheStatus = CacheStatus.NotStarted;
                     await _cacheManager.LoadCacheFor<DailyEventData>(DailyEventData.CacheStatus, p => p.LoadDailyEventAndData());
                 }
                 catch (Exception e)

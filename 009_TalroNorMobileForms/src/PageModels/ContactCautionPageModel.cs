@@ -10,6 +10,7 @@ using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Models;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 
 namespace TalroNor.Mobile.Forms.PageModels
 {
@@ -137,7 +138,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                     if (reportServerById.ReportTypeId == 111)
                         str1 = this._userData.GetModuleName(ReportType.Investigation) + " ";
                     else if (reportServerById.ReportTypeId == 103)
-                        str1 = this._userData.GetModuleName(ReportType.Incident) + " ";
+                        str1 = this._userData.GetModuleName(ReportType.CaseReport) + " ";
                     // The reference number is used when it has text, otherwise the numeric
                     // tracking number.
                     var str2 = str1 + (!string.IsNullOrWhiteSpace(reportServerById.ReferenceNumber) ? reportServerById.ReferenceNumber : reportServerById.TrackingNumber.ToString());

@@ -131,7 +131,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 					}
 					else
 					{
-						masterNameResults = await _contactData.GetMasterNamesByContactOptions(new CitationContact { SSNumber = Parent.ContactModel.SSN });
+						masterNameResults = await _contactData.GetMasterNamesByContactOptions(new CitationContact { SSNumber = Parent.ContactModel.SSN }, maxRecordLimitPlusOne: 31);
 					}
 
 					break;
@@ -143,7 +143,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 					}
 					else
 					{
-						masterNameResults = await _contactData.GetMasterNamesByContactOptions(new CitationContact { DriversLicenseNumber = Parent.ContactModel.DriversLicense });
+						masterNameResults = await _contactData.GetMasterNamesByContactOptions(new CitationContact { DriversLicenseNumber = Parent.ContactModel.DriversLicense }, maxRecordLimitPlusOne: 31);
 					}
 
 					break;
@@ -157,7 +157,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 					{
 						_isDriversLicenseScanSearch = true;
 
-						masterNameResults = await _contactData.GetMasterNamesByContactOptions(MapToSearchModel());
+						masterNameResults = await _contactData.GetMasterNamesByContactOptions(MapToSearchModel(), maxRecordLimitPlusOne: 31);
 					}
 
 					break;

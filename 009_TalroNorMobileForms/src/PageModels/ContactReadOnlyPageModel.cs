@@ -102,7 +102,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                 { //We didn't have a name digital media image, so attempt to use the master name digital media
                     if (ContactModel.MasterNameId > 0)
                     {
-                        image = _digitalMediaData.GetDigitalMediaForEntity(ContactModel.MasterNameId);
+                        image = _digitalMediaData.GetDigitalMediaForEntity(ContactModel.MasterNameId, -1);
                     }
                 }
 

@@ -5,6 +5,7 @@ using TalroNor.Mobile.Forms.Util;
 using System;
 using System.Threading.Tasks;
 using TELRETIA.Dto.Interface;
+using TELRETIA.Common.Enums;
 
 // ReSharper disable once CheckNamespace
 namespace TalroNor.Mobile.Forms.PageModels
@@ -21,7 +22,7 @@ namespace TalroNor.Mobile.Forms.PageModels
         /// the cast throw.
         /// </summary>
         public CaseReportModel CaseReportModel => ((CaseReportDetailPageModel)PreviousPageModel).Parent.CaseReportModel;
-        public int FieldDefPageId => (int) FieldDefPages.CaseReports;
+        public int FieldDefPageId => (int) FieldDefPageEnum.Page.CaseReportMain;
 
         public IncidentTypeModel SelectedIncidentType
         {

@@ -159,7 +159,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                     if (group.Id == null)
                         group.Id = -1;
 
-                    var hasPermissions = _userPermissionData.UserIsGrantedRoleInGroup(RoleType.ManagePrintSettings, group.Id.Value);
+                    var hasPermissions = _userPermissionData.UserIsGrantedRoleInGroup(RoleType.Administrator, group.Id.Value);
 
                     // Populate User Access Groups
                     if (hasPermissions)

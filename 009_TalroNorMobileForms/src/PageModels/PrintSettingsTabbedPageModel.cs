@@ -126,7 +126,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             if (HasLogoSupport)
             {
                 // Dictionary cache must be ready before the logo is fetched.
-                await WhenCachesComplete(() => DictionaryData.CacheStatus);
+                await WhenCachesComplete(() => TELRETIA.Mobile.Core.Services.TalroNor.DictionaryData.CacheStatus);
                 LogoToSave = await _digitalMediaData.GetDigitalMediaManagerForThumbnailByParentIdAsync("-1", -1, 153);
                 // Cleared because loading the current logo through the setter would otherwise
                 // count as a user change.
@@ -231,7 +231,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                 else if (LogoToSave.ID <= 0)
                 {
                     _digitalMediaData.RemoveDigitalMediaImage(-1, -1, 153);
-                    _digitalMediaData.SaveUpdateDigitalMedia(new List<DigitalMediaManager> {LogoToSave});
+                    _digitalMediaData.SaveUpdateDigitalMedia(new List<DigitalMediaManager> {LogoToSave}, -1);
                 }
                 _hasLogoChanges = false;
             }

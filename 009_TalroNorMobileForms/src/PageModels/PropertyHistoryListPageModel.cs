@@ -1,6 +1,7 @@
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TalroNor.Mobile.Forms.Base;
+using TalroNor.Mobile.Forms.Models;
 using global::TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo;
 using System;
 using System.Collections.Generic;
@@ -93,7 +94,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             }
             switch (selectedReportHistory.ReportTypeId)
             {
-                case (int) ReportTypeID.CASE_REPORT:
+                case (int) TELRETIA.Common.Enums.ReportType.CaseReport:
                     DisplayLoading("Loading...");
                     var caseReportGuid = Guid.Parse(selectedReportHistory.ReportId);
                     // The case report is pulled into the local sync tables first, because the
@@ -112,7 +113,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                     }
                     DismissLoading();
                     break;
-                case (int) ReportTypeID.CITATION:
+                case (int) TELRETIA.Common.Enums.ReportType.CitationReport:
                     DisplayLoading("Loading...");
 
                     // For citations, permission is checked by reference number before anything is
@@ -135,7 +136,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                     }
                     DismissLoading();
                     break;
-                case (int) ReportTypeID.BOLO:
+                case (int) TELRETIA.Common.Enums.ReportType.BoloReport:
                     DisplayLoading("Loading...");
                     var boloGuid = Guid.Parse(selectedReportHistory.ReportId);
 

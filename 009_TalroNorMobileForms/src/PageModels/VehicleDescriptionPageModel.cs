@@ -166,7 +166,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                 }
                 
                 Analytics.TrackEvent("Vehicle Save Owner As Contact Tapped");
-                DisplayLoading(TalroNor.Mobile.Resources.LabelResources.Saving);
+                DisplayLoading(global::TalroNor.Mobile.Resources.LabelResources.Saving);
 
                 // The new endpoint copies the entity on the server, then syncs and refreshes. The
                 // legacy path builds the contact locally and then saves the vehicle.
@@ -259,7 +259,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 
             // Pull, insert, then sync, in that order. The row is then looked up again by
             // ReferenceId so that its ContactId reflects the synced record.
-            await contactTable.PullAsync("VehicleOwnerSync");
+            await contactTable.PullAsync("VehicleOwnerSync", null);
             await contactTable.InsertOrUpdateAsync(vehicleOwnerInCache);
 
             await Parent.Parent.Parent.Sync(false);

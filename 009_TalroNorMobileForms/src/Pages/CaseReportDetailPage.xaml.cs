@@ -16,6 +16,8 @@ namespace TalroNor.Mobile.Forms.Pages
             // Builds the layout from the compiled markup; named elements stay null until this
             // runs.
             InitializeComponent();
+            LocationTreeView.ItemTemplate = CreateFirstTreeNodeTemplate();
+            SecondaryLocationTreeView.ItemTemplate = CreateSecondTreeNodeTemplate();
         }
 
         private DataTemplate CreateFirstTreeNodeTemplate()

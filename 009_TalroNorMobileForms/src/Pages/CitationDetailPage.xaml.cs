@@ -13,6 +13,7 @@ namespace TalroNor.Mobile.Forms.Pages
 		{
 			// Builds the compiled XAML layout; named elements stay null until it runs.
 			InitializeComponent();
+			LocationTreeView.ItemTemplate = CreateTreeNodeTemplate();
 		}
 
         private DataTemplate CreateTreeNodeTemplate()

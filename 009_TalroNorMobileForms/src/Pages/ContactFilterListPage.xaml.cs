@@ -205,8 +205,8 @@ namespace TalroNor.Mobile.Forms.Pages
         private static ViewCell CreateContactTemplate()
         {
             var odbcLabel = new Label { Text = "X - External Data Source Match", Style = GetResource<Style>("OdbcLabel") };
-            odbcLabel.SetBinding(VisualElement.IsVisibleProperty, "ODBCContactId",
-                converter: GetResource<IValueConverter>("NullOrWhiteSpace"), converterParameter: "false");
+            odbcLabel.SetBinding(VisualElement.IsVisibleProperty, new Binding("ODBCContactId",
+                converter: GetResource<IValueConverter>("NullOrWhiteSpace"), converterParameter: "false"));
 
             var nameLabel = new Label { LineBreakMode = LineBreakMode.NoWrap, Margin = new Thickness(0, 5) };
             nameLabel.SetBinding(Label.TextProperty, "FullName");

@@ -15,7 +15,6 @@ using Common.Mobile.Forms.PageModels.UrlSetup;
 using Common.Mobile.Forms.Pages;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Models.TalroNor;
-using TalroNor.Mobile.Forms.Pages.iTrak.TaskList;
 using TalroNor.Mobile.Forms.Pages.iTrak.WatchedList;
 using TalroNor.Mobile.Forms.Pages.TalroNor.Bolo;
 using TalroNor.Mobile.Forms.PageModels;
@@ -31,6 +30,7 @@ using Prirotix.Mobile.Forms.PageModels.Login;
 using Prirotix.Mobile.Forms.PageModels.Main;
 using Prirotix.Mobile.Forms.Pages.Main;
 using Xamarin.Forms;
+using BasePageModel = Common.Mobile.Forms.Base.BasePageModel;
 
 namespace TalroNor.Mobile.Forms.Pages
 {
@@ -284,7 +284,7 @@ namespace TalroNor.Mobile.Forms.Pages
 			{
                 PushPage(BasePageModel.ResolvePageModel<global::TalroNor.Mobile.Forms.PageModels.iTrak.Dashboard.DashboardPageModel>(state));
 			}
-			else if (GuardTourMode == GuardTourMode.Partol)
+			else if (GuardTourMode == GuardTourMode.GuardTourStandAlone)
 			{
                 PushPage(BasePageModel.ResolvePageModel<GuardTourListTabbedPageModel>());
 			}

@@ -5,7 +5,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TalroNor.Mobile.Forms.Pages
 {
-    [XamlFilePath("Pages\\TalroNor\\Vehicle\\VehicleDetailPage.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     [ExcludeFromCodeCoverage]
     public partial class VehicleDetailPage : BasePage

@@ -236,7 +236,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
 
                 if (result.Success)
                 {
-                    SuccessToastNotification(result.ReportStatus == ReportStatus.Completed
+                    SuccessToastNotification(result.ReportStatus == ReportStatus.Closed
                         ? NotificationResources.SuccessReportCompleted
                         : NotificationResources.SuccessReportSubmittedForReview);
 
@@ -365,16 +365,16 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
 
             // Existing tab page instances are reused by type, so rebuilding the tabs keeps their
             // state. The main page is always first when it resolves.
-            var mainPage = TabPageList?.FirstOrDefault(x => x is TPage) ?? ResolvePageModel<TPageModel>();
+            var mainPage = TabPageList?.FirstOrDefault(x => x is TPage) ?? ResolvePageModel<TPageModel>(null, this);
 
             if (mainPage != null) tabPageList.Add(mainPage);
 
             var sectionPages = new Dictionary<SubReportType, Type>
             {
-                {SubReportType.Contacts, typeof(ContactListPage)},
-                {SubReportType.Vehicles, typeof(VehicleListPage)},
-                {SubReportType.Properties, typeof(PropertyListPage)},
-                {SubReportType.DigitalMedia, typeof(DigitalMediaListPage)},
+                {SubReportType.Contact, typeof(ContactListPage)},
+                {SubReportType.Vehicle, typeof(VehicleListPage)},
+                {SubReportType.Property, typeof(PropertyListPage)},
+                {SubReportType.Digitalmedia, typeof(DigitalMediaListPage)},
                 {SubReportType.Narrative, typeof(NarrativeDetailPage)}
             };
             
@@ -391,7 +391,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
             {
                 if (enablePropertyTabOnMobileTabbedPages.Data?.ToUpper() == "FALSE")
                 {
-                    sectionPages.Remove(SubReportType.Properties);
+                    sectionPages.Remove(SubReportType.Property);
                 }
             }
 
@@ -495,13 +495,13 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
             var admin = UserPermissionData.UserIsGrantedRoleInGroup(RoleType.Administrator, ReportModel.GroupId);
 
             // Approved and Completed reports are always read-only, whatever the user's role.
-            if (ReportModel.ReportStatus == ReportStatus.Approved || ReportModel.ReportStatus == ReportStatus.Completed)
+            if (ReportModel.ReportStatus == ReportStatus.Approved || ReportModel.ReportStatus == ReportStatus.Closed)
             {
                 Analytics.TrackEvent($"{ReportName} in Read Only Mode");
                 // The && binds tighter than ||. The message shows for an admin, or for a reviewer
                 // when the report is Approved.
                 showMessage = admin || ReportModel.ReportStatus == ReportStatus.Approved &&
-                    UserPermissionData.UserIsGrantedRoleInGroup(RoleType.Reviewer, ReportModel.GroupId);
+                    UserPermissionData.UserIsGrantedRoleInGroup(RoleType.Supervisor, ReportModel.GroupId);
 
                 return true;
             }
@@ -509,7 +509,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
             // Other reports are read-only only when the user is not the reporting officer, not an
             // admin and not a reviewer in the group.
             return ReportModel.Officer.Id != CurrentUser.Id &&
-                !admin && !UserPermissionData.UserIsGrantedRoleInGroup(RoleType.Reviewer, ReportModel.GroupId);
+                !admin && !UserPermissionData.UserIsGrantedRoleInGroup(RoleType.Supervisor, ReportModel.GroupId);
         }
 
         private void SetSubReportTypes()
@@ -519,10 +519,10 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
             var subReportTypes = new List<int>
             {
                 (int) MainSubReportType,
-                (int) SubReportType.Contacts,
-                (int) SubReportType.Vehicles,
-                (int) SubReportType.Properties,
-                (int) SubReportType.DigitalMedia,
+                (int) SubReportType.Contact,
+                (int) SubReportType.Vehicle,
+                (int) SubReportType.Property,
+                (int) SubReportType.Digitalmedia,
                 (int) SubReportType.Narrative,
             };
 
@@ -535,11 +535,11 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
             // a case here.
             return subReportType switch
             {
-                SubReportType.Contacts => ResolvePageModel<ContactListPageModel>(),
-                SubReportType.Vehicles => ResolvePageModel<VehicleListPageModel>(),
-                SubReportType.DigitalMedia => ResolvePageModel<DigitalMediaListPageModel>(),
-                SubReportType.Narrative => ResolvePageModel<NarrativeDetailPageModel>(),
-                SubReportType.Properties => ResolvePageModel<PropertyListPageModel>(),
+                SubReportType.Contact => ResolvePageModel<ContactListPageModel>(null, this),
+                SubReportType.Vehicle => ResolvePageModel<VehicleListPageModel>(null, this),
+                SubReportType.Digitalmedia => ResolvePageModel<DigitalMediaListPageModel>(null, this),
+                SubReportType.Narrative => ResolvePageModel<NarrativeDetailPageModel>(null, this),
+                SubReportType.Property => ResolvePageModel<PropertyListPageModel>(null, this),
                 _ => throw new InvalidOperationException($"{subReportType} is not supported"),
             };
         }

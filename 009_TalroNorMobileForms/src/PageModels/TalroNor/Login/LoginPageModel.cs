@@ -26,6 +26,8 @@ using TELRETIA.Mobile.Core.Services;
 using TELRETIA.Dto;
 using IdentityModel.OidcClient;
 using TalroNor.Mobile.Forms.Helpers;
+using Common.Mobile.Core.Interfaces;
+using TELRETIA.Mobile.Core.Bases;
 
 namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
 {
@@ -334,12 +336,12 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
                 if (hasGeoMapping)
                 {
                     //New TELRETIA GPS
-                    await GpsService.RunGpsManager(GpsServiceKey.Telretia);
+                    await DI.Get<IGpsService>().RunGpsManager(GpsServiceKey.Telretia);
                 }
                 if (hasPrirotixGeoMapping)
                 {
                     //Prirotix
-                    await GpsService.RunGpsManager(GpsServiceKey.Prirotix);
+                    await DI.Get<IGpsService>().RunGpsManager(GpsServiceKey.Prirotix);
                 }
             }
         }
@@ -379,7 +381,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
                 {
                     if (App.IsAppInBackground)
                     {
-                        LocalNotification.Notify("Example Field App", "Alert Button alert sent!");
+                        LocalNotification.Notify("Example Field App", "Alert Button alert sent!", true, true);
                     }
                     else
                     {
@@ -390,7 +392,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
                 {
                     if (App.IsAppInBackground)
                     {
-                        LocalNotification.Notify("Example Field App", "Error sending Alert Button alert!");
+                        LocalNotification.Notify("Example Field App", "Error sending Alert Button alert!", true, true);
                     }
                     else
                     {
@@ -430,7 +432,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
 
             await Task.Run(async () =>
             {
-                var response = await _userData.LoginAsync("mobileUserX13", "mobileUserX13", ApplicationSettings.TalroNorUrl, validateLogin: false);
+                var response = await _userData.LoginAsync("mobileUserX13", "mobileUserX13", ApplicationSettings.TalroNorUrl);
                 if (response != null && response.Results != null && response.Results.Count > 0 && response.Results[0].NumPremiumLicenses != null &&
                     response.Results[0].NumPremiumLicenses < 1)
                 {
@@ -449,8 +451,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
         async Task CancelLoginAsync(string reason = null)
         {
 
-            bool isLoggedOut = await _userData.LogoutAsync(ConnectivityManager.IsConnected, OfflineManager.IsOfflineMode, AuthenticationManager.IsServerUnavailable,
-                clearCache:true, forceTokenRemoval: false);
+            bool isLoggedOut = await _userData.LogoutAsync(ConnectivityManager.IsConnected, OfflineManager.IsOfflineMode, AuthenticationManager.IsServerUnavailable);
 
 
 
@@ -474,7 +475,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
         {
             
             _userData.EnsureTablesAreMigrated();
-            AuthenticationSettingsModel authenticationSettings = await _systemSettingsData.GetAuthenticationSettingsAsync(connected:true);
+            AuthenticationSettingsModel authenticationSettings = await _systemSettingsData.GetAuthenticationSettingsAsync(force: true);
             bool isiTrakUser = authenticationSettings.AuthenticationMode == "ITRAK";
             bool authenticated = false;
             var username = await CredentialsService.GetUsernameAsync();
@@ -494,7 +495,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
                 }
                 catch (Melberel.DataSync.Client.DataSyncException ex)
                 {
-                    if (retries == 1 || ex.Type != Melberel.DataSync.Client.DataSyncExceptionType.Session)
+                    if (retries == 1 || ex.Type != Melberel.DataSync.Client.DataSyncExceptionType.Unauthorized)
                     {
                         ErrorToastNotification($"Error syncing offline data from last User. Data loss may occur: {ex.Message}", 4.0);
                         Logger.Log(new Exception(defaultErrorMessage, ex));
@@ -544,9 +545,9 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
                 Analytics.TrackEvent("Online Login");
                 if (AuthenticationManager.IsServerUnavailable)
                 {
-                    string reason = NotificationResources.ErrorServerUnavailable;
+                    string serverUnavailableReason = NotificationResources.ErrorServerUnavailable;
                     AuthenticationManager.SetIsServerUnavailable(false);
-                    await CancelLoginAsync(reason);
+                    await CancelLoginAsync(serverUnavailableReason);
                     IsLoginExecuting = false;
                     return;
                 }
@@ -696,7 +697,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
             }
             else
             {
-                bool loadCacheTask = await _cacheManager.LoadCache();
+                bool loadCacheTask = await _cacheManager.LoadCache(false);
                 await ProcessLoggedInUser(loadCacheTask);
                 await ProcessGeoMapping();
             }
@@ -757,7 +758,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
 
         async Task SaveOfflineCredentialsAsync()
         {
-            if (SystemSettingsData.CacheStatus == CacheStatus.Outdated)
+            if (SystemSettingsData.CacheStatus == CacheStatus.NotStarted)
                 return;
             string authenticationMode = _systemSettingsData.GetIndividualSystemSetting(null, "AuthenticationMode")?.Data;
             if (authenticationMode == "DB" || authenticationMode == "ITRAK")
@@ -772,7 +773,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
         {
             string reason = "ERROR: Login Failed";
             ApplicationSettings.Load();
-            ResponseDTO<MobileLogin> loginResponse = await _userData.LoginAsync(encryptedUsername, encryptedPassword, ApplicationSettings.TalroNorUrl);
+            ResponseDTO<MobileLogin> loginResponse = await _userData.LoginAsync(encryptedUsername, encryptedPassword, ApplicationSettings.TalroNorUrl, isEncrypted: true);
             if (loginResponse == null || loginResponse.Results == null || loginResponse.Results.FirstOrDefault()?.IsAuthenticated != true)
             {
                 if (!string.IsNullOrWhiteSpace(loginResponse?.ResponseStatus?.Message))
@@ -793,7 +794,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Login
             if (clearOfflineTables)
             {
                 _cacheManager.CreateOfflineTables();
-                _cacheManager.DeleteOfflineTables();
+                _cacheManager.DeleteOfflineTables(deleteTablesWithDeltaSync: true);
             }
 
             await _userData.ProcessMobileLoginResponse(loginResponse);

@@ -23,6 +23,7 @@ using Common.Mobile.Forms.Helpers;
 using Common.Mobile.Resources;
 using Xamarin.Forms;
 using TELRETIA.Portable.DTO.Property;
+using TELRETIA.Common.Enums;
 
 
 namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Property
@@ -75,7 +76,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Property
 		}
 
 
-		public int FieldDefPageId => (int)FieldDefPages.Property;
+		public int FieldDefPageId => (int)FieldDefPageEnum.Page.PropertySingle;
 
 
 		public PropertyModel PropertyModel
@@ -594,7 +595,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Property
 
             if (defaultMediaForInsert != null)
             {
-				defaultMediaForInsert.ItemTypeId = (int)DigitalMediaItemTypes.FileName;
+				defaultMediaForInsert.ItemTypeId = (int)ItemType.Property;
 				// Waits at most 100 ms on the write. If it has not finished, it carries on in the
 				// background without being observed.
 				dtOfflineTable.InsertOrUpdateAsync(defaultMediaForInsert).Wait(100);
