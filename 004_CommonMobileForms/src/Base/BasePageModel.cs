@@ -449,6 +449,15 @@ namespace Common.Mobile.Forms.Base
             return DeviceManager.RunOnUiThreadAsync(func);
         }
 
+        protected Task RunOnUiThreadAsync(Action action)
+        {
+            return DeviceManager.RunOnUiThreadAsync(() =>
+            {
+                action();
+                return Task.CompletedTask;
+            });
+        }
+
         protected TapCommand GetTapCommand(Action execute, Func<bool> canExecute = null)
         {
             return new TapCommand(() =>

@@ -93,6 +93,50 @@ namespace TalroNor.Mobile.Forms.Base
             }
         }
 
+        protected Common.Mobile.Core.Interfaces.ILocalNotification LocalNotification => DI.Get<Common.Mobile.Core.Interfaces.ILocalNotification>();
+
+        private bool _isBusy;
+
+        /// <summary>
+        /// True while an action started through ExecuteIfNotBusy runs; lists bind their refresh
+        /// spinner to it.
+        /// </summary>
+        public bool IsBusy
+        {
+            get => _isBusy;
+            set
+            {
+                if (_isBusy != value)
+                {
+                    _isBusy = value;
+                    RaisePropertyChanged(nameof(IsBusy));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Runs the action unless another one is still running, and hides the loading overlay when
+        /// it ends.
+        /// </summary>
+        protected async Task ExecuteIfNotBusy(Func<Task> action)
+        {
+            if (IsBusy)
+            {
+                return;
+            }
+
+            IsBusy = true;
+            try
+            {
+                await action();
+            }
+            finally
+            {
+                IsBusy = false;
+                DismissLoading();
+            }
+        }
+
         public override void PushPageModel<T>(object data = null)
         {
             // The authentication check runs before any navigation, so an unauthenticated user's

@@ -5,8 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Common.Mobile.Core.Interfaces;
-using Common.Mobile.Core.Logging;
-using Common.Mobile.Core.Permissions;
 using Common.Mobile.Core.Services;
 using Common.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Base;

@@ -10,7 +10,6 @@ using Common.Mobile.Resources;
 using Melberel.DataSync.Client;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.TalroNor;
-using TELRETIA.Portable.Domain.Identity.Core.Extensions;
 using TELRETIA.Portable.DTO.DynamicForms;
 using TELRETIA.Portable.DTO.GuardTour;
 using TalroNor.Mobile.Forms.Base;
@@ -116,7 +115,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                         field.DataText = field.DynamicFormData.DataText;
                         // Only image fields carry photos, and photos hang off an existing data
                         // row, so they load only when a saved answer exists.
-                        if (field.DynamicFormField.FieldType == TELRETIA.Common.Enums.DynamicFormFieldType.Image)
+                        if (field.DynamicFormField.FieldType == TELRETIA.Common.Enums.DynamicFormFieldType.DigitalMedia)
                         {
                             //procure by images
                             var media = _guardTourData.GetDynamicFormDataDigitalMedia(data.DynamicFormDataId);
@@ -210,8 +209,8 @@ namespace TalroNor.Mobile.Forms.PageModels
             // Open patrols are synced right away and then reloaded, because sync can replace the
             // local rows. Completed patrols are only stored locally and get a toast when every
             // field saved.
-            if (Parent.Parent.Parent.GuardTourPatrol.GuardPatrolStatusId != (int)TELRETIA.Common.Enums.GuardTourPatrolStatus.Completed
-                && Parent.Parent.Parent.GuardTourPatrol.GuardPatrolStatusId != (int)TELRETIA.Common.Enums.GuardTourPatrolStatus.CompletedNoInspection)
+            if (Parent.Parent.Parent.GuardTourPatrol.GuardPatrolStatusId != (int)TELRETIA.Common.Enums.GuardTourPatrolStatus.Complete
+                && Parent.Parent.Parent.GuardTourPatrol.GuardPatrolStatusId != (int)TELRETIA.Common.Enums.GuardTourPatrolStatus.Incomplete)
             {
                 await Parent.Parent.Parent.Sync();
                 // Rows are reloaded after sync so the fields hold the synced records and not the
@@ -256,7 +255,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             var gp = _guardTourData.GetGuardTourPatrolByReference(Parent.Parent.Parent.GuardTourPatrol.ReferenceId);
             // Only ClosedMissed locks the form. Completed patrols stay editable so their answers
             // can be saved again and synced.
-            return gp.GuardPatrolStatusId == (int) TELRETIA.Common.Enums.GuardTourPatrolStatus.ClosedMissed;// Completed is ok to update as part of a resync
+            return gp.GuardPatrolStatusId == (int) TELRETIA.Common.Enums.GuardTourPatrolStatus.Incomplete;// Completed is ok to update as part of a resync
         }
 
         private async Task<bool> ProcessDynamicFormFields(IDataSyncTable<DynamicFormData> dynamicFormDataTable, IDataSyncTable<GuardTourPatrolDynamicFormData> guardTourPatrolFormDataTable, IDataSyncTable<DynamicFormDataDigitalMedia> dynamicFormDataDigitalMedia, bool hasErrors)
@@ -270,8 +269,8 @@ namespace TalroNor.Mobile.Forms.PageModels
                         // which is the same text HasChanges compares against.
                         field.DataText = field.IsData ? bool.TrueString : bool.FalseString;
                         break;
-                    case TELRETIA.Common.Enums.DynamicFormFieldType.Autocomplete:
-                    case TELRETIA.Common.Enums.DynamicFormFieldType.RadioButtonList:
+                    case TELRETIA.Common.Enums.DynamicFormFieldType.Dropdown:
+                    case TELRETIA.Common.Enums.DynamicFormFieldType.RadioButton:
                         // DataText becomes null when no dropdown value matches the selected id,
                         // for example when the id is 0.
                         field.DataText = field.DynamicFormField.DropdownValues.FirstOrDefault(d => d.DynamicFormFieldDropdownValueId == field.SelectedDynamicFormFieldId)?.Value;
@@ -307,7 +306,7 @@ namespace TalroNor.Mobile.Forms.PageModels
         private static async Task InsertUpdateDynamicFormDataDigitalMedia(IDataSyncTable<DynamicFormDataDigitalMedia> dynamicFormDataDigitalMedia,
             DynamicFormFieldModel field)
         {
-            if (field.DynamicFormField.FieldType == TELRETIA.Common.Enums.DynamicFormFieldType.Image)
+            if (field.DynamicFormField.FieldType == TELRETIA.Common.Enums.DynamicFormFieldType.DigitalMedia)
             {
                 foreach (var media in field.DynamicFormDataDigitalMedia)
                 {
@@ -344,8 +343,8 @@ namespace TalroNor.Mobile.Forms.PageModels
         {
             // Empty textbox and static text answers create no row. Every other type inserts a row
             // even when it has no value, such as an unticked checkbox.
-            if ((field.DynamicFormField.FieldType != TELRETIA.Common.Enums.DynamicFormFieldType.Textbox &&
-                field.DynamicFormField.FieldType != TELRETIA.Common.Enums.DynamicFormFieldType.StaticText) ||
+            if ((field.DynamicFormField.FieldType != TELRETIA.Common.Enums.DynamicFormFieldType.Text &&
+                field.DynamicFormField.FieldType != TELRETIA.Common.Enums.DynamicFormFieldType.Textarea) ||
                 !string.IsNullOrEmpty(field.DataText))
             {
                 var model = new DynamicFormData
@@ -395,7 +394,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                     return true;
 
                 // A radio selection of 0 means nothing is chosen and is never treated as a change.
-                if (x.DynamicFormField.FieldType == TELRETIA.Common.Enums.DynamicFormFieldType.RadioButtonList &&
+                if (x.DynamicFormField.FieldType == TELRETIA.Common.Enums.DynamicFormFieldType.RadioButton &&
                         x.SelectedDynamicFormFieldId > 0 &&
                         x.SelectedDynamicFormFieldId != x.DynamicFormData?.DynamicFormFieldDropdownValueId)
                     return true;
@@ -408,7 +407,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             {
                 retval = DynamicFormFields.Any(x =>
                 {
-                    if (x.DynamicFormField.FieldType == TELRETIA.Common.Enums.DynamicFormFieldType.Image)
+                    if (x.DynamicFormField.FieldType == TELRETIA.Common.Enums.DynamicFormFieldType.DigitalMedia)
                     {
                         // Photos on a field with no saved row are not compared here.
                         if (x.DynamicFormData?.DynamicFormDataId > 0)
@@ -448,23 +447,23 @@ namespace TalroNor.Mobile.Forms.PageModels
                 {
                     switch (field.DynamicFormField.FieldType)
                     {
-                        case TELRETIA.Common.Enums.DynamicFormFieldType.Textbox:
-                        case TELRETIA.Common.Enums.DynamicFormFieldType.StaticText:
+                        case TELRETIA.Common.Enums.DynamicFormFieldType.Text:
+                        case TELRETIA.Common.Enums.DynamicFormFieldType.Textarea:
                             isGood &= ValidateText(errorMessage, MobileFieldConfig.RequiredConfig(field.DynamicFormField.Label), field.DataText);
                             break;
-                        case TELRETIA.Common.Enums.DynamicFormFieldType.Autocomplete:
+                        case TELRETIA.Common.Enums.DynamicFormFieldType.Dropdown:
                             isGood &= ValidateAutoCompleteObject(errorMessage, MobileFieldConfig.RequiredConfig(field.DynamicFormField.Label), new AutoCompleteObject(field.DataText, field.SelectedDynamicFormFieldId, ""));
                             break;
-                        case TELRETIA.Common.Enums.DynamicFormFieldType.RadioButtonList:
+                        case TELRETIA.Common.Enums.DynamicFormFieldType.RadioButton:
                             isGood &= ValidateRadioButton(errorMessage, MobileFieldConfig.RequiredConfig(field.DynamicFormField.Label), field.SelectedDynamicFormFieldId);
                             break;
-                        case TELRETIA.Common.Enums.DynamicFormFieldType.Number:
+                        case TELRETIA.Common.Enums.DynamicFormFieldType.PhoneNumber:
                             isGood &= ValidateText(errorMessage, MobileFieldConfig.RequiredConfig(field.DynamicFormField.Label), field.DataText);
                             break;
-                        case TELRETIA.Common.Enums.DynamicFormFieldType.Date:
+                        case TELRETIA.Common.Enums.DynamicFormFieldType.ESignature:
                             isGood &= ValidateText(errorMessage, MobileFieldConfig.RequiredConfig(field.DynamicFormField.Label), field.DataText);
                             break;
-                        case TELRETIA.Common.Enums.DynamicFormFieldType.Image:
+                        case TELRETIA.Common.Enums.DynamicFormFieldType.DigitalMedia:
                             // An image field passes only when it has at least one active photo, so
                             // photos marked inactive do not count.
                             isGood &= ValidateCustom(errorMessage, MobileFieldConfig.RequiredConfig(field.DynamicFormField.Label), () => field.DynamicFormDataDigitalMedia.Any(x => !x.IsInactive));
@@ -489,7 +488,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                     // The row is fetched again by ReferenceId and can come back null, in which
                     // case the field stops pointing at a saved row.
                     field.DynamicFormData = dynamicFormDataTable.FirstOrDefault(p => p.ReferenceId == field.DynamicFormData.ReferenceId);
-                    if (field.DynamicFormField?.FieldType == TELRETIA.Common.Enums.DynamicFormFieldType.Image &&
+                    if (field.DynamicFormField?.FieldType == TELRETIA.Common.Enums.DynamicFormFieldType.DigitalMedia &&
                          field.DynamicFormData != null)
                     {
                         var digitalMediaList = _guardTourData.GetDynamicFormDataDigitalMedia(field.DynamicFormData.DynamicFormDataId);

@@ -11,18 +11,15 @@ using Common.Mobile.Forms.Base;
 using Common.Mobile.Core.Models;
 using Common.Mobile.Core.Services;
 using Common.Mobile.Core.Utilities;
-using Common.Mobile.Forms.Utilities;
 using Melberel.DataSync.Core;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.DTO.DynamicForms;
 using TELRETIA.Dto;
-using TELRETIA.Dto.Filters;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Portable.DTO.GuardTour;
 using TalroNor.Mobile.Forms.Models;
 using TalroNor.Mobile.Forms.Util;
-using Prirotix.Mobile.Core.Utilities;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Plugin.Geolocator.Abstractions;
@@ -30,7 +27,6 @@ using TELRETIA.Common.Enums;
 using Plugin.Media.Abstractions;
 using Microsoft.AppCenter.Analytics;
 using Common.Mobile.Core.Extensions;
-using Common.Mobile.Core.Models.TalroNor;
 using Common.Mobile.Resources;
 using LabelResources = TalroNor.Mobile.Resources.LabelResources;
 using TalroNor.Mobile.Forms.Base;
@@ -467,7 +463,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                 }
                 else
                 {
-                    await TimeStampCheckpointTask(checkpoint, TechnologyType.GPS);
+                    await TimeStampCheckpointTask(checkpoint, TechnologyType.Geolocation);
                 }
             }
         }
@@ -1423,7 +1419,7 @@ namespace TalroNor.Mobile.Forms.PageModels
         {
             await Task.Run(async () =>
             {
-                await TimeStampCheckpointTask(pendingCheckpoint, TechnologyType.NFC);
+                await TimeStampCheckpointTask(pendingCheckpoint, TechnologyType.Nfc);
             }).ContinueWith(async (t) =>
             {
                 // If _nfcTimestampedTask is not null, then the checkpoint timestamp was started with the "Timestamp" button rather than a physical NFC tag scan.

@@ -1,11 +1,8 @@
 using Common.Mobile.Core.Utilities;
 using Microsoft.AppCenter.Analytics;
-using MELBEREL.ZENMEREL.Utility;
 using Plugin.Geolocator.Abstractions;
 using TalroNor.Mobile.Forms.Base;
 using TELRETIA.Common.Enums;
-using TELRETIA.Common.Extensions.Core;
-using TELRETIA.Mobile.Core.Extensions;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Portable.DTO.GuardTour;
 using System;
@@ -59,8 +56,8 @@ namespace TalroNor.Mobile.Forms.PageModels
                 // The button is hidden for iTrak sessions, while offline, without creator rights,
                 // and while the patrol is InProgress or CommitFieldReport.
                 return !AuthenticationManager.IsiTrak && !IsOffline && HasCaseReportCreatePermission(groupId) &&
-                       !(Parent?.GuardTourPatrol?.GuardPatrolStatusId == (int)GuardPatrolStatus.InProgress ||
-                         Parent?.GuardTourPatrol?.GuardPatrolStatusId == (int)GuardPatrolStatus.CommitFieldReport);
+                       !(Parent?.GuardTourPatrol?.GuardPatrolStatusId == (int)GuardTourPatrolStatus.InProgress ||
+                         Parent?.GuardTourPatrol?.GuardPatrolStatusId == (int)GuardTourPatrolStatus.Pause);
             }
         }
 
@@ -255,7 +252,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                 var activityTable = _guardTourData.GetSyncTable<GuardTourPatrolActivity>();
                 var guardTourPatrolActivity = new GuardTourPatrolActivity
                 {
-                    ActivityType = GuardTourPatrolActivityType.NewCaseReport,
+                    ActivityType = GuardTourPatrolActivityType.AddedCaseReport,
                     GuardTourPatrolId = Parent.GuardTourPatrol.GuardTourPatrolId,
                     ReportId = reportId,
                     RecordDate = DateTime.UtcNow,

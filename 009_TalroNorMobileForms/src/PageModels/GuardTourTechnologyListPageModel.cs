@@ -132,7 +132,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 
 		public Task CompleteCheckpoint(TechnologyModel technologyModel)
 		{
-			var task = Task.FromResult(true);
+			Task task = Task.FromResult(true);
 			if (technologyModel == null || technologyModel.IsCompleted)
 				return task;
 			switch (technologyModel.TechnologyType)

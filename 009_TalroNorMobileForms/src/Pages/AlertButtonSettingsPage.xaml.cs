@@ -1,4 +1,3 @@
-using TalroNor.Mobile.Forms.BaseClasses;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

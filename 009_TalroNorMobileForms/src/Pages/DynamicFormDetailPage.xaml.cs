@@ -66,33 +66,33 @@ namespace TalroNor.Mobile.Forms.Pages
 		{
 			switch (field.DynamicFormField.FieldType)
 			{
-				case DynamicFormFieldType.TEXTFIELD:
+				case DynamicFormFieldType.Text:
 					DynamicLayout.Children.Add(new DynamicFormEntryTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.BOOLEAN:
+				case DynamicFormFieldType.Checkbox:
 					// Initial values are set before the template is added, so its bindings start
 					// from the preselected state.
 					SetDynamicCheckboxData(field);
 					DynamicLayout.Children.Add(new DynamicFormSwitchTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.DROPDOWN:
+				case DynamicFormFieldType.Dropdown:
 					SetDynamicDropdownData(field);
 					DynamicLayout.Children.Add(new DynamicFormAutocompleteTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.TEXTAREA:
+				case DynamicFormFieldType.Textarea:
 					DynamicLayout.Children.Add(new DynamicFormEditorTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.RADIOBUTTON:
+				case DynamicFormFieldType.RadioButton:
 					SetDynamicRadioButtonData(field);
 					DynamicLayout.Children.Add(new DynamicFormRadioButtonTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.PHONE:
+				case DynamicFormFieldType.PhoneNumber:
 					DynamicLayout.Children.Add(new DynamicFormPhoneNumberTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.SIGNATURE:
+				case DynamicFormFieldType.ESignature:
 					DynamicLayout.Children.Add(new DynamicFormSignatureTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.DIGITAL_MEDIA:
+				case DynamicFormFieldType.DigitalMedia:
 					// The media template receives this page as well as its binding context.
 					DynamicLayout.Children.Add(new DynamicFormDigitalMediaTemplate(this) { BindingContext = field });
 					break;
@@ -152,28 +152,28 @@ namespace TalroNor.Mobile.Forms.Pages
 			// signatures have their own read-only view.
 			switch (field.DynamicFormField.FieldType)
 			{
-				case DynamicFormFieldType.TEXTFIELD:
+				case DynamicFormFieldType.Text:
 					DynamicLayout.Children.Add(new DynamicFormReadOnlyLabelTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.BOOLEAN:
+				case DynamicFormFieldType.Checkbox:
 					DynamicLayout.Children.Add(new DynamicFormReadOnlyLabelTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.DROPDOWN:
+				case DynamicFormFieldType.Dropdown:
 					DynamicLayout.Children.Add(new DynamicFormReadOnlyLabelTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.TEXTAREA:
+				case DynamicFormFieldType.Textarea:
 					DynamicLayout.Children.Add(new DynamicFormReadOnlyLabelTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.RADIOBUTTON:
+				case DynamicFormFieldType.RadioButton:
 					DynamicLayout.Children.Add(new DynamicFormReadOnlyLabelTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.PHONE:
+				case DynamicFormFieldType.PhoneNumber:
 					DynamicLayout.Children.Add(new DynamicFormReadOnlyLabelTemplate { BindingContext = field });
 					break;
-				case DynamicFormFieldType.DIGITAL_MEDIA:
+				case DynamicFormFieldType.DigitalMedia:
 					DynamicLayout.Children.Add(new DynamicFormDigitalMediaTemplate(this) { BindingContext = field });
 					break;
-				case DynamicFormFieldType.SIGNATURE:
+				case DynamicFormFieldType.ESignature:
 					DynamicLayout.Children.Add(new DynamicFormReadOnlySignatureTemplate { BindingContext = field });
 					break;
 				default:

@@ -1,5 +1,3 @@
-using Common.Mobile.Services;
-using TalroNor.Mobile.Forms.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

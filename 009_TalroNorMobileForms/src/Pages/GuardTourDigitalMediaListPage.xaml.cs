@@ -1,6 +1,5 @@
 using Prirotix.Mobile.Forms;
 
-using TalroNor.Mobile.Forms.ViewModels;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

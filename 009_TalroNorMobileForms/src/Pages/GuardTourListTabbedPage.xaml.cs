@@ -1,6 +1,5 @@
 using Common.Mobile.Core.Enums;
 using TalroNor.Mobile.Forms.CustomPages;
-using Prirotix.Mobile.Core.Utilities;
 using System.Diagnostics.CodeAnalysis;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -26,7 +25,7 @@ namespace TalroNor.Mobile.Forms.Pages
             appSettings.Load();
 
             // Other modes keep the back button.
-            if (appSettings.GuardTourMode == GuardTourMode.FixedStart || appSettings.GuardTourMode == GuardTourMode.FreeWithSpecificStart)
+            if (appSettings.GuardTourMode == GuardTourMode.GuardTourStandAlone || appSettings.GuardTourMode == GuardTourMode.CleanTraqStandAlone)
             {
                 NavigationPage.SetHasBackButton(this, false);
             }

@@ -1,4 +1,3 @@
-using Prirotix.Mobile.Core.Utilities;
 using System.Diagnostics.CodeAnalysis;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,5 @@
 using TalroNor.Mobile.Forms.CustomPages;
 using TalroNor.Mobile.Forms.PageModels;
-using TalroNor.Mobile.Forms.ViewModels;
 using System.Diagnostics.CodeAnalysis;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

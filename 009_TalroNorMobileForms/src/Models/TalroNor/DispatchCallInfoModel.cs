@@ -44,6 +44,8 @@ namespace TalroNor.Mobile.Forms.Models.TalroNor
 
         public DispatchCallGeoPosition DispatchCallGeoPosition { get; set; }
 
+        public bool HasGeolocation => DispatchCallGeoPosition != null;
+
         public int LocationId { get; set; }
 
         public int GroupId { get; set; }

@@ -12,6 +12,8 @@ using TELRETIA.Common.Enums;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Portable.DTO.CaseReport;
+using CaseReport = TELRETIA.Portable.DTO.CaseReport.CaseReport;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 using TELRETIA.Portable.DTO.DailyEvent;
 using TELRETIA.Portable.DTO.PassDownLog;
 using TalroNor.Mobile.Forms.Base;
@@ -293,7 +295,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
             Guid? caseReportId = null;
             int? dailyEventId = null;
 
-            if(model.Type == ReportType.DailyEventReport)
+            if(model.Type == ReportType.DailyEvent)
             {
                 // ReportId is a string that holds an int for daily events and a Guid for case
                 // reports. Parse throws if the string does not fit the type, so the Type check
@@ -342,7 +344,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
             // Runs whether or not the page opened or permission was denied, so any tapped entry is
             // marked read. In offline mode the flag is passed through to MarkAsRead. Setting
             // IsRead on the model updates the row without reloading the list.
-            await _passDownLogData.MarkAsRead(CurrentUserId, caseReportId, dailyEventId, offlineMode: OfflineManager.IsOfflineMode);
+            await _passDownLogData.MarkAsRead(CurrentUserId, caseReportId, dailyEventId, null, OfflineManager.IsOfflineMode);
             model.IsRead = true;
 
             DismissLoading();

@@ -9,7 +9,6 @@ using TELRETIA.Dto;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Models;
 using TalroNor.Mobile.Resources;
-using Prirotix.Mobile.Forms.Extensions;
 using Xamarin.Forms.Internals;
 
 namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent

@@ -7,7 +7,6 @@ using Common.Mobile.Forms.Controls;
 using Common.Mobile.Resources;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Models;
-using TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventTabPageModels;
 using TalroNor.Mobile.Forms.Util;
 using TELRETIA.Common.Enums;
 using TELRETIA.Dto;
@@ -145,7 +144,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
             AddDailyEventCommand = GetTapCommand(ExecuteAddDailyEventCommand);
             LoadNextPageCommand = GetTapCommandAsync(ExecuteLoadNextPageCommand, HasRecordsToLoad);
 
-            HasCreatePermission = _userPermissionData.UserBelongsToAGroupWithCreatePermission(ZenmerelModuleType.DailyEventReport);
+            HasCreatePermission = _userPermissionData.UserBelongsToAGroupWithCreatePermission(ZenmerelModuleType.DailyEvent);
         }
 
         /// <summary>
@@ -227,8 +226,8 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
             
             // Only groups where the user's role is a creator are offered; a group without an Id
             // counts as -1 when its permission is looked up.
-            List<AutoCompleteObject> groupList = _groupData.GetAllGroupsForModule((int)ZenmerelModuleType.DailyEventReport)
-                .Where(x => _userPermissionData.GetUserRolePermission(ZenmerelModuleType.DailyEventReport, x.Id ?? -1)?.IsCreator ?? false)
+            List<AutoCompleteObject> groupList = _groupData.GetAllGroupsForModule((int)ZenmerelModuleType.DailyEvent)
+                .Where(x => _userPermissionData.GetUserRolePermission(ZenmerelModuleType.DailyEvent, x.Id ?? -1)?.IsCreator ?? false)
                 .OrderBy(x => x.Name).Select(x => new AutoCompleteObject(x.Name, x.Id.Value, "")).ToList();
             if (groupList.Count < 1)
             {
@@ -458,7 +457,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
         
         public bool CheckIfUserCanViewOtherOfficers(int groupId)
         {
-            Permission permission = _userPermissionData.GetUserRolePermission(ZenmerelModuleType.DailyEventReport, groupId);
+            Permission permission = _userPermissionData.GetUserRolePermission(ZenmerelModuleType.DailyEvent, groupId);
             return permission != null && permission.IsReader;
         }
     }

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Input;
 using Microsoft.AppCenter.Analytics;
 using Common.Mobile.Forms.Controls;
-using Common.Mobile.Forms.Services.Navigation;
 using TalroNor.Mobile.Forms.Base;
 using TELRETIA.Common.Enums;
 using TELRETIA.Dto;

@@ -19,7 +19,6 @@ using TELRETIA.Mobile.Core.Services.TalroNor;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Portable.DTO;
 using TELRETIA.Portable.DTO.DailyEvent;
-using TELRETIA.Portable.DTO.DataLoad.SearchObject;
 using Xamarin.Forms;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Factories;
@@ -200,7 +199,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
         private void SetBackupOfficersFieldsAndTabs(List<Page> pageList)
         {
             BackupOfficersMobileFieldConfig = _fieldDefData.GetMobileFieldConfigByIdFromCache("lblBackupOfficers",
-                (int) ReportTypes.DailyEvent, DailyEventGroupId, "Backup");
+                (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Backup");
             if (BackupOfficersMobileFieldConfig.IsVisible)
             {
                 // The default label is shown as the short "Backup" regardless of device.
@@ -226,7 +225,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
         private void SetNoteFieldDef(List<Page> pageList)
         {
             NoteMobileFieldConfig = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbNote",
-                (int) ReportTypes.DailyEvent, DailyEventGroupId, "Note");
+                (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Note");
             if (NoteMobileFieldConfig.IsVisible)
             {
                 NoteTabName = NoteMobileFieldConfig.Name;
@@ -378,14 +377,14 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
             if (DailyEventModel.DailyEventType == null ||
                 DailyEventModel.DailyEventType.AutoCompleteObjectId <= 0)
             {
-                var dailyEventType = _fieldDefData.GetMobileFieldConfigByIdFromCache("activitytype", (int) ReportTypes.DailyEvent, DailyEventGroupId, "Daily Event Type");
+                var dailyEventType = _fieldDefData.GetMobileFieldConfigByIdFromCache("activitytype", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Daily Event Type");
                 stringBuilder.AppendLine(dailyEventType.Name);
                 returnValue = false;
             }
 
             if (DailyEventModel.LocationId <= 0)
             {
-                var eventLocation = _fieldDefData.GetMobileFieldConfigByIdFromCache("Location1", (int) ReportTypes.DailyEvent, DailyEventGroupId, "Location");
+                var eventLocation = _fieldDefData.GetMobileFieldConfigByIdFromCache("Location1", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Location");
                 stringBuilder.AppendLine(eventLocation.Name);
                 returnValue = false;
             }
@@ -409,22 +408,22 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
             // than only the first.
             returnValue &= ValidateText(stringBuilder, NoteMobileFieldConfig, DailyEventModel.Note);
 
-            var secondaryLocationConfig = _fieldDefData.GetMobileFieldConfigByIdFromCache("Location1Secondary", (int)ReportTypes.DailyEvent, DailyEventGroupId, "Secondary Location");
+            var secondaryLocationConfig = _fieldDefData.GetMobileFieldConfigByIdFromCache("Location1Secondary", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Secondary Location");
             // -1 stands for "no secondary location" and becomes null.
             returnValue &= ValidateId(stringBuilder, secondaryLocationConfig, DailyEventModel.SecondaryLocationId.ToNullable(-1));
 
             // Address parts are validated only for the multi-field address form.
             if(DailyEventModel.IsMultipleFieldAddress)
             {
-                var streetName = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbStreetName", (int) ReportTypes.DailyEvent, DailyEventGroupId, "Street Name");
-                var streetNumber = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbStreetNumber", (int) ReportTypes.DailyEvent, DailyEventGroupId, "Street Number");
-                var direction = _fieldDefData.GetMobileFieldConfigByIdFromCache("addressstreetdirection", (int) ReportTypes.DailyEvent, DailyEventGroupId, "Direction");
-                var street = _fieldDefData.GetMobileFieldConfigByIdFromCache("addressStreetType", (int) ReportTypes.DailyEvent, DailyEventGroupId, "Street Type");
-                var apt = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbAptSuite", (int) ReportTypes.DailyEvent, DailyEventGroupId, "Apt Number");
-                var city = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbCity", (int) ReportTypes.DailyEvent, DailyEventGroupId, "City");
-                var state = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbState", (int) ReportTypes.DailyEvent, DailyEventGroupId, "State");
-                var zip = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbZip", (int) ReportTypes.DailyEvent, DailyEventGroupId, "Zip");
-                var country = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbCountry", (int) ReportTypes.DailyEvent, DailyEventGroupId, "Country");
+                var streetName = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbStreetName", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Street Name");
+                var streetNumber = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbStreetNumber", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Street Number");
+                var direction = _fieldDefData.GetMobileFieldConfigByIdFromCache("addressstreetdirection", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Direction");
+                var street = _fieldDefData.GetMobileFieldConfigByIdFromCache("addressStreetType", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Street Type");
+                var apt = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbAptSuite", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Apt Number");
+                var city = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbCity", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "City");
+                var state = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbState", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "State");
+                var zip = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbZip", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Zip");
+                var country = _fieldDefData.GetMobileFieldConfigByIdFromCache("tbCountry", (int)FieldDefPageEnum.Page.DailyEventSingle, DailyEventGroupId, "Country");
 
                 returnValue &= ValidateText(stringBuilder, streetName, DailyEventModel.LocationAddressModel.StreetName);
                 returnValue &= ValidateText(stringBuilder, streetNumber, DailyEventModel.LocationAddressModel.StreetNumber);

@@ -219,7 +219,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Dispatch
                     LastUpdatedDate = DispatchCallInfo.DispatchedDateTime;
                     // Offline, a removal notice drops the call from the local cache, but the page
                     // still shows the details carried by the notification.
-                    if (DispatchCallInfo.Action == DispatchNotificationAction.Remove.ToString())
+                    if (DispatchCallInfo.Action == DispatchNotificationAction.DispatchOfficerRemoved.ToString())
                         _dispatchCallInfoData.RemoveFromCache(DispatchCallInfo.UserId, DispatchCallInfo.DispatchCallId);
                 }
                 else
@@ -228,7 +228,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Dispatch
                     pushNotificationParameters.TryGetValue("callId", out var callId);
                     pushNotificationParameters.TryGetValue("dispatchedAction", out var dispatchedAction);
 
-                    if (dispatchedAction == DispatchNotificationAction.Remove.ToString())
+                    if (dispatchedAction == DispatchNotificationAction.DispatchOfficerRemoved.ToString())
                     {
                         DispatchCallInfo = _dispatchCallInfoFactory.Create(pushNotificationParameters, _dispatchCallInfoData);
 
@@ -247,7 +247,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Dispatch
                 }
                 // Only push-notification arrivals can show the removed label. Once it is visible,
                 // refresh stops going to the server.
-                IsRemovedLabelVisible = DispatchCallInfo?.Action == DispatchNotificationAction.Remove.ToString();
+                IsRemovedLabelVisible = DispatchCallInfo?.Action == DispatchNotificationAction.DispatchOfficerRemoved.ToString();
             }
 
             // This runs after the call is loaded, because it reads the call's contacts. Offline,

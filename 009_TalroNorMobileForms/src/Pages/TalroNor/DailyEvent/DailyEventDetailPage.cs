@@ -5,8 +5,6 @@ using global::TalroNor.Mobile.Forms.Controls;
 
 namespace TalroNor.Mobile.Forms.Pages.TalroNor.DailyEvent
 {
-	[XamlCompilation (XamlCompilationOptions.Compile)]
-	[ExcludeFromCodeCoverage]
 	public partial class DailyEventDetailPage : BasePage
 	{
 		void __InitComponentRuntime ()

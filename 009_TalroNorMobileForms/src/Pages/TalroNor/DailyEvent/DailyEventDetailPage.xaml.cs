@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TalroNor.Mobile.Forms.Pages.TalroNor.DailyEvent
 {
-    [XamlFilePath("Pages\\TalroNor\\DailyEvent\\DailyEventDetailPage.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     [ExcludeFromCodeCoverage]
     public partial class DailyEventDetailPage : BasePage

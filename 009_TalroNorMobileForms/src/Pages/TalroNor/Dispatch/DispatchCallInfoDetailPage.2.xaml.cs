@@ -137,5 +137,82 @@ namespace TalroNor.Mobile.Forms.Pages.TalroNor.Dispatch {
             _ContentStack.Children.Add(mainList);
             __rootElement.SetValue(global::Xamarin.Forms.ContentPage.ContentProperty, _ContentStack);
         }
+    
+        private global::TalroNor.Mobile.Forms.Pages.TalroNor.Dispatch.DispatchCallInfoDetailPage This;
+
+        /// <summary>
+        /// Builds one cell of a template; the page's own builders make each kind of row.
+        /// </summary>
+        private abstract class TemplateLoader {
+            internal object[] parentValues;
+            internal DispatchCallInfoDetailPage root;
+            internal abstract object LoadDataTemplate();
+        }
+
+        private sealed class DetailTemplateLoader : TemplateLoader {
+            internal override object LoadDataTemplate() => root.LoadDataTemplate().CreateContent();
+        }
+
+        private sealed class TimesTemplateLoader : TemplateLoader {
+            internal override object LoadDataTemplate() => root.CreateTimesCell();
+        }
+
+        private sealed class ContactTemplateLoader : TemplateLoader {
+            internal override object LoadDataTemplate() => root.CreateContactCell();
+        }
+
+        private sealed class NoteTemplateLoader : TemplateLoader {
+            internal override object LoadDataTemplate() => root.BuildNoteCell();
+        }
+
+        private sealed class SectionTemplateLoader : TemplateLoader {
+            internal override object LoadDataTemplate() => root.BuildTitleCell();
+        }
+
+        /// <summary>
+        /// The officer's en-route, arrival and cleared times, each with Set and Clear buttons while
+        /// the call is open; read-only labels once it is completed, nothing once the officer was
+        /// removed from the call.
+        /// </summary>
+        private global::Xamarin.Forms.ViewCell CreateTimesCell() {
+            var stack = new global::Xamarin.Forms.StackLayout();
+            stack.SetBinding(global::Xamarin.Forms.VisualElement.IsVisibleProperty, new global::Xamarin.Forms.Binding("BindingContext.IsRemovedLabelVisible", converter: FindStaticResource<global::Xamarin.Forms.IValueConverter>("Negate"), source: this));
+            AddTime(stack, "EnRoute Date/Time", "EnRouteTime", "SetEnRouteTimeCommand", "ClearEnRouteTimeCommand", "Set EnRoute Date/Time");
+            AddTime(stack, "Arrival Date/Time", "ArrivalTime", "SetArrivalTimeCommand", "ClearArrivalTimeCommand", "Set Arrival Date/Time");
+            AddTime(stack, "Cleared Date/Time", "CompletedTime", "SetCompletedTimeCommand", "ClearCompletedTimeCommand", "Set Cleared Date/Time");
+            return new global::Xamarin.Forms.ViewCell { View = stack };
+        }
+
+        private void AddTime(global::Xamarin.Forms.StackLayout stack, string caption, string timePath, string setCommand, string clearCommand, string setText) {
+            var negate = FindStaticResource<global::Xamarin.Forms.IValueConverter>("Negate");
+            stack.Children.Add(new global::Xamarin.Forms.BoxView { Style = FindStyle("FieldSeparator") });
+            stack.Children.Add(new global::Xamarin.Forms.Label { Style = FindStyle("EntryLabel"), Text = caption });
+
+            var picker = new global::TalroNor.Mobile.Forms.Controls.DateTimePicker { HasSeconds = true };
+            picker.SetBinding(global::TalroNor.Mobile.Forms.Controls.DateTimePicker.DateTimeProperty, new global::Xamarin.Forms.Binding(timePath, global::Xamarin.Forms.BindingMode.TwoWay));
+            picker.SetBinding(global::TalroNor.Mobile.Forms.Controls.DateTimePicker.GroupIdProperty, new global::Xamarin.Forms.Binding("GroupId"));
+            picker.SetBinding(global::Xamarin.Forms.VisualElement.IsVisibleProperty, new global::Xamarin.Forms.Binding("IsCompleted", converter: negate));
+            var label = new global::TalroNor.Mobile.Forms.Controls.DateTimeGroupFormatLabel { Style = FindStyle("EntryFieldLabel") };
+            label.SetBinding(global::TalroNor.Mobile.Forms.Controls.DateTimeGroupFormatLabel.DateProperty, new global::Xamarin.Forms.Binding(timePath));
+            label.SetBinding(global::TalroNor.Mobile.Forms.Controls.DateTimeGroupFormatLabel.GroupIdProperty, new global::Xamarin.Forms.Binding("GroupId"));
+            label.SetBinding(global::Xamarin.Forms.VisualElement.IsVisibleProperty, new global::Xamarin.Forms.Binding("IsCompleted"));
+            stack.Children.Add(new global::Xamarin.Forms.Grid { Children = { picker, label } });
+
+            var setButton = new global::Xamarin.Forms.Button { Text = setText, HorizontalOptions = global::Xamarin.Forms.LayoutOptions.FillAndExpand };
+            setButton.SetBinding(global::Xamarin.Forms.Button.CommandProperty, new global::Xamarin.Forms.Binding("BindingContext." + setCommand, source: this));
+            var clearButton = new global::Xamarin.Forms.Button { Text = "Clear", HorizontalOptions = global::Xamarin.Forms.LayoutOptions.FillAndExpand };
+            clearButton.SetBinding(global::Xamarin.Forms.Button.CommandProperty, new global::Xamarin.Forms.Binding("BindingContext." + clearCommand, source: this));
+            global::Xamarin.Forms.Grid.SetColumn(clearButton, 1);
+            var buttons = new global::Xamarin.Forms.Grid {
+                HorizontalOptions = global::Xamarin.Forms.LayoutOptions.FillAndExpand,
+                ColumnDefinitions = {
+                    new global::Xamarin.Forms.ColumnDefinition { Width = new global::Xamarin.Forms.GridLength(7, global::Xamarin.Forms.GridUnitType.Star) },
+                    new global::Xamarin.Forms.ColumnDefinition { Width = new global::Xamarin.Forms.GridLength(3, global::Xamarin.Forms.GridUnitType.Star) }
+                },
+                Children = { setButton, clearButton }
+            };
+            buttons.SetBinding(global::Xamarin.Forms.VisualElement.IsVisibleProperty, new global::Xamarin.Forms.Binding("IsCompleted", converter: negate));
+            stack.Children.Add(buttons);
+        }
     }
 }

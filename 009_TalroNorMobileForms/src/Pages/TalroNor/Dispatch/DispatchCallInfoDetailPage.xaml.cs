@@ -1,18 +1,11 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using Prirotix.Mobile.Forms.Interfaces;
 using TELRETIA.Portable.Common;
-using TalroNor.Mobile.Forms.Interfaces.TalroNor;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using TELRETIA.Mobile.Core.Data;
 using TELRETIA.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
-using TalroNor.Mobile.Forms.Data.TalroNor;
 using iTrak.Mobile.DTO.Properties.en_US;
-using TalroNor.Mobile.Forms.Interfaces;
-using TalroNor.Mobile.Forms.Common;
-using TalroNor.Mobile.Forms.Data;
 using Common.Mobile.Core.Interfaces;
 
 namespace TalroNor.Mobile.Forms.Pages.TalroNor.Dispatch

@@ -2,7 +2,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TalroNor.Mobile.Forms.Pages.TalroNor.Dispatch
 {
-    [XamlFilePath("Pages\\TalroNor\\Dispatch\\DispatchCallInfoListPage.xaml")]
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DispatchCallInfoListPage : BasePage
     {
