@@ -1,5 +1,6 @@
 using Common.Mobile.Forms.Base;
 using Common.Mobile.Forms.Behaviors;
+using Common.Mobile.Forms.Controls;
 using Common.Mobile.Forms.Base.Pages;
 using TalroNor.Mobile.Forms.Controls.iTrak;
 using System;
@@ -248,6 +249,53 @@ namespace TalroNor.Mobile.Forms.Pages.iTrak.DailyLog
             rootLayout.Children.Add(filterLayout);
 
             Content = rootLayout;
+        }
+
+        /// <summary>
+        /// A result's card: a grey bar, then its number, date, location, topic and creator, each
+        /// shown only when it has text.
+        /// </summary>
+        private object LoadDailyLogTemplate()
+        {
+            var detailsLayout = new StackLayout
+            {
+                Padding = new Thickness(0, 10),
+                Spacing = 3,
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            detailsLayout.Children.Add(CreateCardLabel("Number", true, true));
+            detailsLayout.Children.Add(CreateCardLabel("DailyLogFormattedDateTime", true, true));
+            detailsLayout.Children.Add(CreateCardLabel("LocationSubLocation", false, false));
+            detailsLayout.Children.Add(CreateCardLabel("Topic", false, false));
+            detailsLayout.Children.Add(CreateCardLabel("CreatedBy", true, false));
+
+            var cardLayout = new StackLayout
+            {
+                Orientation = StackOrientation.Horizontal,
+                HorizontalOptions = LayoutOptions.FillAndExpand
+            };
+            cardLayout.Children.Add(new BoxView { BackgroundColor = GetResource<Color>("MelberelLtGrayColor"), WidthRequest = 3 });
+            cardLayout.Children.Add(detailsLayout);
+
+            return new ViewCell { View = new CardView { CardContent = cardLayout } };
+        }
+
+        private Label CreateCardLabel(string path, bool noWrap, bool dynamicStyle)
+        {
+            var label = new Label();
+            label.SetBinding(Label.TextProperty, path);
+            label.SetBinding(VisualElement.IsVisibleProperty,
+                new Binding(path, converter: GetResource<IValueConverter>("NullOrWhiteSpace"), converterParameter: "false"));
+
+            if (noWrap)
+                label.LineBreakMode = LineBreakMode.NoWrap;
+
+            if (dynamicStyle)
+                label.SetDynamicResource(VisualElement.StyleProperty, "CardBodyLabel");
+            else
+                label.Style = GetResource<Style>("CardBodyLabel");
+
+            return label;
         }
 
         private T GetResource<T>(string key)

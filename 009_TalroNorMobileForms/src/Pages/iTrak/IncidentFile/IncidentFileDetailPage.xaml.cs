@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class IncidentFileDetailPage : BasePage
     {
         /// <summary>

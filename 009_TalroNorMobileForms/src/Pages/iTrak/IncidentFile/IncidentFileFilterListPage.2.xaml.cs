@@ -13,19 +13,8 @@ using Xamarin.Forms.Xaml;
 
 namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public partial class IncidentFileFilterListPage : BasePage
     {
-        #region Constructors
-
-        public IncidentFileFilterListPage()
-        {
-            InitializeComponent();
-        }
-
-        #endregion Constructors
-
         #region Private Methods
 
         /// <summary>
@@ -34,6 +23,8 @@ namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
         /// </summary>
         private void InitializeComponent()
         {
+            Title = "Incident Files";
+
             var filterToolbarItem = new ToolbarItem();
             filterToolbarItem.SetBinding(MenuItem.TextProperty, "FilterAction");
             filterToolbarItem.SetBinding(MenuItem.CommandProperty, "ToggleFilterCommand");
@@ -84,7 +75,7 @@ namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
             incidentFileListView.HasUnevenRows = true;
             incidentFileListView.SeparatorVisibility = SeparatorVisibility.None;
             incidentFileListView.SetBinding(ListView.SelectedItemProperty, new Binding("SelectedIncidentFile", BindingMode.TwoWay));
-            incidentFileListView.ItemTemplate = new DataTemplate(new IncidentFileTemplate { root = this }.LoadDataTemplate);
+            incidentFileListView.ItemTemplate = new DataTemplate(CreateIncidentFileCell);
             listLayout.Children.Add(incidentFileListView);
 
             var loadingIndicator = new ActivityIndicator

@@ -11,26 +11,8 @@ using Common.Mobile.Forms.Controls;
 
 namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class IncidentFileFilterListPage : BasePage
 	{
-        public IncidentFileFilterListPage()
-        {
-            InitializeComponent();
-            Title = LocalizationResourceManager.Current["IncidentFilesTitle"];
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-
-            // Runs on every appearance, so the back command is cleared again each time the page is
-            // shown. Binding contexts that don't implement the interface are left untouched.
-            if (BindingContext is IIncidentFileBaseViewModel viewModel)
-                viewModel.BackButtonCommand = null;
-
-        }
-
         protected override void OnDisappearing()
 		{
 			base.OnDisappearing();

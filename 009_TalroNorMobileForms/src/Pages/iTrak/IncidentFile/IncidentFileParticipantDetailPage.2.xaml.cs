@@ -2,14 +2,11 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using Common.Mobile.Forms.Controls;
 using TalroNor.Mobile.Forms.Controls.iTrak;
-using TalroNor.Mobile.Forms.i18n;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
 {
-    [ExcludeFromCodeCoverage]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class IncidentFileParticipantDetailPage : BasePage
     {
         /// <summary>

@@ -1,0 +1,127 @@
+using System;
+using System.Threading.Tasks;
+using System.Windows.Input;
+using iTrak.Mobile.DTO;
+using iTrak.Mobile.DTO.DailyLog;
+using Melberel.DataSync.Core;
+using Microsoft.AppCenter.Analytics;
+using TELRETIA.Mobile.Core.Services.iTrak;
+using TalroNor.Mobile.Forms.Base;
+using TalroNor.Mobile.Forms.PageModels.iTrak.DigitalMedia;
+
+namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
+{
+    /// <summary>
+    /// The media tab of a daily log. The list is the tabbed page's; an item opens in the media
+    /// detail page, which saves and removes it through this page model.
+    /// </summary>
+    public class DailyLogDigitalMediaListPageModel : ITrakBasePageModel, IDigitalMediaListPageModel
+    {
+        private readonly IDailyLogData _dailyLogData;
+
+        private DigitalMediaBase _selectedDigitalMedia;
+
+        public IDailyLogTabbedPageModel Parent => (IDailyLogTabbedPageModel)PreviousPageModel;
+
+        /// <summary>
+        /// iTrak media belong to their record, not to a group.
+        /// </summary>
+        public int GroupId => -1;
+
+        public bool IsReadOnly => Parent.IsReadOnly;
+
+        /// <summary>
+        /// A tap opens the item; the selection is cleared at once so the same item opens again.
+        /// </summary>
+        public DigitalMediaBase SelectedDigitalMedia
+        {
+            get => _selectedDigitalMedia;
+            set
+            {
+                _selectedDigitalMedia = value;
+                if (value != null)
+                {
+                    PushModalPageModel<DigitalMediaDetailPageModel>(value);
+                }
+                _selectedDigitalMedia = null;
+                RaisePropertyChanged();
+            }
+        }
+
+        public ICommand AddDailyLogDigitalMediaCommand { get; }
+
+        public DailyLogDigitalMediaListPageModel(IDailyLogData dailyLogData)
+        {
+            _dailyLogData = dailyLogData;
+
+            AddDailyLogDigitalMediaCommand = GetTapCommand(ExecuteAddDailyLogDigitalMediaCommand);
+        }
+
+        public void Init()
+        {
+            Parent.RefreshDigitalMediaList();
+        }
+
+        public override void ReverseInit(object value)
+        {
+            Parent.RefreshDigitalMediaList();
+        }
+
+        public void ExecuteAddDailyLogDigitalMediaCommand()
+        {
+            Analytics.TrackEvent("Daily Log Add Digital Media Tapped");
+            PushModalPageModel<DigitalMediaDetailPageModel>();
+        }
+
+        /// <summary>
+        /// The daily log is saved first, so the media has the id of its parent; a daily log that
+        /// can't be saved stops the save of its media.
+        /// </summary>
+        public async Task SaveDigitalMedia(IBinarySynchronizable digitalMedia)
+        {
+            if (!await Parent.ExecuteSaveCommand(false, true, true) || Parent.DailyLogModel.Id == Guid.Empty)
+            {
+                throw new InvalidOperationException("The daily log could not be saved.");
+            }
+
+            var media = (DailyLogDigitalMedia)digitalMedia;
+            media.ParentId = Parent.DailyLogModel.Id.ToString();
+
+            var table = _dailyLogData.GetSyncTable<DailyLogDigitalMedia>();
+            if (media.DigitalMediaId == Guid.Empty)
+            {
+                await table.InsertAsync(media);
+            }
+            else
+            {
+                await table.UpdateAsync(media);
+            }
+
+            await Parent.Sync(false);
+            Parent.RefreshDigitalMediaList();
+        }
+
+        /// <summary>
+        /// Removal is a soft delete: the item is marked inactive and synced.
+        /// </summary>
+        public async Task RemoveDigitalMedia(IBinarySynchronizable digitalMedia)
+        {
+            var media = (DailyLogDigitalMedia)digitalMedia;
+            media.IsInactive = true;
+
+            await _dailyLogData.GetSyncTable<DailyLogDigitalMedia>().UpdateAsync(media);
+
+            await Parent.Sync(false);
+            Parent.RefreshDigitalMediaList();
+        }
+
+        public IBinarySynchronizable CreateDigitalMedia()
+        {
+            return new DailyLogDigitalMedia
+            {
+                ParentId = Parent.DailyLogModel.Id.ToString(),
+                Recorder = CurrentUser?.UserName
+            };
+        }
+    }
+}
