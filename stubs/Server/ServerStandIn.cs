@@ -103,7 +103,7 @@ namespace Stubs.Server
         private static readonly string[] AnonymousPaths =
         {
             "/api/mobilelogin", "/api/htmlemail", "/api/systemsetting/authentication",
-            "/api/v1/auth", "/api/v1/auth/settings", "/api/v1/auth/logout", "/api/v1/validation",
+            "/api/v1/auth", "/api/v1/auth/settings", "/api/v1/auth/logout", "/api/v1/validation", "/api/v1/settings/activedirectory",
         };
 
         private static bool NeedsSession(HttpRequest request)

@@ -93,6 +93,10 @@ namespace TalroNor.Mobile.Forms.Base
             }
         }
 
+        protected Common.Mobile.Core.Interfaces.ICredentialsService CredentialsService => DI.Get<Common.Mobile.Core.Interfaces.ICredentialsService>();
+        protected Xamarin.Forms.IMessagingCenter Messaging => DI.Get<Xamarin.Forms.IMessagingCenter>();
+        protected Common.Mobile.Core.Interfaces.IRemoteNotificationService RemoteNotification => DI.Get<Common.Mobile.Core.Interfaces.IRemoteNotificationService>();
+
         public override void PushPageModel<T>(object data = null)
         {
             // The authentication check runs before any navigation, so an unauthenticated user's

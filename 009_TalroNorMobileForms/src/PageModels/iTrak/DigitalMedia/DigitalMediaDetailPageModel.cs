@@ -29,7 +29,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DigitalMedia
             // RevertChanges compare against an empty item rather than the one passed in.
             if (digitalMedia != null && CurrentDigitalMedia.DigitalMediaId == Guid.Empty)
             {
-                _originalDigitalMedia = Parent.CreateDigitalMedia();
+                _originalDigitalMedia = (DigitalMediaBase)Parent.CreateDigitalMedia();
             }
         }
 

@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Common.Mobile.Core.Helpers;
 using Common.Mobile.Forms.Base;
 using Common.Mobile.Forms.Controls;
 using Common.Mobile.Forms.Helpers;
@@ -321,7 +320,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
 
 			var incidentFile = _incidentFileData.GetSyncTableIncidentFileById(incidentFileId);
 
-			if (incidentFile.IsNotNull())
+			if (incidentFile != null)
 			{
 				await this.PushPageModelAsync<IncidentFileTabbedPageModel>(incidentFile);
 				return unableToOpen;

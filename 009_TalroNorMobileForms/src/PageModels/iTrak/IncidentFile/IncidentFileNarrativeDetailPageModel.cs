@@ -355,7 +355,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
                 DisplayLoading(LabelResources.Saving);
 
                 // Ensure changes are committed and the Incident File PK is available:
-                var isIncidentFileSaved = await Parent.Parent.ExecuteSaveCommand(showLoader: false, useSdvFix: true, fromSubPage: true);
+                var isIncidentFileSaved = await Parent.Parent.ExecuteSaveCommand(displayFeedbackToast: false, force: true, isTemporary: true);
                 if (!isIncidentFileSaved || IncidentFileModel.IncidentFileId == Guid.Empty)
                 {
                     DismissLoading();

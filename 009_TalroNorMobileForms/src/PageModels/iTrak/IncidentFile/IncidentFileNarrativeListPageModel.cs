@@ -86,9 +86,9 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
 
         public void Init()
         {
-            // Save is checked against the Dashboard module, while create is checked against
+            // Save is checked against the narrative (note) module, while create is checked against
             // IncidentFile. Both checks and a writable parent are required to add.
-            var userCanSave = CheckIfUserCanSave(Parent.IncidentFileModel.CreatedBy, Parent.IncidentFileModel.PropertyGUID, Parent.IncidentFileModel.DepartmentGUID.Value, ITrakModuleType.Dashboard, false);
+            var userCanSave = CheckIfUserCanSave(Parent.IncidentFileModel.CreatedBy, Parent.IncidentFileModel.PropertyGUID, Parent.IncidentFileModel.DepartmentGUID.Value, ITrakModuleType.IncidentFileNarrative, false);
             var userCanCreate = CheckIfUserCanCreate(Parent.IncidentFileModel.PropertyGUID, Parent.IncidentFileModel.DepartmentGUID.Value, ITrakModuleType.IncidentFile);
 
             HasCreatePermission = !Parent.IsReadOnly && userCanSave && userCanCreate;

@@ -350,7 +350,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
             // The parent incident file is saved first because the participant link needs its
             // IncidentFileId. A new file gets its id from this save, which is why an Empty id
             // afterwards counts as failure.
-            var success = await Parent.ExecuteSaveCommand(overrideReadOnly: false, onlyUpdateIncidentFile: true);
+            var success = await Parent.ExecuteSaveCommand(displayFeedbackToast: false, force: true);
             if (!success || IncidentFileModel.IncidentFileId == Guid.Empty)
             {
                 DismissLoading();

@@ -6,13 +6,11 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Common.Mobile.Core.Utilities;
-using Common.Mobile.Helpers;
 using iTrak.Mobile.DTO;
 using Common.Mobile.Forms.Helpers;
 using Plugin.Connectivity.Abstractions;
 using Shiny;
 using Xamarin.Forms;
-using static Common.Mobile.Forms.Constants.Constants;
 using TELRETIA.Mobile.Core.Services;
 using TELRETIA.Mobile.Core.Services.iTrak;
 using Microsoft.AppCenter.Analytics;
@@ -22,10 +20,10 @@ using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.iTrak.DataManagement;
 using Common.Mobile.Core.Services.DataManagement;
 using IdentityModel.OidcClient;
-using static Common.Mobile.Forms.Helpers.AuthenticationHelper;
 using Common.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Models;
 using Melberel.DataSync.Client;
+using IUserData = TELRETIA.Mobile.Core.Services.iTrak.IUserData;
 
 namespace TalroNor.Mobile.Forms.PageModels.iTrak.Login
 {
@@ -291,6 +289,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.Login
                     {
                         DomainList.ReplaceRange(domainList);
                         SelectedDomain = domainList.First();
+                        return Task.CompletedTask;
                     });
                 }
                 
@@ -566,7 +565,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.Login
             }
             else
             {
-                loadCacheTask = await _cacheManager.LoadCache();
+                loadCacheTask = await _cacheManager.LoadCache(false);
             }
 
             await ProcessLoggedInUser(loadCacheTask);
@@ -710,7 +709,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.Login
                 {
                     // Returning false does not stop login; ExecuteOnlineLogin asks the user
                     // whether to continue despite possible data loss.
-                    if (retries == 1 || ex.Type != DataSyncExceptionType.TokenRequestFailed)
+                    if (retries == 1 || ex.Type != DataSyncExceptionType.Unauthorized)
                     {
                         ErrorToastNotification($"Error syncing offline data from last User. Data loss may occur: {ex.Message}", 4);
                         Logger.Log(new Exception(defaultErrorMessage, ex));
@@ -971,7 +970,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.Login
                 // Creating before deleting ensures the tables exist so the delete cannot fail on a
                 // fresh install. This wipes the previous user's offline and sync data.
                 _cacheManager.CreateOfflineTables();
-                _cacheManager.DeleteOfflineTables(deleteOfflineSyncTables: true);
+                _cacheManager.DeleteOfflineTables(deleteTablesWithDeltaSync: true);
             }
 
             await _userData.ProcessAuthenticateResponse(authenticateResponse, guardTourAuthenticateResponse);
@@ -1017,7 +1016,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.Login
                 if (_cacheManager.IsCacheCompletedSuccessfully() == false && ConnectivityManager.IsConnected && !loadCacheTask)
                 {
                     WarningToastNotification(Common.Mobile.Resources.NotificationResources.WarningDataDidNotDownloadSuccessfullyRetryingNow);
-                    await _cacheManager.ReloadCache();
+                    await _cacheManager.ReloadCache(true);
                 }
 
                 if (_cacheManager.IsCacheCompletedSuccessfully())

@@ -1,7 +1,6 @@
 using Common.Mobile.Forms.Base;
 using Common.Mobile.Forms.Behaviors;
 using Common.Mobile.Forms.Controls;
-using Common.Mobile.Forms.Base.Pages;
 using TalroNor.Mobile.Forms.Controls.iTrak;
 using System;
 using System.Collections.Generic;

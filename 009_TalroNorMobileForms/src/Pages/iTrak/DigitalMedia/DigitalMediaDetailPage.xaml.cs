@@ -1,7 +1,6 @@
 using Common.Mobile.Forms.Behaviors;
 using Common.Mobile.Forms.Pages;
 using TalroNor.Mobile.Forms.Controls;
-using TalroNor.Mobile.Forms.Triggers;
 using System.Diagnostics.CodeAnalysis;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

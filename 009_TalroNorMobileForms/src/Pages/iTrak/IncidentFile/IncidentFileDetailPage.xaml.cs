@@ -1,8 +1,5 @@
 using Common.Mobile.Forms.Controls;
-using REUI.Portable.Contracts;
-using TalroNor.Mobile.Core.Helpers;
 using TalroNor.Mobile.Forms.Controls.iTrak;
-using TalroNor.Mobile.Forms.Resx;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

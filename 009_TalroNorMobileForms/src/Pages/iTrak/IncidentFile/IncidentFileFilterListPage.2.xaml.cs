@@ -1,9 +1,5 @@
 using Common.Mobile.Core;
 using Common.Mobile.Forms.Behaviors;
-using TELRETIA.Portable.Common.Helpers;
-using TELRETIA.Portable.Common.Logging;
-using TELRETIA.Portable.Domain.Interface.Helpers;
-using TalroNor.Mobile.Core.ViewModels.iTrak.IncidentFile;
 using TalroNor.Mobile.Forms.Controls.iTrak;
 using System;
 using System.Collections.Generic;

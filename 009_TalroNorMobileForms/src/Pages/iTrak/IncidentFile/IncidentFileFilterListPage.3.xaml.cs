@@ -1,12 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using TalroNor.Mobile.Forms.StringResources;
 using TalroNor.Mobile.Forms.Helpers;
-using TalroNor.Mobile.Forms.Converters;
-using TalroNor.Mobile.Forms.ViewModels.iTrak.IncidentFile;
-using Prirotix.Mobile.Forms.Behaviors.Settings;
-using TalroNor.Mobile.Forms.ViewModels.iTrak.IncidentFile.IncidentFileFlow;
 using Common.Mobile.Forms.Controls;
 
 namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile

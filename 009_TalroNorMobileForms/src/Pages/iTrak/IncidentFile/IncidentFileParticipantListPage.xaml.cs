@@ -4,7 +4,6 @@ namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile {
     using Xamarin.Forms.Xaml;
 
     using TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile;
-    using TalroNor.Mobile.Forms.Resources;
 
 
     [XamlCompilation(XamlCompilationOptions.Compile)]

@@ -1,4 +1,3 @@
-using Prirotix.Mobile.Core.MVVM.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -298,6 +298,9 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor.DataManagement
         /// </summary>
         public void CreateOfflineSyncTables(bool deleteExistingData = true)
         {
+            // The address may have been set since (an iTrak login sets it for its guard tours).
+            Reset();
+
             if (!_dataSyncManager.IsInitialized)
             {
                 _dataSyncManager.Init(cfg => DefineDataSyncConfiguration(cfg, _dataSyncBaseUri, _dataSyncManager, _dataClient, _dataSyncUploadHandler));

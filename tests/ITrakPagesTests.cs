@@ -1,0 +1,445 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Common.Mobile.Core;
+using Common.Mobile.Core.Interfaces;
+using Common.Mobile.Core.Models;
+using Common.Mobile.Core.Services;
+using Common.Mobile.Core.Utilities;
+using Common.Mobile.Forms.Base;
+using Common.Mobile.Forms.Controls;
+using Common.Mobile.Forms.PageModels.UrlSetup;
+using iTrak.Mobile.DTO;
+using Melberel.DataSync.Client;
+using Plugin.Connectivity.Abstractions;
+using SQLite;
+using Stubs.Server;
+using TalroNor.Mobile.Forms.Base;
+using TalroNor.Mobile.Forms.PageModels.iTrak.Dashboard;
+using TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog;
+using TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile;
+using TalroNor.Mobile.Forms.PageModels.iTrak.Login;
+using TELRETIA.Mobile.Core.Interfaces;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using ITrakUserData = TELRETIA.Mobile.Core.Services.iTrak.IUserData;
+using BasePageModel = Common.Mobile.Forms.Base.BasePageModel;
+using FormsApplication = Xamarin.Forms.Application;
+using DailyLog = iTrak.Mobile.DTO.DailyLog.DailyLog;
+using IncidentFile = iTrak.Mobile.DTO.IncidentFile.IncidentFile;
+using static TalroNor.Mobile.Tests.ITrakPages;
+
+namespace TalroNor.Mobile.Tests
+{
+    /// <summary>
+    /// The iTrak jobs (D1-D14) through their page models, as the app joins them, against the server
+    /// stand-in and a local SQLite database. The server reports no mobile-access licence, so the
+    /// login refuses; the other jobs start from the state its licensed branch leaves (the login's
+    /// own ProcessAuthenticateAsync run on the server's authenticate reply), then the dashboard.
+    /// </summary>
+    [Collection("Android platform")]
+    public class ITrakPagesTests : IDisposable
+    {
+        const string UserName = "mlee", Password = "Tours#3";
+
+        static readonly ServerStandIn Server = ServerStandIn.Start(0);
+
+        readonly ITrakApp _app = new ITrakApp(Server.BaseUrl);
+
+        public void Dispose() => _app.Dispose();
+
+        [Fact]
+        public async Task LoginIsRefusedWithoutTheMobileAccessLicence()
+        {
+            var login = _app.Resolve<LoginPageModel>();
+            login.Username = UserName;
+            login.Password = Password;
+
+            var alert = _app.NextAlert();
+            await login.ExecuteLoginCommand();
+
+            Assert.Equal("iTrak is not licensed for mobile access. Please contact your supervisor.", (await alert).Message);
+            Assert.False(DI.Get<IAuthenticationManager>().IsAuthenticated);
+            Assert.IsNotType<TalroNor.Mobile.Forms.Pages.iTrak.Dashboard.DashboardPage>(HeadlessScreen.FrontPage);
+        }
+
+        [Fact]
+        public async Task DashboardOffersTheModulesTheUserHasOnceTheLicensedLoginLeavesItsSession()
+        {
+            var dashboard = await _app.LogInBehindTheLicenceCheck(UserName, Password);
+
+            Assert.True(dashboard.HasCreateDailyLog);
+            Assert.True(dashboard.HasCreateIncidentFile);
+            Assert.True(dashboard.HasSearches);
+            // The server grants no watched-list licence: the tile stays hidden.
+            Assert.False(dashboard.HasWatchedListLicense);
+            ITrakApp.Until(() => dashboard.IsDailyLogCacheLoaded && dashboard.IsIncidentFileCacheLoaded && dashboard.IsSearchCacheLoaded);
+            // The guard tours come with the user's guard-tour login on the report server.
+            Assert.True(dashboard.HasGuardTour);
+        }
+
+        [Fact]
+        public async Task ADailyLogCreatedFromTheDashboardReachesTheServer()
+        {
+            var dashboard = await _app.LogInBehindTheLicenceCheck(UserName, Password);
+
+            dashboard.AddDailyLogCommand.Execute(null);
+            var dailyLog = Front<DailyLogTabbedPageModel>();
+            var detail = Tab<DailyLogDetailPageModel>(dailyLog.TabPageList);
+            detail.LocationSelectedCommand.Execute(detail.LocationList.Single(x => x.AutoCompleteObjectText == "Main Floor"));
+            detail.SubLocationSelectedCommand.Execute(detail.SubLocationList.Single());
+            detail.TopicSelectedCommand.Execute(detail.TopicList.Single(x => x.AutoCompleteObjectText == "Disturbance"));
+            dailyLog.DailyLogModel.Synopsis = "Argument at the bar " + Guid.NewGuid();
+
+            dailyLog.SaveCommand.Execute(null);
+
+            var saved = ITrakApp.Wait(() => Server.Sync.Rows<DailyLog>().SingleOrDefault(x => x.Synopsis == dailyLog.DailyLogModel.Synopsis));
+            Assert.Equal(("Main Floor", "Entrance", "Disturbance", false), (saved.Location, saved.SubLocation, saved.Topic, saved.IsTemporary));
+            Assert.Equal(UserName, saved.CreatedBy);
+        }
+    }
+
+    static class ITrakPages
+    {
+        /// <summary>
+        /// The page model of the page that comes to the front.
+        /// </summary>
+        public static T Front<T>() where T : class
+        {
+            ITrakApp.Until(() => FrontPage()?.BindingContext is T);
+            return (T)FrontPage().BindingContext;
+        }
+
+        static Page FrontPage()
+        {
+            var root = (NavigationPage)FormsApplication.Current.MainPage;
+            var page = root.Navigation.ModalStack.LastOrDefault() ?? root.CurrentPage;
+            return page is NavigationPage navigation ? navigation.CurrentPage : page;
+        }
+
+        /// <summary>
+        /// The page model of a tab of a tabbed page model.
+        /// </summary>
+        public static T Tab<T>(IList<Page> tabs) where T : class =>
+            tabs.Select(p => p.BindingContext).OfType<T>().Single();
+    }
+
+    /// <summary>
+    /// The app as its start would leave it for iTrak: the headless Forms platform, the services
+    /// registered as the app registers them (settings, credentials, toasts and the HUD as recording
+    /// stand-ins for the device's), a root page doing the navigation the app's root does.
+    /// </summary>
+    sealed class ITrakApp : IDisposable
+    {
+        public readonly Fake<IApplicationSettings> Settings = Fake<IApplicationSettings>.Create();
+        public readonly Fake<IToastService> Toasts = Fake<IToastService>.Create();
+        public readonly Fake<ILogger> Log = Fake<ILogger>.Create();
+        public readonly ITrakRoot Root;
+        readonly string _dbPath = Path.Combine(Path.GetTempPath(), $"itrak-{Guid.NewGuid():N}.db3");
+
+        public ITrakApp(string serverUrl)
+        {
+            Android.App.Application.HostDataDirectory = Path.Combine(Path.GetTempPath(), "itrak-pages-tests");
+            Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
+
+            Settings.Values["Product"] = Product.iTrak;
+            Settings.Values["ITrakUrl"] = serverUrl;
+            Settings.Values["ZenmerelAppVersion"] = new ZenmerelAppVersionInfo();
+            Register();
+
+            Root = ITrakRoot.OnMain(() =>
+            {
+                var root = new ITrakRoot();
+                var app = new FormsApplication { MainPage = root };
+                Resources.Fill(app.Resources);
+                new Activity().Load(app);
+                return Task.FromResult(root);
+            }).Result;
+            DI.RegisterInstanceAsImplementedInterfaces(Root);
+        }
+
+        void Register()
+        {
+            DI.RegisterInstance(Settings.Proxy);
+            DI.RegisterInstance(Toasts.Proxy);
+            DI.RegisterInstance(Log.Proxy);
+            Logger.LoggerFactory = DI.Get<ILogger>;
+            DI.RegisterInstance(Fake<IHudDisplay>.Create().Proxy);
+            DI.RegisterInstance(Fake<Common.Mobile.Forms.IApp>.Create().Proxy);
+            DI.RegisterInstance(Fake<ICredentialsService>.Create().Proxy);
+            DI.RegisterInstance(Fake<IRemoteNotificationService>.Create().Proxy);
+            DI.RegisterInstance(Fake<IOidcClientFactory>.Create().Proxy);
+            var connectivity = Fake<IConnectivity>.Create();
+            connectivity.Values["IsConnected"] = true;
+            DI.RegisterInstance(connectivity.Proxy);
+            DI.RegisterInstance<ISQLite>(new Sqlite(_dbPath));
+            DI.MapClassToInterfaceSingleton<AuthenticationManager, IAuthenticationManager>();
+            DI.MapClassToInterfaceSingleton<OfflineManager, IOfflineManager>();
+            DI.MapClassToInterface<DeviceManager, IDeviceManager>();
+            DI.RegisterInstance(Fake<IGpsService>.Create().Proxy);
+            DI.MapClassToInterface<HttpService, IHttpService>();
+            DI.MapClassToInterface<TalroNor.Mobile.Forms.Helpers.XamarinMessagingCenter, IMessagingCenter>();
+            DI.MapClassToInterfaceSingleton<DataSyncManager, IDataSyncManager>();
+            DI.MapClassToInterfaceSingleton<BackgroundUploadHandler, IDataSyncUploadHandler>();
+            DI.MapFactoryToInterface<Func<IOidcClientFactory>>(() => DI.Get<IOidcClientFactory>);
+
+            // Each service interface of 010 (TalroNor's for the guard tours, iTrak's) and each model
+            // factory of 009 by its class.
+            foreach (var (assembly, ns) in new[]
+            {
+                (typeof(ITrakUserData).Assembly, "TELRETIA.Mobile.Core.Services"),
+                (typeof(TalroNor.Mobile.Forms.Factories.iTrak.IIncidentFileModelFactory).Assembly, "TalroNor.Mobile.Forms.Factories"),
+            })
+            {
+                var types = assembly.GetTypes();
+                foreach (var contract in types.Where(t => t.IsInterface && t.Namespace?.StartsWith(ns) == true))
+                {
+                    var implementation = types.FirstOrDefault(t => t.IsClass && !t.IsAbstract && t.Namespace?.StartsWith(ns) == true
+                                                                   && t.Name == contract.Name.Substring(1) && contract.IsAssignableFrom(t));
+                    if (implementation != null)
+                        typeof(DI).GetMethod(nameof(DI.MapClassToInterfaceSingleton)).MakeGenericMethod(implementation, contract).Invoke(null, null);
+                }
+            }
+            var cacheManager = DI.Get<TELRETIA.Mobile.Core.Services.iTrak.DataManagement.ICacheManager>();
+            DI.RegisterInstance<TELRETIA.Mobile.Core.Services.DataManagement.ICacheManagerBase>(cacheManager);
+            DI.RegisterInstance<Common.Mobile.Core.Services.DataManagement.ICacheCompletionHandler>(cacheManager);
+
+            // The page models' factories resolve through DI again (other tests point them elsewhere).
+            BasePageModel.RootNavigationFactory = DI.Get<IRootNavigation>;
+            BasePageModel.ApplicationSettingsFactory = DI.Get<IApplicationSettings>;
+            BasePageModel.OfflineManagerFactory = DI.Get<IOfflineManager>;
+            BasePageModel.ConnectivityFactory = DI.Get<IConnectivity>;
+            BasePageModel.DeviceManagerFactory = DI.Get<IDeviceManager>;
+            BasePageModel.ToastServiceFactory = DI.Get<IToastService>;
+            BasePageModel.HudDisplayFactory = DI.Get<IHudDisplay>;
+            BasePageModel.AppFactory = DI.Get<Common.Mobile.Forms.IApp>;
+            TalroNor.Mobile.Forms.Base.BasePageModel.AuthenticationManagerFactory = DI.Get<IAuthenticationManager>;
+            TalroNor.Mobile.Forms.Base.BasePageModel.DataSyncManagerFactory = DI.Get<IDataSyncManager>;
+            ITrakBasePageModel.ITrakNavigationFactory = DI.Get<IItrakRootNavigation>;
+            ITrakBasePageModel.UserPermissionDataFactory = DI.Get<TELRETIA.Mobile.Core.Services.iTrak.IUserPermissionData>;
+            ITrakBasePageModel.UserDataFactory = DI.Get<ITrakUserData>;
+        }
+
+        public T Resolve<T>(object data = null) where T : BasePageModel =>
+            (T)BasePageModel.ResolvePageModel<T>(data).BindingContext;
+
+        /// <summary>
+        /// The login as the user runs it, refused by the licence check; then its licensed branch
+        /// run on the server's own authenticate replies (the iTrak one and the guard-tour one): the
+        /// session, the cache and the dashboard it leaves.
+        /// </summary>
+        public async Task<DashboardPageModel> LogInBehindTheLicenceCheck(string userName, string password)
+        {
+            var login = Resolve<LoginPageModel>();
+            login.Username = userName;
+            login.Password = password;
+            var refused = NextAlert();
+            await login.ExecuteLoginCommand();
+            await refused;
+
+            var userData = DI.Get<ITrakUserData>();
+            var request = new AuthenticateRequest { Username = userName, Password = password, Domain = string.Empty };
+            var reply = await userData.Login(request);
+            var guardTour = reply.Results[0].GuardTourSettings?.HasGuardTour == true
+                ? await userData.LoginGuardTourAsync(request, reply.Results[0].GuardTourSettings.GuardTourWebApiUrl)
+                : null;
+
+            var process = typeof(LoginPageModel).GetMethod("ProcessAuthenticateAsync", BindingFlags.NonPublic | BindingFlags.Instance);
+            await (Task)process.Invoke(login, new object[] { reply, guardTour, true, true });
+
+            Until(() => HeadlessScreen.FrontPage?.BindingContext is DashboardPageModel);
+            return (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
+        }
+
+        /// <summary>
+        /// The next alert shown, answered with accept (or cancel).
+        /// </summary>
+        public Task<AlertArguments> NextAlert(bool accept = false)
+        {
+            var shown = new TaskCompletionSource<AlertArguments>(TaskCreationOptions.RunContinuationsAsynchronously);
+            void OnShown(object dialog)
+            {
+                if (dialog is AlertArguments alert)
+                {
+                    HeadlessDialogs.Shown -= OnShown;
+                    shown.TrySetResult(alert);
+                }
+            }
+            HeadlessDialogs.Shown += OnShown;
+            HeadlessDialogs.AnswerAlert(accept);
+            return shown.Task;
+        }
+
+        public static T Wait<T>(Func<T> value) where T : class
+        {
+            T result = null;
+            Until(() => (result = value()) != null);
+            return result;
+        }
+
+        public static void Until(Func<bool> condition, int seconds = 20)
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(seconds);
+            while (!condition())
+            {
+                Assert.True(DateTime.UtcNow < deadline, "timed out");
+                Thread.Sleep(20);
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (var call in Log.Calls)
+                Console.WriteLine("LOGGED: " + call.Args[0]);
+            SQLiteAsyncConnection.ResetPool();
+        }
+
+        class Activity : FormsAppCompatActivity
+        {
+            public void Load(FormsApplication application) => LoadApplication(application);
+        }
+
+        class Sqlite : ISQLite
+        {
+            readonly string _path;
+            public Sqlite(string path) => _path = path;
+            public SQLiteConnection GetConnection() => new SQLiteConnection(_path);
+            public Task<Stream> GetDatabaseBackupAsync() => throw new NotSupportedException();
+        }
+    }
+
+    /// <summary>
+    /// The application resources the iTrak pages look up (App.xaml, which defines them, is the
+    /// app's): plain styles, colours, sizes and the converters they bind through.
+    /// </summary>
+    static class Resources
+    {
+        class Converter : IValueConverter
+        {
+            readonly Func<object, object, object> _convert;
+            public Converter(Func<object, object, object> convert) => _convert = convert;
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => _convert(value, parameter);
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => value;
+        }
+
+        static bool HasText(object value) => !string.IsNullOrWhiteSpace(value?.ToString());
+
+        public static void Fill(ResourceDictionary resources)
+        {
+            resources["Negate"] = new Converter((v, p) => !(v is bool b && b));
+            resources["IsZeroOrLess"] = new Converter((v, p) => System.Convert.ToInt32(v ?? 0) <= 0);
+            resources["HasContent"] = new Converter((v, p) => HasText(v));
+            resources["NullOrWhiteSpace"] = new Converter((v, p) => HasText(v) == (p?.ToString() == "false"));
+            resources["IsStringNullOrWhitespaceConverter"] = resources["NullOrWhiteSpace"];
+            resources["BooleanToGridLength"] = new Converter((v, p) => v is bool b && b ? new GridLength(85) : new GridLength(0));
+            foreach (var key in new[] { "ShortenText", "Replace", "BytesToMegabytes", "OnlyNumbers", "PhoneNumberFormat" })
+                resources[key] = new Converter((v, p) => v);
+            foreach (var key in new[] { "CalledStatusToStyle", "DigitalMediaToStyle" })
+                resources[key] = new Converter((v, p) => null);
+            resources["StandardCornerRadius"] = 5f;
+            foreach (var key in new[] { "DefaultMargin", "LabelMargin" })
+                resources[key] = new Thickness(5);
+            foreach (var key in new[] { "FaTimes", "FaPlus", "FaMinus", "FaUser", "FaLock", "FaCopyright", "FaArrowDown", "FaArrowUp", "FaArrowCircleDown", "FaCheck", "FaExclamation" })
+                resources[key] = key;
+            foreach (var key in new[] { "MelberelLtGrayColor", "MelberelGrayColor", "MelberelBrownColor", "MelberelOxideColor", "MelberelOrangeColor",
+                         "MelberelYellowColor", "MenuItemsBackgroundColor", "DarkBackgroundColor", "OfflineTextColor", "LightBackgroundColor",
+                         "LightGrayTextColor", "PrimaryButtonBackgroundColor", "IsCompletedStatus" })
+                resources[key] = Color.Gray;
+            foreach (var key in new[] { "FieldSeparator", "EntryFieldLabel", "EntryLabel", "NoRecordsFoundLabel", "CardBodyLabel", "CardTitleLabel",
+                         "EntryField", "SearchButton", "PrimaryButton", "DeleteButton", "FontAwesomeLabel", "RequiredIndicatorLabel",
+                         "MediumSizeLabel", "SortFrame", "SortLayout", "FaSortIconLabel", "FaSortIconText", "StaticInfoMicroLabel",
+                         "InfoMicroLabel", "LabelLink", "TextOverLogo", "EditorFrame", "RemovedLabel", "FaLabelDigitalMedia",
+                         "FaLabelStatus", "FaDownloadIconLabel", "LogoImage", "PrintLabel", "PrintDoubleMarginLabel", "DateTimeRangeDatePicker",
+                         "DateTimeRangeTimePicker", "RadioButtonLabel", "DashboardLabel", "MenuImage", "StackButton" })
+                resources[key] = new Style(typeof(VisualElement));
+        }
+    }
+
+    /// <summary>
+    /// The root page: a navigation page doing what the app's root container does for iTrak
+    /// (pushes on the main thread, modal pushes awaited, the dashboard after a login).
+    /// </summary>
+    sealed class ITrakRoot : NavigationPage, IItrakRootNavigation
+    {
+        public ITrakRoot() : base(new ContentPage { Title = "blank" })
+        {
+        }
+
+        public static Task<T> OnMain<T>(Func<Task<T>> work)
+        {
+            var done = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
+            Device.BeginInvokeOnMainThread(async () =>
+            {
+                try
+                {
+                    done.SetResult(await work());
+                }
+                catch (Exception ex)
+                {
+                    done.SetException(ex);
+                }
+            });
+            return done.Task;
+        }
+
+        public Page Detail => this;
+        public IReadOnlyList<Page> NavigationStack => Navigation.NavigationStack;
+        public IReadOnlyList<Page> ModalStack => Navigation.ModalStack;
+        public void Init(object data) { }
+        public Task GoToFirstLaunchPage() => Task.CompletedTask;
+        public Task GoToUrlSetup(UrlSetupPageOptions options = null) => Task.CompletedTask;
+        public Task GoToPrirotixLogin(object state = null) => Task.CompletedTask;
+        public Task GoToPrirotixDashboard(object state = null) => Task.CompletedTask;
+        public Task UnloadPrirotixPage() => Task.CompletedTask;
+        public void SetPrirotixPageToNull() { }
+        public Task GoToUploads() => Task.CompletedTask;
+        public Task GoToWatchedList(object subjectDetails) => Task.CompletedTask;
+
+        public Task GoToLogin(object state = null) =>
+            PushModalPageAsync(BasePageModel.ResolvePageModel<LoginPageModel>(state));
+
+        public async Task GoToMainDashboard(object state = null)
+        {
+            while (Navigation.ModalStack.Count > 0)
+                await PopModalPageAsync();
+            await OnMain(async () => { await PopToRootAsync(); return true; });
+            PushPage(BasePageModel.ResolvePageModel<DashboardPageModel>(state));
+        }
+
+        public IAutoCompleteListPage CreateAutoCompleteListPage(params AutoCompleteObject[] items) => new AutoCompleteListPage(items);
+
+        public void PushPage(Page page) => Device.BeginInvokeOnMainThread(async () => await PushAsync(page));
+
+        public void PopPage() => Device.BeginInvokeOnMainThread(async () => await PopAsync());
+
+        public async Task PopToPageModelAsync(BasePageModel currentPageModel, BasePageModel targetPageModel, object state = null)
+        {
+            while (targetPageModel != null && !Navigation.NavigationStack.Concat(Navigation.ModalStack).Any(p => p.BindingContext == targetPageModel))
+                targetPageModel = targetPageModel.PreviousPageModel;
+            if (targetPageModel == null)
+                return;
+            while (Navigation.ModalStack.Count > 0)
+                await PopModalPageAsync();
+            while (CurrentPage?.BindingContext != targetPageModel)
+            {
+                if (CurrentPage?.BindingContext == currentPageModel && state != null)
+                    currentPageModel?.PreviousPageModel?.ReverseInit(state);
+                await OnMain(async () => { await PopAsync(); return true; });
+            }
+        }
+
+        public Task PushModalPageAsync<TPage>() where TPage : Page => PushModalPageAsync(DI.Get<TPage>());
+
+        public Task PushModalPageAsync(Page page) => OnMain(async () => { await Navigation.PushModalAsync(page); return true; });
+
+        public Task<Page> PopModalPageAsync() =>
+            OnMain(async () => Navigation.ModalStack.Count > 0 ? await Navigation.PopModalAsync() : null);
+    }
+}
