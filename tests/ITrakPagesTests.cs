@@ -15,7 +15,9 @@ using Common.Mobile.Forms.Base;
 using Common.Mobile.Forms.Controls;
 using Common.Mobile.Forms.PageModels.UrlSetup;
 using iTrak.Mobile.DTO;
+using Common.Mobile.Resources;
 using Melberel.DataSync.Client;
+using Newtonsoft.Json.Linq;
 using Plugin.Connectivity.Abstractions;
 using SQLite;
 using Stubs.Server;
@@ -33,7 +35,11 @@ using ITrakUserData = TELRETIA.Mobile.Core.Services.iTrak.IUserData;
 using BasePageModel = Common.Mobile.Forms.Base.BasePageModel;
 using FormsApplication = Xamarin.Forms.Application;
 using DailyLog = iTrak.Mobile.DTO.DailyLog.DailyLog;
+using DailyLogInfoFrom = iTrak.Mobile.DTO.DailyLog.DailyLogInfoFrom;
 using IncidentFile = iTrak.Mobile.DTO.IncidentFile.IncidentFile;
+using IncidentFileDigitalMedia = iTrak.Mobile.DTO.IncidentFile.IncidentFileDigitalMedia;
+using IncidentFileNarrative = iTrak.Mobile.DTO.IncidentFile.IncidentFileNarrative;
+using IncidentFileParticipant = iTrak.Mobile.DTO.IncidentFile.IncidentFileParticipant;
 using static TalroNor.Mobile.Tests.ITrakPages;
 
 namespace TalroNor.Mobile.Tests
@@ -88,6 +94,18 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task ADailyLogCreatedFromTheDashboardReachesTheServer()
         {
+            var (_, saved) = await NewDailyLog();
+
+            Assert.Equal(("Main Floor", "Entrance", "Disturbance", false), (saved.Location, saved.SubLocation, saved.Topic, saved.IsTemporary));
+            Assert.Equal(UserName, saved.CreatedBy);
+        }
+
+        /// <summary>
+        /// Logs in and adds a daily log from the dashboard: location, sub location, topic and
+        /// synopsis picked and typed, then Save. Its tabs stay open.
+        /// </summary>
+        async Task<(DailyLogTabbedPageModel Tabs, DailyLog Saved)> NewDailyLog()
+        {
             var dashboard = await _app.LogInBehindTheLicenceCheck(UserName, Password);
 
             dashboard.AddDailyLogCommand.Execute(null);
@@ -96,18 +114,189 @@ namespace TalroNor.Mobile.Tests
             detail.LocationSelectedCommand.Execute(detail.LocationList.Single(x => x.AutoCompleteObjectText == "Main Floor"));
             detail.SubLocationSelectedCommand.Execute(detail.SubLocationList.Single());
             detail.TopicSelectedCommand.Execute(detail.TopicList.Single(x => x.AutoCompleteObjectText == "Disturbance"));
-            dailyLog.DailyLogModel.Synopsis = "Argument at the bar " + Guid.NewGuid();
+            var synopsis = dailyLog.DailyLogModel.Synopsis = "Argument at the bar " + Guid.NewGuid();
 
-            dailyLog.SaveCommand.Execute(null);
+            Assert.True(await dailyLog.ExecuteSaveCommand(isTemporary: false));
 
-            var saved = ITrakApp.Wait(() => Server.Sync.Rows<DailyLog>().SingleOrDefault(x => x.Synopsis == dailyLog.DailyLogModel.Synopsis));
-            Assert.Equal(("Main Floor", "Entrance", "Disturbance", false), (saved.Location, saved.SubLocation, saved.Topic, saved.IsTemporary));
-            Assert.Equal(UserName, saved.CreatedBy);
+            return (dailyLog, Server.Sync.Rows<DailyLog>().Single(x => x.Synopsis == synopsis));
+        }
+
+        [Fact]
+        public async Task APersonTheInformationCameFromIsFoundOnTheServerAndAddedToTheDailyLogOnce()
+        {
+            var (dailyLog, saved) = await NewDailyLog();
+            var infoFroms = Tab<DailyLogInfoFromListPageModel>(dailyLog.TabPageList);
+
+            infoFroms.AddCommand.Execute(null);
+            var filter = Front<DailyLogInfoFromFilterPageModel>();
+            filter.FullNameSearchText = "Brooks";
+            await filter.ExecuteSearchCommand();
+            var person = filter.FilteredInfoFroms.Single(x => x.FullName == "Dana Brooks");
+            HeadlessDialogs.AnswerActionSheet(DailyLogInfoFromFilterPageModel.ACTION_ADD);
+            await filter.ExecuteSelectedCommand(person);
+            // It is stored on the device; the daily log's next save sends it.
+            await dailyLog.ExecuteSaveCommand(isTemporary: false);
+
+            var added = ITrakApp.Wait(() => Server.Sync.Rows<DailyLogInfoFrom>().SingleOrDefault(x => x.DailyLogGuid == saved.DailyLogId));
+            Assert.Equal((person.PersonGuid, "C-2001"), (added.PersonGuid, added.PersonId));
+            ITrakApp.Until(() => dailyLog.DailyLogModel.DailyLogInfoFroms.Count == 1);
+
+            // The same person again is refused.
+            HeadlessDialogs.AnswerActionSheet(DailyLogInfoFromFilterPageModel.ACTION_ADD);
+            await filter.ExecuteSelectedCommand(person);
+            Assert.Contains(_app.Toasts.Calls, c => c.Name == "SendToast" && (string)c.Args[2] == "Contact was already added");
+            Assert.Single(Server.Sync.Rows<DailyLogInfoFrom>(), x => x.DailyLogGuid == saved.DailyLogId);
+        }
+
+        [Fact]
+        public async Task AnIncidentFileMadeFromADailyLogKeepsItsTypeAndTickedChecklistOnTheServer()
+        {
+            var (dailyLog, saved) = await NewDailyLog();
+
+            await Tab<DailyLogIncidentFileListPageModel>(dailyLog.TabPageList).ExecuteAddCommand();
+            var file = Front<IncidentFileTabbedPageModel>();
+            var detail = Tab<IncidentFileDetailPageModel>(file.TabPageList);
+            detail.IncidentTypeSelectedCommand.Execute(detail.IncidentTypeList.Single(x => x.AutoCompleteObjectText == "Theft"));
+            detail.SpecificSelectedCommand.Execute(detail.SpecificList.Single());
+            detail.ChecklistCommand.Execute(null);
+            var checklist = Front<IncidentFileChecklistPageModel>();
+            checklist.SelectedChecklistItem = checklist.ChecklistItems.Single(x => x.Checklist == "Statement taken");
+            Assert.Equal("Checklist (1)", detail.ChecklistButtonText);
+            _app.Root.PopPage();
+            Front<IncidentFileTabbedPageModel>().SaveCommand.Execute(null);
+
+            var savedFile = ITrakApp.Wait(() => Server.Sync.Rows<IncidentFile>().SingleOrDefault(x => x.DailyLogId == saved.DailyLogId));
+            Assert.Equal(("Theft", "Wallet", "Statement taken", false), (savedFile.IncidentType, savedFile.Specific, savedFile.Checklist, savedFile.IsTemporary));
+            Assert.Equal(saved.Synopsis, savedFile.Synopsis);
+        }
+
+        [Fact]
+        public async Task AnIncidentFileIsNotSavedWhenReportedBeforeItOccurred()
+        {
+            var file = await NewIncidentFile();
+            file.IncidentFileModel.ReportedDate = file.IncidentFileModel.IncidentFileOccurredDate.AddHours(-1);
+
+            Assert.False(await file.ExecuteSaveCommand(isTemporary: false));
+
+            var alert = Assert.Single(_app.Toasts.Calls, c => c.Name == "SendAlertAsync");
+            Assert.Contains("Reported Date must not be before Occured Date.", (string)alert.Args[1]);
+            Assert.DoesNotContain(Server.Sync.Rows<IncidentFile>(), x => x.Synopsis == file.IncidentFileModel.Synopsis);
+        }
+
+        /// <summary>
+        /// Logs in and adds an incident file from the dashboard, its synopsis typed.
+        /// </summary>
+        async Task<IncidentFileTabbedPageModel> NewIncidentFile()
+        {
+            var dashboard = await _app.LogInBehindTheLicenceCheck(UserName, Password);
+            dashboard.AddIncidentFileCommand.Execute(null);
+            var file = Front<IncidentFileTabbedPageModel>();
+            file.IncidentFileModel.Synopsis = "Wallet taken " + Guid.NewGuid();
+            return file;
+        }
+
+        [Fact]
+        public async Task AnIncidentFileAddedFromTheDashboardIsFoundByTheSearchWithItsNarrativeAndMedia()
+        {
+            var file = await NewIncidentFile();
+            Assert.True(await file.ExecuteSaveCommand(isTemporary: false));
+            var id = file.IncidentFileModel.IncidentFileId;
+
+            // A narrative: refused empty, then saved.
+            Tab<IncidentFileNarrativeListPageModel>(file.TabPageList).AddCommand.Execute(null);
+            var narrative = Front<IncidentFileNarrativeDetailPageModel>();
+            narrative.IncidentFileNarrativeModel.Title = "First";
+            Assert.False(await narrative.ExecuteSaveCommand());
+            Assert.Contains("Narrative", (string)_app.Toasts.Calls.Last(c => c.Name == "SendAlertAsync").Args[1]);
+            narrative.IncidentFileNarrativeModel.Narrative = "The guest reported the wallet missing.";
+            Assert.True(await narrative.ExecuteSaveCommand());
+            ITrakApp.Wait(() => Server.Sync.Rows<IncidentFileNarrative>().SingleOrDefault(x => x.HostRecordId == id && x.Note.StartsWith("The guest")));
+
+            // A photo.
+            _app.Root.PopPage();
+            Tab<IncidentFileDigitalMediaListPageModel>(Front<IncidentFileTabbedPageModel>().TabPageList).AddIncidentFileDigitalMediaCommand.Execute(null);
+            var media = Front<TalroNor.Mobile.Forms.PageModels.iTrak.DigitalMedia.DigitalMediaDetailPageModel>();
+            ITrakApp.Until(() => !media.IsReadOnly);
+            media.CurrentDigitalMedia.Title = "Table 4";
+            media.CurrentDigitalMedia.Data = Photo;
+            media.CurrentDigitalMedia.Size = Convert.FromBase64String(Photo).Length;
+            media.CurrentDigitalMedia.FormerFilename = "table4.png";
+            Assert.True(await media.ExecuteSaveDigitalMediaCommand());
+            // The row goes first, inactive until its file is uploaded in the background.
+            ITrakApp.Wait(() => Server.Sync.Rows<IncidentFileDigitalMedia>().SingleOrDefault(x => x.ParentId == id.ToString() && x.Title == "Table 4" && !x.IsInactive));
+
+            // The search finds the file and opens it.
+            await _app.Root.PopModalPageAsync();
+            await _app.Root.GoToMainDashboard();
+            Front<DashboardPageModel>().OpenSearchesCommand.Execute(null);
+            Front<SearchesPageModel>().OpenIncidentFileSearchCommand.Execute(null);
+            var search = Front<IncidentFileFilterListPageModel>();
+            search.CurrentFilters.EndDateTime = DateTime.Now.AddHours(1);
+            await search.ExecuteCloseCommand("Apply");
+            await search.ExecuteSelectedIncidentFileCommand(search.IncidentFileList.Single(x => x.IncidentFileId == id.ToString()));
+            var opened = Front<IncidentFileTabbedPageModel>();
+            Assert.Equal(id, opened.IncidentFileModel.IncidentFileId);
+            ITrakApp.Until(() => opened.IncidentFileNarrativeList.Count == 1 && opened.DigitalMediaList.Count == 1);
+        }
+
+        [Fact]
+        public async Task AParticipantFoundByNameIsAssignedToTheIncidentFileButNotForAShortName()
+        {
+            var user = Server.Store.FindUser("iTrak", UserName);
+            var permissions = (JArray)user["RoleAssignments"][0]["Permissions"];
+            // The user may see the other people (contacts), not edit them: the person stays as it is.
+            if (!permissions.Any(p => (string)p["Permission"] == "View_GenericParticipants"))
+                permissions.Add(new JObject { ["RoleId"] = user["RoleAssignments"][0]["RoleId"], ["DepartmentId"] = user["Department"]["Id"], ["Permission"] = "View_GenericParticipants" });
+            var file = await NewIncidentFile();
+
+            HeadlessDialogs.AnswerActionSheet("Contact");
+            await Tab<IncidentFileParticipantListPageModel>(file.TabPageList).ExecuteAddCommand();
+            var filter = Front<IncidentFileParticipantFilterPageModel>();
+            filter.FullNameSearchText = "Br";
+            filter.SearchCommand.Execute(null);
+            Assert.Contains(_app.Toasts.Calls, c => c.Name == "SendToast" && (string)c.Args[2] == NotificationResources.WarningSearchTextMustHaveAtLeastThreeCharacters);
+            Assert.Null(filter.FilteredPeople);
+
+            filter.FullNameSearchText = "Brooks";
+            filter.SearchCommand.Execute(null);
+            var dana = ITrakApp.Wait(() => filter.FilteredPeople?.SingleOrDefault(x => x.FullName == "Dana Brooks"));
+            filter.SelectedPerson = dana;
+            var participant = Front<IncidentFileParticipantDetailPageModel>();
+            participant.PrimaryRoleSelectedCommand.Execute(participant.PrimaryRoleList.Single(x => x.AutoCompleteObjectText == "Witness"));
+            Assert.True(await participant.ExecuteSaveCommand());
+            // The file, new until now, is saved as the user leaves it: its participants go with it.
+            Assert.True(await file.ExecuteSaveCommand(isTemporary: false));
+
+            var assigned = Server.Sync.Rows<IncidentFileParticipant>().Single(x => x.IncidentFileGuid == file.IncidentFileModel.IncidentFileId);
+            Assert.Equal((dana.PersonGuid, PersonType.Contact, "Witness"), (assigned.PersonGuid, assigned.PersonType, assigned.PrimaryRole));
+        }
+
+        [Fact]
+        public async Task TheDailyLogSearchFindsTheLogAndOpensIt()
+        {
+            var (_, saved) = await NewDailyLog();
+            _app.Root.PopPage();
+            var dashboard = Front<DashboardPageModel>();
+
+            dashboard.OpenSearchesCommand.Execute(null);
+            Front<SearchesPageModel>().OpenDailyLogSearchCommand.Execute(null);
+            var search = Front<DailyLogFilterListPageModel>();
+            search.CurrentFilters.EndDateTime = DateTime.Now.AddHours(1);
+            await search.ExecuteCloseCommand("Apply");
+
+            var found = search.DailyLogList.Single(x => x.DailyLogId == saved.DailyLogId.ToString());
+            await search.ExecuteSelectedDailyLogCommand(found);
+            Assert.Equal(saved.Synopsis, Front<DailyLogTabbedPageModel>().DailyLogModel.Synopsis);
         }
     }
 
     static class ITrakPages
     {
+        /// <summary>
+        /// A picked photo: one white pixel.
+        /// </summary>
+        public const string Photo = "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8/5+hHgAHggJ/PchI7wAAAABJRU5ErkJggg==";
+
         /// <summary>
         /// The page model of the page that comes to the front.
         /// </summary>
@@ -147,6 +336,8 @@ namespace TalroNor.Mobile.Tests
         public ITrakApp(string serverUrl)
         {
             Android.App.Application.HostDataDirectory = Path.Combine(Path.GetTempPath(), "itrak-pages-tests");
+            // The app head is loaded first, as on the device: Forms registers its renderers.
+            GC.KeepAlive(typeof(XamarinForms.CustomControls.Droid.CustomRenderer.CustomSearchBarRenderer));
             Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
 
             Settings.Values["Product"] = Product.iTrak;

@@ -581,9 +581,8 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
         /// <returns></returns>
         private async Task PullDailyLogIncidentFile(string syncKey, List<Guid> dailyLogIds)
         {
-            // Incident files are matched on DailyLogGuid in this sync filter, while offline reads
-            // use DailyLogId.
-            var query = @"DailyLogGuid=(" + string.Join(@";", dailyLogIds) + @")";
+            // Incident files name their daily log in DailyLogId.
+            var query = @"DailyLogId=(" + string.Join(@";", dailyLogIds) + @")";
 
             try
             {

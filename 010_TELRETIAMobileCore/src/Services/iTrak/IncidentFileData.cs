@@ -374,7 +374,7 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
         }
         private async Task PullIncidentFileNarratives(string syncKey, List<Guid> incidentFileIds)
         {
-            var incidentFileIdFilter = $"IncidentFileGuid=({string.Join(";", incidentFileIds)})";
+            var incidentFileIdFilter = $"HostRecordId=({string.Join(";", incidentFileIds)})";
 
             try
             {

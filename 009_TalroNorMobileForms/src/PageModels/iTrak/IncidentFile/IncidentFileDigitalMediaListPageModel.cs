@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using iTrak.Mobile.DTO;
@@ -88,7 +89,8 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
             media.ParentId = Parent.IncidentFileModel.IncidentFileId.ToString();
 
             var table = _incidentFileData.GetSyncTable<IncidentFileDigitalMedia>();
-            if (media.DigitalMediaId == Guid.Empty)
+            // A media's id is set when it is made, so a new one is told by its absence from the table.
+            if (!table.Any(x => x.DigitalMediaId == media.DigitalMediaId))
             {
                 await table.InsertAsync(media);
             }
