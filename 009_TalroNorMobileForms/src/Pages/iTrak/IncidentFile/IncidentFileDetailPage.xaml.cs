@@ -1,15 +1,11 @@
 using Common.Mobile.Forms.Controls;
-using REUI.Portable.Contracts;
-using TalroNor.Mobile.Core.Helpers;
 using TalroNor.Mobile.Forms.Controls.iTrak;
-using TalroNor.Mobile.Forms.Resx;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class IncidentFileDetailPage : BasePage
     {
         /// <summary>

@@ -1,9 +1,5 @@
 using Common.Mobile.Core;
 using Common.Mobile.Forms.Behaviors;
-using TELRETIA.Portable.Common.Helpers;
-using TELRETIA.Portable.Common.Logging;
-using TELRETIA.Portable.Domain.Interface.Helpers;
-using TalroNor.Mobile.Core.ViewModels.iTrak.IncidentFile;
 using TalroNor.Mobile.Forms.Controls.iTrak;
 using System;
 using System.Collections.Generic;
@@ -13,19 +9,8 @@ using Xamarin.Forms.Xaml;
 
 namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
-    [System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
     public partial class IncidentFileFilterListPage : BasePage
     {
-        #region Constructors
-
-        public IncidentFileFilterListPage()
-        {
-            InitializeComponent();
-        }
-
-        #endregion Constructors
-
         #region Private Methods
 
         /// <summary>
@@ -34,6 +19,8 @@ namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
         /// </summary>
         private void InitializeComponent()
         {
+            Title = "Incident Files";
+
             var filterToolbarItem = new ToolbarItem();
             filterToolbarItem.SetBinding(MenuItem.TextProperty, "FilterAction");
             filterToolbarItem.SetBinding(MenuItem.CommandProperty, "ToggleFilterCommand");
@@ -84,7 +71,7 @@ namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
             incidentFileListView.HasUnevenRows = true;
             incidentFileListView.SeparatorVisibility = SeparatorVisibility.None;
             incidentFileListView.SetBinding(ListView.SelectedItemProperty, new Binding("SelectedIncidentFile", BindingMode.TwoWay));
-            incidentFileListView.ItemTemplate = new DataTemplate(new IncidentFileTemplate { root = this }.LoadDataTemplate);
+            incidentFileListView.ItemTemplate = new DataTemplate(CreateIncidentFileCell);
             listLayout.Children.Add(incidentFileListView);
 
             var loadingIndicator = new ActivityIndicator

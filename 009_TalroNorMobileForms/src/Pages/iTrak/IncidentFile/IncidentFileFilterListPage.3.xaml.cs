@@ -1,36 +1,13 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using TalroNor.Mobile.Forms.StringResources;
 using TalroNor.Mobile.Forms.Helpers;
-using TalroNor.Mobile.Forms.Converters;
-using TalroNor.Mobile.Forms.ViewModels.iTrak.IncidentFile;
-using Prirotix.Mobile.Forms.Behaviors.Settings;
-using TalroNor.Mobile.Forms.ViewModels.iTrak.IncidentFile.IncidentFileFlow;
 using Common.Mobile.Forms.Controls;
 
 namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class IncidentFileFilterListPage : BasePage
 	{
-        public IncidentFileFilterListPage()
-        {
-            InitializeComponent();
-            Title = LocalizationResourceManager.Current["IncidentFilesTitle"];
-        }
-
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-
-            // Runs on every appearance, so the back command is cleared again each time the page is
-            // shown. Binding contexts that don't implement the interface are left untouched.
-            if (BindingContext is IIncidentFileBaseViewModel viewModel)
-                viewModel.BackButtonCommand = null;
-
-        }
-
         protected override void OnDisappearing()
 		{
 			base.OnDisappearing();
