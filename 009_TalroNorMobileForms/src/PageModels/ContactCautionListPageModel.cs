@@ -6,6 +6,7 @@ using System.Windows.Input;
 using Common.Mobile.Forms.Helpers;
 using TELRETIA.Dto;
 using TELRETIA.Common.Enums;
+using ReportType = TELRETIA.Common.Enums.ReportType;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Models;
@@ -140,7 +141,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                     if (reportServerById.ReportTypeId == 111)
                         str1 = this._userData.GetModuleName(ReportType.Investigation) + " ";
                     else if (reportServerById.ReportTypeId == 103)
-                        str1 = this._userData.GetModuleName(ReportType.Incident) + " ";
+                        str1 = this._userData.GetModuleName(ReportType.CaseReport) + " ";
                     // Falls back to the tracking number when no reference number is set, e.g.
                     // prefix "X " plus tracking number 42 gives "X 42".
                     var str2 = str1 + (!string.IsNullOrWhiteSpace(reportServerById.ReferenceNumber) ? reportServerById.ReferenceNumber : reportServerById.TrackingNumber.ToString());

@@ -53,11 +53,11 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo
 
         protected override string ReportName => "Bolo";
 
-        protected override ZenmerelModuleType ModuleType => ZenmerelModuleType.Report_Bolos;
+        protected override ZenmerelModuleType ModuleType => ZenmerelModuleType.Bolo;
 
-        protected override ReportType ReportType => ReportType.Bolo;
+        protected override ReportType ReportType => ReportType.BoloReport;
 
-        protected override SubReportType MainSubReportType => SubReportType.BOLO;
+        protected override SubReportType MainSubReportType => SubReportType.BoloMain;
 
         protected override object ReportDto => _bolo;
         #endregion

@@ -3,7 +3,7 @@ namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile {
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    using TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile;
+    using global::TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile;
 
 
     [XamlCompilation(XamlCompilationOptions.Compile)]
