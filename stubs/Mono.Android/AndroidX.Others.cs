@@ -98,6 +98,13 @@ namespace Android.Gms.Maps
     public sealed partial class GoogleMap : Java.Lang.Object
     {
         public UiSettings UiSettings { get; } = new UiSettings();
+
+        public Model.Marker AddMarker(Model.MarkerOptions options)
+        {
+            var marker = new Model.Marker { Position = options.Position };
+            marker.SetIcon(options.Icon);
+            return marker;
+        }
     }
 
     [Register("com/google/android/gms/maps/UiSettings", DoNotGenerateAcw = true)]
@@ -166,6 +173,8 @@ namespace Android.Gms.Maps.Model
     [Register("com/google/android/gms/maps/model/Marker", DoNotGenerateAcw = true)]
     public sealed partial class Marker : Java.Lang.Object
     {
+        public LatLng Position { get; internal set; }
+
         public BitmapDescriptor Icon { get; private set; }
 
         public void SetIcon(BitmapDescriptor iconDescriptor) => Icon = iconDescriptor;

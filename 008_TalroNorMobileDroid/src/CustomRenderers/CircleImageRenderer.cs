@@ -10,6 +10,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using Color = Android.Graphics.Color;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(Common.Mobile.Forms.Controls.CircleImage), typeof(TalroNor.Mobile.Droid.CustomRenderers.CircleImageRenderer))]
+
 namespace TalroNor.Mobile.Droid.CustomRenderers
 {
 	[ExcludeFromCodeCoverage]
