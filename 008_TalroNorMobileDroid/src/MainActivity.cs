@@ -260,8 +260,8 @@ namespace TalroNor.Mobile.Droid
 
         private void StartBackgroundSafetyCheck()
         {
-            // No alarm is set until the settings cache is Ready and the safety check is enabled.
-            if (SystemSettingsData.CacheStatus != TELRETIA.Mobile.Core.Bases.CacheStatus.Ready)
+            // No alarm is set until the settings cache has completed and the safety check is enabled.
+            if (SystemSettingsData.CacheStatus != TELRETIA.Mobile.Core.Bases.CacheStatus.CompletedSuccessfully)
             {
                 return;
             }

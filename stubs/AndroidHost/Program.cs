@@ -1,17 +1,18 @@
-// The host's part: what Android does to start the app, headless. On the app's main thread (the main
-// looper) it creates the app head's Application class from its Java-side handle and calls OnCreate,
-// then starts the launcher activity, whose start-up starts the next one (each is created, started and
-// resumed). It prints each page that comes to the front, with its title (again when the title changes),
-// and runs until it is killed. It never destroys an activity: the app's MainActivity kills the process
-// when it is destroyed.
+// The host's part: what Android does to start the app, headless, beside the server stand-in the app
+// talks to (started in-process on 127.0.0.1). On the app's main thread (the main looper) it creates the
+// app head's Application class from its Java-side handle and calls OnCreate, then starts the launcher
+// activity, whose start-up starts the next one (each is created, started and resumed). It prints each
+// page that comes to the front, with its title (again when the title changes), and runs until it is
+// stopped (Ctrl+C). It never destroys an activity: the app's MainActivity kills the process when it is destroyed.
+// Command line: dotnet run --project stubs/AndroidHost [-- --port 5000]
 using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using Android.App;
 using Android.OS;
 using Android.Runtime;
+using Stubs.Server;
 using Xamarin.Forms.Platform.Android;
 using Page = Xamarin.Forms.Page;
 
@@ -23,16 +24,43 @@ namespace AndroidHost
 
         public static int Main(string[] args)
         {
-            var head = Assembly.Load("TalroNor.Mobile.Droid");
-            var applicationType = head.GetTypes().FirstOrDefault(t => typeof(Application).IsAssignableFrom(t)
-                                                                        && t.GetCustomAttribute<ApplicationAttribute>() != null);
-            if (applicationType == null)
+            var port = 5000;
+            var portIndex = Array.IndexOf(args, "--port");
+            if (portIndex >= 0 && (portIndex + 1 >= args.Length || !int.TryParse(args[portIndex + 1], out port)))
+            {
+                Console.Error.WriteLine("--port needs a number");
+                return 2;
+            }
+
+            using var server = ServerStandIn.Start(port);
+            Console.WriteLine($"Server stand-in listening on {server.BaseUrl}");
+
+            HeadlessScreen.FrontPageChanged += (sender, page) => Show(page);
+            if (!Start())
             {
                 Console.Error.WriteLine("The app head has no [Application] class in its build yet.");
                 return 1;
             }
 
-            HeadlessScreen.FrontPageChanged += (sender, page) => Show(page);
+            // Ctrl+C and SIGTERM stop the server stand-in; the process ends once it has stopped.
+            server.Stopping.WaitHandle.WaitOne();
+            return 0;
+        }
+
+        /// <summary>
+        /// Starts the app head as Android does (its Application class, then its launcher activity),
+        /// on the main looper; false when the head has no Application class.
+        /// </summary>
+        public static bool Start()
+        {
+            var head = Assembly.Load("TalroNor.Mobile.Droid");
+            var applicationType = head.GetTypes().FirstOrDefault(t => typeof(Application).IsAssignableFrom(t)
+                                                                        && t.GetCustomAttribute<ApplicationAttribute>() != null);
+            if (applicationType == null)
+            {
+                return false;
+            }
+
             new Handler(Looper.MainLooper).Post(() =>
             {
                 var application = (Application)Activator.CreateInstance(applicationType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic,
@@ -40,9 +68,7 @@ namespace AndroidHost
                 application.OnCreate();
                 application.StartActivity(application.PackageManager.GetLaunchIntentForPackage(application.PackageName));
             });
-
-            Thread.Sleep(Timeout.Infinite);
-            return 0;
+            return true;
         }
 
         private static void Show(Page page)

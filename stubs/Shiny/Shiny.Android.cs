@@ -1,6 +1,7 @@
 // Stand-in for Shiny's Android host: the start-up that 008's MainApplication calls with its Startup,
 // and the activity hooks of MainActivity. Headless: Init runs the startup's service registrations into
-// a service collection and builds it; the hooks have no Android state to pass on.
+// a service collection and builds it (ShinyHost resolves from it); the hooks have no Android state to
+// pass on.
 using System;
 using Android.App;
 using Android.Content;
@@ -19,15 +20,20 @@ namespace Shiny
         public abstract void ConfigureServices(IServiceCollection services);
     }
 
+    public static class ShinyHost
+    {
+        internal static IServiceProvider Services { get; set; }
+
+        public static T Resolve<T>() => Services.GetService<T>();
+    }
+
     public static class AndroidShinyHost
     {
-        internal static IServiceProvider Services { get; private set; }
-
         public static void Init(Application androidApp, IShinyStartup startup = null)
         {
             var services = new ServiceCollection();
             startup?.ConfigureServices(services);
-            Services = services.BuildServiceProvider();
+            ShinyHost.Services = services.BuildServiceProvider();
         }
     }
 

@@ -1,7 +1,9 @@
 // Stand-in for the Shiny packages, which are not served: only the GPS manager, request, reading and
-// delegate types and the position distance that 003, 014 and 015 call, written from those calls.
+// delegate types, their registration and the position distance that 003, 008, 014 and 015 call,
+// written from those calls. Headless there is no location device: the GPS manager gives no readings.
 using System;
 using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Shiny
 {
@@ -86,5 +88,44 @@ namespace Shiny.Locations
         Task StartListener(GpsRequest request);
 
         Task StopListener();
+    }
+
+    /// <summary>
+    /// Listening is recorded; no reading comes.
+    /// </summary>
+    public class GpsManager : IGpsManager
+    {
+        public bool IsListening { get; private set; }
+
+        public GpsRequest CurrentRequest { get; private set; }
+
+        public Task StartListener(GpsRequest request)
+        {
+            CurrentRequest = request;
+            IsListening = true;
+            return Task.CompletedTask;
+        }
+
+        public Task StopListener()
+        {
+            IsListening = false;
+            return Task.CompletedTask;
+        }
+    }
+}
+
+namespace Shiny
+{
+    public static class GpsServiceCollectionExtensions
+    {
+        /// <summary>
+        /// The GPS manager, and the delegate its readings go to.
+        /// </summary>
+        public static void UseGps<TDelegate>(this IServiceCollection services)
+            where TDelegate : class, Locations.IGpsDelegate
+        {
+            services.AddSingleton<Locations.IGpsDelegate, TDelegate>();
+            services.AddSingleton<Locations.IGpsManager, Locations.GpsManager>();
+        }
     }
 }

@@ -5,7 +5,6 @@ using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
 using Java.Util;
 using Plugin.Permissions;
-using TELRETIA.Mobile.Core.Data;
 using TELRETIA.Mobile.Core.Utilities;
 
 namespace TalroNor.Mobile.Droid.Core {

@@ -6,7 +6,6 @@ using System.Text;
 using Android.Content;
 using Android.Webkit;
 using Common.Mobile.Core.Utilities;
-using Common.Mobile.Forms.Util;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
 using TalroNor.Mobile.Droid.CustomRenderers;
