@@ -180,6 +180,8 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(typeof(CustomSearchBarRenderer), Registrar.Registered.GetHandlerType(typeof(CustomSearchBar)));
             Assert.Equal(typeof(EditorCustomRenderer), Registrar.Registered.GetHandlerType(typeof(Editor)));
             Assert.Equal(typeof(TabbedPageCustomRenderer), Registrar.Registered.GetHandlerType(typeof(TabbedPage)));
+            Assert.Equal(typeof(CircleImageRenderer), Registrar.Registered.GetHandlerType(typeof(Common.Mobile.Forms.Controls.CircleImage)));
+            Assert.Equal(typeof(PrirotixMapRenderer), Registrar.Registered.GetHandlerType(typeof(Xamarin.Forms.Maps.Map)));
         }
 
         private static readonly List<string> Lifecycle = new List<string>();

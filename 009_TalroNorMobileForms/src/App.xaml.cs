@@ -99,9 +99,11 @@ namespace Melberel.Mobile.Forms
                 CreateTalroNorRoot(ref root);
             }
 
+            // Registered and initialised before it is shown: its first page routes through it
+            // when it appears.
             DI.RegisterInstanceAsImplementedInterfaces(root);
-            MainPage = (Page)root;
             root.Init(_pushData);
+            MainPage = (Page)root;
         }
 
         /// <summary>

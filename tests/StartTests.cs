@@ -1,0 +1,112 @@
+using System;
+using System.IO;
+using System.Threading;
+using Android.App;
+using Common.Mobile.Core;
+using Common.Mobile.Core.Interfaces;
+using Common.Mobile.Core.Services;
+using Common.Mobile.Core.Utilities;
+using Common.Mobile.Forms;
+using Common.Mobile.Forms.Base;
+using Common.Mobile.Forms.PageModels.UrlSetup;
+using Common.Mobile.Forms.Pages.UrlSetup;
+using Plugin.CurrentActivity;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using Application = Android.App.Application;
+using IConnectivity = Plugin.Connectivity.Abstractions.IConnectivity;
+
+namespace TalroNor.Mobile.Tests
+{
+    /// <summary>
+    /// The program started as the host starts it: the app head's Application class, then its
+    /// launcher activity, on the main looper.
+    /// </summary>
+    [Collection("Android platform")]
+    public class StartTests
+    {
+        /// <summary>
+        /// Starts the program anew, with its files in a new folder (nothing set up yet), and waits
+        /// for its first page. An activity left running by an earlier start is closed first, and the
+        /// page models' services are the app's again (other tests put fakes there).
+        /// </summary>
+        public static Page StartProgram()
+        {
+            if (CrossCurrentActivity.Current.Activity is Activity running && !running.IsFinishing)
+            {
+                running.Finish();
+            }
+
+            Application.HostDataDirectory = Path.Combine(Path.GetTempPath(), "start-tests", Guid.NewGuid().ToString("N"));
+            BasePageModel.RootNavigationFactory = DI.Get<IRootNavigation>;
+            BasePageModel.ApplicationSettingsFactory = DI.Get<IApplicationSettings>;
+            BasePageModel.OfflineManagerFactory = DI.Get<IOfflineManager>;
+            BasePageModel.ConnectivityFactory = DI.Get<IConnectivity>;
+            BasePageModel.DeviceManagerFactory = DI.Get<IDeviceManager>;
+            BasePageModel.ToastServiceFactory = DI.Get<IToastService>;
+            BasePageModel.HudDisplayFactory = DI.Get<IHudDisplay>;
+            BasePageModel.AppFactory = DI.Get<IApp>;
+
+            var started = new ManualResetEventSlim();
+            EventHandler<Page> onFront = (sender, page) => started.Set();
+            HeadlessScreen.FrontPageChanged += onFront;
+            try
+            {
+                Assert.True(AndroidHost.Program.Start());
+                Assert.True(started.Wait(TimeSpan.FromSeconds(30)), "no page came to the front");
+            }
+            finally
+            {
+                HeadlessScreen.FrontPageChanged -= onFront;
+            }
+
+            return HeadlessScreen.FrontPage;
+        }
+
+        public static T WaitForFront<T>() where T : Page
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(10);
+            while (!(HeadlessScreen.FrontPage is T))
+            {
+                Assert.True(DateTime.UtcNow < deadline, $"{typeof(T).Name} did not come to the front; {HeadlessScreen.FrontPage?.GetType().Name} is there");
+                Thread.Sleep(10);
+            }
+
+            return (T)HeadlessScreen.FrontPage;
+        }
+
+        [Fact]
+        public void FirstStartShowsTheFirstLaunchPageAndAChosenProductOpensItsUrlSetup()
+        {
+            var first = Assert.IsType<FirstLaunchPage>(StartProgram());
+            var model = Assert.IsType<FirstLaunchPageModel>(first.BindingContext);
+
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                model.SelectedProduct = Product.TalroNor;
+                model.NextCommand.Execute(null);
+            });
+
+            WaitForFront<UrlSetupPage>();
+            var settings = DI.Get<IApplicationSettings>();
+            settings.Load();
+            Assert.Equal(Product.TalroNor, settings.Product);
+        }
+
+        [Fact]
+        public void PrirotixAloneNeedsNoUrlAndOpensItsLogin()
+        {
+            var model = (FirstLaunchPageModel)StartProgram().BindingContext;
+
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                model.SelectedProduct = Product.Prirotix;
+                model.NextCommand.Execute(null);
+            });
+
+            WaitForFront<Prirotix.Mobile.Forms.Pages.Login.LoginPage>();
+            Assert.IsType<Prirotix.Mobile.Forms.Pages.RootContainerPage>(Xamarin.Forms.Application.Current.MainPage);
+        }
+    }
+}
