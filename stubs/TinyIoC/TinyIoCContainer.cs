@@ -1,7 +1,8 @@
 // Stand-in for TinyIoC's container, which is neither in the tree (003 holds only its helper types)
 // nor served: only what 003's DI calls, written from those calls. Compiled into Common.Mobile.Core
 // beside 003's TinyIoC folder. Unregistered concrete classes are built on each resolve; a
-// constructor's parameters are resolved from the container, a Lazy<T> as a deferred resolve.
+// constructor's parameters are resolved from the container, a Lazy<T> as a deferred resolve and a
+// Func<T> as a resolve on each call.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -126,6 +127,13 @@ namespace TinyIoC
                                 .Invoke(this, null);
             }
 
+            if (resolveType.IsGenericType && resolveType.GetGenericTypeDefinition() == typeof(Func<>))
+            {
+                return GetType().GetMethod(nameof(CreateFunc), BindingFlags.NonPublic | BindingFlags.Instance)
+                                .MakeGenericMethod(resolveType.GetGenericArguments())
+                                .Invoke(this, null);
+            }
+
             return Construct(resolveType);
         }
 
@@ -150,6 +158,8 @@ namespace TinyIoC
         }
 
         Lazy<T> CreateLazy<T>() => new Lazy<T>(() => (T)Resolve(typeof(T)));
+
+        Func<T> CreateFunc<T>() => () => (T)Resolve(typeof(T));
 
         /// <summary>
         /// Uses the constructor marked with TinyIoCConstructorAttribute, else the public one with
