@@ -15,6 +15,7 @@ using Shiny.Locations;
 using TalroNor.Mobile.Forms.Factories;
 using TalroNor.Mobile.Forms.Factories.TalroNor;
 using TalroNor.Mobile.Forms.Factories.iTrak;
+using TalroNor.Mobile.Forms.Handlers;
 using TELRETIA.Mobile.Core;
 using TELRETIA.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Services.DataManagement;
