@@ -27,11 +27,11 @@ namespace TalroNor.Mobile.Tests
     public class StartTests
     {
         /// <summary>
-        /// Starts the program anew, with its files in a new folder (nothing set up yet), and waits
-        /// for its first page. An activity left running by an earlier start is closed first, and the
+        /// Starts the program anew, with its files in a new folder (nothing set up yet, or the
+        /// settings setUp stores), and waits for its first page. An activity left running by an earlier start is closed first, and the
         /// page models' services are the app's again (other tests put fakes there).
         /// </summary>
-        public static Page StartProgram()
+        public static Page StartProgram(Action<IApplicationSettings> setUp = null)
         {
             if (CrossCurrentActivity.Current.Activity is Activity running && !running.IsFinishing)
             {
@@ -39,6 +39,14 @@ namespace TalroNor.Mobile.Tests
             }
 
             Application.HostDataDirectory = Path.Combine(Path.GetTempPath(), "start-tests", Guid.NewGuid().ToString("N"));
+            if (setUp != null)
+            {
+                var settings = new TalroNor.Mobile.Droid.Core.ApplicationSettingsAndroid();
+                settings.Load();
+                setUp(settings);
+                settings.Save();
+            }
+
             BasePageModel.RootNavigationFactory = DI.Get<IRootNavigation>;
             BasePageModel.ApplicationSettingsFactory = DI.Get<IApplicationSettings>;
             BasePageModel.OfflineManagerFactory = DI.Get<IOfflineManager>;
@@ -107,6 +115,49 @@ namespace TalroNor.Mobile.Tests
 
             WaitForFront<Prirotix.Mobile.Forms.Pages.Login.LoginPage>();
             Assert.IsType<Prirotix.Mobile.Forms.Pages.RootContainerPage>(Xamarin.Forms.Application.Current.MainPage);
+        }
+
+        [Fact]
+        public void AProductWhoseServerUrlWasNeverSetStartsAtTheFirstLaunchAgain()
+        {
+            Assert.IsType<FirstLaunchPage>(StartProgram(settings => settings.Product = Product.TalroNor));
+        }
+
+        [Fact]
+        public void LeavingTheAppPutsItInTheBackgroundUntilItResumesButLeavingForTheCameraDoesNot()
+        {
+            StartProgram();
+            var app = (IApp)Xamarin.Forms.Application.Current;
+            var activity = CrossCurrentActivity.Current.Activity;
+            System.Threading.Tasks.Task resumed = null;
+
+            OnMain(() =>
+            {
+                activity.PerformPause();
+                resumed = app.WaitForOnResume();
+            });
+            Assert.True(app.IsAppInBackground);
+            Assert.False(resumed.IsCompleted);
+
+            OnMain(activity.PerformResume);
+            Assert.False(app.IsAppInBackground);
+            Assert.True(resumed.IsCompleted);
+
+            app.IsBackgroundForPhotoOrFile = true;
+            OnMain(activity.PerformPause);
+            Assert.False(app.IsAppInBackground);
+            Assert.True(app.WaitForOnResume().IsCompleted);
+        }
+
+        private static void OnMain(Action action)
+        {
+            var done = new ManualResetEventSlim();
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                action();
+                done.Set();
+            });
+            Assert.True(done.Wait(TimeSpan.FromSeconds(10)));
         }
     }
 }
