@@ -67,8 +67,8 @@ namespace TalroNor.Mobile.Forms.Converters
     }
 
     /// <summary>
-    /// A phone number shown as (555) 555-0100 or 555-0100 when it has ten or seven digits (letters
-    /// before it dropped, as the dialer does); other text is shown as it is.
+    /// A phone number shown as (555) 555-0100 or 555-0100 when it has ten or seven digits; other
+    /// text is shown as it is.
     /// </summary>
     public class PhoneNumberFormatConverter : IValueConverter
     {
