@@ -59,6 +59,8 @@ namespace TalroNor.Mobile.Forms
             DI.MapClassToInterfaceSingleton<LocationManager, ILocationManager>();
             DI.MapClassToInterfaceSingleton<DataSyncManager, IDataSyncManager>();
             DI.MapClassToInterfaceSingleton<OidcClientFactory, IOidcClientFactory>();
+            // The barcode scanner is its scan page's model, one per scan.
+            DI.MapClassToInterface<PageModels.BarcodeScanPageModel, IBarcodeScanner>();
         }
 
         public void InitTalroNor()

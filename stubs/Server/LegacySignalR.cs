@@ -11,6 +11,7 @@ using System.Threading.Channels;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Builder;
 using Microsoft.AspNetCore.Http;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -98,18 +99,21 @@ namespace Stubs.Server
             await context.Response.WriteAsync("data: initialized\n\n");
             await context.Response.WriteAsync($"data: {{\"C\":\"d-{Interlocked.Read(ref _messageId)}\",\"S\":1,\"M\":[]}}\n\n");
             await context.Response.Body.FlushAsync();
+            // The stream ends when the client goes or the server stops.
+            var stopping = context.RequestServices.GetRequiredService<Microsoft.Extensions.Hosting.IHostApplicationLifetime>().ApplicationStopping;
+            using var ended = CancellationTokenSource.CreateLinkedTokenSource(context.RequestAborted, stopping);
             try
             {
-                while (!context.RequestAborted.IsCancellationRequested)
+                while (!ended.IsCancellationRequested)
                 {
-                    using var keepAlive = CancellationTokenSource.CreateLinkedTokenSource(context.RequestAborted);
+                    using var keepAlive = CancellationTokenSource.CreateLinkedTokenSource(ended.Token);
                     keepAlive.CancelAfter(TimeSpan.FromSeconds(10));
                     string message;
                     try
                     {
                         message = await connection.Outgoing.Reader.ReadAsync(keepAlive.Token);
                     }
-                    catch (OperationCanceledException) when (!context.RequestAborted.IsCancellationRequested)
+                    catch (OperationCanceledException) when (!ended.IsCancellationRequested)
                     {
                         message = "{}";
                     }

@@ -136,6 +136,7 @@ namespace Common.Mobile.Forms.Base
         {
             var (page, pageModel) = CreatePage<T>(previousPageModel);
             InvokeInit(pageModel, data);
+            InitPage(page);
             return page;
         }
 
@@ -150,6 +151,7 @@ namespace Common.Mobile.Forms.Base
                 await task;
             }
 
+            InitPage(page);
             return page;
         }
 
@@ -179,7 +181,23 @@ namespace Common.Mobile.Forms.Base
             var page = (Page)DI.Get(GetPageType(typeof(T)));
             page.BindingContext = pageModel;
             pageModel.CurrentPage = page;
+
+            // A page that declares a PageModel property of its model's type gets its model there.
+            foreach (var property in page.GetType().GetProperties().Where(p => p.Name == "PageModel" && p.CanWrite && p.PropertyType.IsInstanceOfType(pageModel)))
+            {
+                property.SetValue(page, pageModel);
+            }
+
             return (page, pageModel);
+        }
+
+        /// <summary>
+        /// A page with a public Init builds what depends on its model's data, once the model's Init
+        /// has run.
+        /// </summary>
+        private static void InitPage(Page page)
+        {
+            page.GetType().GetMethod("Init", BindingFlags.Public | BindingFlags.Instance, null, Type.EmptyTypes, null)?.Invoke(page, null);
         }
 
         private static object InvokeInit(BasePageModel pageModel, object data)

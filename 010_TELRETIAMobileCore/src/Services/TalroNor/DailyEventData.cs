@@ -123,7 +123,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
             // Each user's Person record is loaded one by one from the offline database. fk_Person
             // must have a value, or .Value throws.
-            return _dataClient.OfflineDB.Table<User>().Where(p=>usersFromGroup.Contains(p.Id.Value))
+            return _dataClient.OfflineDB.Table<User>().Where(p=>usersFromGroup.Contains((int)p.Id))
                 .Select(p =>
                 {
                     p.Person = _dataClient.OfflineDB.Table<Person>().FirstOrDefault(x => x.Id == p.fk_Person.Value);

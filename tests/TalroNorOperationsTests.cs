@@ -1,0 +1,571 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Reflection;
+using System.Text;
+using System.Threading.Tasks;
+using Common.Mobile.Core;
+using Common.Mobile.Core.Interfaces;
+using Common.Mobile.Core.Services;
+using Common.Mobile.Core.Utilities;
+using Common.Mobile.Core.Models;
+using Common.Mobile.Forms.Controls;
+using Common.Mobile.Resources;
+using Melberel.DataSync.Client;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using SQLite;
+using Stubs.Server;
+using TalroNor.Mobile.Forms.Base;
+using TalroNor.Mobile.Forms.Factories;
+using TalroNor.Mobile.Forms.Factories.TalroNor;
+using TalroNor.Mobile.Forms.PageModels;
+using TalroNor.Mobile.Forms.Util;
+using TELRETIA.Common.Enums;
+using TELRETIA.Dto;
+using TELRETIA.Mobile.Core.Models;
+using TELRETIA.Mobile.Core.Models.TalroNor;
+using TELRETIA.Mobile.Core.Services.TalroNor;
+using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
+using TELRETIA.Portable.DTO;
+using TELRETIA.Portable.DTO.GuardTour;
+using Xamarin.Forms;
+using Xunit;
+using BasePageModel = Common.Mobile.Forms.Base.BasePageModel;
+using MobileLogin = TELRETIA.Dto.MobileLogin;
+using ReportType = TELRETIA.Common.Enums.ReportType;
+
+namespace TalroNor.Mobile.Tests
+{
+    // 009's operations pages (daily events, BOLOs, pass-down log, dispatch, guard tours, safety
+    // timer, alert buttons): each job run through its page models as the app joins them, against
+    // the server stand-in and the device's SQLite database, then the rules those page models hold.
+    [Collection("Android platform")]
+    public class TalroNorOperationsTests : IDisposable
+    {
+        const string T = "TalroNor/";
+
+        readonly FormsHost _host = new FormsHost();
+        readonly ServerStandIn _server = ServerStandIn.Start(0);
+        readonly string _dbPath = Path.Combine(Path.GetTempPath(), $"operations-{Guid.NewGuid():N}.db3");
+        readonly Fake<IOfflineManager> _offline = Fake<IOfflineManager>.Create();
+        readonly Fake<INfcTagReader> _nfc = Fake<INfcTagReader>.Create();
+        readonly DataClient _client;
+        readonly MobileLogin _login;
+
+        public TalroNorOperationsTests()
+        {
+            UseResources();
+            _host.Settings.Values["TalroNorUrl"] = _server.BaseUrl;
+            _login = SignIn("jsmith", "Patrol#1");
+
+            var authentication = Fake<IAuthenticationManager>.Create();
+            authentication.Values["IsAuthenticated"] = true;
+            var permissions = Fake<IUserPermissionData>.Create();
+            permissions.Handlers["GetUserRolePermission"] = args => new Permission { IsCreator = true, IsWriter = true, IsReader = true };
+            permissions.Handlers["UserBelongsToAGroupWithReadPermission"] = args => true;
+            permissions.Handlers["UserBelongsToAGroupWithCreatePermission"] = args => true;
+            permissions.Handlers["UserBelongsToAGroupWithAnyPermission"] = args => true;
+            permissions.Handlers["GetUserGroupsWithReadPermission"] = args => _login.Groups;
+            var device = Fake<IDeviceManager>.Create();
+            var granted = Fake<Xamarin.Essentials.Interfaces.IPermissions>.Create();
+            granted.Handlers["CheckStatusAsync"] = args => Task.FromResult(Xamarin.Essentials.PermissionStatus.Granted);
+            BasePageModel.PermissionsFactory = () => granted.Proxy;
+
+            _client = new DataClient(new HttpService(), _host.Settings.Proxy, Fake<ICredentialsService>.Create().Proxy, device.Proxy,
+                new Sqlite(_dbPath), authentication.Proxy, () => null);
+            var syncManager = new DataSyncManager();
+            var cache = new CacheManager(_client, _host.Settings.Proxy, _host.Connectivity.Proxy, syncManager,
+                Fake<IDataSyncUploadHandler>.Create().Proxy, permissions.Proxy);
+            cache.CreateOfflineTables();
+            cache.ResetCacheStatus();
+            _client.OfflineDB.Insert(new AuthenticationSettingsModel { AuthenticationMode = "DB" });
+            _client.OfflineDB.Insert(_login);
+            _client.OfflineDB.Insert(new CurrentUser { Id = _login.CurrentUser.Id.Value });
+            _client.OfflineDB.InsertAll(_login.Groups);
+            cache.SetDataSyncUserPermissions();
+            cache.CreateOfflineSyncTables();
+
+            ZenmerelMobileSession.LoggedInUser = _login.CurrentUser;
+            ZenmerelMobileSession.LoginData = _login;
+            ZenmerelMobileSession.GroupDateTimeFormatDict = new Dictionary<int, string> { [-1] = "M/d/yyyy HH:mm" };
+
+            DI.RegisterInstance<IDataClient>(_client);
+            DI.RegisterInstance<ICacheManager>(cache);
+            DI.RegisterInstance<IDataSyncManager>(syncManager);
+            DI.RegisterInstance(authentication.Proxy);
+            DI.RegisterInstance(permissions.Proxy);
+            DI.RegisterInstance(_offline.Proxy);
+            DI.RegisterInstance(_host.Settings.Proxy);
+            DI.RegisterInstance(_host.Connectivity.Proxy);
+            DI.RegisterInstance(_host.DeviceManager.Proxy);
+            DI.RegisterInstance(_host.Toasts.Proxy);
+            DI.RegisterInstance(_host.Hud.Proxy);
+            DI.RegisterInstance(_nfc.Proxy);
+            DI.RegisterInstance(Fake<ILocationManager>.Create().Proxy);
+            DI.RegisterInstance(Fake<IBluetoothBeacon>.Create().Proxy);
+            DI.RegisterInstance(Fake<ILocalNotification>.Create().Proxy);
+            var logger = Fake<ILogger>.Create();
+            logger.Handlers["Log"] = args => { Console.WriteLine("LOGGED: " + args[0]); return null; };
+            DI.RegisterInstance(logger.Proxy);
+            DI.RegisterInstance(Fake<ITalroNorRootNavigation>.Create().Proxy);
+            DI.RegisterInstance(Fake<IReportMiscData>.Create().Proxy);
+            DI.MapClassToInterface<ReportUserData, IReportUserData>();
+            DI.MapClassToInterface<IncidentTypeData, IIncidentTypeData>();
+            DI.MapClassToInterface<FieldDefFieldData, IFieldDefFieldData>();
+            DI.MapClassToInterface<SystemSettingsData, ISystemSettingsData>();
+            DI.MapClassToInterface<GroupData, IGroupData>();
+            var userData = Fake<IUserData>.Create();
+            userData.Handlers["GetUser"] = args => _login.CurrentUser;
+            userData.Handlers["GetModuleName"] = args => args[0].ToString();
+            userData.Handlers["GetUserFullNameById"] = args => "Jordan Smith";
+            var users = new UserData(cache, _client, _host.Toasts.Proxy, device.Proxy, Fake<IGpsService>.Create().Proxy, Fake<IMessagingCenter>.Create().Proxy);
+            userData.Handlers["SaveMobileSafetyCheckOfficerTimer"] = args => users.SaveMobileSafetyCheckOfficerTimer((int)args[0]);
+            DI.RegisterInstance(userData.Proxy);
+            DI.MapClassToInterface<DictionaryData, IDictionaryData>();
+            DI.MapClassToInterface<LocationData, ILocationData>();
+            DI.MapClassToInterface<CaseReportData, ICaseReportData>();
+            DI.MapClassToInterfaceSingleton<GuardTourData, IGuardTourData>();
+            DI.MapClassToInterface<GuardTourOfficerData, IGuardTourOfficerData>();
+            DI.MapClassToInterface<BarcodeScanPageModel, IBarcodeScanner>();
+            DI.RegisterInstance(_host.Navigation.Proxy);
+            DI.MapClassToInterfaceSingleton<DailyEventData, IDailyEventData>();
+            DI.MapClassToInterface<PassDownLogData, IPassDownLogData>();
+            DI.MapClassToInterface<DailyEventModelFactory, IDailyEventModelFactory>();
+            DI.MapClassToInterface<PassDownLogModelFactory, IPassDownLogModelFactory>();
+            DI.MapClassToInterface<CaseReportModelFactory, ICaseReportModelFactory>();
+            DI.MapClassToInterfaceSingleton<DispatchCallInfoData, IDispatchCallInfoData>();
+            DI.MapClassToInterface<DispatchCallInfoFactory, IDispatchCallInfoFactory>();
+            DI.RegisterInstance(Fake<IContactData>.Create().Proxy);
+            DI.RegisterInstance(Fake<IOrientationService>.Create().Proxy);
+
+            // What the sign-in's reference data load stores: the group's modules and its officers.
+            _client.OfflineDB.InsertAll(new object[]
+            {
+                new GroupModule { Id = 1, GroupId = 1, ModuleId = (int)ZenmerelModuleType.DailyEvent },
+                new User { Id = 2, fk_Person = 2, User1 = "apatel" },
+                new Person { Id = 2, FirstName = "Asha", LastName = "Patel" },
+                new DailyEventBackupOfficerGroup { UserId = 2, GroupId = 1 }
+            });
+        }
+
+        public void Dispose()
+        {
+            _server.Dispose();
+            _client.OfflineDB.Close();
+            File.Delete(_dbPath);
+        }
+
+        // ---- C26-C28: guard tours ----
+
+        [Fact]
+        public async Task AnAssignedTourIsStartedAndItsCheckpointIsScannedWithItsOwnBarcode()
+        {
+            SeedTour(assignedTo: "Jordan Smith");
+            var tours = await Resolve<GuardTourListTabbedPageModel>();
+            var mine = (GuardTourListMyToursPageModel)tours.TabList[0].BindingContext;
+            var unassigned = (GuardTourListUnassignedToursPageModel)tours.TabList[1].BindingContext;
+            Assert.Equal("North loop", Assert.Single(mine.GuardTourList).Title);
+            Assert.Empty(unassigned.GuardTourList);
+
+            await mine.ExecuteTourSelectedCommand(mine.GuardTourList[0]);
+            var tour = await Pushed<GuardTourTabbedPageModel>();
+            Assert.False(tour.TourIsStarted);
+
+            Assert.True(await tour.ExecuteStartTourCommand());
+            Assert.Contains(ServerRows<GuardTourPatrol>(), p => p.GuardPatrolStatusId == (byte)GuardTourPatrolStatus.InProgress);
+
+            var checkpoints = (GuardTourCheckpointPageModel)tour.TabList[1].BindingContext;
+            await Scan(checkpoints.AcknowledgeCheckpointWithBarcode(), "GATE-7");
+
+            var stored = ServerRows<GuardTourPatrolCheckpoint>().Single();
+            Assert.True(stored.IsCompleted);
+            Assert.Equal(TechnologyType.Barcode, stored.AcknowledgedTechnology);
+            // The tour's only checkpoint done, the tour ends as complete.
+            Assert.Contains(ServerRows<GuardTourPatrol>(), p => p.GuardPatrolStatusId == (byte)GuardTourPatrolStatus.Complete);
+        }
+
+        [Fact]
+        public async Task ACheckpointIsAcknowledgedOnlyWithItsOwnBarcodeOrItsOwnBeaconInRange()
+        {
+            _client.OfflineDB.Insert(new Datum { pk_Data = 8, DataType = "EnableBeacon", Data = "true" });
+            var beacon = new LocationBeacon { LocationBeaconId = 81, ProximityUid = Guid.NewGuid(), Major = 1, Minor = 2, Name = "Dock" };
+            SeedTour(assignedTo: "Jordan Smith", beacon: beacon);
+            var checkpoints = await StartedTour();
+            var gate = checkpoints.AllCheckpoints.Single(c => c.Name == "Gate");
+            var dock = checkpoints.AllCheckpoints.Single(c => c.Name == "Dock");
+
+            await Scan(checkpoints.AcknowledgeCheckpointWithBarcode(gate), "DOCK-2");
+            await Scan(checkpoints.AcknowledgeCheckpointWithBarcode(), "NOPE-1");
+
+            var bluetooth = Fake<IBluetoothBeacon>.Create();
+            bluetooth.Values["BluetoothEnabled"] = true;
+            var inRange = new System.Collections.ObjectModel.ObservableCollection<MobileBeacon> { new MobileBeacon(beacon.ProximityUid.Value, 1, 3, default) };
+            bluetooth.Handlers["GetBeaconsInRangeList"] = args => inRange;
+            DI.RegisterInstance(bluetooth.Proxy);
+            var checkpointsNearBeacons = (GuardTourCheckpointPageModel)BasePageModel.ResolvePageModel<GuardTourCheckpointPageModel>(null, checkpoints.Parent as BasePageModel).BindingContext;
+            await checkpointsNearBeacons.AcknowledgeCheckpointWithBeacon(dock, bypassConfirmationPopup: true);
+
+            Assert.Equal(new[] { NotificationResources.WarningBarcodeIsNotPartOfTour, NotificationResources.WarningBarcodeIsNotPartOfTour, NotificationResources.ErrorCheckpointNotInRange },
+                Toasts().TakeLast(3));
+            Assert.DoesNotContain(ServerRows<GuardTourPatrolCheckpoint>(), c => c.IsCompleted);
+
+            inRange.Add(new MobileBeacon(beacon.ProximityUid.Value, 1, 2, default));
+            await checkpointsNearBeacons.AcknowledgeCheckpointWithBeacon(dock, bypassConfirmationPopup: true);
+            Assert.Equal(TechnologyType.Beacon, ServerRows<GuardTourPatrolCheckpoint>().Single(c => c.IsCompleted).AcknowledgedTechnology);
+        }
+
+        [Fact]
+        public async Task ANoteIsAddedToTheRunningTourAndStatusChangesReportedByTheServerAreShown()
+        {
+            SeedTour(assignedTo: "Jordan Smith");
+            var checkpoints = await StartedTour();
+            var tour = (GuardTourTabbedPageModel)checkpoints.Parent;
+            var notes = (GuardTourNotePageModel)tour.TabList[2].BindingContext;
+
+            await notes.ExecuteAddNoteCommand();
+            Assert.Equal("Please enter a note", Toasts().Last());
+
+            notes.NoteEditor = "Side door left open";
+            await notes.ExecuteAddNoteCommand();
+
+            Assert.Equal("Side door left open", ServerRows<GuardTourScheduleNote>().Single().Note);
+            Assert.Equal(("Side door left open", "Jordan Smith"), (notes.NoteList.Single().Note, notes.NoteList.Single().Officer));
+
+            _server.Store.Add(T + "GuardTourStatusNotification", new { GuardTourScheduleId = 40, TourTitle = "North loop", Status = "Missed", StatusChangedBy = "Asha Patel", StatusDateTime = DateTime.UtcNow });
+            await tour.Sync();
+            Assert.Equal("Missed", (await Pushed<GuardTourStatusNotificationPageModel>()).StatusNotifications.Single().Status);
+        }
+
+        [Fact]
+        public async Task ACheckpointsRequiredFormIsFilledInBeforeTheCheckpointCanBeAcknowledged()
+        {
+            SeedTour(assignedTo: "Jordan Smith", withForm: true);
+            var checkpoints = await StartedTour();
+            checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single();
+            var forms = await Pushed<DynamicFormListPageModel>();
+            Assert.False(forms.AllRequiredFormsCompleted);
+
+            forms.SelectedLocationDynamicFormModel = forms.LocationDynamicFormModels.Single();
+            var form = await Pushed<DynamicFormDetailPageModel>();
+            await form.ExecuteSaveCommand();
+            Assert.Contains("Lock state", (string)_host.Toasts.Calls.Last(c => c.Name == "SendAlertAsync").Args[1]);
+            Assert.Empty(ServerRows<TELRETIA.Portable.DTO.DynamicForms.DynamicFormData>());
+
+            form.DynamicFormFields.Single().DataText = "Locked";
+            await form.ExecuteSaveCommand();
+            await form.ExecuteCloseCommand();
+
+            Assert.Equal("Locked", ServerRows<TELRETIA.Portable.DTO.DynamicForms.DynamicFormData>().Single().DataText);
+            Assert.Single(ServerRows<GuardTourPatrolDynamicFormData>());
+            Assert.True(forms.AllRequiredFormsCompleted);
+        }
+
+        // ---- C13-C14: daily events and their backup officers ----
+
+        [Fact]
+        public async Task ADailyEventIsCreatedWithABackupOfficerOnlyOnceItsTypeAndLocationAreGiven()
+        {
+            var list = await Resolve<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventListPageModel>();
+            list.ExecuteAddDailyEventCommand();
+            var groups = await PushedPage<AutoCompleteListPage>();
+            groups.SelectItem(groups.VisibleItems.Single());
+            var dailyEvent = await Pushed<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventTabbedPageModel>();
+            await Until(() => dailyEvent.PageList != null);
+
+            Assert.False(await dailyEvent.ExecuteSaveCommand());
+            Assert.StartsWith("The following are required:", (string)_host.Toasts.Calls.Last(c => c.Name == "SendAlertAsync").Args[1]);
+
+            var officers = (TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.BackupOfficerListPageModel)dailyEvent.PageList[1].BindingContext;
+            officers.ExecuteAddBackupOfficerCommand();
+            var officer = await Pushed<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.BackupOfficerDetailPageModel>();
+            officer.FullNameSearchText = "pat";
+            officer.CurrentBackupOfficer = officer.FilteredBackupOfficers.Single();
+            officer.ExecuteSaveCommand();
+
+            dailyEvent.DailyEventModel.DailyEventType = new AutoCompleteObject("Foot patrol", 5);
+            dailyEvent.DailyEventModel.LocationId = 9;
+            Assert.True(await dailyEvent.ExecuteSaveCommand());
+
+            var saved = ServerRows<TELRETIA.Portable.DTO.DailyEvent.DailyEvent>().Single();
+            Assert.Equal((5, 9, _login.CurrentUser.Id.Value), (saved.ActivityTypeId, saved.LocationId.Value, saved.UserId));
+            Assert.Equal(saved.DailyEventId, ServerRows<TELRETIA.Portable.DTO.DailyEvent.BackupOfficer>().Single(b => b.OfficerId == 2).DailyEventId);
+        }
+
+        // ---- C23: pass-down log ----
+
+        [Fact]
+        public async Task APassedDownDailyEventOpensFromTheLogAndIsMarkedRead()
+        {
+            var passedDown = (TELRETIA.Portable.DTO.DailyEvent.DailyEvent)_server.Sync.Seed(new TELRETIA.Portable.DTO.DailyEvent.DailyEvent
+            {
+                GroupId = 1, UserId = 2, Recorder = 2, ActivityTypeId = 5, LocationId = 9, EventStart = DateTime.Now, EventEnd = DateTime.Now,
+                IncludeInPassDown = true, PassDownExpireDate = DateTime.Today.AddDays(2), Note = "Gate 3 lock is broken"
+            });
+            _server.Store.Add(T + "PassDownLog", new { ReportId = passedDown.DailyEventId.ToString(), Type = ReportType.DailyEvent, GroupId = 1, GroupName = "Patrol", RecordDate = DateTime.Now });
+
+            var log = await Resolve<TalroNor.Mobile.Forms.PageModels.TalroNor.PassDownLogListPageModel>();
+            var entry = log.PassDownLogList.Single();
+            Assert.False(entry.IsRead);
+
+            await log.ExecuteSelectedPassDownLogCommand(entry);
+
+            var opened = await Pushed<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventTabbedPageModel>();
+            Assert.Equal("Gate 3 lock is broken", opened.DailyEventModel.Note);
+            Assert.True(entry.IsRead);
+            var read = ServerRows<TELRETIA.Portable.DTO.PassDownLog.PassDownIsRead>().Single();
+            Assert.Equal((_login.CurrentUser.Id.Value, passedDown.DailyEventId), (read.fk_User, read.fk_UserDailyEvent.Value));
+        }
+
+        // ---- C24-C25: dispatch ----
+
+        [Fact]
+        public async Task ADispatchedCallOpensFromTheListAndItsTimesAreKeptInOrder()
+        {
+            var userId = _login.CurrentUser.Id.Value;
+            _server.Store.Add(T + "DispatchCallInfo", new TELRETIA.Portable.DTO.DispatchCallInfo
+            {
+                Id = 1, fk_User = userId, fk_DispatchCallId = 77, DispatchCallNumber = "D-77", DispatchFinalCallType = "Alarm", GroupId = 1,
+                DispatchCallDateTime = DateTime.Now, DispatchedDateTime = DateTime.Now, EnforceChronological = true, DispatchedOfficerName = "Jordan Smith",
+                DispatchCallInfoContacts = new List<TELRETIA.Portable.DTO.DispatchCallInfoContact>(), DispatchCallInfoNotes = new List<TELRETIA.Portable.DTO.DispatchCallInfoNote>()
+            });
+            _server.Sync.Seed(new TELRETIA.Portable.DTO.Dispatch.DispatchedOfficer { DispatchCallId = 77, UserId = userId, GroupId = 1, IsActivelyDispatched = true });
+
+            var calls = await Resolve<TalroNor.Mobile.Forms.PageModels.TalroNor.Dispatch.DispatchCallInfoListPageModel>();
+            Assert.Equal("D-77", calls.DispatchCallList.Single().DispatchCallNumber);
+
+            calls.SelectedDispatchCall = calls.DispatchCallList.Single();
+            var call = await Pushed<TalroNor.Mobile.Forms.PageModels.TalroNor.Dispatch.DispatchCallInfoDetailPageModel>();
+            await Until(() => call.DispatchCallInfoTime != null);
+            var arrival = DateTime.Now.AddMinutes(-5);
+            call.DispatchCallInfoTime.ArrivalTime = arrival;
+            await Until(() => ServerRows<TELRETIA.Portable.DTO.Dispatch.DispatchedOfficer>().Single().ArrivalTime != null);
+
+            // An en-route time after the arrival is refused and put back.
+            call.DispatchCallInfoTime.EnRouteTime = arrival.AddMinutes(1);
+            Assert.Null(call.DispatchCallInfoTime.EnRouteTime);
+            Assert.Equal("EnRoute Date/Time must be less than Arrival Date/Time", Toasts().Last());
+
+            call.DispatchCallInfoTime.EnRouteTime = arrival.AddMinutes(-3);
+            await Until(() => ServerRows<TELRETIA.Portable.DTO.Dispatch.DispatchedOfficer>().Single().EnRouteTime != null);
+            Assert.Equal(arrival.AddMinutes(-3), ServerRows<TELRETIA.Portable.DTO.Dispatch.DispatchedOfficer>().Single().EnRouteTime.Value, TimeSpan.FromSeconds(1));
+        }
+
+        // ---- C30: safety check ----
+
+        [Fact]
+        public async Task TheSafetyCheckComesBackAfterItsIntervalAndIsConfirmedOnlyWithTheSixDigitsItShows()
+        {
+            Func<bool> tick = null;
+            _host.DeviceManager.Handlers["StartTimer"] = args => tick = (Func<bool>)args[1];
+            BasePageModel.AppFactory = () => Fake<Common.Mobile.Forms.IApp>.Create().Proxy;
+            ZenmerelMobileSession.KeepSafetyCheckTimerGoing = false;
+            TalroNorBasePageModel.IsSafetyCheckPageOpen = false;
+            var signedIn = DI.Get<GuardTourStatusNotificationPageModel>();
+
+            signedIn.StartSafetyCheckTimer();
+            await Until(() => tick != null);
+            Assert.Single(_server.Store.Collection(T + "MobileSafetyCheckOfficerTimer"));
+
+            TalroNorBasePageModel.LastSafetyCheckDateTime = DateTime.Now.AddHours(-1);
+            Assert.True(tick());
+            var check = await Pushed<SafetyTimerPageModel>();
+            var page = (TalroNor.Mobile.Forms.Pages.SafetyTimerPage)check.CurrentPage;
+
+            foreach (var (entry, digit) in new[] { (page.FindByName<Entry>("FirstDigit"), check.FirstDigitLabel), (page.FindByName<Entry>("SecondDigit"), check.SecondDigitLabel),
+                (page.FindByName<Entry>("ThirdDigit"), check.ThirdDigitLabel), (page.FindByName<Entry>("FourthDigit"), check.FourthDigitLabel), (page.FindByName<Entry>("FifthDigit"), check.FifthDigitLabel) })
+                entry.Text = digit.ToString();
+            check.SixthDigitEntry = ((check.SixthDigitLabel + 1) % 10).ToString();
+            await check.ExecuteConfirmCommand();
+            Assert.True(check.TryAgainLabelIsVisible);
+            Assert.True(TalroNorBasePageModel.IsSafetyCheckPageOpen);
+
+            check.SixthDigitEntry = check.SixthDigitLabel.ToString();
+            await check.ExecuteConfirmCommand();
+            await Until(() => !TalroNorBasePageModel.IsSafetyCheckPageOpen);
+            Assert.Equal(2, _server.Store.Collection(T + "MobileSafetyCheckOfficerTimer").Count);
+            Assert.True(TalroNorBasePageModel.LastSafetyCheckDateTime > DateTime.Now.AddMinutes(-1));
+        }
+
+        // ---- C31: alert buttons (their licence is off on the server, so from just behind it) ----
+
+        [Fact]
+        public async Task PairingScansForAButtonAndListsItOnceItConnects()
+        {
+            Assert.False(_login.HasAlertButton);
+            var buttons = new List<TELRETIA.Mobile.Core.Models.AlertButtonModel>();
+            var service = Fake<TELRETIA.Mobile.Core.Interfaces.IAlertButtonService>.Create();
+            service.Handlers["GetKnownButtons"] = args => buttons;
+            TalroNor.Mobile.Forms.Base.BasePageModel.AlertButtonServiceFactory = () => service.Proxy;
+            var bluetooth = Fake<IBluetoothBeacon>.Create();
+            bluetooth.Values["BluetoothEnabled"] = true;
+            DI.RegisterInstance(bluetooth.Proxy);
+
+            var settings = await Resolve<AlertButtonSettingsPageModel>();
+            Assert.Empty(settings.AlertButtons);
+
+            settings.PairAlertButtonCommand.Execute(null);
+            await Until(() => service.Calls.Any(c => c.Name == "StartScan"));
+            Assert.Equal("Scanning for Button...", settings.PairButtonText);
+
+            buttons.Add(new TELRETIA.Mobile.Core.Models.AlertButtonModel { Id = "80:E4:DA:70:00:01", ButtonName = "Alert Button 1" });
+            var connected = (EventHandler<TELRETIA.Mobile.Core.Models.AlertButtonEventArgs>)service.Calls.Last(c => c.Name == "add_AlertDidConnect").Args[0];
+            connected(service.Proxy, new TELRETIA.Mobile.Core.Models.AlertButtonEventArgs("Alert Button 1", "80:E4:DA:70:00:01"));
+
+            Assert.Equal("Alert Button 1", settings.AlertButtons.Single().ButtonName);
+            Assert.Contains(service.Calls, c => c.Name == "StopScan");
+            Assert.Equal("Pair Button", settings.PairButtonText);
+        }
+
+        // ---- helpers ----
+
+        async Task<GuardTourCheckpointPageModel> StartedTour()
+        {
+            var tours = await Resolve<GuardTourListTabbedPageModel>();
+            var mine = (GuardTourListMyToursPageModel)tours.TabList[0].BindingContext;
+            await mine.ExecuteTourSelectedCommand(mine.GuardTourList.Single());
+            var tour = await Pushed<GuardTourTabbedPageModel>();
+            Assert.True(await tour.ExecuteStartTourCommand());
+            return (GuardTourCheckpointPageModel)tour.TabList[1].BindingContext;
+        }
+
+        IEnumerable<string> Toasts() => _host.Toasts.Calls.Where(c => c.Name == "SendToast").Select(c => (string)c.Args[2]);
+
+        void SeedTour(string assignedTo, LocationBeacon beacon = null, bool withForm = false)
+        {
+            var start = DateTime.UtcNow.AddHours(-1);
+            var checkpoints = new List<GuardTourScheduledCheckpoint>
+            {
+                new GuardTourScheduledCheckpoint { GuardTourScheduledCheckpointId = 401, GuardTourScheduleId = 40, LocationId = 9, LocationBarcodeId = 71, Name = "Gate", Order = 1 }
+            };
+            var barcodes = new List<LocationBarcode> { new LocationBarcode { LocationBarcodeId = 71, Barcode = "GATE-7", Name = "Gate" } };
+            if (beacon != null)
+            {
+                checkpoints.Add(new GuardTourScheduledCheckpoint { GuardTourScheduledCheckpointId = 402, GuardTourScheduleId = 40, LocationId = 10, LocationBarcodeId = 72, LocationBeaconId = beacon.LocationBeaconId, Name = "Dock", Order = 2 });
+                barcodes.Add(new LocationBarcode { LocationBarcodeId = 72, Barcode = "DOCK-2", Name = "Dock" });
+            }
+            var forms = new List<TELRETIA.Portable.DTO.DynamicForms.DynamicForm>();
+            var locationForms = new List<TELRETIA.Portable.DTO.DynamicForms.LocationDynamicForm>();
+            if (withForm)
+            {
+                locationForms.Add(new TELRETIA.Portable.DTO.DynamicForms.LocationDynamicForm { LocationDynamicFormId = 501, LocationId = 9, DynamicFormId = 601, Name = "Gate" });
+                forms.Add(new TELRETIA.Portable.DTO.DynamicForms.DynamicForm
+                {
+                    DynamicFormId = 601, GroupId = 1, Title = "Gate check", IsRequired = true,
+                    Fields = { new TELRETIA.Portable.DTO.DynamicForms.DynamicFormField { DynamicFormFieldId = 701, DynamicFormId = 601, Label = "Lock state", FieldType = DynamicFormFieldType.Text, IsRequired = true, Order = 1 } }
+                });
+            }
+            _server.Store.Add(T + "GuardTourModel", new GuardTourModel
+            {
+                Id = 40, GuardTourId = 40, Title = "North loop", Group = "Patrol", GroupId = 1, AssignedOfficers = assignedTo,
+                Status = "Scheduled", StatusId = (byte)GuardTourPatrolStatus.Scheduled, StartDate = start, EndDate = start.AddHours(4),
+                Checkpoints = checkpoints, LocationBarcodes = barcodes, LocationNfcs = new List<LocationNfc>(), LocationGeolocations = new List<LocationGeoLocation>(),
+                LocationBeacons = beacon == null ? new List<LocationBeacon>() : new List<LocationBeacon> { beacon },
+                LocationDynamicForms = locationForms, DynamicForms = forms
+            });
+        }
+
+        /// <summary>
+        /// The camera shows the barcode once the scanner page is in front.
+        /// </summary>
+        async Task Scan(Task scanning, string barcode)
+        {
+            var page = await Pushed<BarcodeScanPageModel>();
+            ZXing.Net.Mobile.Forms.ZXingScannerView.CameraFrames.Enqueue(Barcode(barcode));
+            page.CurrentPage.SendAppearing();
+            await scanning;
+            page.CurrentPage.SendDisappearing();
+        }
+
+        static (byte[], int, int) Barcode(string text)
+        {
+            var matrix = new ZXing.MultiFormatWriter().encode(text, ZXing.BarcodeFormat.CODE_128, 300, 100);
+            var pixels = new byte[matrix.Width * matrix.Height];
+            for (var y = 0; y < matrix.Height; y++)
+                for (var x = 0; x < matrix.Width; x++)
+                    pixels[y * matrix.Width + x] = matrix[x, y] ? (byte)0 : (byte)255;
+            return (pixels, matrix.Width, matrix.Height);
+        }
+
+        List<TRow> ServerRows<TRow>() where TRow : Melberel.DataSync.Core.ISynchronizable => _server.Sync.Rows<TRow>();
+
+        static async Task<TPageModel> Resolve<TPageModel>(object data = null) where TPageModel : BasePageModel =>
+            (TPageModel)(await BasePageModel.ResolvePageModelAsync<TPageModel>(data)).BindingContext;
+
+        async Task<TPage> PushedPage<TPage>() where TPage : Page
+        {
+            TPage found = null;
+            await Until(() => (found = _host.Navigation.Calls.Where(c => c.Name.StartsWith("Push")).Select(c => c.Args[0]).OfType<TPage>().LastOrDefault()) != null);
+            return found;
+        }
+
+        async Task<TPageModel> Pushed<TPageModel>() where TPageModel : class
+        {
+            TPageModel found = null;
+            await Until(() => (found = _host.Navigation.Calls.Where(c => c.Name.StartsWith("Push")).Select(c => c.Args[0])
+                .OfType<Page>().Select(p => (p as NavigationPage)?.RootPage ?? p).Select(p => p.BindingContext).OfType<TPageModel>().LastOrDefault()) != null);
+            return found;
+        }
+
+        static async Task Until(Func<bool> condition)
+        {
+            for (var i = 0; i < 100 && !condition(); i++)
+                await Task.Delay(50);
+            Assert.True(condition());
+        }
+
+        MobileLogin SignIn(string userName, string password)
+        {
+            string Field(string value) => Uri.EscapeDataString(WebUtility.UrlEncode(StringHelper.EncryptString(value, "YOUR_16_CHAR_KEY")));
+            using var http = new HttpClient();
+            var json = http.GetStringAsync($"{_server.BaseUrl}/api/MobileLogin/?username={Field(userName)}&password={Field(password)}&ipaddress=1.1.1.1&isEncrypted=1").Result;
+            return JsonConvert.DeserializeObject<ResponseDTO<MobileLogin>>(json).Results.Single();
+        }
+
+        /// <summary>
+        /// The application resources the pages look up (App.xaml, which holds them, comes with the
+        /// app): styles, converters, colours, margins and glyphs under the pages' keys.
+        /// </summary>
+        void UseResources()
+        {
+            _host.UseApplicationResources();
+            var resources = Application.Current.Resources;
+            foreach (var key in ("CardBodyLabel CardTitleLabel DateTimeRangeDatePicker DateTimeRangeTimePicker DefaultEnabledButton DeleteButton EditorFrame " +
+                                 "EntryField EntryFieldLabel EntryLabel EntryLabelNoMargin FaCheckpointStyle FaDownloadIconLabel FaSortIconLabel FaSortIconText " +
+                                 "FieldSeparator FontAwesomeLabel FontAwesomeSmallCircleLabel InfoSmallLabel MediumSizeLabel NoRecordsFoundLabel PrimaryButton " +
+                                 "PrintDoubleMarginLabel PrintLabel RadioButtonLabel RequiredIndicatorLabel SortFrame SortLayout StaticInfoMicroLabel TitleLabel " +
+                                 "TreeNodeLabel RemovedLabel CautionaryAlertButton").Split(' '))
+                resources[key] = new Style(typeof(VisualElement));
+            foreach (var key in ("BytesToMegabytes CalledStatusToStyle DigitalMediaToStyle FaLabelDigitalMedia FaLabelStatus HasDateTime HasNoDateTime " +
+                                 "IsCompletedStatusToColor IsStringNullOrWhitespaceConverter IsZeroOrLess Negate OnlyNumbers PhoneNumberFormat StatusToColor " +
+                                 "ToLocalTime Trim").Split(' '))
+                resources[key] = new DefaultConverter();
+            foreach (var key in "DarkBackgroundColor MelberelLtGrayColor OfflineTextColor MelberelYellowColor DeleteButtonBackgroundColor MelberelOxideColor BackgroundColor IsCompletedStatus".Split(' '))
+                resources[key] = Color.Gray;
+            foreach (var key in "DefaultMargin TopPadding LabelMargin".Split(' '))
+                resources[key] = new Thickness(0);
+            foreach (var key in "FaLongArrowRight FaArrowCircleDown FaArrowDown FaArrowUp FaCircleSolid FaMinus FaPlus FaTrashcan FaCheck".Split(' '))
+                resources[key] = "*";
+        }
+
+        class DefaultConverter : IValueConverter
+        {
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture) =>
+                targetType.IsInstanceOfType(value) ? value : targetType.IsValueType ? Activator.CreateInstance(targetType) : null;
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => value;
+        }
+
+        class Sqlite : ISQLite
+        {
+            readonly string _path;
+            public Sqlite(string path) => _path = path;
+            public SQLiteConnection GetConnection() => new SQLiteConnection(_path);
+            public Task<Stream> GetDatabaseBackupAsync() => throw new NotSupportedException();
+        }
+    }
+}
