@@ -109,11 +109,12 @@ namespace TalroNor.Mobile.Tests
             DI.RegisterInstance(Fake<ILocationManager>.Create().Proxy);
             DI.RegisterInstance(Fake<IBluetoothBeacon>.Create().Proxy);
             DI.RegisterInstance(Fake<ILocalNotification>.Create().Proxy);
-            var logger = Fake<ILogger>.Create();
-            logger.Handlers["Log"] = args => { Console.WriteLine("LOGGED: " + args[0]); return null; };
-            DI.RegisterInstance(logger.Proxy);
+            DI.RegisterInstance(Fake<ILogger>.Create().Proxy);
             DI.RegisterInstance(Fake<ITalroNorRootNavigation>.Create().Proxy);
-            DI.RegisterInstance(Fake<IReportMiscData>.Create().Proxy);
+            var reportMisc = Fake<IReportMiscData>.Create();
+            foreach (var pulls in new[] { "GetReportPullOperations", "GetContactPullOperations", "GetVehiclePullOperations", "GetPropertyPullOperations" })
+                reportMisc.Handlers[pulls] = args => new Melberel.DataSync.Core.PullOperation[0];
+            DI.RegisterInstance(reportMisc.Proxy);
             DI.MapClassToInterface<ReportUserData, IReportUserData>();
             DI.MapClassToInterface<IncidentTypeData, IIncidentTypeData>();
             DI.MapClassToInterface<FieldDefFieldData, IFieldDefFieldData>();
@@ -141,6 +142,14 @@ namespace TalroNor.Mobile.Tests
             DI.MapClassToInterfaceSingleton<DispatchCallInfoData, IDispatchCallInfoData>();
             DI.MapClassToInterface<DispatchCallInfoFactory, IDispatchCallInfoFactory>();
             DI.RegisterInstance(Fake<IContactData>.Create().Proxy);
+            DI.MapClassToInterfaceSingleton<BoloData, IBoloData>();
+            DI.MapClassToInterface<BoloModelFactory, IBoloModelFactory>();
+            DI.MapClassToInterface<SubReportTypeData, ISubReportTypeData>();
+            DI.MapClassToInterface<ReportData, IReportData>();
+            DI.MapClassToInterface<DispositionData, IDispositionData>();
+            DI.RegisterInstance(Fake<IContactModelFactory>.Create().Proxy);
+            DI.RegisterInstance(Fake<IVehicleModelFactory>.Create().Proxy);
+            DI.RegisterInstance(Fake<IPropertyModelFactory>.Create().Proxy);
             DI.RegisterInstance(Fake<IOrientationService>.Create().Proxy);
 
             // What the sign-in's reference data load stores: the group's modules and its officers.
@@ -149,7 +158,8 @@ namespace TalroNor.Mobile.Tests
                 new GroupModule { Id = 1, GroupId = 1, ModuleId = (int)ZenmerelModuleType.DailyEvent },
                 new User { Id = 2, fk_Person = 2, User1 = "apatel" },
                 new Person { Id = 2, FirstName = "Asha", LastName = "Patel" },
-                new DailyEventBackupOfficerGroup { UserId = 2, GroupId = 1 }
+                new DailyEventBackupOfficerGroup { UserId = 2, GroupId = 1 },
+                new DictionaryRowSQLite { Name = "ActivityType", Id = 5, Value = "Foot patrol" }
             });
         }
 
@@ -270,12 +280,7 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task ADailyEventIsCreatedWithABackupOfficerOnlyOnceItsTypeAndLocationAreGiven()
         {
-            var list = await Resolve<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventListPageModel>();
-            list.ExecuteAddDailyEventCommand();
-            var groups = await PushedPage<AutoCompleteListPage>();
-            groups.SelectItem(groups.VisibleItems.Single());
-            var dailyEvent = await Pushed<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventTabbedPageModel>();
-            await Until(() => dailyEvent.PageList != null);
+            var dailyEvent = await NewDailyEvent();
 
             Assert.False(await dailyEvent.ExecuteSaveCommand());
             Assert.StartsWith("The following are required:", (string)_host.Toasts.Calls.Last(c => c.Name == "SendAlertAsync").Args[1]);
@@ -294,6 +299,55 @@ namespace TalroNor.Mobile.Tests
             var saved = ServerRows<TELRETIA.Portable.DTO.DailyEvent.DailyEvent>().Single();
             Assert.Equal((5, 9, _login.CurrentUser.Id.Value), (saved.ActivityTypeId, saved.LocationId.Value, saved.UserId));
             Assert.Equal(saved.DailyEventId, ServerRows<TELRETIA.Portable.DTO.DailyEvent.BackupOfficer>().Single(b => b.OfficerId == 2).DailyEventId);
+        }
+
+        // ---- C15: a case report made from a daily event ----
+
+        [Fact]
+        public async Task ACaseReportMadeFromASavedDailyEventIsLinkedToIt()
+        {
+            var dailyEvent = await NewDailyEvent();
+            dailyEvent.DailyEventModel.DailyEventType = new AutoCompleteObject("Foot patrol", 5);
+            dailyEvent.DailyEventModel.LocationId = 9;
+            dailyEvent.DailyEventModel.Note = "Window broken at the north gate";
+            Assert.True(await dailyEvent.ExecuteSaveCommand());
+            _host.DeviceManager.Handlers["DisplayAlert"] = args => Task.FromResult(true);
+
+            var detail = (TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventDetailPageModel)dailyEvent.PageList[0].BindingContext;
+            await detail.ExecuteCaseReportCommand();
+            var link = await Pushed<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.CaseReportAddPageModel>();
+            Assert.True(link.IsNewCaseReportVisible);
+            await link.ExecuteCaseReportAddCommand();
+
+            var report = ServerRows<TELRETIA.Portable.DTO.CaseReport.CaseReport>().Single();
+            Assert.StartsWith("Activity Type: Foot patrol", report.Synopsis);
+            Assert.Equal(9, ServerRows<TELRETIA.Portable.DTO.Report.ReportAddress>().Single().LocationId);
+            Assert.Equal(report.ReportId, ServerRows<TELRETIA.Portable.DTO.DailyEvent.DailyEvent>().Single().ReportId);
+            Assert.False(link.IsNewCaseReportVisible);
+        }
+
+        // ---- C22: BOLOs ----
+
+        [Fact]
+        public async Task ABoloOpensFromTheListAndIsMarkedReadForTheOfficer()
+        {
+            var reportId = Guid.NewGuid();
+            _server.Store.Add(T + "Bolo", new TELRETIA.Portable.DTO.Bolo.Bolo
+            {
+                ReportId = reportId, GroupId = 1, Group = "Patrol", BoloType = "Stolen vehicle", ActionPlan = "Call dispatch on sight", RecordDate = DateTime.Now, Recorder = 2
+            });
+
+            var bolos = await Resolve<TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo.BoloListPageModel>();
+            var listed = bolos.BoloList.Single();
+            Assert.False(listed.IsRead);
+
+            await bolos.ExecuteSelectedBoloCommand(listed);
+
+            var bolo = await Pushed<TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo.BoloTabbedPageModel>();
+            Assert.Equal("Call dispatch on sight", bolo.BoloModel.ActionPlan);
+            Assert.True(bolo.IsReadOnly);
+            var read = ServerRows<TELRETIA.Portable.DTO.Bolo.UserBolo>().Single();
+            Assert.Equal((_login.CurrentUser.Id.Value, reportId, true), (read.UserId, read.ReportId, read.IsRead));
         }
 
         // ---- C23: pass-down log ----
@@ -342,8 +396,12 @@ namespace TalroNor.Mobile.Tests
             var call = await Pushed<TalroNor.Mobile.Forms.PageModels.TalroNor.Dispatch.DispatchCallInfoDetailPageModel>();
             await Until(() => call.DispatchCallInfoTime != null);
             var arrival = DateTime.Now.AddMinutes(-5);
-            call.DispatchCallInfoTime.ArrivalTime = arrival;
+            var times = call.DispatchCallInfoTime;
+            times.ArrivalTime = arrival;
             await Until(() => ServerRows<TELRETIA.Portable.DTO.Dispatch.DispatchedOfficer>().Single().ArrivalTime != null);
+            // Once synced (and told by the server's hub), the page shows the officer's times again.
+            await Until(() => call.DispatchCallInfoTime != times);
+            await Steady(() => call.DispatchCallInfoTime);
 
             // An en-route time after the arrival is refused and put back.
             call.DispatchCallInfoTime.EnRouteTime = arrival.AddMinutes(1);
@@ -422,6 +480,20 @@ namespace TalroNor.Mobile.Tests
         }
 
         // ---- helpers ----
+
+        /// <summary>
+        /// A new daily event, added from the list in the officer's group, with its tabs.
+        /// </summary>
+        async Task<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventTabbedPageModel> NewDailyEvent()
+        {
+            var list = await Resolve<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventListPageModel>();
+            list.ExecuteAddDailyEventCommand();
+            var groups = await PushedPage<AutoCompleteListPage>();
+            groups.SelectItem(groups.VisibleItems.Single());
+            var dailyEvent = await Pushed<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventTabbedPageModel>();
+            await Until(() => dailyEvent.PageList != null);
+            return dailyEvent;
+        }
 
         async Task<GuardTourCheckpointPageModel> StartedTour()
         {
@@ -509,6 +581,20 @@ namespace TalroNor.Mobile.Tests
             await Until(() => (found = _host.Navigation.Calls.Where(c => c.Name.StartsWith("Push")).Select(c => c.Args[0])
                 .OfType<Page>().Select(p => (p as NavigationPage)?.RootPage ?? p).Select(p => p.BindingContext).OfType<TPageModel>().LastOrDefault()) != null);
             return found;
+        }
+
+        /// <summary>
+        /// Waits until the value stays the same for a while (background refreshes have ended).
+        /// </summary>
+        static async Task Steady(Func<object> value)
+        {
+            for (var i = 0; i < 20; i++)
+            {
+                var before = value();
+                await Task.Delay(300);
+                if (ReferenceEquals(before, value()))
+                    return;
+            }
         }
 
         static async Task Until(Func<bool> condition)
