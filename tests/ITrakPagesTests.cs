@@ -422,9 +422,8 @@ namespace TalroNor.Mobile.Tests
             (T)BasePageModel.ResolvePageModel<T>(data).BindingContext;
 
         /// <summary>
-        /// The login as the user runs it, refused by the licence check; then its licensed branch
-        /// run on the server's own authenticate replies (the iTrak one and the guard-tour one): the
-        /// session, the cache and the dashboard it leaves.
+        /// The login as the user runs it, refused by the licence check; then its licensed branch:
+        /// the session, the cache and the dashboard it leaves.
         /// </summary>
         public async Task<DashboardPageModel> LogInBehindTheLicenceCheck(string userName, string password)
         {
@@ -435,6 +434,18 @@ namespace TalroNor.Mobile.Tests
             await login.ExecuteLoginCommand();
             await refused;
 
+            await RunTheLicensedBranch(login, userName, password);
+
+            Until(() => HeadlessScreen.FrontPage?.BindingContext is DashboardPageModel);
+            return (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
+        }
+
+        /// <summary>
+        /// For a login the licence check refused: its licensed branch (ProcessAuthenticateAsync)
+        /// run on the server's own authenticate replies, the iTrak one and the guard-tour one.
+        /// </summary>
+        public static async Task RunTheLicensedBranch(LoginPageModel login, string userName, string password)
+        {
             var userData = DI.Get<ITrakUserData>();
             var request = new AuthenticateRequest { Username = userName, Password = password, Domain = string.Empty };
             var reply = await userData.Login(request);
@@ -444,9 +455,6 @@ namespace TalroNor.Mobile.Tests
 
             var process = typeof(LoginPageModel).GetMethod("ProcessAuthenticateAsync", BindingFlags.NonPublic | BindingFlags.Instance);
             await (Task)process.Invoke(login, new object[] { reply, guardTour, true, true });
-
-            Until(() => HeadlessScreen.FrontPage?.BindingContext is DashboardPageModel);
-            return (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
         }
 
         /// <summary>

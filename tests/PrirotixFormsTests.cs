@@ -7,6 +7,7 @@ using Prirotix.Mobile.Core.Dto;
 using Prirotix.Mobile.Core.Interfaces.Services;
 using Prirotix.Mobile.Core.Models;
 using Prirotix.Mobile.Core.Services;
+using Prirotix.Mobile.Core.Services.DataManagement;
 using Prirotix.Mobile.Forms.PageModels.Login;
 using Prirotix.Mobile.Forms.PageModels.Main;
 using Xunit;
@@ -28,7 +29,7 @@ namespace TalroNor.Mobile.Tests
         [InlineData("  ", null)]
         public async Task LoginRefusesEmptyCredentialsWithoutAskingTheServer(string username, string password)
         {
-            var model = new LoginPageModel(_userData.Proxy, _credentials.Proxy) { Username = username, Password = password };
+            var model = new LoginPageModel(_userData.Proxy, _credentials.Proxy, Fake<ICacheManager>.Create().Proxy) { Username = username, Password = password };
 
             Assert.False(model.IsLoginButtonEnabled);
             await model.ExecuteLoginCommand();
@@ -42,7 +43,7 @@ namespace TalroNor.Mobile.Tests
         public async Task LoginShowsTheServersRefusalAndStoresNothing()
         {
             _userData.Handlers["Login"] = args => Task.FromResult(new Response<AuthenticateResponse> { Success = false, Message = "Invalid username or password" });
-            var model = new LoginPageModel(_userData.Proxy, _credentials.Proxy) { Username = "officer", Password = "wrong" };
+            var model = new LoginPageModel(_userData.Proxy, _credentials.Proxy, Fake<ICacheManager>.Create().Proxy) { Username = "officer", Password = "wrong" };
 
             await model.ExecuteLoginCommand();
 
@@ -56,7 +57,7 @@ namespace TalroNor.Mobile.Tests
         {
             var response = new Response<AuthenticateResponse> { Success = true, Data = new AuthenticateResponse() };
             _userData.Handlers["Login"] = args => Task.FromResult(response);
-            var model = new LoginPageModel(_userData.Proxy, _credentials.Proxy) { Username = " officer ", Password = "secret", RememberUsername = true };
+            var model = new LoginPageModel(_userData.Proxy, _credentials.Proxy, Fake<ICacheManager>.Create().Proxy) { Username = " officer ", Password = "secret", RememberUsername = true };
             model.Init("push data");
 
             await model.ExecuteLoginCommand();

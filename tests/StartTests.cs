@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using Android.App;
 using Common.Mobile.Core;
@@ -28,8 +29,8 @@ namespace TalroNor.Mobile.Tests
     {
         /// <summary>
         /// Starts the program anew, with its files in a new folder (nothing set up yet, or the
-        /// settings setUp stores), and waits for its first page. An activity left running by an earlier start is closed first, and the
-        /// page models' services are the app's again (other tests put fakes there).
+        /// settings setUp stores), and waits for its first page. An activity left running by an earlier start is closed first, the
+        /// page models' services are the app's again (other tests put fakes there) and the session of an earlier login is gone.
         /// </summary>
         public static Page StartProgram(Action<IApplicationSettings> setUp = null)
         {
@@ -55,6 +56,19 @@ namespace TalroNor.Mobile.Tests
             BasePageModel.ToastServiceFactory = DI.Get<IToastService>;
             BasePageModel.HudDisplayFactory = DI.Get<IHudDisplay>;
             BasePageModel.AppFactory = DI.Get<IApp>;
+            BasePageModel.PermissionsFactory = DI.Get<Xamarin.Essentials.Interfaces.IPermissions>;
+            UrlSetupPageModel.HttpServiceFactory = DI.Get<IHttpService>;
+            Logger.LoggerFactory = DI.Get<ILogger>;
+            TalroNor.Mobile.Forms.Base.BasePageModel.AlertButtonServiceFactory = DI.Get<TELRETIA.Mobile.Core.Interfaces.IAlertButtonService>;
+            TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.UserPermissionDataFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IUserPermissionData>;
+            // A new process starts without the last one's session, its upload handler (listening to the upload service until
+            // disposed) or its table mappings (sqlite-net keeps them per process).
+            TalroNor.Mobile.Forms.Util.ZenmerelMobileSession.ClearMobileSessionUserInfoIfOnlineMode();
+            if (DI.TryGet(out Melberel.DataSync.Client.IDataSyncUploadHandler uploads))
+                (uploads as IDisposable)?.Dispose();
+            var mappings = (System.Collections.IDictionary)typeof(SQLite.SQLiteConnection).GetField("_mappings", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            lock (mappings)
+                mappings.Clear();
 
             var started = new ManualResetEventSlim();
             EventHandler<Page> onFront = (sender, page) => started.Set();

@@ -408,9 +408,13 @@ namespace TalroNor.Mobile.Tests
             Assert.Null(call.DispatchCallInfoTime.EnRouteTime);
             Assert.Equal("EnRoute Date/Time must be less than Arrival Date/Time", Toasts().Last());
 
-            call.DispatchCallInfoTime.EnRouteTime = arrival.AddMinutes(-3);
+            times = call.DispatchCallInfoTime;
+            times.EnRouteTime = arrival.AddMinutes(-3);
             await Until(() => ServerRows<TELRETIA.Portable.DTO.Dispatch.DispatchedOfficer>().Single().EnRouteTime != null);
             Assert.Equal(arrival.AddMinutes(-3), ServerRows<TELRETIA.Portable.DTO.Dispatch.DispatchedOfficer>().Single().EnRouteTime.Value, TimeSpan.FromSeconds(1));
+            // The page's refreshes end before its database is closed.
+            await Until(() => call.DispatchCallInfoTime != times);
+            await Steady(() => call.DispatchCallInfoTime);
         }
 
         // ---- C30: safety check ----

@@ -4,6 +4,7 @@
 // activity, whose start-up starts the next one (each is created, started and resumed). It prints each
 // page that comes to the front, with its title (again when the title changes), and runs until it is
 // stopped (Ctrl+C). It never destroys an activity: the app's MainActivity kills the process when it is destroyed.
+// The app's Prirotix URL setting is pointed at the server stand-in before the start.
 // Command line: dotnet run --project stubs/AndroidHost [-- --port 5000]
 using System;
 using System.ComponentModel;
@@ -34,6 +35,12 @@ namespace AndroidHost
 
             using var server = ServerStandIn.Start(port);
             Console.WriteLine($"Server stand-in listening on {server.BaseUrl}");
+
+            // The app's Prirotix service is this server too (a setting; TalroNor's and iTrak's URL is typed on the URL setup page).
+            var settings = new TalroNor.Mobile.Droid.Core.ApplicationSettingsAndroid();
+            settings.Load();
+            settings.PrirotixUrl = server.BaseUrl;
+            settings.Save();
 
             HeadlessScreen.FrontPageChanged += (sender, page) => Show(page);
             if (!Start())

@@ -4,11 +4,14 @@
 // the screen change (main page set, modal pushed or popped, page pushed or popped, tab or detail changed)
 // the pages that left get Disappearing, the ones that came get Appearing, as on a device, and
 // FrontPageChanged tells of the page now in front. A page on the screen (and a flyout page's flyout) is
-// platform-enabled as a rendered page is, so its alerts are shown.
+// platform-enabled as a rendered page is, so its alerts are shown. Each main page gets a modal stack of its
+// own (the backend's platform for it), so the modal pages over the last main page go with it.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using System.Threading.Tasks;
+using Xamarin.Forms.Internals;
 
 namespace Xamarin.Forms.Platform.Android
 {
@@ -38,6 +41,7 @@ namespace Xamarin.Forms.Platform.Android
             application.PropertyChanged += OnPropertyChanged;
             application.ModalPushed += OnModalChanged;
             application.ModalPopped += OnModalChanged;
+            NewModalStack();
             Refresh();
         }
 
@@ -45,6 +49,8 @@ namespace Xamarin.Forms.Platform.Android
 
         private static void OnPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            if (sender == _application && e.PropertyName == nameof(Application.MainPage))
+                NewModalStack();
             if (e.PropertyName == nameof(Application.MainPage) || e.PropertyName == nameof(NavigationPage.CurrentPage)
                 || e.PropertyName == nameof(FlyoutPage.Detail))
             {
@@ -85,6 +91,12 @@ namespace Xamarin.Forms.Platform.Android
                 FrontPageChanged?.Invoke(_application, FrontPage);
         }
 
+        private static void NewModalStack()
+        {
+            if (_application?.MainPage?.Navigation is NavigationProxy page && page.Inner is NavigationProxy application)
+                application.Inner = new ModalPages();
+        }
+
         private static Page Inner(Page page)
         {
             switch (page)
@@ -98,6 +110,46 @@ namespace Xamarin.Forms.Platform.Android
                 default:
                     return null;
             }
+        }
+    
+        /// <summary>
+        /// The modal pages shown over one main page; other navigation goes through a NavigationPage.
+        /// </summary>
+        private sealed class ModalPages : INavigation
+        {
+            private readonly List<Page> _modals = new List<Page>();
+
+            public IReadOnlyList<Page> ModalStack => _modals.ToList();
+
+            public IReadOnlyList<Page> NavigationStack => new Page[0];
+
+            public Task PushModalAsync(Page page) => PushModalAsync(page, true);
+
+            public Task PushModalAsync(Page page, bool animated)
+            {
+                _modals.Add(page);
+                return Task.CompletedTask;
+            }
+
+            public Task<Page> PopModalAsync() => PopModalAsync(true);
+
+            public Task<Page> PopModalAsync(bool animated)
+            {
+                var page = _modals[_modals.Count - 1];
+                _modals.RemoveAt(_modals.Count - 1);
+                return Task.FromResult(page);
+            }
+
+            public void InsertPageBefore(Page page, Page before) => throw Unsupported();
+            public Task<Page> PopAsync() => throw Unsupported();
+            public Task<Page> PopAsync(bool animated) => throw Unsupported();
+            public Task PopToRootAsync() => throw Unsupported();
+            public Task PopToRootAsync(bool animated) => throw Unsupported();
+            public Task PushAsync(Page page) => throw Unsupported();
+            public Task PushAsync(Page page, bool animated) => throw Unsupported();
+            public void RemovePage(Page page) => throw Unsupported();
+
+            private static Exception Unsupported() => new InvalidOperationException("Use a NavigationPage to push and pop pages.");
         }
     }
 }

@@ -7,17 +7,20 @@ using Common.Mobile.Forms.Base;
 using Common.Mobile.Resources;
 using Microsoft.AppCenter.Analytics;
 using Prirotix.Mobile.Core.Services;
+using Prirotix.Mobile.Core.Services.DataManagement;
 
 namespace Prirotix.Mobile.Forms.PageModels.Login
 {
     /// <summary>
     /// Signs the user in to Prirotix: both fields are needed and the device must be online; a
-    /// good login stores the session and the credentials, then opens the incident map.
+    /// good login stores the session (its table created first) and the credentials, then opens the
+    /// incident map.
     /// </summary>
     public class LoginPageModel : BasePageModel
     {
         private readonly IUserData _userData;
         private readonly ICredentialsService _credentialsService;
+        private readonly ICacheManager _cacheManager;
 
         private string _username;
         private string _password;
@@ -27,14 +30,15 @@ namespace Prirotix.Mobile.Forms.PageModels.Login
         private string _copyrightYear;
         private object _state;
 
-        public LoginPageModel() : this(DI.Get<IUserData>(), DI.Get<ICredentialsService>())
+        public LoginPageModel() : this(DI.Get<IUserData>(), DI.Get<ICredentialsService>(), DI.Get<ICacheManager>())
         {
         }
 
-        public LoginPageModel(IUserData userData, ICredentialsService credentialsService)
+        public LoginPageModel(IUserData userData, ICredentialsService credentialsService, ICacheManager cacheManager)
         {
             _userData = userData;
             _credentialsService = credentialsService;
+            _cacheManager = cacheManager;
 
             LoginCommand = GetTapCommandAsync(ExecuteLoginCommand);
             PasswordCompleted = GetTapCommandAsync(ExecuteLoginCommand);
@@ -167,6 +171,7 @@ namespace Prirotix.Mobile.Forms.PageModels.Login
                 return;
             }
 
+            _cacheManager.CreateOfflineTables();
             _userData.ProcessPrirotixLoginResponse(response);
             await _credentialsService.SavePrirotixCredentialsAsync(Username.Trim(), Password);
 

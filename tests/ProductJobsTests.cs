@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Acr.UserDialogs;
+using AndroidHUD;
+using Common.Mobile.Core.Interfaces;
+using Common.Mobile.Core.Utilities;
+using Common.Mobile.Forms.PageModels.UrlSetup;
+using Common.Mobile.Forms.Pages.UrlSetup;
+using Stubs.Server;
+using TELRETIA.Dto;
+using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using static TalroNor.Mobile.Tests.StartTests;
+using ITrakDashboard = TalroNor.Mobile.Forms.PageModels.iTrak.Dashboard.DashboardPageModel;
+using ITrakDashboardPage = TalroNor.Mobile.Forms.Pages.iTrak.Dashboard.DashboardPage;
+using ITrakLogin = TalroNor.Mobile.Forms.PageModels.iTrak.Login.LoginPageModel;
+using ITrakLoginPage = TalroNor.Mobile.Forms.Pages.iTrak.Login.LoginPage;
+using PrirotixLogin = Prirotix.Mobile.Forms.PageModels.Login.LoginPageModel;
+using PrirotixMap = Prirotix.Mobile.Forms.PageModels.Main.MainPageModel;
+using TalroNorLogin = TalroNor.Mobile.Forms.PageModels.TalroNor.Login.LoginPageModel;
+using TalroNorLoginPage = TalroNor.Mobile.Forms.Pages.TalroNor.Login.LoginPage;
+
+namespace TalroNor.Mobile.Tests
+{
+    /// <summary>
+    /// Each product set up and logged in from the program's start (JOBS.md A1, A2, C1, D1, E1),
+    /// against the server stand-in, as the user does it.
+    /// </summary>
+    [Collection("Android platform")]
+    public class ProductJobsTests
+    {
+        static readonly ServerStandIn Server = ServerStandIn.Start(0);
+
+        [Theory]
+        [InlineData(Product.TalroNor)]
+        [InlineData(Product.iTrak)]
+        public void TheProductChosenAtFirstLaunchIsSetUpWithItsServerUrlThenItsLoginOpens(Product product)
+        {
+            var first = (FirstLaunchPageModel)StartProgram().BindingContext;
+            OnMain(() =>
+            {
+                first.SelectedProduct = product;
+                first.NextCommand.Execute(null);
+            });
+            var setup = (UrlSetupPageModel)WaitForFront<UrlSetupPage>().BindingContext;
+
+            // An empty field, then an address where the server is not, get the page's message.
+            foreach (var wrong in new[] { "", Server.BaseUrl + "/nothing" })
+            {
+                var shown = Toasts().Length;
+                setup.UrlEntryText = wrong;
+                OnMain(() => setup.UrlEntryCommand.Execute(null));
+                Until(() => Toasts().Skip(shown).Any(t => t.EndsWith("The URL you have supplied is invalid")));
+            }
+
+            setup.UrlEntryText = Server.BaseUrl + "/";
+            OnMain(() => setup.UrlEntryCommand.Execute(null));
+            var passed = WaitForFront<UrlSetupPassedPage>();
+            OnMain(() => ((IButtonController)Descendants(passed).OfType<Button>().Single(b => b.AutomationId == "Finish")).SendClicked());
+
+            if (product == Product.TalroNor)
+                LoadedTalroNorLogin();
+            else
+                WaitForFront<ITrakLoginPage>();
+            var settings = DI.Get<IApplicationSettings>();
+            settings.Load();
+            Assert.Equal(Server.BaseUrl, product == Product.TalroNor ? settings.TalroNorUrl : settings.ITrakUrl);
+        }
+
+        [Fact]
+        public void ASeededUserLogsInToTalroNorItsDashboardOpensAndItsReferenceDataIsStored()
+        {
+            StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
+            var login = LoadedTalroNorLogin();
+
+            login.Username = "jsmith";
+            login.Password = "wrong";
+            OnMain(() => login.LoginCommand.Execute(null));
+            Assert.Equal("ERROR: Login Failed", NextAlert().Message);
+
+            // The login button is enabled again once the message is closed.
+            Until(() => login.IsLoginButtonEnabled);
+            login.Password = "Patrol#1";
+            OnMain(() => login.LoginCommand.Execute(null));
+            WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+            Until(() => DI.Get<ICacheManager>().IsCacheCompletedSuccessfully());
+            using var db = DI.Get<ISQLite>().GetConnection();
+            Assert.Equal(new[] { "Library", "North Campus", "Parking Lot B" }, db.Table<HLocation>().Select(x => x.Name).OrderBy(x => x));
+            Assert.Contains(db.Table<HIncidentType>(), x => x.Name == "Theft");
+        }
+
+        [Fact]
+        public async Task ITrakRefusesTheLoginWithoutTheMobileAccessLicenceAndItsDashboardOpensFromJustBehindTheCheck()
+        {
+            StartProgram(settings => (settings.Product, settings.ITrakUrl) = (Product.iTrak, Server.BaseUrl));
+            var login = (ITrakLogin)WaitForFront<ITrakLoginPage>().BindingContext;
+            login.Username = "mlee";
+            login.Password = "Tours#3";
+            OnMain(() => login.LoginCommand.Execute(null));
+            Assert.Equal("iTrak is not licensed for mobile access. Please contact your supervisor.", NextAlert().Message);
+            Assert.IsType<ITrakLoginPage>(HeadlessScreen.FrontPage);
+
+            await ITrakApp.RunTheLicensedBranch(login, "mlee", "Tours#3");
+            var dashboard = (ITrakDashboard)WaitForFront<ITrakDashboardPage>().BindingContext;
+            Until(() => dashboard.IsDailyLogCacheLoaded && dashboard.IsIncidentFileCacheLoaded);
+            Assert.True(dashboard.HasCreateDailyLog && dashboard.HasCreateIncidentFile);
+            Assert.False(dashboard.HasWatchedListLicense);
+        }
+
+        [Fact]
+        public void PrirotixAloneIsChosenAtFirstLaunchAndASeededUserLogsInToTheIncidentMap()
+        {
+            // The Prirotix server is a setting, pointed at the stand-in.
+            var first = (FirstLaunchPageModel)StartProgram(settings => settings.PrirotixUrl = Server.BaseUrl).BindingContext;
+            OnMain(() =>
+            {
+                first.SelectedProduct = Product.Prirotix;
+                first.NextCommand.Execute(null);
+            });
+            var login = (PrirotixLogin)WaitForFront<Prirotix.Mobile.Forms.Pages.Login.LoginPage>().BindingContext;
+
+            var shown = Toasts().Length;
+            login.Username = "rcruz";
+            login.Password = "wrong";
+            OnMain(() => login.LoginCommand.Execute(null));
+            Until(() => Toasts().Skip(shown).Any(t => t.EndsWith("Invalid username or password.")));
+
+            login.Password = "Respond#5";
+            OnMain(() => login.LoginCommand.Execute(null));
+            var map = (PrirotixMap)WaitForFront<Prirotix.Mobile.Forms.Pages.Main.MainPage>().BindingContext;
+            Until(() => map.Incidents.Count == 2);
+            using var db = DI.Get<ISQLite>().GetConnection();
+            var user = db.Table<Prirotix.Mobile.Core.Models.PrirotixUserSettings>().Single();
+            Assert.Equal(("Riley Cruz", "Medic 7"), (user.Name, user.CallSign));
+        }
+
+        /// <summary>
+        /// The TalroNor login page once it has loaded, with the notice it shows as it loads (that no
+        /// premium licence is available) closed. It loads as its model is made and again as it
+        /// appears, when the first load is over by then.
+        /// </summary>
+        static TalroNorLogin LoadedTalroNorLogin()
+        {
+            var login = (TalroNorLogin)WaitForFront<TalroNorLoginPage>().BindingContext;
+            OnMain(() => { });
+            Assert.StartsWith("No premium licenses are available for your account.", NextAlert().Message);
+            Until(() =>
+            {
+                if (HeadlessDialogs.Waiting.OfType<AlertArguments>().Any())
+                    Assert.Equal("Notice:", NextAlert().Title);
+                return AndHUD.Shared.CurrentStatus == null && !HeadlessDialogs.Waiting.Any();
+            });
+            return login;
+        }
+
+        /// <summary>
+        /// The next alert a page shows, closed with its cancel button (Ok where it has one button).
+        /// </summary>
+        static AlertArguments NextAlert()
+        {
+            Until(() => HeadlessDialogs.Waiting.OfType<AlertArguments>().Any());
+            var alert = HeadlessDialogs.Waiting.OfType<AlertArguments>().First();
+            HeadlessDialogs.AnswerAlert(false);
+            return alert;
+        }
+
+        static IEnumerable<Element> Descendants(Element element) =>
+            new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
+
+        static string[] Toasts() => ((UserDialogsImpl)UserDialogs.Instance).Toasts.Select(t => t.Message).ToArray();
+
+        static void OnMain(Action action)
+        {
+            var done = new TaskCompletionSource<bool>();
+            Device.BeginInvokeOnMainThread(() =>
+            {
+                try
+                {
+                    action();
+                    done.SetResult(true);
+                }
+                catch (Exception ex)
+                {
+                    done.SetException(ex);
+                }
+            });
+            Assert.True(done.Task.Wait(TimeSpan.FromSeconds(10)));
+        }
+
+        static void Until(Func<bool> condition) => ITrakApp.Until(condition);
+    }
+}
