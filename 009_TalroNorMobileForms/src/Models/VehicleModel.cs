@@ -128,6 +128,19 @@ namespace TalroNor.Mobile.Forms.Models
 
         public bool HasPermits => !string.IsNullOrWhiteSpace(PermitNumber);
 
+        /// <summary>
+        /// Year, color, make and model on one line, as a search result shows them.
+        /// </summary>
+        public string DescriptorString => string.Join(" ", new[] { VehicleYear?.ToString(), VehicleColor?.AutoCompleteObjectText, VehicleMake?.AutoCompleteObjectText, Model }
+            .Where(part => !string.IsNullOrWhiteSpace(part) && part != AutoCompleteObject.Default.AutoCompleteObjectText));
+
+        public bool HasDescriptors => !string.IsNullOrWhiteSpace(DescriptorString);
+
+        /// <summary>
+        /// The field-definition page a search result's captions come from.
+        /// </summary>
+        public int VehicleSearchReviewFieldDefPageId => (int)TELRETIA.Common.Enums.FieldDefPageEnum.Page.VehicleSearchReview;
+
         public bool? IsPrintInCitation { get => _isPrintInCitation; set => SetProperty(ref _isPrintInCitation, value); }
 
         public string Note { get => _note; set => SetProperty(ref _note, value); }
