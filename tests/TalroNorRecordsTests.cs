@@ -20,6 +20,10 @@ using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.PageModels;
 using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
 using TalroNor.Mobile.Forms.Pages;
+using Common.Mobile.Forms.Controls;
+using TELRETIA.Mobile.Core.Services.TalroNor;
+using TELRETIA.Portable.DTO.Report;
+using CaseReport = TELRETIA.Portable.DTO.CaseReport.CaseReport;
 using TELRETIA.Mobile.Core.Interfaces;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -60,6 +64,52 @@ namespace TalroNor.Mobile.Tests
             Assert.True(DI.Get<IAuthenticationManager>().IsAuthenticated);
             Assert.Contains(_app.Menu.UserName, new[] { "Jordan Smith", "Smith, Jordan" });
             Assert.False(dashboard.HasPrirotix);
+        }
+
+        /// <summary>
+        /// Logs in and adds a case report from the case report search, in the user's group.
+        /// </summary>
+        async Task<CaseReportTabbedPageModel> NewCaseReport()
+        {
+            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            dashboard.OpenSearchesCommand.Execute(null);
+            var searches = RecordsApp.Front<SearchesPageModel>();
+            ITrakApp.Until(() => searches.IsCacheLoaded);
+            searches.OpenCaseReportSearchCommand.Execute(null);
+            RecordsApp.Front<CaseReportFilterListPageModel>().AddCaseReportCommand.Execute(null);
+            var groups = RecordsApp.FrontPage<AutoCompleteListPage>();
+            groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol"));
+            return RecordsApp.Front<CaseReportTabbedPageModel>();
+        }
+
+        [Fact]
+        public async Task ACaseReportWithoutLocationOrIncidentTypeIsNotSavedAndSaysWhatIsMissing()
+        {
+            var report = await NewCaseReport();
+
+            Assert.False(await report.ExecuteSaveCommand());
+
+            var message = (string)_app.Toasts.Calls.Last(c => c.Name == "SendAlertAsync").Args[1];
+            Assert.StartsWith("The following are required:", message);
+            Assert.Contains("Location", message);
+        }
+
+        [Fact]
+        public async Task ACaseReportWithItsLocationAndIncidentTypeIsSavedToTheServer()
+        {
+            var report = await NewCaseReport();
+            var detail = RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList);
+            await detail.ExecuteLocationSelectedCommand(DI.Get<ILocationData>().GetLocationCacheById(2));
+            detail.ExecuteIncidentTypeCommand();
+            await RecordsApp.Front<IncidentTypeListPageModel>().ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(1));
+            detail.ExecuteDispositionSelectedCommand(detail.DispositionList.First());
+            var synopsis = report.CaseReportModel.ReportSynopsis = "Bicycle taken from the rack " + Guid.NewGuid();
+
+            Assert.True(await report.ExecuteSaveCommand());
+
+            var saved = ITrakApp.Wait(() => Server.Sync.Rows<CaseReport>().SingleOrDefault(c => c.Synopsis == synopsis));
+            Assert.Contains(Server.Sync.Rows<ReportIncident>(), i => i.ReportId == saved.ReportId && i.IncidentTypeId == 1);
+            Assert.Equal("North Campus/Library", detail.CurrentLocation);
         }
     }
 
@@ -246,6 +296,12 @@ namespace TalroNor.Mobile.Tests
 
         public static T Tab<T>(IList<Page> tabs) where T : class =>
             tabs.Select(p => p.BindingContext).OfType<T>().Single();
+
+        public static T FrontPage<T>() where T : Page
+        {
+            ITrakApp.Until(() => FrontPage() is T);
+            return (T)FrontPage();
+        }
 
         public static Task<T> OnMain<T>(Func<Task<T>> work) => ITrakRoot.OnMain(work);
 

@@ -5,6 +5,9 @@ using Xamarin.Forms;
 namespace TalroNor.Mobile.Forms.Controls
 {
     [ExcludeFromCodeCoverage]
+    // Child views written inside the tag are the field (pages write them with or without
+    // <FieldDefView.Field>); the caption layout stays the content.
+    [ContentProperty(nameof(Field))]
     public partial class FieldDefView : ContentView
     {
         private FieldDefFieldData _fieldDefFieldData = Common.Mobile.Core.Utilities.DI.Get<FieldDefFieldData>();

@@ -42,7 +42,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
                 _selectedDigitalMedia = value;
                 if (value != null)
                 {
-                    PushModalPageModel<DigitalMediaDetailPageModel>(value);
+                    PushModalPageModel<DigitalMedia.DigitalMediaDetailPageModel>(value);
                 }
                 _selectedDigitalMedia = null;
                 RaisePropertyChanged();
@@ -71,7 +71,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
         public void ExecuteAddDailyLogDigitalMediaCommand()
         {
             Analytics.TrackEvent("Daily Log Add Digital Media Tapped");
-            PushModalPageModel<DigitalMediaDetailPageModel>();
+            PushModalPageModel<DigitalMedia.DigitalMediaDetailPageModel>();
         }
 
         /// <summary>

@@ -42,7 +42,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
                 _selectedDigitalMedia = value;
                 if (value != null)
                 {
-                    PushModalPageModel<DigitalMediaDetailPageModel>(value);
+                    PushModalPageModel<DigitalMedia.DigitalMediaDetailPageModel>(value);
                 }
                 _selectedDigitalMedia = null;
                 RaisePropertyChanged();
@@ -71,7 +71,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
         public void ExecuteAddIncidentFileDigitalMediaCommand()
         {
             Analytics.TrackEvent("Incident File Add Digital Media Tapped");
-            PushModalPageModel<DigitalMediaDetailPageModel>();
+            PushModalPageModel<DigitalMedia.DigitalMediaDetailPageModel>();
         }
 
         /// <summary>

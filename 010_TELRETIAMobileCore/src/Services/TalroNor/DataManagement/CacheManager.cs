@@ -220,6 +220,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor.DataManagement
             db.CreateTable<Disposition>();
             db.CreateTable<AreaBeatSector>();
             db.CreateTable<DailyEventBackupOfficerSQLite>();
+            db.CreateTable<DailyEventBackupOfficer>();
             db.CreateTable<DailyEventBackupOfficerGroup>();
             db.CreateTable<OfficerGroupId>();
             db.CreateTable<Officer>();
