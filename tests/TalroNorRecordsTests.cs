@@ -66,6 +66,49 @@ namespace TalroNor.Mobile.Tests
             Assert.False(dashboard.HasPrirotix);
         }
 
+        [Fact]
+        public async Task LoggingOutFromTheMenuEndsTheServerSessionAndOpensTheLogin()
+        {
+            await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            var cache = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>();
+            ITrakApp.Until(() => cache.IsModuleCacheDownloadComplete());
+            var sessionId = DI.Get<TalroNorUserData>().GetMobileLogin().sessionId;
+            Assert.NotNull(Server.Store.FindSession(sessionId));
+
+            var confirmation = RecordsApp.NextAlert(accept: true);
+            _app.Menu.LogoutCommand.Execute(null);
+
+            Assert.Equal("Are you sure you want to log out?", (await confirmation).Message);
+            // The login page opens with its licence notice again and clears the authentication.
+            var notice = RecordsApp.NextAlert();
+            RecordsApp.Front<LoginPageModel>();
+            Assert.Equal("Notice:", (await notice).Title);
+            ITrakApp.Until(() => !DI.Get<IAuthenticationManager>().IsAuthenticated);
+            Thread.Sleep(500);
+            Assert.Empty(HeadlessDialogs.Waiting);
+            Assert.Null(Server.Store.FindSession(sessionId));
+            Assert.Null(_app.Menu.UserName);
+        }
+
+        [Fact]
+        public async Task AContactSearchWithNoCriterionIsRefusedAndKeepsTheFiltersOpen()
+        {
+            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            dashboard.OpenSearchesCommand.Execute(null);
+            var searches = RecordsApp.Front<SearchesPageModel>();
+            ITrakApp.Until(() => searches.IsCacheLoaded);
+            searches.OpenContactSearchCommand.Execute(null);
+            var contacts = RecordsApp.Front<ContactFilterListPageModel>();
+            if (!contacts.IsFilterVisible)
+                contacts.ExecuteToggleFilterCommand();
+
+            contacts.CloseCommand.Execute("Apply");
+
+            ITrakApp.Until(() => _app.Toasts.Calls.Any(c => c.Name == "SendToast" && (string)c.Args[2] == Common.Mobile.Resources.NotificationResources.WarningEnterAtLeastOneField));
+            Assert.True(contacts.IsFilterVisible);
+            Assert.Null(contacts.AppliedContactFilters);
+        }
+
         /// <summary>
         /// Logs in and adds a case report from the case report search, in the user's group.
         /// </summary>
@@ -110,6 +153,91 @@ namespace TalroNor.Mobile.Tests
             var saved = ITrakApp.Wait(() => Server.Sync.Rows<CaseReport>().SingleOrDefault(c => c.Synopsis == synopsis));
             Assert.Contains(Server.Sync.Rows<ReportIncident>(), i => i.ReportId == saved.ReportId && i.IncidentTypeId == 1);
             Assert.Equal("North Campus/Library", detail.CurrentLocation);
+        }
+
+        [Fact]
+        public async Task TheCaseReportSearchFindsASavedReportByItsNumberAlone()
+        {
+            var report = await NewCaseReport();
+            var detail = RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList);
+            await detail.ExecuteLocationSelectedCommand(DI.Get<ILocationData>().GetLocationCacheById(3));
+            detail.ExecuteIncidentTypeCommand();
+            var incidentTypes = RecordsApp.Front<IncidentTypeListPageModel>();
+            await incidentTypes.ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(2));
+            incidentTypes.ExecuteCloseCommand();
+            report.CaseReportModel.ReportSynopsis = "Window broken";
+            Assert.True(await report.ExecuteSaveCommand());
+            var saved = ITrakApp.Wait(() => Server.Sync.Rows<Report>().SingleOrDefault(r => r.ReportId.ToString() == report.CaseReportModel.ReportId));
+            // The server gives the report its number.
+            var number = saved.ReferenceNumber = "CR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Server.Sync.Push(Melberel.DataSync.Core.DataSyncOperation.Update, saved, saved.ReportId);
+            _app.Root.PopPage();
+
+            var search = RecordsApp.Front<CaseReportFilterListPageModel>();
+            Assert.True(search.IsFilterVisible);
+            // A number search ignores the dates, which here exclude the report.
+            search.CurrentFilters.StartDateTime = search.CurrentFilters.EndDateTime = DateTime.Today.AddYears(-1);
+            search.CurrentFilters.ReferenceNumber = number;
+            search.CloseCommand.Execute("Apply");
+            ITrakApp.Until(() => !search.IsFilterVisible);
+
+            Assert.Equal(number, Assert.Single(search.CaseReportList).ReportNumber);
+        }
+
+        /// <summary>
+        /// Logs in and adds a citation from the citation search, with a location and a violation.
+        /// </summary>
+        async Task<CitationTabbedPageModel> NewCitation()
+        {
+            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            dashboard.OpenSearchesCommand.Execute(null);
+            var searches = RecordsApp.Front<SearchesPageModel>();
+            ITrakApp.Until(() => searches.IsCacheLoaded);
+            searches.OpenCitationSearchCommand.Execute(null);
+            RecordsApp.Front<CitationFilterListPageModel>().AddCitationCommand.Execute(null);
+            var groups = RecordsApp.FrontPage<AutoCompleteListPage>();
+            groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol"));
+            var citation = RecordsApp.Front<CitationTabbedPageModel>();
+            var detail = RecordsApp.Tab<CitationDetailPageModel>(citation.TabPageList);
+            detail.LocationSelectedCommand.Execute(DI.Get<ILocationData>().GetLocationCacheById(3));
+            detail.ViolationCommand.Execute(null);
+            var violations = RecordsApp.Front<ViolationListPageModel>();
+            await violations.ExecuteViolationSelectedCommand(DI.Get<IViolationData>().GetHViolationById(1));
+            violations.ExecuteCloseCommand();
+            return citation;
+        }
+
+        [Fact]
+        public async Task ASavedCitationIsPrintedWithItsViolationOnTheChosenPrinter()
+        {
+            var citation = await NewCitation();
+            Assert.True(await citation.ExecuteSaveCommand());
+            ITrakApp.Wait(() => Server.Sync.Rows<ReportViolation>().SingleOrDefault(v => v.ReportId.ToString() == citation.CitationModel.ReportId));
+
+            _app.Printer.Handlers["GetBluetoothDevicesList"] = args => new Dictionary<string, string> { ["Zebra ZQ520"] = "00:22:58:01:02:03" };
+            HeadlessDialogs.AnswerActionSheet("Zebra ZQ520");
+            var printed = new TaskCompletionSource<object[]>();
+            _app.Printer.Handlers["HandlePrintDynamicButtonClick"] = args => { printed.TrySetResult(args); return Task.FromResult(true); };
+            var print = RecordsApp.Tab<PrintPageModel>(citation.TabPageList);
+            await print.ExecutePrintCommand();
+
+            var (labels, info) = ((string[])(await printed.Task)[0], (string[])(await printed.Task)[1]);
+            Assert.Equal("00:22:58:01:02:03", _app.Settings.Values["BluetoothPrinterId"]);
+            Assert.Equal(labels.Length, info.Length);
+            Assert.Contains("Expired Meter", info[Array.IndexOf(labels, "Violation")]);
+            Assert.Equal("North Campus/Parking Lot B", info[Array.IndexOf(labels, "Location")]);
+        }
+
+        [Fact]
+        public async Task ACitationWithUnsavedChangesIsNotPrinted()
+        {
+            var citation = await NewCitation();
+            _app.Settings.Values["BluetoothPrinterId"] = "00:22:58:01:02:03";
+
+            await RecordsApp.Tab<PrintPageModel>(citation.TabPageList).ExecutePrintCommand();
+
+            Assert.DoesNotContain(_app.Printer.Calls, c => c.Name == "HandlePrintDynamicButtonClick");
+            Assert.Contains(_app.Toasts.Calls, c => c.Name == "SendToast" && (string)c.Args[2] == "Save the citation before printing it");
         }
     }
 
@@ -183,7 +311,7 @@ namespace TalroNor.Mobile.Tests
             DI.RegisterInstance<ISQLite>(new Sqlite(_dbPath));
             DI.MapClassToInterfaceSingleton<AuthenticationManager, IAuthenticationManager>();
             DI.MapClassToInterfaceSingleton<OfflineManager, IOfflineManager>();
-            DI.MapClassToInterface<DeviceManager, IDeviceManager>();
+            DI.RegisterInstance<IDeviceManager>(_device);
             DI.MapClassToInterface<HttpService, IHttpService>();
             DI.MapClassToInterface<TalroNor.Mobile.Forms.Helpers.XamarinMessagingCenter, IMessagingCenter>();
             DI.MapClassToInterfaceSingleton<DataSyncManager, IDataSyncManager>();
@@ -282,8 +410,18 @@ namespace TalroNor.Mobile.Tests
         /// </summary>
         public static T Front<T>() where T : class
         {
-            ITrakApp.Until(() => FrontPage()?.BindingContext is T);
+            try { ITrakApp.Until(() => FrontPage()?.BindingContext is T); }
+            catch (Exception) { throw new TimeoutException($"{typeof(T).Name} not in front: {Describe()}"); }
             return (T)FrontPage().BindingContext;
+        }
+
+        public static string Describe()
+        {
+            var root = (RootContainerPage)FormsApplication.Current.MainPage;
+            var detail = (NavigationPage)root.Detail;
+            return string.Join(" / ", detail.Navigation.NavigationStack.Select(p => p.GetType().Name + ":" + p.BindingContext?.GetType().Name))
+                + " modal " + string.Join(" / ", detail.Navigation.ModalStack.Select(p => p.GetType().Name))
+                + " dialogs " + string.Join(" / ", HeadlessDialogs.Waiting.Select(d => d is AlertArguments a ? a.Title + ": " + a.Message : d.GetType().Name));
         }
 
         static Page FrontPage()
@@ -309,7 +447,52 @@ namespace TalroNor.Mobile.Tests
         {
             foreach (var call in Log.Calls)
                 Console.WriteLine("LOGGED: " + call.Args[0]);
+            _device.StopTimers();
+            // A dialog left open would take the next test's answer: each is cancelled here.
+            foreach (var dialog in HeadlessDialogs.Waiting)
+            {
+                if (dialog is AlertArguments)
+                    HeadlessDialogs.AnswerAlert(false);
+                else if (dialog is ActionSheetArguments sheet)
+                    HeadlessDialogs.AnswerActionSheet(sheet.Cancel);
+                else
+                    HeadlessDialogs.AnswerPrompt(null);
+            }
+            // The TalroNor services keep their cache states in statics; a later test's data
+            // client (the idle check reads CurrentUser once SystemSettingsData's cache is done)
+            // would otherwise take them for its own.
+            foreach (var property in typeof(TalroNorUserData).Assembly.GetTypes()
+                         .Select(t => t.GetProperty("CacheStatus", BindingFlags.Public | BindingFlags.Static))
+                         .Where(p => p?.PropertyType == typeof(TELRETIA.Mobile.Core.Bases.CacheStatus) && p.CanWrite))
+                property.SetValue(null, TELRETIA.Mobile.Core.Bases.CacheStatus.NotStarted);
             SQLiteAsyncConnection.ResetPool();
+        }
+
+        readonly TimedDeviceManager _device = new TimedDeviceManager();
+
+        /// <summary>
+        /// The device manager whose timers (the data client's idle check) stop with the test, so
+        /// they do not tick on into the next test's database.
+        /// </summary>
+        class TimedDeviceManager : IDeviceManager
+        {
+            readonly DeviceManager _device = new DeviceManager();
+            volatile bool _stopped;
+
+            public void StopTimers() => _stopped = true;
+            public bool IsAndroid => _device.IsAndroid;
+            public bool IsiOS => _device.IsiOS;
+            public bool IsPhone => _device.IsPhone;
+            public Version Version => _device.Version;
+            public void RunOnUiThread(Action action) => _device.RunOnUiThread(action);
+            public Task RunOnUiThreadAsync(Func<Task> func) => _device.RunOnUiThreadAsync(func);
+            public Task OpenUriAsync(Uri uri) => _device.OpenUriAsync(uri);
+            public void StartTimer(TimeSpan interval, Func<bool> callback) => _device.StartTimer(interval, () => !_stopped && callback());
+            public Task DisplayAlert(string title, string message, string cancel) => _device.DisplayAlert(title, message, cancel);
+            public Task<bool> DisplayAlert(string title, string message, string accept, string cancel) => _device.DisplayAlert(title, message, accept, cancel);
+            public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons) => _device.DisplayActionSheet(title, cancel, destruction, buttons);
+            public Task<string> DisplayPrompt(string title, string prompt, string answer = null, int? limit = null) => _device.DisplayPrompt(title, prompt, answer, limit);
+            public Page GetCurrentPage() => _device.GetCurrentPage();
         }
 
         class Activity : FormsAppCompatActivity
