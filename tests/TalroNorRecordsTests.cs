@@ -1,0 +1,511 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Common.Mobile.Core;
+using Common.Mobile.Core.Interfaces;
+using Common.Mobile.Core.Models;
+using Common.Mobile.Core.Services;
+using Common.Mobile.Core.Utilities;
+using Common.Mobile.Forms;
+using Common.Mobile.Forms.Base;
+using Melberel.DataSync.Client;
+using Plugin.Connectivity.Abstractions;
+using SQLite;
+using Stubs.Server;
+using TalroNor.Mobile.Forms.Base;
+using TalroNor.Mobile.Forms.PageModels;
+using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
+using TalroNor.Mobile.Forms.Pages;
+using Common.Mobile.Forms.Controls;
+using TELRETIA.Mobile.Core.Services.TalroNor;
+using TELRETIA.Portable.DTO.Report;
+using CaseReport = TELRETIA.Portable.DTO.CaseReport.CaseReport;
+using TELRETIA.Mobile.Core.Interfaces;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using BasePageModel = Common.Mobile.Forms.Base.BasePageModel;
+using FormsApplication = Xamarin.Forms.Application;
+using LoginPageModel = TalroNor.Mobile.Forms.PageModels.TalroNor.Login.LoginPageModel;
+using TalroNorUserData = TELRETIA.Mobile.Core.Services.TalroNor.IUserData;
+
+namespace TalroNor.Mobile.Tests
+{
+    /// <summary>
+    /// The shell and TalroNor's record pages (jobs B1-B7, C1-C12, C16-C21) through their page
+    /// models, started as the app starts them (the root container, its blank page routing to the
+    /// login), against the server stand-in and a local SQLite database.
+    /// </summary>
+    [Collection("Android platform")]
+    public class TalroNorRecordsTests : IDisposable
+    {
+        const string UserName = "jsmith", Password = "Patrol#1";
+
+        static readonly ServerStandIn Server = ServerStandIn.Start(0);
+
+        readonly RecordsApp _app = new RecordsApp(Server.BaseUrl);
+
+        public void Dispose() => _app.Dispose();
+
+        [Fact]
+        public async Task TheLoginWarnsOfNoPremiumLicenceAndOpensTheDashboardWithTheUserInTheMenu()
+        {
+            var login = RecordsApp.Front<LoginPageModel>();
+            // The licence probe of the login page: the server grants no premium licence.
+            Assert.Equal("Notice:", (await _app.Alerts.Dequeue()).Title);
+
+            var dashboard = await _app.LogIn(login, UserName, Password);
+
+            Assert.True(DI.Get<IAuthenticationManager>().IsAuthenticated);
+            Assert.Contains(_app.Menu.UserName, new[] { "Jordan Smith", "Smith, Jordan" });
+            Assert.False(dashboard.HasPrirotix);
+        }
+
+        [Fact]
+        public async Task LoggingOutFromTheMenuEndsTheServerSessionAndOpensTheLogin()
+        {
+            await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            var cache = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>();
+            ITrakApp.Until(() => cache.IsModuleCacheDownloadComplete());
+            var sessionId = DI.Get<TalroNorUserData>().GetMobileLogin().sessionId;
+            Assert.NotNull(Server.Store.FindSession(sessionId));
+
+            var confirmation = RecordsApp.NextAlert(accept: true);
+            _app.Menu.LogoutCommand.Execute(null);
+
+            Assert.Equal("Are you sure you want to log out?", (await confirmation).Message);
+            // The login page opens with its licence notice again and clears the authentication.
+            var notice = RecordsApp.NextAlert();
+            RecordsApp.Front<LoginPageModel>();
+            Assert.Equal("Notice:", (await notice).Title);
+            ITrakApp.Until(() => !DI.Get<IAuthenticationManager>().IsAuthenticated);
+            Thread.Sleep(500);
+            Assert.Empty(HeadlessDialogs.Waiting);
+            Assert.Null(Server.Store.FindSession(sessionId));
+            Assert.Null(_app.Menu.UserName);
+        }
+
+        [Fact]
+        public async Task AContactSearchWithNoCriterionIsRefusedAndKeepsTheFiltersOpen()
+        {
+            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            dashboard.OpenSearchesCommand.Execute(null);
+            var searches = RecordsApp.Front<SearchesPageModel>();
+            ITrakApp.Until(() => searches.IsCacheLoaded);
+            searches.OpenContactSearchCommand.Execute(null);
+            var contacts = RecordsApp.Front<ContactFilterListPageModel>();
+            if (!contacts.IsFilterVisible)
+                contacts.ExecuteToggleFilterCommand();
+
+            contacts.CloseCommand.Execute("Apply");
+
+            ITrakApp.Until(() => _app.Toasts.Calls.Any(c => c.Name == "SendToast" && (string)c.Args[2] == Common.Mobile.Resources.NotificationResources.WarningEnterAtLeastOneField));
+            Assert.True(contacts.IsFilterVisible);
+            Assert.Null(contacts.AppliedContactFilters);
+        }
+
+        /// <summary>
+        /// Logs in and adds a case report from the case report search, in the user's group.
+        /// </summary>
+        async Task<CaseReportTabbedPageModel> NewCaseReport()
+        {
+            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            dashboard.OpenSearchesCommand.Execute(null);
+            var searches = RecordsApp.Front<SearchesPageModel>();
+            ITrakApp.Until(() => searches.IsCacheLoaded);
+            searches.OpenCaseReportSearchCommand.Execute(null);
+            RecordsApp.Front<CaseReportFilterListPageModel>().AddCaseReportCommand.Execute(null);
+            var groups = RecordsApp.FrontPage<AutoCompleteListPage>();
+            groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol"));
+            return RecordsApp.Front<CaseReportTabbedPageModel>();
+        }
+
+        [Fact]
+        public async Task ACaseReportWithoutLocationOrIncidentTypeIsNotSavedAndSaysWhatIsMissing()
+        {
+            var report = await NewCaseReport();
+
+            Assert.False(await report.ExecuteSaveCommand());
+
+            var message = (string)_app.Toasts.Calls.Last(c => c.Name == "SendAlertAsync").Args[1];
+            Assert.StartsWith("The following are required:", message);
+            Assert.Contains("Location", message);
+        }
+
+        [Fact]
+        public async Task ACaseReportWithItsLocationAndIncidentTypeIsSavedToTheServer()
+        {
+            var report = await NewCaseReport();
+            var detail = RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList);
+            await detail.ExecuteLocationSelectedCommand(DI.Get<ILocationData>().GetLocationCacheById(2));
+            detail.ExecuteIncidentTypeCommand();
+            await RecordsApp.Front<IncidentTypeListPageModel>().ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(1));
+            detail.ExecuteDispositionSelectedCommand(detail.DispositionList.First());
+            var synopsis = report.CaseReportModel.ReportSynopsis = "Bicycle taken from the rack " + Guid.NewGuid();
+
+            Assert.True(await report.ExecuteSaveCommand());
+
+            var saved = ITrakApp.Wait(() => Server.Sync.Rows<CaseReport>().SingleOrDefault(c => c.Synopsis == synopsis));
+            Assert.Contains(Server.Sync.Rows<ReportIncident>(), i => i.ReportId == saved.ReportId && i.IncidentTypeId == 1);
+            Assert.Equal("North Campus/Library", detail.CurrentLocation);
+        }
+
+        [Fact]
+        public async Task TheCaseReportSearchFindsASavedReportByItsNumberAlone()
+        {
+            var report = await NewCaseReport();
+            var detail = RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList);
+            await detail.ExecuteLocationSelectedCommand(DI.Get<ILocationData>().GetLocationCacheById(3));
+            detail.ExecuteIncidentTypeCommand();
+            var incidentTypes = RecordsApp.Front<IncidentTypeListPageModel>();
+            await incidentTypes.ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(2));
+            incidentTypes.ExecuteCloseCommand();
+            report.CaseReportModel.ReportSynopsis = "Window broken";
+            Assert.True(await report.ExecuteSaveCommand());
+            var saved = ITrakApp.Wait(() => Server.Sync.Rows<Report>().SingleOrDefault(r => r.ReportId.ToString() == report.CaseReportModel.ReportId));
+            // The server gives the report its number.
+            var number = saved.ReferenceNumber = "CR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Server.Sync.Push(Melberel.DataSync.Core.DataSyncOperation.Update, saved, saved.ReportId);
+            _app.Root.PopPage();
+
+            var search = RecordsApp.Front<CaseReportFilterListPageModel>();
+            Assert.True(search.IsFilterVisible);
+            // A number search ignores the dates, which here exclude the report.
+            search.CurrentFilters.StartDateTime = search.CurrentFilters.EndDateTime = DateTime.Today.AddYears(-1);
+            search.CurrentFilters.ReferenceNumber = number;
+            search.CloseCommand.Execute("Apply");
+            ITrakApp.Until(() => !search.IsFilterVisible);
+
+            Assert.Equal(number, Assert.Single(search.CaseReportList).ReportNumber);
+        }
+
+        /// <summary>
+        /// Logs in and adds a citation from the citation search, with a location and a violation.
+        /// </summary>
+        async Task<CitationTabbedPageModel> NewCitation()
+        {
+            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            dashboard.OpenSearchesCommand.Execute(null);
+            var searches = RecordsApp.Front<SearchesPageModel>();
+            ITrakApp.Until(() => searches.IsCacheLoaded);
+            searches.OpenCitationSearchCommand.Execute(null);
+            RecordsApp.Front<CitationFilterListPageModel>().AddCitationCommand.Execute(null);
+            var groups = RecordsApp.FrontPage<AutoCompleteListPage>();
+            groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol"));
+            var citation = RecordsApp.Front<CitationTabbedPageModel>();
+            var detail = RecordsApp.Tab<CitationDetailPageModel>(citation.TabPageList);
+            detail.LocationSelectedCommand.Execute(DI.Get<ILocationData>().GetLocationCacheById(3));
+            detail.ViolationCommand.Execute(null);
+            var violations = RecordsApp.Front<ViolationListPageModel>();
+            await violations.ExecuteViolationSelectedCommand(DI.Get<IViolationData>().GetHViolationById(1));
+            violations.ExecuteCloseCommand();
+            return citation;
+        }
+
+        [Fact]
+        public async Task ASavedCitationIsPrintedWithItsViolationOnTheChosenPrinter()
+        {
+            var citation = await NewCitation();
+            Assert.True(await citation.ExecuteSaveCommand());
+            ITrakApp.Wait(() => Server.Sync.Rows<ReportViolation>().SingleOrDefault(v => v.ReportId.ToString() == citation.CitationModel.ReportId));
+
+            _app.Printer.Handlers["GetBluetoothDevicesList"] = args => new Dictionary<string, string> { ["Zebra ZQ520"] = "00:22:58:01:02:03" };
+            HeadlessDialogs.AnswerActionSheet("Zebra ZQ520");
+            var printed = new TaskCompletionSource<object[]>();
+            _app.Printer.Handlers["HandlePrintDynamicButtonClick"] = args => { printed.TrySetResult(args); return Task.FromResult(true); };
+            var print = RecordsApp.Tab<PrintPageModel>(citation.TabPageList);
+            await print.ExecutePrintCommand();
+
+            var (labels, info) = ((string[])(await printed.Task)[0], (string[])(await printed.Task)[1]);
+            Assert.Equal("00:22:58:01:02:03", _app.Settings.Values["BluetoothPrinterId"]);
+            Assert.Equal(labels.Length, info.Length);
+            Assert.Contains("Expired Meter", info[Array.IndexOf(labels, "Violation")]);
+            Assert.Equal("North Campus/Parking Lot B", info[Array.IndexOf(labels, "Location")]);
+        }
+
+        [Fact]
+        public async Task ACitationWithUnsavedChangesIsNotPrinted()
+        {
+            var citation = await NewCitation();
+            _app.Settings.Values["BluetoothPrinterId"] = "00:22:58:01:02:03";
+
+            await RecordsApp.Tab<PrintPageModel>(citation.TabPageList).ExecutePrintCommand();
+
+            Assert.DoesNotContain(_app.Printer.Calls, c => c.Name == "HandlePrintDynamicButtonClick");
+            Assert.Contains(_app.Toasts.Calls, c => c.Name == "SendToast" && (string)c.Args[2] == "Save the citation before printing it");
+        }
+    }
+
+    /// <summary>
+    /// The app as its start leaves it for TalroNor: the headless Forms platform, the services
+    /// registered as the app registers them (settings, credentials, toasts, the HUD, the camera,
+    /// the scanner and the printer as recording stand-ins for the device's), the root container
+    /// as the main page.
+    /// </summary>
+    sealed class RecordsApp : IDisposable
+    {
+        public readonly Fake<IApplicationSettings> Settings = Fake<IApplicationSettings>.Create();
+        public readonly Fake<IToastService> Toasts = Fake<IToastService>.Create();
+        public readonly Fake<ILogger> Log = Fake<ILogger>.Create();
+        public readonly Fake<IBarcodeScanner> Scanner = Fake<IBarcodeScanner>.Create();
+        public readonly Fake<IBluetoothPrinter> Printer = Fake<IBluetoothPrinter>.Create();
+        public readonly Queue<Task<AlertArguments>> Alerts = new Queue<Task<AlertArguments>>();
+        public readonly RootContainerPage Root;
+        readonly string _dbPath = Path.Combine(Path.GetTempPath(), $"talronor-{Guid.NewGuid():N}.db3");
+
+        public MenuPageModel Menu => (MenuPageModel)Root.Flyout.BindingContext;
+
+        public RecordsApp(string serverUrl)
+        {
+            Android.App.Application.HostDataDirectory = Path.Combine(Path.GetTempPath(), "talronor-records-tests");
+            GC.KeepAlive(typeof(XamarinForms.CustomControls.Droid.CustomRenderer.CustomSearchBarRenderer));
+            Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
+
+            Settings.Values["Product"] = Product.TalroNor;
+            Settings.Values["TalroNorUrl"] = serverUrl;
+            Settings.Values["ZenmerelAppVersion"] = new ZenmerelAppVersionInfo();
+            Register();
+
+            // The login's first alert (the licence notice) is answered as it comes.
+            Alerts.Enqueue(NextAlert());
+            Root = OnMain(() =>
+            {
+                var app = new FormsApplication();
+                Resources.Fill(app.Resources);
+                FillRecordResources(app.Resources);
+                var root = new RootContainerPage();
+                DI.RegisterInstanceAsImplementedInterfaces(root);
+                root.Init(null);
+                app.MainPage = root;
+                new Activity().Load(app);
+                return Task.FromResult(root);
+            }).Result;
+        }
+
+        void Register()
+        {
+            DI.RegisterInstance(Settings.Proxy);
+            DI.RegisterInstance(Toasts.Proxy);
+            DI.RegisterInstance(Log.Proxy);
+            Logger.LoggerFactory = DI.Get<ILogger>;
+            DI.RegisterInstance(Scanner.Proxy);
+            DI.RegisterInstance(Printer.Proxy);
+            DI.RegisterInstance(Fake<IHudDisplay>.Create().Proxy);
+            DI.RegisterInstance(Fake<IApp>.Create().Proxy);
+            DI.RegisterInstance(Fake<ICommonAppContext>.Create().Proxy);
+            DI.RegisterInstance(Fake<ICredentialsService>.Create().Proxy);
+            DI.RegisterInstance(Fake<IRemoteNotificationService>.Create().Proxy);
+            DI.RegisterInstance(Fake<ILocalNotification>.Create().Proxy);
+            DI.RegisterInstance(Fake<IOidcClientFactory>.Create().Proxy);
+            DI.RegisterInstance(Fake<IGpsService>.Create().Proxy);
+            DI.RegisterInstance(Fake<IGpsListenerManager>.Create().Proxy);
+            DI.RegisterInstance(Fake<IAlertButtonService>.Create().Proxy);
+            var connectivity = Fake<IConnectivity>.Create();
+            connectivity.Values["IsConnected"] = true;
+            DI.RegisterInstance(connectivity.Proxy);
+            DI.RegisterInstance<ISQLite>(new Sqlite(_dbPath));
+            DI.MapClassToInterfaceSingleton<AuthenticationManager, IAuthenticationManager>();
+            DI.MapClassToInterfaceSingleton<OfflineManager, IOfflineManager>();
+            DI.RegisterInstance<IDeviceManager>(_device);
+            DI.MapClassToInterface<HttpService, IHttpService>();
+            DI.MapClassToInterface<TalroNor.Mobile.Forms.Helpers.XamarinMessagingCenter, IMessagingCenter>();
+            DI.MapClassToInterfaceSingleton<DataSyncManager, IDataSyncManager>();
+            DI.MapClassToInterfaceSingleton<BackgroundUploadHandler, IDataSyncUploadHandler>();
+            DI.MapFactoryToInterface<Func<IOidcClientFactory>>(() => DI.Get<IOidcClientFactory>);
+
+            // Each TalroNor service interface of 010 and each model factory of 009 by its class.
+            foreach (var (assembly, ns) in new[]
+            {
+                (typeof(TalroNorUserData).Assembly, "TELRETIA.Mobile.Core.Services.TalroNor"),
+                (typeof(TELRETIA.Mobile.Core.Services.DataManagement.ICacheManagerBase).Assembly, "TELRETIA.Mobile.Core.Services.DataManagement"),
+                (typeof(TalroNor.Mobile.Forms.Factories.IPropertyModelFactory).Assembly, "TalroNor.Mobile.Forms.Factories"),
+            })
+            {
+                var types = assembly.GetTypes();
+                foreach (var contract in types.Where(t => t.IsInterface && t.Namespace?.StartsWith(ns) == true && !t.Namespace.Contains("iTrak")))
+                {
+                    var implementation = types.FirstOrDefault(t => t.IsClass && !t.IsAbstract && t.Namespace?.StartsWith(ns) == true && !t.Namespace.Contains("iTrak")
+                                                                   && t.Name == contract.Name.Substring(1) && contract.IsAssignableFrom(t));
+                    if (implementation != null)
+                        typeof(DI).GetMethod(nameof(DI.MapClassToInterfaceSingleton)).MakeGenericMethod(implementation, contract).Invoke(null, null);
+                }
+            }
+            var cacheManager = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>();
+            DI.RegisterInstance<TELRETIA.Mobile.Core.Services.DataManagement.ICacheManagerBase>(cacheManager);
+            DI.RegisterInstance<Common.Mobile.Core.Services.DataManagement.ICacheCompletionHandler>(cacheManager);
+            DI.RegisterInstance(new Lazy<TELRETIA.Mobile.Core.Services.DataManagement.ICacheManagerBase>(() => cacheManager));
+
+            BasePageModel.RootNavigationFactory = DI.Get<IRootNavigation>;
+            BasePageModel.ApplicationSettingsFactory = DI.Get<IApplicationSettings>;
+            BasePageModel.OfflineManagerFactory = DI.Get<IOfflineManager>;
+            BasePageModel.ConnectivityFactory = DI.Get<IConnectivity>;
+            BasePageModel.DeviceManagerFactory = DI.Get<IDeviceManager>;
+            BasePageModel.ToastServiceFactory = DI.Get<IToastService>;
+            BasePageModel.HudDisplayFactory = DI.Get<IHudDisplay>;
+            BasePageModel.AppFactory = DI.Get<IApp>;
+            TalroNor.Mobile.Forms.Base.BasePageModel.AuthenticationManagerFactory = DI.Get<IAuthenticationManager>;
+            TalroNor.Mobile.Forms.Base.BasePageModel.DataSyncManagerFactory = DI.Get<IDataSyncManager>;
+            TalroNor.Mobile.Forms.Base.BasePageModel.AlertButtonServiceFactory = DI.Get<IAlertButtonService>;
+            TalroNorBasePageModel.TalroNorRootNavigationFactory = DI.Get<ITalroNorRootNavigation>;
+            TalroNorBasePageModel.UserPermissionDataFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IUserPermissionData>;
+            TalroNorBasePageModel.SystemSettingsDataFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.ISystemSettingsData>;
+            TalroNorBasePageModel.FieldDefFieldFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IFieldDefFieldData>;
+            TalroNorBasePageModel.DictionaryDataFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IDictionaryData>;
+        }
+
+        /// <summary>
+        /// The keys the record pages look up beside the ones the iTrak pages do.
+        /// </summary>
+        static void FillRecordResources(ResourceDictionary resources)
+        {
+            foreach (var key in new[] { "ToUpperCase", "Trim", "Base64ToImageSource", "IsBiggerThanZero", "IsBiggerThan", "AutoCompleteObject", "DateOfBirth" })
+                resources[key] = resources["Replace"];
+            foreach (var key in new[] { "FaCircleSolid", "FaLock" })
+                resources[key] = key;
+            foreach (var key in new[] { "DeleteButtonBackgroundColor", "PrimaryColor", "DefaultPageBackgroundColor", "DarkColor" })
+                resources[key] = Color.Gray;
+            resources["TopPadding"] = new Thickness(5);
+            foreach (var key in new[] { "TitleLabel", "TreeNodeLabel", "OdbcLabel", "MenuButton", "PrimaryMenuButton", "InfoSmallLabel",
+                         "PrintCompanyLabel", "PrintGroupLabel", "DefaultEnabledButton", "FontAwesomeSmallCircleLabel" })
+                resources[key] = new Style(typeof(VisualElement));
+        }
+
+        /// <summary>
+        /// Types the credentials into the login page and logs in; the dashboard it opens.
+        /// </summary>
+        public async Task<DashboardPageModel> LogIn(LoginPageModel login, string userName, string password)
+        {
+            login.Username = userName;
+            login.Password = password;
+            await login.ExecuteLoginCommand();
+            return Front<DashboardPageModel>();
+        }
+
+        /// <summary>
+        /// The next alert shown, answered with accept (or cancel).
+        /// </summary>
+        public static Task<AlertArguments> NextAlert(bool accept = false)
+        {
+            var shown = new TaskCompletionSource<AlertArguments>(TaskCreationOptions.RunContinuationsAsynchronously);
+            void OnShown(object dialog)
+            {
+                if (dialog is AlertArguments alert)
+                {
+                    HeadlessDialogs.Shown -= OnShown;
+                    shown.TrySetResult(alert);
+                }
+            }
+            HeadlessDialogs.Shown += OnShown;
+            HeadlessDialogs.AnswerAlert(accept);
+            return shown.Task;
+        }
+
+        /// <summary>
+        /// The page model of the page that comes to the front.
+        /// </summary>
+        public static T Front<T>() where T : class
+        {
+            try { ITrakApp.Until(() => FrontPage()?.BindingContext is T); }
+            catch (Exception) { throw new TimeoutException($"{typeof(T).Name} not in front: {Describe()}"); }
+            return (T)FrontPage().BindingContext;
+        }
+
+        public static string Describe()
+        {
+            var root = (RootContainerPage)FormsApplication.Current.MainPage;
+            var detail = (NavigationPage)root.Detail;
+            return string.Join(" / ", detail.Navigation.NavigationStack.Select(p => p.GetType().Name + ":" + p.BindingContext?.GetType().Name))
+                + " modal " + string.Join(" / ", detail.Navigation.ModalStack.Select(p => p.GetType().Name))
+                + " dialogs " + string.Join(" / ", HeadlessDialogs.Waiting.Select(d => d is AlertArguments a ? a.Title + ": " + a.Message : d.GetType().Name));
+        }
+
+        static Page FrontPage()
+        {
+            var root = (RootContainerPage)FormsApplication.Current.MainPage;
+            var detail = (NavigationPage)root.Detail;
+            var page = detail.Navigation.ModalStack.LastOrDefault() ?? detail.CurrentPage;
+            return page is NavigationPage navigation ? navigation.CurrentPage : page;
+        }
+
+        public static T Tab<T>(IList<Page> tabs) where T : class =>
+            tabs.Select(p => p.BindingContext).OfType<T>().Single();
+
+        public static T FrontPage<T>() where T : Page
+        {
+            ITrakApp.Until(() => FrontPage() is T);
+            return (T)FrontPage();
+        }
+
+        public static Task<T> OnMain<T>(Func<Task<T>> work) => ITrakRoot.OnMain(work);
+
+        public void Dispose()
+        {
+            foreach (var call in Log.Calls)
+                Console.WriteLine("LOGGED: " + call.Args[0]);
+            _device.StopTimers();
+            // A dialog left open would take the next test's answer: each is cancelled here.
+            foreach (var dialog in HeadlessDialogs.Waiting)
+            {
+                if (dialog is AlertArguments)
+                    HeadlessDialogs.AnswerAlert(false);
+                else if (dialog is ActionSheetArguments sheet)
+                    HeadlessDialogs.AnswerActionSheet(sheet.Cancel);
+                else
+                    HeadlessDialogs.AnswerPrompt(null);
+            }
+            // The TalroNor services keep their cache states in statics; a later test's data
+            // client (the idle check reads CurrentUser once SystemSettingsData's cache is done)
+            // would otherwise take them for its own.
+            foreach (var property in typeof(TalroNorUserData).Assembly.GetTypes()
+                         .Select(t => t.GetProperty("CacheStatus", BindingFlags.Public | BindingFlags.Static))
+                         .Where(p => p?.PropertyType == typeof(TELRETIA.Mobile.Core.Bases.CacheStatus) && p.CanWrite))
+                property.SetValue(null, TELRETIA.Mobile.Core.Bases.CacheStatus.NotStarted);
+            SQLiteAsyncConnection.ResetPool();
+        }
+
+        readonly TimedDeviceManager _device = new TimedDeviceManager();
+
+        /// <summary>
+        /// The device manager whose timers (the data client's idle check) stop with the test, so
+        /// they do not tick on into the next test's database.
+        /// </summary>
+        class TimedDeviceManager : IDeviceManager
+        {
+            readonly DeviceManager _device = new DeviceManager();
+            volatile bool _stopped;
+
+            public void StopTimers() => _stopped = true;
+            public bool IsAndroid => _device.IsAndroid;
+            public bool IsiOS => _device.IsiOS;
+            public bool IsPhone => _device.IsPhone;
+            public Version Version => _device.Version;
+            public void RunOnUiThread(Action action) => _device.RunOnUiThread(action);
+            public Task RunOnUiThreadAsync(Func<Task> func) => _device.RunOnUiThreadAsync(func);
+            public Task OpenUriAsync(Uri uri) => _device.OpenUriAsync(uri);
+            public void StartTimer(TimeSpan interval, Func<bool> callback) => _device.StartTimer(interval, () => !_stopped && callback());
+            public Task DisplayAlert(string title, string message, string cancel) => _device.DisplayAlert(title, message, cancel);
+            public Task<bool> DisplayAlert(string title, string message, string accept, string cancel) => _device.DisplayAlert(title, message, accept, cancel);
+            public Task<string> DisplayActionSheet(string title, string cancel, string destruction, params string[] buttons) => _device.DisplayActionSheet(title, cancel, destruction, buttons);
+            public Task<string> DisplayPrompt(string title, string prompt, string answer = null, int? limit = null) => _device.DisplayPrompt(title, prompt, answer, limit);
+            public Page GetCurrentPage() => _device.GetCurrentPage();
+        }
+
+        class Activity : FormsAppCompatActivity
+        {
+            public void Load(FormsApplication application) => LoadApplication(application);
+        }
+
+        class Sqlite : ISQLite
+        {
+            readonly string _path;
+            public Sqlite(string path) => _path = path;
+            public SQLiteConnection GetConnection() => new SQLiteConnection(_path);
+            public Task<Stream> GetDatabaseBackupAsync() => throw new NotSupportedException();
+        }
+    }
+}
