@@ -68,7 +68,7 @@ namespace TalroNor.Mobile.Tests
             login.Username = UserName;
             login.Password = Password;
 
-            var alert = _app.NextAlert();
+            var alert = ITrakApp.NextAlert();
             await login.ExecuteLoginCommand();
 
             Assert.Equal("iTrak is not licensed for mobile access. Please contact your supervisor.", (await alert).Message);
@@ -403,14 +403,7 @@ namespace TalroNor.Mobile.Tests
             DI.RegisterInstance<Common.Mobile.Core.Services.DataManagement.ICacheCompletionHandler>(cacheManager);
 
             // The page models' factories resolve through DI again (other tests point them elsewhere).
-            BasePageModel.RootNavigationFactory = DI.Get<IRootNavigation>;
-            BasePageModel.ApplicationSettingsFactory = DI.Get<IApplicationSettings>;
-            BasePageModel.OfflineManagerFactory = DI.Get<IOfflineManager>;
-            BasePageModel.ConnectivityFactory = DI.Get<IConnectivity>;
-            BasePageModel.DeviceManagerFactory = DI.Get<IDeviceManager>;
-            BasePageModel.ToastServiceFactory = DI.Get<IToastService>;
-            BasePageModel.HudDisplayFactory = DI.Get<IHudDisplay>;
-            BasePageModel.AppFactory = DI.Get<Common.Mobile.Forms.IApp>;
+            StartTests.PageModelFactoriesFromDI();
             TalroNor.Mobile.Forms.Base.BasePageModel.AuthenticationManagerFactory = DI.Get<IAuthenticationManager>;
             TalroNor.Mobile.Forms.Base.BasePageModel.DataSyncManagerFactory = DI.Get<IDataSyncManager>;
             ITrakBasePageModel.ITrakNavigationFactory = DI.Get<IItrakRootNavigation>;
@@ -460,7 +453,7 @@ namespace TalroNor.Mobile.Tests
         /// <summary>
         /// The next alert shown, answered with accept (or cancel).
         /// </summary>
-        public Task<AlertArguments> NextAlert(bool accept = false)
+        public static Task<AlertArguments> NextAlert(bool accept = false)
         {
             var shown = new TaskCompletionSource<AlertArguments>(TaskCreationOptions.RunContinuationsAsynchronously);
             void OnShown(object dialog)
@@ -473,7 +466,7 @@ namespace TalroNor.Mobile.Tests
             }
             HeadlessDialogs.Shown += OnShown;
             HeadlessDialogs.AnswerAlert(accept);
-            return shown.Task;
+            return shown.Task.WaitAsync(TimeSpan.FromSeconds(60));
         }
 
         public static T Wait<T>(Func<T> value) where T : class

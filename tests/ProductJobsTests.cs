@@ -161,7 +161,7 @@ namespace TalroNor.Mobile.Tests
         /// <summary>
         /// The next alert a page shows, closed with its cancel button (Ok where it has one button).
         /// </summary>
-        static AlertArguments NextAlert()
+        internal static AlertArguments NextAlert()
         {
             Until(() => HeadlessDialogs.Waiting.OfType<AlertArguments>().Any());
             var alert = HeadlessDialogs.Waiting.OfType<AlertArguments>().First();

@@ -48,14 +48,7 @@ namespace TalroNor.Mobile.Tests
                 settings.Save();
             }
 
-            BasePageModel.RootNavigationFactory = DI.Get<IRootNavigation>;
-            BasePageModel.ApplicationSettingsFactory = DI.Get<IApplicationSettings>;
-            BasePageModel.OfflineManagerFactory = DI.Get<IOfflineManager>;
-            BasePageModel.ConnectivityFactory = DI.Get<IConnectivity>;
-            BasePageModel.DeviceManagerFactory = DI.Get<IDeviceManager>;
-            BasePageModel.ToastServiceFactory = DI.Get<IToastService>;
-            BasePageModel.HudDisplayFactory = DI.Get<IHudDisplay>;
-            BasePageModel.AppFactory = DI.Get<IApp>;
+            PageModelFactoriesFromDI();
             BasePageModel.PermissionsFactory = DI.Get<Xamarin.Essentials.Interfaces.IPermissions>;
             UrlSetupPageModel.HttpServiceFactory = DI.Get<IHttpService>;
             Logger.LoggerFactory = DI.Get<ILogger>;
@@ -84,6 +77,21 @@ namespace TalroNor.Mobile.Tests
             }
 
             return HeadlessScreen.FrontPage;
+        }
+
+        /// <summary>
+        /// The common page models' factories resolve through DI again (other tests point them elsewhere).
+        /// </summary>
+        internal static void PageModelFactoriesFromDI()
+        {
+            BasePageModel.RootNavigationFactory = DI.Get<IRootNavigation>;
+            BasePageModel.ApplicationSettingsFactory = DI.Get<IApplicationSettings>;
+            BasePageModel.OfflineManagerFactory = DI.Get<IOfflineManager>;
+            BasePageModel.ConnectivityFactory = DI.Get<IConnectivity>;
+            BasePageModel.DeviceManagerFactory = DI.Get<IDeviceManager>;
+            BasePageModel.ToastServiceFactory = DI.Get<IToastService>;
+            BasePageModel.HudDisplayFactory = DI.Get<IHudDisplay>;
+            BasePageModel.AppFactory = DI.Get<IApp>;
         }
 
         public static T WaitForFront<T>() where T : Page

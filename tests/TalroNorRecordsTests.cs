@@ -75,14 +75,13 @@ namespace TalroNor.Mobile.Tests
             var sessionId = DI.Get<TalroNorUserData>().GetMobileLogin().sessionId;
             Assert.NotNull(Server.Store.FindSession(sessionId));
 
-            var confirmation = RecordsApp.NextAlert(accept: true);
+            var confirmation = ITrakApp.NextAlert(accept: true);
             _app.Menu.LogoutCommand.Execute(null);
 
             Assert.Equal("Are you sure you want to log out?", (await confirmation).Message);
             // The login page opens with its licence notice again and clears the authentication.
-            var notice = RecordsApp.NextAlert();
             RecordsApp.Front<LoginPageModel>();
-            Assert.Equal("Notice:", (await notice).Title);
+            Assert.Equal("Notice:", ProductJobsTests.NextAlert().Title);
             ITrakApp.Until(() => !DI.Get<IAuthenticationManager>().IsAuthenticated);
             Thread.Sleep(500);
             Assert.Empty(HeadlessDialogs.Waiting);
@@ -272,7 +271,7 @@ namespace TalroNor.Mobile.Tests
             Register();
 
             // The login's first alert (the licence notice) is answered as it comes.
-            Alerts.Enqueue(NextAlert());
+            Alerts.Enqueue(ITrakApp.NextAlert());
             Root = OnMain(() =>
             {
                 var app = new FormsApplication();
@@ -340,14 +339,7 @@ namespace TalroNor.Mobile.Tests
             DI.RegisterInstance<Common.Mobile.Core.Services.DataManagement.ICacheCompletionHandler>(cacheManager);
             DI.RegisterInstance(new Lazy<TELRETIA.Mobile.Core.Services.DataManagement.ICacheManagerBase>(() => cacheManager));
 
-            BasePageModel.RootNavigationFactory = DI.Get<IRootNavigation>;
-            BasePageModel.ApplicationSettingsFactory = DI.Get<IApplicationSettings>;
-            BasePageModel.OfflineManagerFactory = DI.Get<IOfflineManager>;
-            BasePageModel.ConnectivityFactory = DI.Get<IConnectivity>;
-            BasePageModel.DeviceManagerFactory = DI.Get<IDeviceManager>;
-            BasePageModel.ToastServiceFactory = DI.Get<IToastService>;
-            BasePageModel.HudDisplayFactory = DI.Get<IHudDisplay>;
-            BasePageModel.AppFactory = DI.Get<IApp>;
+            StartTests.PageModelFactoriesFromDI();
             TalroNor.Mobile.Forms.Base.BasePageModel.AuthenticationManagerFactory = DI.Get<IAuthenticationManager>;
             TalroNor.Mobile.Forms.Base.BasePageModel.DataSyncManagerFactory = DI.Get<IDataSyncManager>;
             TalroNor.Mobile.Forms.Base.BasePageModel.AlertButtonServiceFactory = DI.Get<IAlertButtonService>;
@@ -384,25 +376,6 @@ namespace TalroNor.Mobile.Tests
             login.Password = password;
             await login.ExecuteLoginCommand();
             return Front<DashboardPageModel>();
-        }
-
-        /// <summary>
-        /// The next alert shown, answered with accept (or cancel).
-        /// </summary>
-        public static Task<AlertArguments> NextAlert(bool accept = false)
-        {
-            var shown = new TaskCompletionSource<AlertArguments>(TaskCreationOptions.RunContinuationsAsynchronously);
-            void OnShown(object dialog)
-            {
-                if (dialog is AlertArguments alert)
-                {
-                    HeadlessDialogs.Shown -= OnShown;
-                    shown.TrySetResult(alert);
-                }
-            }
-            HeadlessDialogs.Shown += OnShown;
-            HeadlessDialogs.AnswerAlert(accept);
-            return shown.Task;
         }
 
         /// <summary>
