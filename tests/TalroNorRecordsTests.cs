@@ -228,6 +228,19 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task ASavedCitationIsReadBackWithItsPaymentDueDate()
+        {
+            var citation = await NewCitation();
+            var due = DateTime.Today.AddDays(30);
+            citation.CitationModel.PaymentDueDate = due;
+            Assert.True(await citation.ExecuteSaveCommand());
+
+            citation.RefreshChanges();
+
+            Assert.Equal(due, citation.CitationModel.PaymentDueDate);
+        }
+
+        [Fact]
         public async Task ACitationWithUnsavedChangesIsNotPrinted()
         {
             var citation = await NewCitation();

@@ -135,7 +135,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                         new List<ReportDateType>
                         {
                             ReportDateType.OccurredDate,
-                            ReportDateType.PaidDate
+                            ReportDateType.DueDate
                         }, shouldIgnoreDelta),
                     _reportMiscData.PullReportDigitalMedia(syncKey, reportIds,shouldIgnoreDelta),
                     _reportMiscData.PullReportNarrative(syncKey, reportIds, shouldIgnoreDelta),
@@ -224,7 +224,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         {
             var citation = _cacheManager.GetOfflineSyncTable<Portable.DTO.Citation.Citation>().FirstOrDefault(p => p.ReferenceId == referenceId);
             // Report address, occurred date and narrative are attached only when the report row is
-            // cached. The paid date is looked up either way and stays null when it is absent.
+            // cached. The payment due date is looked up either way and stays null when it is absent.
             if (citation != null)
             {
                 // Add report violations
@@ -243,7 +243,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     // Add report narrative
                     citation.Report.Narrative = _cacheManager.GetOfflineSyncTable<ReportNarrative>().FirstOrDefault(p => p.ReportId == citation.ReportId);
                 }
-                citation.PaymentDueDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.PaidDate);
+                citation.PaymentDueDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.DueDate);
             }
             return citation;
         }
@@ -408,7 +408,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 var DateList = new List<ReportDateType>
                         {
                             ReportDateType.OccurredDate,
-                            ReportDateType.PaidDate
+                            ReportDateType.DueDate
                         };
                 List<PullOperation> pullOperations = new List<PullOperation>()
                 {
@@ -451,7 +451,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     {
                         var reportTask = _reportMiscData.PullReport(syncKey, listOfReportIdsFromCitations);
                         var reportAddressTask = _reportMiscData.PullReportAddress(syncKey, listOfReportIdsFromCitations);
-                        var reportDateTask = _reportMiscData.PullReportDate(syncKey, listOfReportIdsFromCitations, new List<ReportDateType> { ReportDateType.OccurredDate, ReportDateType.PaidDate });
+                        var reportDateTask = _reportMiscData.PullReportDate(syncKey, listOfReportIdsFromCitations, new List<ReportDateType> { ReportDateType.OccurredDate, ReportDateType.DueDate });
                         var reportDigitalMediaTask = _reportMiscData.PullReportDigitalMedia(syncKey, listOfReportIdsFromCitations);
                         var reportNarrativeTask = _reportMiscData.PullReportNarrative(syncKey, listOfReportIdsFromCitations);
                         var contactTask = _reportMiscData.PullContact(syncKey, listOfReportIdsFromCitations);
@@ -775,7 +775,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     // Add report narrative
                     citation.Report.Narrative = _cacheManager.GetOfflineSyncTable<ReportNarrative>().FirstOrDefault(p => p.ReportId == citation.ReportId);
                 }
-                citation.PaymentDueDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.PaidDate);
+                citation.PaymentDueDate = _cacheManager.GetOfflineSyncTable<ReportDate>().FirstOrDefault(p => p.ReportId == citation.ReportId && p.DateTypeId == ReportDateType.DueDate);
             }
             return citation;
         }
