@@ -22,6 +22,9 @@ using ITrakLogin = TalroNor.Mobile.Forms.PageModels.iTrak.Login.LoginPageModel;
 using ITrakLoginPage = TalroNor.Mobile.Forms.Pages.iTrak.Login.LoginPage;
 using PrirotixLogin = Prirotix.Mobile.Forms.PageModels.Login.LoginPageModel;
 using PrirotixMap = Prirotix.Mobile.Forms.PageModels.Main.MainPageModel;
+using Prirotix.Mobile.Forms.PageModels.Main;
+using Prirotix.Mobile.Forms.Pages.Main;
+using Rg.Plugins.Popup.Services;
 using TalroNorLogin = TalroNor.Mobile.Forms.PageModels.TalroNor.Login.LoginPageModel;
 using TalroNorLoginPage = TalroNor.Mobile.Forms.Pages.TalroNor.Login.LoginPage;
 
@@ -115,14 +118,7 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public void PrirotixAloneIsChosenAtFirstLaunchAndASeededUserLogsInToTheIncidentMap()
         {
-            // The Prirotix server is a setting, pointed at the stand-in.
-            var first = (FirstLaunchPageModel)StartProgram(settings => settings.PrirotixUrl = Server.BaseUrl).BindingContext;
-            OnMain(() =>
-            {
-                first.SelectedProduct = Product.Prirotix;
-                first.NextCommand.Execute(null);
-            });
-            var login = (PrirotixLogin)WaitForFront<Prirotix.Mobile.Forms.Pages.Login.LoginPage>().BindingContext;
+            var login = PrirotixLoginFromTheStart();
 
             var shown = Toasts().Length;
             login.Username = "rcruz";
@@ -130,13 +126,58 @@ namespace TalroNor.Mobile.Tests
             OnMain(() => login.LoginCommand.Execute(null));
             Until(() => Toasts().Skip(shown).Any(t => t.EndsWith("Invalid username or password.")));
 
-            login.Password = "Respond#5";
-            OnMain(() => login.LoginCommand.Execute(null));
-            var map = (PrirotixMap)WaitForFront<Prirotix.Mobile.Forms.Pages.Main.MainPage>().BindingContext;
+            var map = LogInToPrirotix(login);
             Until(() => map.Incidents.Count == 2);
             using var db = DI.Get<ISQLite>().GetConnection();
             var user = db.Table<Prirotix.Mobile.Core.Models.PrirotixUserSettings>().Single();
             Assert.Equal(("Riley Cruz", "Medic 7"), (user.Name, user.CallSign));
+        }
+
+        [Fact]
+        public void OnTheIncidentMapAnotherRespondersMarkerShowsWhoItIsAndTheUsersOwnOpensTheLogout()
+        {
+            var map = LogInToPrirotix(PrirotixLoginFromTheStart());
+            Until(() => map.Incidents.Count == 2);
+            OnMain(() => map.RespondingButtonCommand.Execute(map.Incidents.Single(x => x.Id == "9001")));
+            Until(() => map.Pins.Any(p => p.Label == "Engine 3"));
+
+            OnMain(() => map.Pins.Single(p => p.Label == "Engine 3").SendMarkerClick());
+            Until(() => PopupNavigation.Instance.PopupStack.Any());
+            var responder = (LogoutPopupPageModel)Assert.IsType<OtherResponderPopupPage>(PopupNavigation.Instance.PopupStack.Last()).BindingContext;
+            Assert.Equal(("Tam Nguyen", "(Engine 3)"), (responder.UserFullName, responder.CallSign));
+            OnMain(() => PopupNavigation.Instance.PopAsync());
+
+            OnMain(() => map.UserMarker.Pin.SendMarkerClick());
+            Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is LogoutPopupPage);
+            var logout = (LogoutPopupPageModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
+            Assert.Equal(("Riley Cruz", "(Medic 7)"), (logout.UserFullName, logout.CallSign));
+            OnMain(() => logout.LogoutButtonTappedCommand.Execute(null));
+
+            WaitForFront<Prirotix.Mobile.Forms.Pages.Login.LoginPage>();
+            Assert.Empty(PopupNavigation.Instance.PopupStack);
+        }
+
+        /// <summary>
+        /// The Prirotix login, Prirotix alone chosen at the first launch; the Prirotix server is a
+        /// setting, pointed at the stand-in.
+        /// </summary>
+        static PrirotixLogin PrirotixLoginFromTheStart()
+        {
+            var first = (FirstLaunchPageModel)StartProgram(settings => settings.PrirotixUrl = Server.BaseUrl).BindingContext;
+            OnMain(() =>
+            {
+                first.SelectedProduct = Product.Prirotix;
+                first.NextCommand.Execute(null);
+            });
+            return (PrirotixLogin)WaitForFront<Prirotix.Mobile.Forms.Pages.Login.LoginPage>().BindingContext;
+        }
+
+        static PrirotixMap LogInToPrirotix(PrirotixLogin login)
+        {
+            login.Username = "rcruz";
+            login.Password = "Respond#5";
+            OnMain(() => login.LoginCommand.Execute(null));
+            return (PrirotixMap)WaitForFront<Prirotix.Mobile.Forms.Pages.Main.MainPage>().BindingContext;
         }
 
         /// <summary>

@@ -94,7 +94,7 @@ namespace Stubs.Server
                             case ("user", "updateUserLocation"):
                                 user["latitude"] = (string)form["latitude"];
                                 user["longitude"] = (string)form["longitude"];
-                                user["coordinate_timestamp"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+                                user["coordinate_timestamp"] = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                                 break;
                             case ("incident", "getAll"):
                                 return Http.Json(new Response<IncidentList> { Success = true, Data = new IncidentList { Incidents = store.All<Incident>(P + "Incidents").ToArray() } });

@@ -131,6 +131,26 @@ namespace Xamarin.Forms.Maps
             get => (Position)GetValue(PositionProperty);
             set => SetValue(PositionProperty, value);
         }
+
+        /// <summary>
+        /// Raised when the pin's marker is tapped.
+        /// </summary>
+        public event EventHandler<PinClickedEventArgs> MarkerClicked;
+
+        /// <summary>
+        /// The platform's tap on the marker; true when the handlers asked to hide the info window.
+        /// </summary>
+        public bool SendMarkerClick()
+        {
+            var args = new PinClickedEventArgs();
+            MarkerClicked?.Invoke(this, args);
+            return args.HideInfoWindow;
+        }
+    }
+
+    public class PinClickedEventArgs : EventArgs
+    {
+        public bool HideInfoWindow { get; set; }
     }
 
     public class Map : View

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -13,6 +14,8 @@ using Microsoft.AppCenter.Analytics;
 using Prirotix.Mobile.Core.Interfaces.Services;
 using Prirotix.Mobile.Core.Services;
 using Prirotix.Mobile.Forms.Models;
+using Prirotix.Mobile.Forms.Pages.Main;
+using Rg.Plugins.Popup.Pages;
 using Xamarin.Essentials;
 using Xamarin.Forms.Maps;
 using Shiny.Locations;
@@ -21,8 +24,8 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
 {
     /// <summary>
     /// The incident map: the incident list, the user's current and viewed incident, the user's own
-    /// marker, map layers and location tracking (each GPS reading is reported while tracking is
-    /// on).
+    /// marker and the other responders' to the current incident, map layers and location tracking
+    /// (each GPS reading is reported while tracking is on).
     /// </summary>
     public class MainPageModel : BasePageModel, IPageLifeCycleEventHandler, ILowBatteryModeHandler
     {
@@ -44,6 +47,7 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
         private IncidentModel _currentIncident;
         private IncidentModel _viewingIncident;
         private bool _isListening;
+        private List<ResponderMarker> _responderMarkers = new List<ResponderMarker>();
 
         public MainPageModel() : this(DI.Get<IIncidentData>(), DI.Get<IUserData>(), DI.Get<IGpsListenerManager>())
         {
@@ -293,7 +297,55 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
                 RaiseIncidentPanelChanged();
             }
 
+            await RefreshRespondersAsync();
             RefreshPins();
+        }
+
+        /// <summary>
+        /// The other responders to the user's current incident, each on its marker; those without a
+        /// position have no place on the map. A failed call keeps the markers shown.
+        /// </summary>
+        private async Task RefreshRespondersAsync()
+        {
+            if (CurrentIncident == null)
+            {
+                _responderMarkers.Clear();
+                return;
+            }
+
+            var response = await _incidentData.GetAllOthersRespondersbyIncident(CurrentIncident.Id);
+            if (response?.Success == true)
+            {
+                _responderMarkers = (response.Data?.Responders ?? new Core.Dto.Responder[0])
+                                    .Where(x => !string.IsNullOrEmpty(x.Latitude) && !string.IsNullOrEmpty(x.Longitude))
+                                    .Select(x => new ResponderMarker(x))
+                                    .ToList();
+            }
+        }
+
+        /// <summary>
+        /// The user's own marker opens the logout popup (with the call sign change); another
+        /// responder's shows who it is and when its position was last updated.
+        /// </summary>
+        private void OnMarkerClicked(object sender, PinClickedEventArgs e)
+        {
+            if (sender == UserMarker.Pin)
+            {
+                PopupNavigation.PushAsync(ResolvePageModel<LogoutPopupPageModel>() as PopupPage).FireAndForgetSafe();
+                return;
+            }
+
+            var responder = _responderMarkers.FirstOrDefault(x => x.Pin == sender)?.Responder;
+            if (responder != null)
+            {
+                var details = new LogoutPopupPageModel { UserFullName = responder.Name, CallSign = responder.CallSign };
+                if (DateTime.TryParse(responder.CoordinateTimestamp, out var updated))
+                {
+                    details.FormattedDateString = details.FormatDateString(updated);
+                }
+
+                PopupNavigation.PushAsync(new OtherResponderPopupPage { BindingContext = details }).FireAndForgetSafe();
+            }
         }
 
         public async Task ShowLowBatteryPrompt()
@@ -457,6 +509,13 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
             if (UserMarker.Pin != null)
             {
                 pins.Add(UserMarker.Pin);
+            }
+
+            pins.AddRange(_responderMarkers.Select(x => (Pin)x.Pin));
+            foreach (var pin in pins)
+            {
+                pin.MarkerClicked -= OnMarkerClicked;
+                pin.MarkerClicked += OnMarkerClicked;
             }
 
             Pins.ReplaceRange(pins);
