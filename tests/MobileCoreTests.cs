@@ -30,45 +30,6 @@ namespace TalroNor.Mobile.Tests
     // 010: the TalroNor data classes against SQLite in a temp folder and a server on 127.0.0.1.
     public class MobileCoreTests : IDisposable
     {
-        // An interface stand-in: members answer from Values (a value, or a Func over the
-        // arguments) or with their type's default; every call is recorded.
-        public class Fake<T> : DispatchProxy where T : class
-        {
-            public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
-            public readonly List<(string Name, object[] Args)> Calls = new List<(string, object[])>();
-
-            public static (T Object, Fake<T> Fake) New()
-            {
-                var proxy = Create<T, Fake<T>>();
-                return (proxy, (Fake<T>)(object)proxy);
-            }
-
-            protected override object Invoke(MethodInfo method, object[] args)
-            {
-                lock (Calls) Calls.Add((method.Name, args));
-                if (method.Name.StartsWith("set_"))
-                {
-                    Values[method.Name.Substring(4)] = args[0];
-                    return null;
-                }
-
-                var key = method.Name.StartsWith("get_") ? method.Name.Substring(4) : method.Name;
-                if (Values.TryGetValue(key, out var value))
-                    return value is Func<object[], object> answer ? answer(args) : value;
-
-                var type = method.ReturnType;
-                if (type == typeof(Task))
-                    return Task.CompletedTask;
-                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
-                {
-                    var result = type.GenericTypeArguments[0];
-                    return typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(result)
-                        .Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
-                }
-                return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
-            }
-        }
-
         class Sqlite : ISQLite
         {
             readonly string _path;
@@ -96,21 +57,22 @@ namespace TalroNor.Mobile.Tests
             _listener.Start();
             _ = Task.Run(ServeAsync);
 
-            var (settings, _) = Fake<IApplicationSettings>.New();
+            var settings = Fake<IApplicationSettings>.Create().Proxy;
             _settings = settings;
             _settings.TalroNorUrl = $"http://127.0.0.1:{_port}/cesitalronor";
-            IAuthenticationManager authentication;
-            (authentication, _authentication) = Fake<IAuthenticationManager>.New();
+            _authentication = Fake<IAuthenticationManager>.Create();
+            var authentication = _authentication.Proxy;
             _authentication.Values["IsAuthenticated"] = true;
-            _authentication.Values["SetIsServerUnavailable"] = (Func<object[], object>)(args => _authentication.Values["IsServerUnavailable"] = args[0]);
-            var (connectivity, connectivityFake) = Fake<IConnectivity>.New();
+            _authentication.Handlers["SetIsServerUnavailable"] = args => _authentication.Values["IsServerUnavailable"] = args[0];
+            var connectivityFake = Fake<IConnectivity>.Create();
+            var connectivity = connectivityFake.Proxy;
             connectivityFake.Values["IsConnected"] = true;
-            IUserPermissionData permissions;
-            (permissions, _permissions) = Fake<IUserPermissionData>.New();
+            _permissions = Fake<IUserPermissionData>.Create();
+            var permissions = _permissions.Proxy;
 
-            _client = new DataClient(new HttpService(), _settings, Fake<ICredentialsService>.New().Object, Fake<IDeviceManager>.New().Object,
+            _client = new DataClient(new HttpService(), _settings, Fake<ICredentialsService>.Create().Proxy, Fake<IDeviceManager>.Create().Proxy,
                 new Sqlite(_dbPath), authentication, () => null);
-            _cacheManager = new CacheManager(_client, _settings, connectivity, _syncManager, Fake<IDataSyncUploadHandler>.New().Object, permissions);
+            _cacheManager = new CacheManager(_client, _settings, connectivity, _syncManager, Fake<IDataSyncUploadHandler>.Create().Proxy, permissions);
             _cacheManager.CreateOfflineTables();
             _cacheManager.ResetCacheStatus();
 
@@ -121,8 +83,9 @@ namespace TalroNor.Mobile.Tests
 
             DI.RegisterInstance<IDataClient>(_client);
             DI.RegisterInstance<IAuthenticationManager>(authentication);
-            var (logger, loggerFake) = Fake<ILogger>.New();
-            loggerFake.Values["Log"] = (Func<object[], object>)(args => { Console.WriteLine(args[0]); return null; });
+            var loggerFake = Fake<ILogger>.Create();
+            var logger = loggerFake.Proxy;
+            loggerFake.Handlers["Log"] = args => { Console.WriteLine(args[0]); return null; };
             DI.RegisterInstance(logger);
         }
 
@@ -206,12 +169,13 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task ABoloReadOfflineIsSentWithTheNextLoadAndTheListComesFromTheServer()
         {
-            var (reportUser, reportUserFake) = Fake<IReportUserData>.New();
-            reportUserFake.Values["GetUser"] = new User { Id = 5 };
-            _permissions.Values["UserBelongsToAGroupWithReadPermission"] = true;
+            var reportUserFake = Fake<IReportUserData>.Create();
+            var reportUser = reportUserFake.Proxy;
+            reportUserFake.Handlers["GetUser"] = args => new User { Id = 5 };
+            _permissions.Handlers["UserBelongsToAGroupWithReadPermission"] = args => true;
             _cacheManager.SetDataSyncUserPermissions();
             _cacheManager.CreateOfflineSyncTables();
-            var boloData = new BoloData(_client, _cacheManager, DI.Get<IAuthenticationManager>(), Fake<IReportMiscData>.New().Object, reportUser);
+            var boloData = new BoloData(_client, _cacheManager, DI.Get<IAuthenticationManager>(), Fake<IReportMiscData>.Create().Proxy, reportUser);
             Guid first = Guid.NewGuid(), second = Guid.NewGuid();
             boloData.InsertSingleBoloIntoCache(new Bolo { ReportId = first, GroupId = 3 });
             boloData.InsertSingleBoloIntoCache(new Bolo { ReportId = second, GroupId = 3 });
@@ -246,13 +210,14 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task APassDownEntryReadOfflineIsMarkedReadAndKeepsItsReadMark()
         {
-            var (reportUser, reportUserFake) = Fake<IReportUserData>.New();
-            reportUserFake.Values["GetUser"] = new User { Id = 5 };
+            var reportUserFake = Fake<IReportUserData>.Create();
+            var reportUser = reportUserFake.Proxy;
+            reportUserFake.Handlers["GetUser"] = args => new User { Id = 5 };
             _client.OfflineDB.Execute("UPDATE MobileLogin SET HasPassDownLog = 1");
-            _permissions.Values["UserBelongsToAGroupWithReadPermission"] = true;
+            _permissions.Handlers["UserBelongsToAGroupWithReadPermission"] = args => true;
             _cacheManager.SetDataSyncUserPermissions();
             _cacheManager.CreateOfflineSyncTables();
-            var passDownLogData = new PassDownLogData(_client, _cacheManager, DI.Get<IAuthenticationManager>(), reportUser, Fake<IDailyEventData>.New().Object);
+            var passDownLogData = new PassDownLogData(_client, _cacheManager, DI.Get<IAuthenticationManager>(), reportUser, Fake<IDailyEventData>.Create().Proxy);
             var report = Guid.NewGuid();
             _client.OfflineDB.Insert(new TELRETIA.Portable.DTO.PassDownLog.PassDownLog { ReportId = report.ToString().ToUpper(), Type = TELRETIA.Common.Enums.ReportType.CaseReport });
             _client.OfflineDB.Insert(new TELRETIA.Portable.DTO.PassDownLog.PassDownLog { ReportId = "12", Type = TELRETIA.Common.Enums.ReportType.DailyEvent });
@@ -278,11 +243,11 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task ACaseReportMadeOfflineTakesTheNextOfflineNumberAndIsKeptWithItsDates()
         {
-            _permissions.Values["UserBelongsToAGroupWithReadPermission"] = true;
+            _permissions.Handlers["UserBelongsToAGroupWithReadPermission"] = args => true;
             _cacheManager.SetDataSyncUserPermissions();
             _cacheManager.CreateOfflineSyncTables();
             var caseReportData = new CaseReportData(_client, _cacheManager, new FieldDefFieldData(_client), DI.Get<IAuthenticationManager>(),
-                Fake<IReportMiscData>.New().Object, Fake<IReportUserData>.New().Object, new DictionaryData(_client), new IncidentTypeData(_client));
+                Fake<IReportMiscData>.Create().Proxy, Fake<IReportUserData>.Create().Proxy, new DictionaryData(_client), new IncidentTypeData(_client));
 
             var caseReport = caseReportData.NewCaseReport(5, 3);
             await caseReportData.UpdateInsertCaseReport(caseReport, isOffline: true, DateTime.Now);
