@@ -350,6 +350,24 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal((_login.CurrentUser.Id.Value, reportId, true), (read.UserId, read.ReportId, read.IsRead));
         }
 
+        [Fact]
+        public async Task ABoloPushIsKeptInTheCacheUnread()
+        {
+            var reportId = Guid.NewGuid();
+            var push = new Dictionary<string, string>
+            {
+                ["boloTypeId"] = "4", ["boloType"] = "Missing person", ["actionPlan"] = "Report sightings", ["groupId"] = "1",
+                ["groupName"] = "Patrol", ["reportId"] = reportId.ToString(), ["recorderId"] = "2", ["userId"] = _login.CurrentUser.Id.ToString(),
+                ["userBoloReferenceId"] = Guid.NewGuid().ToString(), ["userBoloVersion"] = Convert.ToBase64String(new byte[] { 1 })
+            };
+
+            await new TalroNor.Mobile.Forms.Handlers.NotificationHandlerFactory().Get(push).OnNotificationReceivedAsync(push);
+
+            var bolos = DI.Get<IBoloData>();
+            Assert.Equal("Report sightings", bolos.GetBoloFromCacheByReportId(reportId).ActionPlan);
+            Assert.False(bolos.GetReadInformation(_login.CurrentUser.Id.Value, reportId).IsRead);
+        }
+
         // ---- C23: pass-down log ----
 
         [Fact]

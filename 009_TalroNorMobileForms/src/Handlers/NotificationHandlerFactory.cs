@@ -11,8 +11,8 @@ namespace TalroNor.Mobile.Forms.Handlers
 {
     /// <summary>
     /// Picks the handler of a push message by the key that only its kind carries: a dispatch
-    /// call's "callId", a watched-list subject's "subjectAction", a low-battery notice's id. Any
-    /// other message has no handler (null).
+    /// call's "callId", a BOLO's "boloTypeId", a watched-list subject's "subjectAction", a
+    /// low-battery notice's id. Any other message has no handler (null).
     /// </summary>
     public class NotificationHandlerFactory : INotificationHandlerFactory
     {
@@ -26,6 +26,11 @@ namespace TalroNor.Mobile.Forms.Handlers
             if (HasValue(notificationData, DispatchNotificationKeys.CALLID_KEY))
             {
                 return DI.Get<DispatchNotificationHandler>();
+            }
+
+            if (HasValue(notificationData, "boloTypeId"))
+            {
+                return DI.Get<BoloNotificationHandler>();
             }
 
             if (HasValue(notificationData, "subjectAction"))
