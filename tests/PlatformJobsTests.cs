@@ -1,0 +1,174 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Android.App;
+using Android.Content;
+using Common.Mobile.Core.Interfaces;
+using Common.Mobile.Core.Utilities;
+using IO.Flic.Flic2libandroid;
+using Melberel.DataSync.Client;
+using Plugin.Geolocator.Abstractions;
+using Shiny;
+using Shiny.Locations;
+using Stubs.Server;
+using TalroNor.Mobile.Droid;
+using TalroNor.Mobile.Forms.PageModels;
+using TalroNor.Mobile.Forms.Pages;
+using TELRETIA.Mobile.Core.Interfaces;
+using TELRETIA.Mobile.Core.Models;
+using TELRETIA.Mobile.Core.Services.DataManagement;
+using TELRETIA.Mobile.Core.Services.TalroNor;
+using Xamarin.Forms.Platform.Android;
+using Xunit;
+using Application = Android.App.Application;
+using Position = Shiny.Position;
+using TalroNorLogin = TalroNor.Mobile.Forms.PageModels.TalroNor.Login.LoginPageModel;
+using static TalroNor.Mobile.Tests.ProductJobsTests;
+using static TalroNor.Mobile.Tests.StartTests;
+
+namespace TalroNor.Mobile.Tests
+{
+    /// <summary>
+    /// The app head's background jobs (JOBS.md F) from the program's start, against the server
+    /// stand-in: what the device hands the app reaches the server.
+    /// </summary>
+    [Collection("Android platform")]
+    public class PlatformJobsTests
+    {
+        static readonly ServerStandIn Server = ServerStandIn.Start(0);
+
+        sealed class Reading : IGpsReading
+        {
+            public Position Position { get; set; }
+            public double PositionAccuracy { get; set; }
+        }
+
+        /// <summary>
+        /// The seeded TalroNor user logged in from the start, with the login feature <paramref name="feature"/>
+        /// (if any) on for this login and the device set up by <paramref name="device"/>.
+        /// </summary>
+        static TalroNorLogin LogInToTalroNor(string feature, Action device)
+        {
+            var features = (Newtonsoft.Json.Linq.JObject)Server.Store.Seed["TalroNor"]["Features"];
+            var seeded = features.DeepClone();
+            if (feature != null)
+                features[feature] = true;
+            StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
+            device();
+            var login = LoadedTalroNorLogin();
+            login.Username = "jsmith";
+            login.Password = "Patrol#1";
+            OnMain(() => login.LoginCommand.Execute(null));
+            WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+            features.Replace(seeded);
+            return login;
+        }
+
+        // ---- F1: GPS tracking ----
+
+        [Fact]
+        public void WithGeoMappingTheLoginStartsTheGpsAndEachReadingIsSavedAsTheUsersPosition()
+        {
+            // The device has its location on (headless it has none).
+            var geolocator = Fake<IGeolocator>.Create();
+            geolocator.Values["IsGeolocationAvailable"] = geolocator.Values["IsGeolocationEnabled"] = true;
+            LogInToTalroNor("HasGeoMapping", () => DI.RegisterInstance(geolocator.Proxy));
+            try
+            {
+                ITrakApp.Until(() => ShinyHost.Resolve<IGpsManager>().IsListening);
+                ShinyHost.Resolve<IGpsDelegate>().OnReading(new Reading { Position = new Position(47.61, -122.33), PositionAccuracy = 8 }).Wait();
+
+                ITrakApp.Until(() => Server.Store.Collection("TalroNor/GeoLocation").Any());
+                var saved = Server.Store.Collection("TalroNor/GeoLocation").Single();
+                Assert.Equal((1, 47.61, -122.33), ((int)saved["ParentID"], (double)saved["Position"]["Latitude"], (double)saved["Position"]["Longitude"]));
+            }
+            finally
+            {
+                DI.Get<IGpsService>().StopGpsManager().Wait();
+                // The device's own geolocator again.
+                DI.MapFactoryToInterface<IGeolocator>(() => Plugin.Geolocator.CrossGeolocator.Current);
+                DI.MapClassToInterfaceSingleton<TELRETIA.Mobile.Core.LocationManager, Common.Mobile.Core.ILocationManager>();
+            }
+        }
+
+        // ---- F2: alert button ----
+
+        [Fact]
+        public void APairedAlertButtonsClickSendsTheAlertFromJustBehindTheLicenceCheck()
+        {
+            var login = LogInToTalroNor(null, () => { });
+            Assert.False(DI.Get<IUserData>().GetMobileLogin().HasAlertButton);
+
+            // A paired button on the device; then what the login does with the alert-button licence.
+            var button = (Flic2Button)Activator.CreateInstance(typeof(Flic2Button), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { "80:E4:DA:70:00:01" }, null);
+            MainActivity.AlertButtonManager.Buttons.Add(button);
+            var service = DI.Get<IAlertButtonService>();
+            var send = (EventHandler<AlertButtonEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<AlertButtonEventArgs>), login, "AlertButtonHandler");
+            try
+            {
+                OnMain(() => service.InitializeButtons());
+                service.AlertButtonClick += send;
+
+                // The button is clicked: the library calls the listeners the app attached to it.
+                var listeners = (List<Flic2ButtonListener>)typeof(Flic2Button).GetField("_listeners", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button);
+                OnMain(() => listeners.ForEach(l => l.OnButtonSingleOrDoubleClickOrHold(button, false, false, 0, true, false, false)));
+                ITrakApp.Until(() => Server.Store.Collection("TalroNor/AlertButtonNotification").Any());
+                Assert.Equal(1, (int)Server.Store.Collection("TalroNor/AlertButtonNotification").Single()["Recorder"]);
+            }
+            finally
+            {
+                service.AlertButtonClick -= send;
+                service.StopForegroundService();
+                MainActivity.AlertButtonManager.ForgetButton(button);
+            }
+        }
+
+        // ---- F4: background upload (the upload itself: ITrakPagesTests' incident file photo) ----
+
+        [Fact]
+        public void TappingTheUploadNotificationOpensTheUploadsOverTheRunningApp()
+        {
+            LogInToTalroNor(null, () => { });
+
+            // The notification's intent, as the upload service builds it, started by the tap.
+            var tap = new Intent(Application.Context, BackgroundUploadService.Configuration.CallbackActivity);
+            tap.PutExtra(BackgroundUploadService.EXTRA_NAME, true);
+            Application.Context.StartActivity(tap);
+
+            WaitForFront<DigitalMediaUploadListPage>();
+            Assert.IsType<DigitalMediaUploadListPageModel>(HeadlessScreen.FrontPage.BindingContext);
+        }
+
+        // ---- F6: keep-alive (the ping itself: MobileCoreTests) ----
+
+        [Fact]
+        public void AfterTheIdleTimeTheIdleCheckPingsTheServerToKeepTheSessionAlive()
+        {
+            LogInToTalroNor(null, () => { });
+            var client = (DataClientBase)DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.IDataClient>();
+            var pinged = new System.Threading.ManualResetEventSlim();
+            EventHandler<System.Net.Http.HttpRequestMessage> onRequest = (sender, request) =>
+            {
+                if (request.RequestUri.AbsolutePath.EndsWith("/api/ping"))
+                    pinged.Set();
+            };
+            client.OnBeforeRequest += onRequest;
+            try
+            {
+                // The user does nothing for longer than the idle time; the clock is wound back until the
+                // check (every 20 s) has run, as the requests loading the reference data after the login count as activity.
+                var lastActivity = typeof(DataClientBase).GetField("_lastActivityDateTime", BindingFlags.NonPublic | BindingFlags.Instance);
+                ITrakApp.Until(() =>
+                {
+                    lastActivity.SetValue(client, DateTime.Now.AddMinutes(-(client.MaximumIdleTimeoutMinutes + 1)));
+                    return pinged.IsSet;
+                }, 45);
+            }
+            finally
+            {
+                client.OnBeforeRequest -= onRequest;
+            }
+        }
+    }
+}
