@@ -185,7 +185,7 @@ namespace TalroNor.Mobile.Tests
         /// premium licence is available) closed. It loads as its model is made and again as it
         /// appears, when the first load is over by then.
         /// </summary>
-        static TalroNorLogin LoadedTalroNorLogin()
+        internal static TalroNorLogin LoadedTalroNorLogin()
         {
             var login = (TalroNorLogin)WaitForFront<TalroNorLoginPage>().BindingContext;
             OnMain(() => { });
@@ -210,12 +210,12 @@ namespace TalroNor.Mobile.Tests
             return alert;
         }
 
-        static IEnumerable<Element> Descendants(Element element) =>
+        internal static IEnumerable<Element> Descendants(Element element) =>
             new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
 
         static string[] Toasts() => ((UserDialogsImpl)UserDialogs.Instance).Toasts.Select(t => t.Message).ToArray();
 
-        static void OnMain(Action action)
+        internal static void OnMain(Action action)
         {
             var done = new TaskCompletionSource<bool>();
             Device.BeginInvokeOnMainThread(() =>

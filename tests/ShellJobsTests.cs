@@ -1,0 +1,238 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using Common.Mobile.Core;
+using Common.Mobile.Core.Interfaces;
+using Common.Mobile.Core.Utilities;
+using Common.Mobile.Forms.PageModels;
+using Common.Mobile.Forms.PageModels.UrlSetup;
+using Common.Mobile.Forms.Pages.UrlSetup;
+using Common.Mobile.Resources;
+using Plugin.Connectivity.Abstractions;
+using Stubs.Server;
+using TELRETIA.Portable.DTO.PassDownLog;
+using TalroNor.Mobile.Forms.PageModels;
+using TalroNor.Mobile.Forms.Pages;
+using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
+using TELRETIA.Portable.DTO.Report;
+using Xamarin.Forms.Platform.Android;
+using Xamarin.Forms;
+using Xunit;
+using static TalroNor.Mobile.Tests.StartTests;
+using LoginPageModel = TalroNor.Mobile.Forms.PageModels.TalroNor.Login.LoginPageModel;
+using TalroNorCacheManager = TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager;
+
+namespace TalroNor.Mobile.Tests
+{
+    /// <summary>
+    /// The first launch's sales contact and the shell's notices, menu and media jobs (JOBS.md A3,
+    /// A4, B3, B5-B7), from the program's start or from TalroNor logged in, against the server
+    /// stand-in.
+    /// </summary>
+    [Collection("Android platform")]
+    public class ShellJobsTests : IDisposable
+    {
+        const string UserName = "jsmith", Password = "Patrol#1";
+
+        static readonly ServerStandIn Server = ServerStandIn.Start(0);
+
+        /// <summary>
+        /// A login from the program's start leaves the TalroNor services' static cache states done;
+        /// the next test's services would take them for their own (as RecordsApp does at its end).
+        /// </summary>
+        public void Dispose()
+        {
+            foreach (var property in typeof(TELRETIA.Mobile.Core.Services.TalroNor.IUserData).Assembly.GetTypes()
+                         .Select(t => t.GetProperty("CacheStatus", BindingFlags.Public | BindingFlags.Static))
+                         .Where(p => p?.PropertyType == typeof(TELRETIA.Mobile.Core.Bases.CacheStatus) && p.CanWrite))
+                property.SetValue(null, TELRETIA.Mobile.Core.Bases.CacheStatus.NotStarted);
+        }
+
+        [Fact]
+        public void NotACustomerYetOffersTheSalesContactsAndBackLeavesEachOfThem()
+        {
+            var first = (FirstLaunchPageModel)StartProgram().BindingContext;
+            ProductJobsTests.OnMain(() => first.NotACustomerCommand.Execute(null));
+            var offer = WaitForFront<OptionUserProvideContactInfoPage>();
+
+            Click(offer, "Yes");
+            var contact = WaitForFront<ContactFormPage>();
+            Assert.Contains(ProductJobsTests.Descendants(contact).OfType<Label>(), l => l.AutomationId == "Email" && l.Text == "sales@contact.example");
+            Click(contact, "Back");
+            WaitForFront<OptionUserProvideContactInfoPage>();
+
+            Click(offer, "No");
+            var declined = WaitForFront<UserDeclinesProvidingContactInfoPage>();
+            Assert.Contains(ProductJobsTests.Descendants(declined).OfType<Label>(), l => l.AutomationId == "PhoneNumber");
+            Click(declined, "Back");
+            Click(WaitForFront<OptionUserProvideContactInfoPage>(), "Back");
+            WaitForFront<FirstLaunchPage>();
+        }
+
+        [Fact]
+        public async Task ALostConnectionOpensItsNoticeWhereRetryStaysOfflineAndGoingOfflineClosesIt()
+        {
+            using var app = await LoggedIn();
+            // The notice's keys the records harness does not define (App.xaml does).
+            var resources = Xamarin.Forms.Application.Current.Resources;
+            resources["FaWifi"] = "FaWifi";
+            foreach (var key in new[] { "FontAwesomeCenterXtraXtraLargeLabel", "FontAwesomeCenterLargeLabel", "InfoTitleLabel", "PrimaryButtonNoTopMargin" })
+                resources[key] = new Style(typeof(VisualElement));
+            var connectivity = (Fake<IConnectivity>)(object)DI.Get<IConnectivity>();
+            connectivity.Values["IsConnected"] = false;
+            foreach (var handler in connectivity.Calls.Where(c => c.Name == "add_ConnectivityChanged").Select(c => (EventHandler<ConnectivityChangedEventArgs>)c.Args[0]).ToList())
+                handler(connectivity.Proxy, new ConnectivityChangedEventArgs { IsConnected = false });
+
+            var notice = RecordsApp.Front<ConnectionLostPageModel>();
+            Assert.True(notice.OfflineButtonVisible);
+            await notice.ExecuteRefreshCommand();
+            ITrakApp.Until(() => { lock (app.Toasts.Calls) return app.Toasts.Calls.Any(c => c.Name == "SendToast" && (string)c.Args[2] == NotificationResources.ErrorNotConnectedToTheInternet); });
+            Assert.IsType<ConnectionLostPageModel>(RecordsApp.Front<object>());
+
+            notice.EnableOfflineModeCommand.Execute(null);
+            RecordsApp.Front<DashboardPageModel>();
+            Assert.True(DI.Get<IOfflineManager>().IsOfflineMode);
+            Assert.False(Common.Mobile.Forms.Pages.ConnectionLostPage.ConnectionLostPageIsShowing);
+        }
+
+        [Fact]
+        public async Task GoingOfflineFromTheMenuHoldsChangesThatGoingOnlineOrSyncNowSend()
+        {
+            using var app = await LoggedIn();
+            var passDownLog = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IPassDownLogData>();
+            app.Menu.ToggleOnlineCommand.Execute(null);
+            ITrakApp.Until(() => app.Menu.ToggleOnlineText == "Go Online" && DI.Get<IOfflineManager>().IsOfflineMode);
+
+            // A read mark kept offline: Sync now refuses, going online sends it.
+            var offline = Guid.NewGuid();
+            await passDownLog.MarkAsRead(5, offline, null, null, isOffline: true);
+            app.Menu.SyncCommand.Execute(null);
+            ITrakApp.Until(() => { lock (app.Toasts.Calls) return app.Toasts.Calls.Any(c => c.Name == "SendToast" && (string)c.Args[2] == NotificationResources.ErrorNotConnectedToTheInternet); });
+            Assert.DoesNotContain(Server.Sync.Rows<PassDownIsRead>(), r => r.fk_Report == offline);
+            app.Menu.ToggleOnlineCommand.Execute(null);
+            ITrakApp.Until(() => Server.Sync.Rows<PassDownIsRead>().Any(r => r.fk_Report == offline));
+            Assert.Equal("Go Offline", app.Menu.ToggleOnlineText);
+
+            // One left unsent online goes with Sync now.
+            var unsent = Guid.NewGuid();
+            await passDownLog.MarkAsRead(5, unsent, null, null, isOffline: true);
+            app.Menu.SyncCommand.Execute(null);
+            ITrakApp.Until(() => Server.Sync.Rows<PassDownIsRead>().Any(r => r.fk_Report == unsent));
+        }
+
+        [Fact]
+        public async Task APhotoOnAReportIsOpenedAgainAndReplacedWithANewOne()
+        {
+            using var app = await LoggedIn();
+            DI.MapClassToInterfaceSingleton<Xamarin.Essentials.Implementation.PermissionsImplementation, Xamarin.Essentials.Interfaces.IPermissions>();
+            RecordsApp.Front<DashboardPageModel>().OpenSearchesCommand.Execute(null);
+            var searches = RecordsApp.Front<SearchesPageModel>();
+            ITrakApp.Until(() => searches.IsCacheLoaded);
+            searches.OpenCaseReportSearchCommand.Execute(null);
+            RecordsApp.Front<CaseReportFilterListPageModel>().AddCaseReportCommand.Execute(null);
+            var groups = RecordsApp.FrontPage<Common.Mobile.Forms.Controls.AutoCompleteListPage>();
+            groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol"));
+            var list = RecordsApp.Tab<DigitalMediaListPageModel>(RecordsApp.Front<CaseReportTabbedPageModel>().TabPageList);
+
+            list.AddDigitalMediaCommand.Execute(null);
+            var added = await Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "first.png");
+            added.CurrentDigitalMedia.Title = "Rack";
+            Assert.True(await added.ExecuteSaveDigitalMediaCommand());
+            await added.ExecuteCloseCommand();
+
+            ITrakApp.Until(() => list.DigitalMediaList.Count == 1);
+            list.SelectedDigitalMedia = list.DigitalMediaList[0];
+            var opened = RecordsApp.Front<DigitalMediaDetailPageModel>();
+            Assert.Equal(("Rack", "first.png"), (opened.CurrentDigitalMedia.Title, opened.CurrentDigitalMedia.FormerFilename));
+            await Photo(opened, "second.png");
+            Assert.True(await opened.ExecuteSaveDigitalMediaCommand());
+
+            var saved = DI.Get<TalroNorCacheManager>().GetOfflineSyncTable<ReportDigitalMedia>().Single(m => m.ReferenceId == opened.CurrentDigitalMedia.ReferenceId);
+            Assert.Equal(("Rack", "second.png", ITrakPages.Photo), (saved.Title, saved.FormerFilename, saved.Data));
+        }
+
+        [Fact]
+        public async Task TheServerUnavailableNoticeClosesOnRetryOnceTheServerAnswers()
+        {
+            LoggedInFromTheStart();
+            var authentication = DI.Get<IAuthenticationManager>();
+
+            ProductJobsTests.OnMain(() => authentication.SetIsServerUnavailable(true));
+            var notice = (ServerUnavailablePageModel)WaitForFront<ServerUnavailablePage>().BindingContext;
+            await notice.ExecuteRefreshCommand();
+
+            WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+            Assert.False(authentication.IsServerUnavailable);
+            Assert.False(AuthenticationManager.IsServerUnavailablePageOpen);
+        }
+
+        [Fact]
+        public void DiagnosticDataSentFromTheMenuReachesTheServerAsTheZippedLocalDatabase()
+        {
+            var menu = LoggedInFromTheStart();
+            ITrakApp.Until(() => menu.SendDiagnosticDataLabelVisible);
+
+            var confirmation = ITrakApp.NextAlert(accept: true);
+            ProductJobsTests.OnMain(() => menu.SendDiagnosticDataCommand.Execute(null));
+
+            Assert.Equal("Send the diagnostic data of this device?", confirmation.Result.Message);
+            var sent = ITrakApp.Wait(() => Server.Store.Collection("TalroNor/DiagnosticData").LastOrDefault());
+            using var zip = new ZipArchive(new MemoryStream(Convert.FromBase64String((string)sent["Data"])));
+            Assert.True(zip.Entries.Single(e => e.FullName == "Telretia.db3").Length > 0);
+        }
+
+        /// <summary>
+        /// TalroNor logged in with its reference data loaded (the offline mode needs it).
+        /// </summary>
+        static async Task<RecordsApp> LoggedIn()
+        {
+            var app = new RecordsApp(Server.BaseUrl);
+            try
+            {
+                await app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+                ITrakApp.Until(() => DI.Get<TalroNorCacheManager>().IsCacheCompletedSuccessfully());
+                return app;
+            }
+            catch
+            {
+                app.Dispose();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// TalroNor set up and logged in from the program's start; its side menu.
+        /// </summary>
+        static MenuPageModel LoggedInFromTheStart()
+        {
+            StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
+            var login = ProductJobsTests.LoadedTalroNorLogin();
+            (login.Username, login.Password) = (UserName, Password);
+            ProductJobsTests.OnMain(() => login.LoginCommand.Execute(null));
+            WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+            // Its cache load resolves the services anew: it is over before the next test registers its own.
+            ITrakApp.Until(() => DI.Get<TalroNorCacheManager>().IsCacheCompletedSuccessfully());
+            return (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
+        }
+
+        /// <summary>
+        /// A photo taken with the camera (the stand-in's next file) on the media page, once it can be edited.
+        /// </summary>
+        static async Task<DigitalMediaDetailPageModel> Photo(DigitalMediaDetailPageModel detail, string name)
+        {
+            ITrakApp.Until(() => !detail.IsReadOnly);
+            var path = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllBytes(path, Convert.FromBase64String(ITrakPages.Photo));
+            Plugin.Media.MediaImplementation.QueuedPhotos.Enqueue(path);
+            HeadlessDialogs.AnswerActionSheet("Take a photo");
+            await detail.ExecuteShowImageOptionsCommand();
+            return detail;
+        }
+
+        static void Click(Page page, string automationId) =>
+            ProductJobsTests.OnMain(() => ((IButtonController)ProductJobsTests.Descendants(page).OfType<Button>().Single(b => b.AutomationId == automationId)).SendClicked());
+    }
+}
