@@ -210,7 +210,7 @@ namespace TalroNor.Mobile.Tests
             return alert;
         }
 
-        static IEnumerable<Element> Descendants(Element element) =>
+        internal static IEnumerable<Element> Descendants(Element element) =>
             new[] { element }.Concat(((IElementController)element).LogicalChildren.SelectMany(Descendants));
 
         static string[] Toasts() => ((UserDialogsImpl)UserDialogs.Instance).Toasts.Select(t => t.Message).ToArray();
