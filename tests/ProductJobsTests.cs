@@ -159,11 +159,11 @@ namespace TalroNor.Mobile.Tests
 
         /// <summary>
         /// The Prirotix login, Prirotix alone chosen at the first launch; the Prirotix server is a
-        /// setting, pointed at the stand-in.
+        /// setting, pointed at the stand-in (this class's, or the one at serverUrl).
         /// </summary>
-        static PrirotixLogin PrirotixLoginFromTheStart()
+        internal static PrirotixLogin PrirotixLoginFromTheStart(string serverUrl = null)
         {
-            var first = (FirstLaunchPageModel)StartProgram(settings => settings.PrirotixUrl = Server.BaseUrl).BindingContext;
+            var first = (FirstLaunchPageModel)StartProgram(settings => settings.PrirotixUrl = serverUrl ?? Server.BaseUrl).BindingContext;
             OnMain(() =>
             {
                 first.SelectedProduct = Product.Prirotix;
@@ -172,7 +172,7 @@ namespace TalroNor.Mobile.Tests
             return (PrirotixLogin)WaitForFront<Prirotix.Mobile.Forms.Pages.Login.LoginPage>().BindingContext;
         }
 
-        static PrirotixMap LogInToPrirotix(PrirotixLogin login)
+        internal static PrirotixMap LogInToPrirotix(PrirotixLogin login)
         {
             login.Username = "rcruz";
             login.Password = "Respond#5";
@@ -215,7 +215,7 @@ namespace TalroNor.Mobile.Tests
 
         static string[] Toasts() => ((UserDialogsImpl)UserDialogs.Instance).Toasts.Select(t => t.Message).ToArray();
 
-        static void OnMain(Action action)
+        internal static void OnMain(Action action)
         {
             var done = new TaskCompletionSource<bool>();
             Device.BeginInvokeOnMainThread(() =>
@@ -233,6 +233,6 @@ namespace TalroNor.Mobile.Tests
             Assert.True(done.Task.Wait(TimeSpan.FromSeconds(10)));
         }
 
-        static void Until(Func<bool> condition) => ITrakApp.Until(condition);
+        internal static void Until(Func<bool> condition) => ITrakApp.Until(condition);
     }
 }

@@ -10,13 +10,18 @@ namespace TalroNor.Mobile.Forms.PageModels
     /// </summary>
     public class GuardTourListMyToursPageModel : GuardTourListTabPageModelBase
     {
-        public GuardTourListMyToursPageModel(IGuardTourData guardTourData) : base(guardTourData)
+        private readonly IUserData _userData;
+
+        public GuardTourListMyToursPageModel(IGuardTourData guardTourData, IUserData userData) : base(guardTourData)
         {
+            _userData = userData;
         }
 
         protected override IEnumerable<GuardTourModel> Filter(IEnumerable<GuardTourModel> guardTours)
         {
-            var person = CurrentUser?.Person;
+            // The session's user, read back from the device, has no person: the officer's own is
+            // stored apart at the login.
+            var person = CurrentUser?.Person ?? _userData.GetPerson();
             var officerName = person == null ? null : $"{person.FirstName} {person.LastName}";
             return guardTours.Where(t => IsAssignedTo(t, officerName));
         }

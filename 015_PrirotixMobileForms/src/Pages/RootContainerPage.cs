@@ -48,6 +48,7 @@ namespace Prirotix.Mobile.Forms.Pages
             BarBackgroundColor = Color.FromHex("#2d2d2d");
 
             DI.Get<ICommonAppContext>().InitPrirotix();
+            DI.Get<ICommonAppContext>().InitFactories();
             
             ((BlankPage)RootPage).Data = data;
         }
