@@ -18,10 +18,11 @@ namespace TalroNor.Mobile.Droid.Core
             {
                 var Path = System.IO.Path.Combine(Android.App.Application.Context.GetExternalFilesDir(Android.OS.Environment.DirectoryDownloads).Path, filename);
 
-                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(Path, false, System.Text.Encoding.UTF8, 4096))
+                // An encoding without preamble: a byte order mark would be written at dispose,
+                // after the copied bytes.
+                using (System.IO.StreamWriter sw = new System.IO.StreamWriter(Path, false, new System.Text.UTF8Encoding(false), 4096))
                 {
-                    // Copies the raw stream through BaseStream, so the bytes are written unchanged
-                    // and the writer's UTF-8 encoding does not apply to them.
+                    // Copies the raw stream through BaseStream, so the bytes are written unchanged.
                     await content.CopyToAsync(sw.BaseStream, 4096);
                 }
 
