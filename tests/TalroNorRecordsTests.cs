@@ -111,9 +111,9 @@ namespace TalroNor.Mobile.Tests
         /// <summary>
         /// Logs in and adds a case report from the case report search, in the user's group.
         /// </summary>
-        async Task<CaseReportTabbedPageModel> NewCaseReport()
+        internal static async Task<CaseReportTabbedPageModel> NewCaseReport(RecordsApp app)
         {
-            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            var dashboard = await app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
             dashboard.OpenSearchesCommand.Execute(null);
             var searches = RecordsApp.Front<SearchesPageModel>();
             ITrakApp.Until(() => searches.IsCacheLoaded);
@@ -127,7 +127,7 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task ACaseReportWithoutLocationOrIncidentTypeIsNotSavedAndSaysWhatIsMissing()
         {
-            var report = await NewCaseReport();
+            var report = await NewCaseReport(_app);
 
             Assert.False(await report.ExecuteSaveCommand());
 
@@ -139,7 +139,7 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task ACaseReportWithItsLocationAndIncidentTypeIsSavedToTheServer()
         {
-            var report = await NewCaseReport();
+            var report = await NewCaseReport(_app);
             var detail = RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList);
             await detail.ExecuteLocationSelectedCommand(DI.Get<ILocationData>().GetLocationCacheById(2));
             detail.ExecuteIncidentTypeCommand();
@@ -157,7 +157,7 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task TheCaseReportSearchFindsASavedReportByItsNumberAlone()
         {
-            var report = await NewCaseReport();
+            var report = await NewCaseReport(_app);
             var detail = RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList);
             await detail.ExecuteLocationSelectedCommand(DI.Get<ILocationData>().GetLocationCacheById(3));
             detail.ExecuteIncidentTypeCommand();
