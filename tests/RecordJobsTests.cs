@@ -29,10 +29,15 @@ namespace TalroNor.Mobile.Tests
         public RecordJobsTests()
         {
             // What the contact and vehicle pages look up that RecordsApp's resources lack or give
-            // in another form (the date of birth is a multi-binding's converter).
-            var resources = Xamarin.Forms.Application.Current.Resources;
-            resources["CautionaryAlertButton"] = new Xamarin.Forms.Style(typeof(Xamarin.Forms.VisualElement));
-            resources["DateOfBirth"] = new TalroNor.Mobile.Forms.Converters.DateOfBirthConverter();
+            // in another form (the date of birth is a multi-binding's converter); added on the main
+            // thread, where the login page is being pushed.
+            RecordsApp.OnMain(() =>
+            {
+                var resources = Xamarin.Forms.Application.Current.Resources;
+                resources["CautionaryAlertButton"] = new Xamarin.Forms.Style(typeof(Xamarin.Forms.VisualElement));
+                resources["DateOfBirth"] = new TalroNor.Mobile.Forms.Converters.DateOfBirthConverter();
+                return Task.FromResult(0);
+            }).Wait();
         }
 
         public void Dispose() => _app.Dispose();
