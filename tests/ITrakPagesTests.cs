@@ -490,6 +490,10 @@ namespace TalroNor.Mobile.Tests
         {
             foreach (var call in Log.Calls)
                 Console.WriteLine("LOGGED: " + call.Args[0]);
+            // The upload handler listens to the upload service until disposed: left, it would
+            // take a later test's upload messages against this test's storage.
+            if (DI.TryGet(out Melberel.DataSync.Client.IDataSyncUploadHandler uploads))
+                (uploads as IDisposable)?.Dispose();
             SQLiteAsyncConnection.ResetPool();
         }
 

@@ -451,6 +451,10 @@ namespace TalroNor.Mobile.Tests
                          .Select(t => t.GetProperty("CacheStatus", BindingFlags.Public | BindingFlags.Static))
                          .Where(p => p?.PropertyType == typeof(TELRETIA.Mobile.Core.Bases.CacheStatus) && p.CanWrite))
                 property.SetValue(null, TELRETIA.Mobile.Core.Bases.CacheStatus.NotStarted);
+            // The upload handler listens to the upload service until disposed: left, it would
+            // take a later test's upload messages against this test's storage.
+            if (DI.TryGet(out Melberel.DataSync.Client.IDataSyncUploadHandler uploads))
+                (uploads as IDisposable)?.Dispose();
             SQLiteAsyncConnection.ResetPool();
         }
 
