@@ -335,6 +335,7 @@ namespace TalroNor.Mobile.Tests
 
         public ITrakApp(string serverUrl)
         {
+            StartTests.DropTheLastProgramsMainThreadWork();
             Android.App.Application.HostDataDirectory = Path.Combine(Path.GetTempPath(), "itrak-pages-tests");
             // The app head is loaded first, as on the device: Forms registers its renderers.
             GC.KeepAlive(typeof(XamarinForms.CustomControls.Droid.CustomRenderer.CustomSearchBarRenderer));

@@ -34,6 +34,7 @@ namespace TalroNor.Mobile.Tests
         /// </summary>
         public static Page StartProgram(Action<IApplicationSettings> setUp = null)
         {
+            DropTheLastProgramsMainThreadWork();
             if (CrossCurrentActivity.Current.Activity is Activity running && !running.IsFinishing)
             {
                 running.Finish();
@@ -92,6 +93,18 @@ namespace TalroNor.Mobile.Tests
             BasePageModel.ToastServiceFactory = DI.Get<IToastService>;
             BasePageModel.HudDisplayFactory = DI.Get<IHudDisplay>;
             BasePageModel.AppFactory = DI.Get<IApp>;
+        }
+
+        /// <summary>
+        /// A new process has none of the last one's main-thread work: its timers (the data client's
+        /// idle check, reading its own database) would otherwise tick on into the next program.
+        /// </summary>
+        internal static void DropTheLastProgramsMainThreadWork()
+        {
+            var queue = (System.Collections.IList)typeof(Android.OS.Looper).GetField("_queue", BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(Android.OS.Looper.MainLooper);
+            lock (queue)
+                queue.Clear();
         }
 
         public static T WaitForFront<T>() where T : Page

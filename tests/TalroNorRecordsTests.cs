@@ -274,6 +274,7 @@ namespace TalroNor.Mobile.Tests
 
         public RecordsApp(string serverUrl)
         {
+            StartTests.DropTheLastProgramsMainThreadWork();
             Android.App.Application.HostDataDirectory = Path.Combine(Path.GetTempPath(), "talronor-records-tests");
             GC.KeepAlive(typeof(XamarinForms.CustomControls.Droid.CustomRenderer.CustomSearchBarRenderer));
             Xamarin.Forms.Forms.Init(Android.App.Application.Context, null);
@@ -385,6 +386,16 @@ namespace TalroNor.Mobile.Tests
         /// </summary>
         public async Task<DashboardPageModel> LogIn(LoginPageModel login, string userName, string password)
         {
+            // The page loads again as it appears when its first load is over (probing the licence and
+            // closing the authentication as it goes): the login waits for that load, its notice closed.
+            var loading = typeof(LoginPageModel).GetField("_initIsRunning", BindingFlags.NonPublic | BindingFlags.Instance);
+            ProductJobsTests.OnMain(() => { });
+            ITrakApp.Until(() =>
+            {
+                if (HeadlessDialogs.Waiting.OfType<AlertArguments>().Any(a => a.Title == "Notice:"))
+                    HeadlessDialogs.AnswerAlert(false);
+                return !(bool)loading.GetValue(login) && !HeadlessDialogs.Waiting.Any();
+            });
             login.Username = userName;
             login.Password = password;
             await login.ExecuteLoginCommand();
