@@ -57,9 +57,11 @@ namespace TalroNor.Mobile.Tests
             StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
             device();
             var login = LoadedTalroNorLogin();
-            login.Username = "jsmith";
-            login.Password = "Patrol#1";
-            OnMain(() => login.LoginCommand.Execute(null));
+            OnMain(() =>
+            {
+                (login.Username, login.Password) = ("jsmith", "Patrol#1");
+                login.LoginCommand.Execute(null);
+            });
             WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
             features.Replace(seeded);
             return login;

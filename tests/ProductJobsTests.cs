@@ -81,15 +81,20 @@ namespace TalroNor.Mobile.Tests
             StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
             var login = LoadedTalroNorLogin();
 
-            login.Username = "jsmith";
-            login.Password = "wrong";
-            OnMain(() => login.LoginCommand.Execute(null));
+            OnMain(() =>
+            {
+                (login.Username, login.Password) = ("jsmith", "wrong");
+                login.LoginCommand.Execute(null);
+            });
             Assert.Equal("ERROR: Login Failed", NextAlert().Message);
 
             // The login button is enabled again once the message is closed.
             Until(() => login.IsLoginButtonEnabled);
-            login.Password = "Patrol#1";
-            OnMain(() => login.LoginCommand.Execute(null));
+            OnMain(() =>
+            {
+                login.Password = "Patrol#1";
+                login.LoginCommand.Execute(null);
+            });
             WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
             Until(() => DI.Get<ICacheManager>().IsCacheCompletedSuccessfully());
             using var db = DI.Get<ISQLite>().GetConnection();
@@ -102,9 +107,11 @@ namespace TalroNor.Mobile.Tests
         {
             StartProgram(settings => (settings.Product, settings.ITrakUrl) = (Product.iTrak, Server.BaseUrl));
             var login = (ITrakLogin)WaitForFront<ITrakLoginPage>().BindingContext;
-            login.Username = "mlee";
-            login.Password = "Tours#3";
-            OnMain(() => login.LoginCommand.Execute(null));
+            OnMain(() =>
+            {
+                (login.Username, login.Password) = ("mlee", "Tours#3");
+                login.LoginCommand.Execute(null);
+            });
             Assert.Equal("iTrak is not licensed for mobile access. Please contact your supervisor.", NextAlert().Message);
             Assert.IsType<ITrakLoginPage>(HeadlessScreen.FrontPage);
 
@@ -121,9 +128,11 @@ namespace TalroNor.Mobile.Tests
             var login = PrirotixLoginFromTheStart();
 
             var shown = Toasts().Length;
-            login.Username = "rcruz";
-            login.Password = "wrong";
-            OnMain(() => login.LoginCommand.Execute(null));
+            OnMain(() =>
+            {
+                (login.Username, login.Password) = ("rcruz", "wrong");
+                login.LoginCommand.Execute(null);
+            });
             Until(() => Toasts().Skip(shown).Any(t => t.EndsWith("Invalid username or password.")));
 
             var map = LogInToPrirotix(login);
@@ -174,9 +183,11 @@ namespace TalroNor.Mobile.Tests
 
         internal static PrirotixMap LogInToPrirotix(PrirotixLogin login)
         {
-            login.Username = "rcruz";
-            login.Password = "Respond#5";
-            OnMain(() => login.LoginCommand.Execute(null));
+            OnMain(() =>
+            {
+                (login.Username, login.Password) = ("rcruz", "Respond#5");
+                login.LoginCommand.Execute(null);
+            });
             return (PrirotixMap)WaitForFront<Prirotix.Mobile.Forms.Pages.Main.MainPage>().BindingContext;
         }
 

@@ -33,10 +33,14 @@ namespace TalroNor.Mobile.Tests
 
         public RecordJobs2Tests()
         {
-            // The keys these pages look up beside the ones RecordsApp fills.
-            var resources = Application.Current.Resources;
-            resources["DefaultButtonBackgroundColor"] = Color.Gray;
-            resources["SlideMenuButton"] = new Style(typeof(VisualElement));
+            // The keys these pages look up beside the ones RecordsApp fills, added on the main thread
+            // (beside the login page's push there).
+            OnMain(() =>
+            {
+                var resources = Application.Current.Resources;
+                resources["DefaultButtonBackgroundColor"] = Color.Gray;
+                resources["SlideMenuButton"] = new Style(typeof(VisualElement));
+            }).Wait();
         }
 
         public void Dispose()

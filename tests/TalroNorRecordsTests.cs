@@ -396,8 +396,12 @@ namespace TalroNor.Mobile.Tests
                     HeadlessDialogs.AnswerAlert(false);
                 return !(bool)loading.GetValue(login) && !HeadlessDialogs.Waiting.Any();
             });
-            login.Username = userName;
-            login.Password = password;
+            // Typed on the main thread, as the user does, after the bindings the page applies there.
+            await OnMain(() =>
+            {
+                (login.Username, login.Password) = (userName, password);
+                return Task.FromResult(true);
+            });
             await login.ExecuteLoginCommand();
             return Front<DashboardPageModel>();
         }
