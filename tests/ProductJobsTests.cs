@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using AndroidHUD;
@@ -107,6 +108,10 @@ namespace TalroNor.Mobile.Tests
         {
             StartProgram(settings => (settings.Product, settings.ITrakUrl) = (Product.iTrak, Server.BaseUrl));
             var login = (ITrakLogin)WaitForFront<ITrakLoginPage>().BindingContext;
+            // A tap while the page loads (its sign-in settings) is not taken: the load ends first.
+            var loading = typeof(ITrakLogin).GetField("_initIsRunning", BindingFlags.NonPublic | BindingFlags.Instance);
+            OnMain(() => { });
+            Until(() => !(bool)loading.GetValue(login) && AndHUD.Shared.CurrentStatus == null);
             OnMain(() =>
             {
                 (login.Username, login.Password) = ("mlee", "Tours#3");

@@ -396,13 +396,26 @@ namespace TalroNor.Mobile.Tests
                     HeadlessDialogs.AnswerAlert(false);
                 return !(bool)loading.GetValue(login) && !HeadlessDialogs.Waiting.Any();
             });
-            // Typed on the main thread, as the user does, after the bindings the page applies there.
-            await OnMain(() =>
+            // Typed on the main thread, as the user does, after the bindings the page applies there;
+            // where a binding applied late still empties the fields, the page says so and the
+            // credentials are typed again.
+            for (var attempt = 1; attempt <= 3; attempt++)
             {
-                (login.Username, login.Password) = (userName, password);
-                return Task.FromResult(true);
-            });
-            await login.ExecuteLoginCommand();
+                await OnMain(() =>
+                {
+                    (login.Username, login.Password) = (userName, password);
+                    return Task.FromResult(true);
+                });
+                var loggingIn = login.ExecuteLoginCommand();
+                ITrakApp.Until(() => loggingIn.IsCompleted || HeadlessDialogs.Waiting.OfType<AlertArguments>()
+                    .Any(a => a.Message == Common.Mobile.Resources.NotificationResources.ErrorPleaseEnterUsernameOrPassword), 90);
+                var emptied = !loggingIn.IsCompleted;
+                if (emptied)
+                    HeadlessDialogs.AnswerAlert(false);
+                await loggingIn;
+                if (!emptied)
+                    break;
+            }
             return Front<DashboardPageModel>();
         }
 
