@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Android.App;
@@ -105,6 +106,17 @@ namespace TalroNor.Mobile.Tests
                 .GetValue(Android.OS.Looper.MainLooper);
             lock (queue)
                 queue.Clear();
+            // Nor its dialogs, nor the answers given ahead for dialogs that never showed (they would
+            // answer the new program's first dialogs).
+            foreach (var kind in typeof(HeadlessDialogs).GetFields(BindingFlags.NonPublic | BindingFlags.Static)
+                         .Select(f => f.GetValue(null)).Where(k => k?.GetType().GetProperty("Answers") != null))
+            {
+                foreach (var name in new[] { "Dialogs", "Answers" })
+                {
+                    var pending = kind.GetType().GetProperty(name).GetValue(kind);
+                    pending.GetType().GetMethod("Clear").Invoke(pending, null);
+                }
+            }
         }
 
         public static T WaitForFront<T>() where T : Page
