@@ -130,11 +130,11 @@ namespace TalroNor.Mobile.Tests
             var report = await TalroNorRecordsTests.NewCaseReport(_app);
             var items = RecordsApp.Tab<PropertyListPageModel>(report.TabPageList);
 
-            items.AddPropertyCommand.Execute(null);
+            await OnMain(() => items.AddPropertyCommand.Execute(null));
             var item = RecordsApp.Front<PropertyDetailPageModel>();
             var description = "Red bicycle " + Guid.NewGuid();
             await OnMain(() => { item.PropertyModel.Brand = "Trek"; item.PropertyModel.Description = description; });
-            item.SaveCommand.Execute(null);
+            await OnMain(() => item.SaveCommand.Execute(null));
 
             var saved = ITrakApp.Wait(() => Server.Sync.Rows<SyncProperty>().SingleOrDefault(p => p.Description == description));
             Assert.Equal(report.CaseReportModel.ReportId, saved.ReportId.ToString());

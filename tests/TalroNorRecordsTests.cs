@@ -113,14 +113,16 @@ namespace TalroNor.Mobile.Tests
         /// </summary>
         internal static async Task<CaseReportTabbedPageModel> NewCaseReport(RecordsApp app)
         {
+            // Tapped on the main thread, as the user does: the pages they open are built there.
             var dashboard = await app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
-            dashboard.OpenSearchesCommand.Execute(null);
+            await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
             var searches = RecordsApp.Front<SearchesPageModel>();
             ITrakApp.Until(() => searches.IsCacheLoaded);
-            searches.OpenCaseReportSearchCommand.Execute(null);
-            RecordsApp.Front<CaseReportFilterListPageModel>().AddCaseReportCommand.Execute(null);
+            await RecordsApp.OnMain(() => searches.OpenCaseReportSearchCommand.Execute(null));
+            var filters = RecordsApp.Front<CaseReportFilterListPageModel>();
+            await RecordsApp.OnMain(() => filters.AddCaseReportCommand.Execute(null));
             var groups = RecordsApp.FrontPage<AutoCompleteListPage>();
-            groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol"));
+            await RecordsApp.OnMain(() => groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol")));
             return RecordsApp.Front<CaseReportTabbedPageModel>();
         }
 
@@ -456,6 +458,8 @@ namespace TalroNor.Mobile.Tests
         }
 
         public static Task<T> OnMain<T>(Func<Task<T>> work) => ITrakRoot.OnMain(work);
+
+        public static Task OnMain(Action act) => OnMain(() => { act(); return Task.FromResult(true); });
 
         public void Dispose()
         {
