@@ -119,8 +119,11 @@ namespace TalroNor.Mobile.Tests
 
             Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is CallSignPopupPage);
             var callSign = (CallSignPopupPageModel)PopupNavigation.Instance.PopupStack.Last().BindingContext;
-            callSign.CallSign = "Medic 9";
-            OnMain(() => callSign.UpdateCallSignTappedCommand.Execute(null));
+            OnMain(() =>
+            {
+                callSign.CallSign = "Medic 9";
+                callSign.UpdateCallSignTappedCommand.Execute(null);
+            });
 
             Until(() => !PopupNavigation.Instance.PopupStack.Any());
             Assert.Equal("Medic 9", (string)Server.Store.FindUser("Prirotix", "rcruz")["callsign"]);
