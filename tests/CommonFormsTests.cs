@@ -264,6 +264,17 @@ namespace TalroNor.Mobile.Tests
     /// a handler answers a member by name; anything else answers its type's default (a
     /// completed task for a Task).
     /// </summary>
+    /// <summary>
+    /// The app's SQLite access on a database file of the test's own.
+    /// </summary>
+    sealed class Sqlite : ISQLite
+    {
+        readonly string _path;
+        public Sqlite(string path) => _path = path;
+        public SQLite.SQLiteConnection GetConnection() => new SQLite.SQLiteConnection(_path);
+        public Task<System.IO.Stream> GetDatabaseBackupAsync() => throw new NotSupportedException();
+    }
+
     public class Fake<T> : DispatchProxy where T : class
     {
         public readonly Dictionary<string, object> Values = new Dictionary<string, object>();

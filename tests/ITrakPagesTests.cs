@@ -493,8 +493,7 @@ namespace TalroNor.Mobile.Tests
                 Console.WriteLine("LOGGED: " + call.Args[0]);
             // The upload handler listens to the upload service until disposed: left, it would
             // take a later test's upload messages against this test's storage.
-            if (DI.TryGet(out Melberel.DataSync.Client.IDataSyncUploadHandler uploads))
-                (uploads as IDisposable)?.Dispose();
+            StartTests.DisposeTheUploadHandler();
             SQLiteAsyncConnection.ResetPool();
         }
 
@@ -503,13 +502,6 @@ namespace TalroNor.Mobile.Tests
             public void Load(FormsApplication application) => LoadApplication(application);
         }
 
-        class Sqlite : ISQLite
-        {
-            readonly string _path;
-            public Sqlite(string path) => _path = path;
-            public SQLiteConnection GetConnection() => new SQLiteConnection(_path);
-            public Task<Stream> GetDatabaseBackupAsync() => throw new NotSupportedException();
-        }
     }
 
     /// <summary>

@@ -30,14 +30,6 @@ namespace TalroNor.Mobile.Tests
     // 010: the TalroNor data classes against SQLite in a temp folder and a server on 127.0.0.1.
     public class MobileCoreTests : IDisposable
     {
-        class Sqlite : ISQLite
-        {
-            readonly string _path;
-            public Sqlite(string path) => _path = path;
-            public SQLiteConnection GetConnection() => new SQLiteConnection(_path);
-            public Task<Stream> GetDatabaseBackupAsync() => throw new NotSupportedException();
-        }
-
         readonly string _dbPath = Path.Combine(Path.GetTempPath(), $"mobilecore-{Guid.NewGuid():N}.db3");
         readonly HttpListener _listener = new HttpListener();
         readonly List<(string Method, string Path, string Body, string Authorization)> _requests = new List<(string, string, string, string)>();

@@ -112,17 +112,6 @@ namespace TalroNor.Mobile.Tests
             }
         }
 
-        class Sqlite : ISQLite
-        {
-            readonly string _path;
-
-            public Sqlite(string path) => _path = path;
-
-            public SQLiteConnection GetConnection() => new SQLiteConnection(_path);
-
-            public Task<Stream> GetDatabaseBackupAsync() => throw new NotSupportedException();
-        }
-
         // Settings holding only the Prirotix server; every other member reads as its default.
         public class Settings : DispatchProxy
         {

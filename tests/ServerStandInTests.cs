@@ -204,12 +204,5 @@ namespace TalroNor.Mobile.Tests
             public Task<DataSyncAuthenticationInfo> GetCurrentAuthenticationInfoAsync() => Task.FromResult(new DataSyncAuthenticationInfo());
         }
 
-        private class Sqlite : ISQLite
-        {
-            private readonly string _path;
-            public Sqlite(string path) => _path = path;
-            public SQLiteConnection GetConnection() => new SQLiteConnection(_path);
-            public Task<Stream> GetDatabaseBackupAsync() => throw new NotSupportedException();
-        }
     }
 }

@@ -59,8 +59,7 @@ namespace TalroNor.Mobile.Tests
             // A new process starts without the last one's session, its upload handler (listening to the upload service until
             // disposed) or its table mappings (sqlite-net keeps them per process).
             TalroNor.Mobile.Forms.Util.ZenmerelMobileSession.ClearMobileSessionUserInfoIfOnlineMode();
-            if (DI.TryGet(out Melberel.DataSync.Client.IDataSyncUploadHandler uploads))
-                (uploads as IDisposable)?.Dispose();
+            DisposeTheUploadHandler();
             var mappings = (System.Collections.IDictionary)typeof(SQLite.SQLiteConnection).GetField("_mappings", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             lock (mappings)
                 mappings.Clear();
@@ -94,6 +93,15 @@ namespace TalroNor.Mobile.Tests
             BasePageModel.ToastServiceFactory = DI.Get<IToastService>;
             BasePageModel.HudDisplayFactory = DI.Get<IHudDisplay>;
             BasePageModel.AppFactory = DI.Get<IApp>;
+        }
+
+        /// <summary>
+        /// The upload handler listens to the upload service until it is disposed.
+        /// </summary>
+        internal static void DisposeTheUploadHandler()
+        {
+            if (DI.TryGet(out Melberel.DataSync.Client.IDataSyncUploadHandler uploads))
+                (uploads as IDisposable)?.Dispose();
         }
 
         /// <summary>

@@ -668,12 +668,5 @@ namespace TalroNor.Mobile.Tests
             public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => value;
         }
 
-        class Sqlite : ISQLite
-        {
-            readonly string _path;
-            public Sqlite(string path) => _path = path;
-            public SQLiteConnection GetConnection() => new SQLiteConnection(_path);
-            public Task<Stream> GetDatabaseBackupAsync() => throw new NotSupportedException();
-        }
     }
 }
