@@ -1,6 +1,7 @@
 // Stand-in for the Xamarin.Essentials.Interfaces package's implementations, which 008's MainApplication
 // registers: headless, a permission the app asks for is granted (the user taps Allow), and is unknown
-// until asked for; the other interfaces are registered but no caller asks anything of them.
+// until asked for; the battery reports its charge level, full until a test's or a driver's own call
+// sets another; the other interfaces are registered but no caller asks anything of them.
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -18,6 +19,7 @@ namespace Xamarin.Essentials.Interfaces
 
     public interface IBattery
     {
+        double ChargeLevel { get; }
     }
 }
 
@@ -51,5 +53,7 @@ namespace Xamarin.Essentials.Implementation
 
     public class BatteryImplementation : IBattery
     {
+        /// <summary>From 0 (empty) to 1 (full).</summary>
+        public double ChargeLevel { get; set; } = 1.0;
     }
 }

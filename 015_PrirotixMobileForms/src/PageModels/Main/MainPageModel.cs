@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
@@ -17,6 +18,8 @@ using Prirotix.Mobile.Forms.Models;
 using Prirotix.Mobile.Forms.Pages.Main;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Essentials;
+using Xamarin.Essentials.Interfaces;
+using Xamarin.Forms;
 using Xamarin.Forms.Maps;
 using Shiny.Locations;
 
@@ -25,7 +28,7 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
     /// <summary>
     /// The incident map: the incident list, the user's current and viewed incident, the user's own
     /// marker and the other responders' to the current incident, map layers and location tracking
-    /// (each GPS reading is reported while tracking is on).
+    /// (each GPS reading is reported while tracking is on, and a heartbeat goes with it).
     /// </summary>
     public class MainPageModel : BasePageModel, IPageLifeCycleEventHandler, ILowBatteryModeHandler
     {
@@ -259,6 +262,7 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
             if (_isListening)
             {
                 _gpsListenerManager.OnReading -= OnGpsReading;
+                MessagingCenter.Unsubscribe<CallSignPopupPageModel, string>(this, CallSignPopupPageModel.CallSignChangedMessage);
                 _isListening = false;
             }
 
@@ -283,9 +287,19 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
                 return;
             }
 
+            ShowIncidents(response.Data?.Incidents);
+            await RefreshRespondersAsync();
+            RefreshPins();
+        }
+
+        /// <summary>
+        /// Shows the incidents and finds the user's current one among them.
+        /// </summary>
+        private void ShowIncidents(Core.Dto.Incident[] serverIncidents)
+        {
             var settings = _userData.GetUserSettingsFromSqlite();
             var currentId = settings?.IncidentId?.ToString();
-            var incidents = (response.Data?.Incidents ?? new Core.Dto.Incident[0])
+            var incidents = (serverIncidents ?? new Core.Dto.Incident[0])
                             .Select(x => new IncidentModel(x, x.Id == currentId ? IncidentModel.ToStatusKey(settings?.Status) : null))
                             .ToList();
 
@@ -296,9 +310,6 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
                 _viewingIncident = incidents.FirstOrDefault(x => x.Id == ViewingIncident.Id);
                 RaiseIncidentPanelChanged();
             }
-
-            await RefreshRespondersAsync();
-            RefreshPins();
         }
 
         /// <summary>
@@ -316,11 +327,50 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
             var response = await _incidentData.GetAllOthersRespondersbyIncident(CurrentIncident.Id);
             if (response?.Success == true)
             {
-                _responderMarkers = (response.Data?.Responders ?? new Core.Dto.Responder[0])
-                                    .Where(x => !string.IsNullOrEmpty(x.Latitude) && !string.IsNullOrEmpty(x.Longitude))
-                                    .Select(x => new ResponderMarker(x))
-                                    .ToList();
+                ShowResponders(response.Data?.Responders);
             }
+        }
+
+        private void ShowResponders(Core.Dto.Responder[] responders)
+        {
+            _responderMarkers = (responders ?? new Core.Dto.Responder[0])
+                                .Where(x => !string.IsNullOrEmpty(x.Latitude) && !string.IsNullOrEmpty(x.Longitude))
+                                .Select(x => new ResponderMarker(x))
+                                .ToList();
+        }
+
+        /// <summary>
+        /// Tells the server the network, the current incident, tracking, the battery level (in per cent) and the
+        /// application state; its reply brings the user as the server has them (onto the stored row and the
+        /// user's marker), the incidents and the other responders to the current incident.
+        /// </summary>
+        private async Task SendHeartbeatAsync()
+        {
+            var response = await _incidentData.SendHeartbeat(
+                ConnectivityManager.IsConnected ? "1" : "0",
+                CurrentIncident?.Id,
+                IsLocationTrackingEnabled ? "1" : "0",
+                Math.Round(DI.Get<IBattery>().ChargeLevel * 100).ToString(CultureInfo.InvariantCulture),
+                ApplicationSettings.State.ToString());
+            if (response?.Success != true || response.Data == null)
+            {
+                return;
+            }
+
+            await DeviceManager.RunOnUiThreadAsync(() =>
+            {
+                var user = response.Data.Users?.FirstOrDefault();
+                if (user != null)
+                {
+                    _userData.UpdateUserDataToSqlite(user);
+                    UserMarker.UpdateCallSign(user.CallSign);
+                }
+
+                ShowIncidents(response.Data.Incidents);
+                ShowResponders(CurrentIncident != null ? response.Data.Responders : null);
+                RefreshPins();
+                return Task.CompletedTask;
+            });
         }
 
         /// <summary>
@@ -544,12 +594,14 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
             if (!_isListening)
             {
                 _gpsListenerManager.OnReading += OnGpsReading;
+                MessagingCenter.Subscribe<CallSignPopupPageModel, string>(this, CallSignPopupPageModel.CallSignChangedMessage, (sender, callSign) => UserMarker.UpdateCallSign(callSign));
                 _isListening = true;
             }
         }
 
         /// <summary>
-        /// Moves the user's marker; while tracking is on the position goes to the server too.
+        /// Moves the user's marker; while tracking is on the position goes to the server too. A
+        /// heartbeat follows each reading.
         /// </summary>
         private async Task OnGpsReading(IGpsReading reading)
         {
@@ -564,6 +616,8 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
             {
                 await _userData.SendUserLocation(reading.Position.Latitude, reading.Position.Longitude);
             }
+
+            await SendHeartbeatAsync();
         }
     }
 }
