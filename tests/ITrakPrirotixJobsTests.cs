@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.Factories;
+using Plugin.Connectivity;
 using Prirotix.Mobile.Core.Models;
 using Prirotix.Mobile.Forms.PageModels.Main;
 using Prirotix.Mobile.Forms.Pages.Main;
@@ -19,6 +20,8 @@ using TELRETIA.Common.Enums;
 using TELRETIA.Portable.DTO.DynamicForms;
 using TELRETIA.Portable.DTO.GuardTour;
 using TinyIoC;
+using Xamarin.Essentials.Implementation;
+using Xamarin.Essentials.Interfaces;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
@@ -129,6 +132,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal("Medic 9", (string)Server.Store.FindUser("Prirotix", "rcruz")["callsign"]);
             using var db = DI.Get<ISQLite>().GetConnection();
             Assert.Equal("Medic 9", db.Table<PrirotixUserSettings>().Single().CallSign);
+            Assert.Equal("Medic 9", map.UserMarker.CallSign);
         }
 
         [Fact]
@@ -160,6 +164,23 @@ namespace TalroNor.Mobile.Tests
         {
             public Shiny.Position Position { get; set; }
             public double PositionAccuracy => 5;
+        }
+
+        [Fact]
+        public async Task AHeartbeatWithTheMapsValuesFollowsEachReadingAndItsReplyMovesTheOtherResponders()
+        {
+            Server.Store.FindUser("Prirotix", "rcruz")["incident_id"] = 9001;
+            var map = LogInToPrirotix(PrirotixLoginFromTheStart(Server.BaseUrl));
+            Until(() => map.Pins.Any(p => p.Label == "Engine 3"));
+            OnMain(() => map.ToggleLocationTrackingCommand.Execute(true));
+            ((BatteryImplementation)DI.Get<IBattery>()).ChargeLevel = 0.42;
+            Server.Store.FindUser("Prirotix", "tnguyen")["latitude"] = "44.9790";
+
+            await Reading(44.9800, -93.2600);
+            var beat = Server.Store.Collection("Prirotix/Heartbeats").Last();
+            Assert.Equal((CrossConnectivity.Current.IsConnected ? "1" : "0", "9001", "1", "42", "Active"),
+                ((string)beat["network_connection"], (string)beat["incident_id"], (string)beat["tracking_status"], (string)beat["battery_level"], (string)beat["application_state"]));
+            Until(() => map.Pins.Single(p => p.Label == "Engine 3").Position.Latitude == 44.979);
         }
     }
 }

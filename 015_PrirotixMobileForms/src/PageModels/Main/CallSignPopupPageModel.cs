@@ -4,6 +4,7 @@ using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.Base;
 using Microsoft.AppCenter.Analytics;
 using Rg.Plugins.Popup.Pages;
+using Xamarin.Forms;
 using Prirotix.Mobile.Core.Services;
 using Common.Mobile.Resources;
 
@@ -14,6 +15,12 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
     /// </summary>
     public class CallSignPopupPageModel : BasePageModel
     {
+        /// <summary>
+        /// Sent with the new call sign once the server has taken it; the map shows it on the user's
+        /// marker.
+        /// </summary>
+        public const string CallSignChangedMessage = "CallSignChanged";
+
         // Services
         private readonly IUserData _userData;
 
@@ -65,6 +72,11 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
             Analytics.TrackEvent("Prirotix Update CallSign");
 
             var result = await _userData.ChangeCallSign(CallSign);
+            if (result?.Success == true)
+            {
+                MessagingCenter.Send(this, CallSignChangedMessage, CallSign);
+            }
+
             // The popup is closed whether or not the change succeeded; the error alert appears
             // after it is gone.
             await PopupNavigation.PopAsync();

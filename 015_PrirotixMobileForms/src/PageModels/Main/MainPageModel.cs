@@ -340,9 +340,10 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
         }
 
         /// <summary>
-        /// Tells the server the network, the current incident, tracking, the battery level (in per cent) and the
-        /// application state; its reply brings the user as the server has them (onto the stored row and the
-        /// user's marker), the incidents and the other responders to the current incident.
+        /// Tells the server the network, the current incident, tracking, the battery level (in per
+        /// cent) and the application state; its reply brings the user as the server has it (onto the
+        /// stored row and the user's marker), the incidents and the other responders to the current
+        /// incident.
         /// </summary>
         private async Task SendHeartbeatAsync()
         {
