@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
+using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
 using Melberel.DataSync.Core;
 using Stubs.Server;
@@ -196,6 +197,26 @@ namespace TalroNor.Mobile.Tests
             var file = System.IO.Path.Combine(downloads, name + ".txt");
             Assert.Equal("Step 1: call", System.IO.File.ReadAllText(file));
             System.IO.File.Delete(file);
+        }
+
+        [Fact]
+        public void PrirotixTurnedOnThenOffInTheSettingsOfTheStartedProgramIsSavedOffAndItsButtonOffersItAgain()
+        {
+            var menu = ShellJobsTests.LoggedInFromTheStart();
+            ProductJobsTests.OnMain(() => menu.SettingsCommand.Execute(null));
+            var page = StartTests.WaitForFront<TalroNor.Mobile.Forms.Pages.AdminSettingsPage>();
+            Button Prirotix() => ProductJobsTests.Descendants(page).OfType<Button>().Single(b => b.Text?.EndsWith(" Prirotix Mobile") == true);
+            var saved = DI.Get<IApplicationSettings>();
+
+            foreach (var (text, product) in new[] { ("Disable", Product.TalroNor_Prirotix), ("Enable", Product.TalroNor) })
+            {
+                ProductJobsTests.OnMain(() => ((IButtonController)Prirotix()).SendClicked());
+                ITrakApp.Until(() =>
+                {
+                    saved.Load();
+                    return Prirotix().Text == text + " Prirotix Mobile" && saved.Product == product;
+                });
+            }
         }
     }
 }

@@ -206,7 +206,7 @@ namespace TalroNor.Mobile.Tests
         /// <summary>
         /// TalroNor set up and logged in from the program's start; its side menu.
         /// </summary>
-        static MenuPageModel LoggedInFromTheStart()
+        internal static MenuPageModel LoggedInFromTheStart()
         {
             StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
             var login = ProductJobsTests.LoadedTalroNorLogin();

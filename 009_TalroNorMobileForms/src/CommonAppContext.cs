@@ -173,16 +173,12 @@ namespace TalroNor.Mobile.Forms
         }
 
         /// <summary>
-        /// TalroNor and iTrak can come with Prirotix, whose pages then open from their root.
+        /// TalroNor and iTrak can come with Prirotix, whose pages then open from their root; Admin
+        /// Settings turns it on and off while the app runs, so its services are there either way.
         /// </summary>
         private void InitPrirotixWithProduct()
         {
-            var applicationSettings = DI.Get<IApplicationSettings>();
-            applicationSettings.Load();
-            if (applicationSettings.Product.HasPrirotix())
-            {
-                InitPrirotix();
-            }
+            InitPrirotix();
         }
     }
 }
