@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Common.Mobile.Core.Interfaces;
@@ -171,6 +172,31 @@ namespace TalroNor.Mobile.Tests
             {
                 client.OnBeforeRequest -= onRequest;
             }
+        }
+
+        [Fact]
+        public async Task ITrakGoneOfflineFromItsMenuReportsItsOfflineModeOnTheServersConnectivityHub()
+        {
+            StartProgram(settings => (settings.Product, settings.ITrakUrl) = (Product.iTrak, Server.BaseUrl));
+            var login = (TalroNor.Mobile.Forms.PageModels.iTrak.Login.LoginPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.iTrak.Login.LoginPage>().BindingContext;
+            // Its own load (the sign-in settings) ends first.
+            var loading = typeof(TalroNor.Mobile.Forms.PageModels.iTrak.Login.LoginPageModel).GetField("_initIsRunning", BindingFlags.NonPublic | BindingFlags.Instance);
+            OnMain(() => { });
+            ITrakApp.Until(() => !(bool)loading.GetValue(login) && AndroidHUD.AndHUD.Shared.CurrentStatus == null);
+            OnMain(() =>
+            {
+                (login.Username, login.Password) = ("mlee", "Tours#3");
+                login.LoginCommand.Execute(null);
+            });
+            Assert.StartsWith("iTrak is not licensed for mobile access.", NextAlert().Message);
+            await ITrakApp.RunTheLicensedBranch(login, "mlee", "Tours#3");
+            var dashboard = (TalroNor.Mobile.Forms.PageModels.iTrak.Dashboard.DashboardPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.iTrak.Dashboard.DashboardPage>().BindingContext;
+            ITrakApp.Until(() => dashboard.IsDailyLogCacheLoaded && dashboard.IsIncidentFileCacheLoaded);
+
+            var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
+            OnMain(() => menu.ToggleOnlineCommand.Execute(null));
+            var report = ITrakApp.Wait(() => Server.Store.Collection("iTrak/MobileDeviceInfo").FirstOrDefault(r => (bool)r["OfflineModeEnabled"]));
+            Assert.Equal("mlee", (string)report["UserId"]);
         }
     }
 }

@@ -90,6 +90,7 @@ namespace TalroNor.Mobile.Forms
             DI.MapClassToInterfaceSingleton<ITrak.UserPermissionData, ITrak.IUserPermissionData>();
             DI.MapClassToInterfaceSingleton<ITrak.WatchedListData, ITrak.IWatchedListData>();
             UseCacheManager<ITrakData.ICacheManager, ITrakData.IDataClient>();
+            DI.Get<ITrak.IConnectivityData>().Initialize();
             InitPrirotixWithProduct();
         }
 
