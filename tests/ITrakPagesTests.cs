@@ -17,7 +17,6 @@ using Common.Mobile.Forms.PageModels.UrlSetup;
 using iTrak.Mobile.DTO;
 using Common.Mobile.Resources;
 using Melberel.DataSync.Client;
-using Newtonsoft.Json.Linq;
 using Plugin.Connectivity.Abstractions;
 using SQLite;
 using Stubs.Server;
@@ -242,11 +241,7 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task AParticipantFoundByNameIsAssignedToTheIncidentFileButNotForAShortName()
         {
-            var user = Server.Store.FindUser("iTrak", UserName);
-            var permissions = (JArray)user["RoleAssignments"][0]["Permissions"];
-            // The user may see the other people (contacts), not edit them: the person stays as it is.
-            if (!permissions.Any(p => (string)p["Permission"] == "View_GenericParticipants"))
-                permissions.Add(new JObject { ["RoleId"] = user["RoleAssignments"][0]["RoleId"], ["DepartmentId"] = user["Department"]["Id"], ["Permission"] = "View_GenericParticipants" });
+            // The user's role may see the other people (contacts), not edit them: the person stays as it is.
             var file = await NewIncidentFile();
 
             HeadlessDialogs.AnswerActionSheet("Contact");

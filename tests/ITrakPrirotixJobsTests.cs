@@ -15,9 +15,6 @@ using Shiny.Locations;
 using Stubs.Server;
 using TalroNor.Mobile.Forms.PageModels;
 using TalroNor.Mobile.Forms.PageModels.iTrak.WatchedList;
-using TELRETIA.Common.Enums;
-using TELRETIA.Portable.DTO.DynamicForms;
-using TELRETIA.Portable.DTO.GuardTour;
 using TinyIoC;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
@@ -68,14 +65,6 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task TheGuardTourTileListsTheToursAssignedToTheOfficerFromTheGuardTourServer()
         {
-            var start = DateTime.UtcNow.AddHours(-1);
-            Server.Store.Add("TalroNor/GuardTourModel", new GuardTourModel
-            {
-                Id = 41, GuardTourId = 41, Title = "East loop", Group = "Patrol", GroupId = 1, AssignedOfficers = "Morgan Lee",
-                Status = "Scheduled", StatusId = (byte)GuardTourPatrolStatus.Scheduled, StartDate = start, EndDate = start.AddHours(4),
-                Checkpoints = new List<GuardTourScheduledCheckpoint>(), LocationBarcodes = new List<LocationBarcode>(), LocationNfcs = new List<LocationNfc>(), LocationGeolocations = new List<LocationGeoLocation>(),
-                LocationBeacons = new List<LocationBeacon>(), LocationDynamicForms = new List<LocationDynamicForm>(), DynamicForms = new List<DynamicForm>()
-            });
             using var app = new ITrakApp(Server.BaseUrl);
             var dashboard = await app.LogInBehindTheLicenceCheck(UserName, Password);
 

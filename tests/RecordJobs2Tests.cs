@@ -43,11 +43,7 @@ namespace TalroNor.Mobile.Tests
             }).Wait();
         }
 
-        public void Dispose()
-        {
-            Server.Store.FindUser("TalroNor", UserName).Remove("IsGroupAdmin");
-            _app.Dispose();
-        }
+        public void Dispose() => _app.Dispose();
 
         /// <summary>
         /// Acts on the main thread, as the user's typing and taps do, after the bindings the page
@@ -55,9 +51,9 @@ namespace TalroNor.Mobile.Tests
         /// </summary>
         static Task OnMain(Action act) => RecordsApp.OnMain(() => { act(); return Task.FromResult(true); });
 
-        async Task<AdminSettingsPageModel> OpenSettings()
+        async Task<AdminSettingsPageModel> OpenSettings(string userName = UserName, string password = Password)
         {
-            await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            await _app.LogIn(RecordsApp.Front<LoginPageModel>(), userName, password);
             _app.Menu.SettingsCommand.Execute(null);
             return RecordsApp.Front<AdminSettingsPageModel>();
         }
@@ -77,10 +73,11 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
-        public async Task AGroupAdministratorChangesThePrintHeaderOfHisGroupOnTheServer()
+        public async Task AGroupAdministratorChangesThePrintHeaderOfHerGroupOnTheServer()
         {
-            Server.Store.FindUser("TalroNor", UserName)["IsGroupAdmin"] = true;
-            var settings = await OpenSettings();
+            // The app head registers it at its start (the logo tab's).
+            DI.MapClassToInterface<TalroNor.Mobile.Droid.Core.ImageResizerAndroid, Common.Mobile.Core.Interfaces.IImageResizer>();
+            var settings = await OpenSettings("apatel", "Supervisor#2");
             Assert.True(settings.PrintSettingsButtonIsVisible);
 
             settings.PrintSettingsCommand.Execute(null);

@@ -175,7 +175,6 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task AnAssignedTourIsStartedAndItsCheckpointIsScannedWithItsOwnBarcode()
         {
-            SeedTour(assignedTo: "Jordan Smith");
             var tours = await Resolve<GuardTourListTabbedPageModel>();
             var mine = (GuardTourListMyToursPageModel)tours.TabList[0].BindingContext;
             var unassigned = (GuardTourListUnassignedToursPageModel)tours.TabList[1].BindingContext;
@@ -192,22 +191,21 @@ namespace TalroNor.Mobile.Tests
             var checkpoints = (GuardTourCheckpointPageModel)tour.TabList[1].BindingContext;
             await Scan(checkpoints.AcknowledgeCheckpointWithBarcode(), "GATE-7");
 
-            var stored = ServerRows<GuardTourPatrolCheckpoint>().Single();
-            Assert.True(stored.IsCompleted);
-            Assert.Equal(TechnologyType.Barcode, stored.AcknowledgedTechnology);
-            // The tour's only checkpoint done, the tour ends as complete.
-            Assert.Contains(ServerRows<GuardTourPatrol>(), p => p.GuardPatrolStatusId == (byte)GuardTourPatrolStatus.Complete);
+            var stored = ServerRows<GuardTourPatrolCheckpoint>().Single(c => c.IsCompleted);
+            Assert.Equal(("Main Gate", TechnologyType.Barcode), (stored.Name, stored.AcknowledgedTechnology));
+            // The tour's other checkpoints still to do, the tour goes on.
+            Assert.Equal(3, checkpoints.Pending);
+            Assert.Contains(ServerRows<GuardTourPatrol>(), p => p.GuardPatrolStatusId == (byte)GuardTourPatrolStatus.InProgress);
         }
 
         [Fact]
         public async Task ACheckpointIsAcknowledgedOnlyWithItsOwnBarcodeOrItsOwnBeaconInRange()
         {
             _client.OfflineDB.Insert(new Datum { pk_Data = 8, DataType = "EnableBeacon", Data = "true" });
-            var beacon = new LocationBeacon { LocationBeaconId = 81, ProximityUid = Guid.NewGuid(), Major = 1, Minor = 2, Name = "Dock" };
-            SeedTour(assignedTo: "Jordan Smith", beacon: beacon);
+            var beacon = _server.Store.All<LocationBeacon>(T + "LocationBeacon").Single();
             var checkpoints = await StartedTour();
-            var gate = checkpoints.AllCheckpoints.Single(c => c.Name == "Gate");
-            var dock = checkpoints.AllCheckpoints.Single(c => c.Name == "Dock");
+            var gate = checkpoints.AllCheckpoints.Single(c => c.Name == "Main Gate");
+            var dock = checkpoints.AllCheckpoints.Single(c => c.Name == "Loading Dock");
 
             await Scan(checkpoints.AcknowledgeCheckpointWithBarcode(gate), "DOCK-2");
             await Scan(checkpoints.AcknowledgeCheckpointWithBarcode(), "NOPE-1");
@@ -232,7 +230,6 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task ANoteIsAddedToTheRunningTourAndStatusChangesReportedByTheServerAreShown()
         {
-            SeedTour(assignedTo: "Jordan Smith");
             var checkpoints = await StartedTour();
             var tour = (GuardTourTabbedPageModel)checkpoints.Parent;
             var notes = (GuardTourNotePageModel)tour.TabList[2].BindingContext;
@@ -254,9 +251,8 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task ACheckpointsRequiredFormIsFilledInBeforeTheCheckpointCanBeAcknowledged()
         {
-            SeedTour(assignedTo: "Jordan Smith", withForm: true);
             var checkpoints = await StartedTour();
-            checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single();
+            checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Library");
             var forms = await Pushed<DynamicFormListPageModel>();
             Assert.False(forms.AllRequiredFormsCompleted);
 
@@ -266,12 +262,12 @@ namespace TalroNor.Mobile.Tests
             Assert.Contains("Lock state", (string)_host.Toasts.Calls.Last(c => c.Name == "SendAlertAsync").Args[1]);
             Assert.Empty(ServerRows<TELRETIA.Portable.DTO.DynamicForms.DynamicFormData>());
 
-            form.DynamicFormFields.Single().DataText = "Locked";
+            form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Lock state").DataText = "Locked";
             await form.ExecuteSaveCommand();
             await form.ExecuteCloseCommand();
 
-            Assert.Equal("Locked", ServerRows<TELRETIA.Portable.DTO.DynamicForms.DynamicFormData>().Single().DataText);
-            Assert.Single(ServerRows<GuardTourPatrolDynamicFormData>());
+            Assert.Equal("Locked", ServerRows<TELRETIA.Portable.DTO.DynamicForms.DynamicFormData>().Single(d => d.FieldType == DynamicFormFieldType.Text).DataText);
+            Assert.Contains(ServerRows<GuardTourPatrolDynamicFormData>(), d => d.DynamicFormFieldId == 701);
             Assert.True(forms.AllRequiredFormsCompleted);
         }
 
@@ -528,40 +524,6 @@ namespace TalroNor.Mobile.Tests
         }
 
         IEnumerable<string> Toasts() => _host.Toasts.Calls.Where(c => c.Name == "SendToast").Select(c => (string)c.Args[2]);
-
-        void SeedTour(string assignedTo, LocationBeacon beacon = null, bool withForm = false)
-        {
-            var start = DateTime.UtcNow.AddHours(-1);
-            var checkpoints = new List<GuardTourScheduledCheckpoint>
-            {
-                new GuardTourScheduledCheckpoint { GuardTourScheduledCheckpointId = 401, GuardTourScheduleId = 40, LocationId = 9, LocationBarcodeId = 71, Name = "Gate", Order = 1 }
-            };
-            var barcodes = new List<LocationBarcode> { new LocationBarcode { LocationBarcodeId = 71, Barcode = "GATE-7", Name = "Gate" } };
-            if (beacon != null)
-            {
-                checkpoints.Add(new GuardTourScheduledCheckpoint { GuardTourScheduledCheckpointId = 402, GuardTourScheduleId = 40, LocationId = 10, LocationBarcodeId = 72, LocationBeaconId = beacon.LocationBeaconId, Name = "Dock", Order = 2 });
-                barcodes.Add(new LocationBarcode { LocationBarcodeId = 72, Barcode = "DOCK-2", Name = "Dock" });
-            }
-            var forms = new List<TELRETIA.Portable.DTO.DynamicForms.DynamicForm>();
-            var locationForms = new List<TELRETIA.Portable.DTO.DynamicForms.LocationDynamicForm>();
-            if (withForm)
-            {
-                locationForms.Add(new TELRETIA.Portable.DTO.DynamicForms.LocationDynamicForm { LocationDynamicFormId = 501, LocationId = 9, DynamicFormId = 601, Name = "Gate" });
-                forms.Add(new TELRETIA.Portable.DTO.DynamicForms.DynamicForm
-                {
-                    DynamicFormId = 601, GroupId = 1, Title = "Gate check", IsRequired = true,
-                    Fields = { new TELRETIA.Portable.DTO.DynamicForms.DynamicFormField { DynamicFormFieldId = 701, DynamicFormId = 601, Label = "Lock state", FieldType = DynamicFormFieldType.Text, IsRequired = true, Order = 1 } }
-                });
-            }
-            _server.Store.Add(T + "GuardTourModel", new GuardTourModel
-            {
-                Id = 40, GuardTourId = 40, Title = "North loop", Group = "Patrol", GroupId = 1, AssignedOfficers = assignedTo,
-                Status = "Scheduled", StatusId = (byte)GuardTourPatrolStatus.Scheduled, StartDate = start, EndDate = start.AddHours(4),
-                Checkpoints = checkpoints, LocationBarcodes = barcodes, LocationNfcs = new List<LocationNfc>(), LocationGeolocations = new List<LocationGeoLocation>(),
-                LocationBeacons = beacon == null ? new List<LocationBeacon>() : new List<LocationBeacon> { beacon },
-                LocationDynamicForms = locationForms, DynamicForms = forms
-            });
-        }
 
         /// <summary>
         /// The camera shows the barcode once the scanner page is in front.
