@@ -283,6 +283,27 @@ namespace TalroNor.Mobile.Tests
             await search.ExecuteSelectedDailyLogCommand(found);
             Assert.Equal(saved.Synopsis, Front<DailyLogTabbedPageModel>().DailyLogModel.Synopsis);
         }
+
+        [Fact]
+        public async Task APersonTheInformationCameFromIsOfferedAgainFromTheServersSelectionHistory()
+        {
+            var (dailyLog, _) = await NewDailyLog();
+            var infoFroms = Tab<DailyLogInfoFromListPageModel>(dailyLog.TabPageList);
+            infoFroms.AddCommand.Execute(null);
+            var filter = Front<DailyLogInfoFromFilterPageModel>();
+            filter.FullNameSearchText = "Morgan";
+            await filter.ExecuteSearchCommand();
+            HeadlessDialogs.AnswerActionSheet(DailyLogInfoFromFilterPageModel.ACTION_ADD);
+            await filter.ExecuteSelectedCommand(filter.FilteredInfoFroms.Single(x => x.FullName == "Morgan Lee"));
+
+            // The daily log's save sends the person and loads the history again from the server.
+            await dailyLog.ExecuteSaveCommand(isTemporary: false);
+            infoFroms.AddCommand.Execute(null);
+
+            var history = Front<DailyLogInfoFromFilterPageModel>();
+            Assert.NotSame(filter, history);
+            Assert.Contains(history.FilteredInfoFroms, x => x.FullName == "Morgan Lee");
+        }
     }
 
     static class ITrakPages

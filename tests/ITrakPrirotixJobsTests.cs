@@ -150,5 +150,24 @@ namespace TalroNor.Mobile.Tests
             public Shiny.Position Position { get; set; }
             public double PositionAccuracy => 5;
         }
+
+        // ---- D14 (C26): the tour search's officer filter ----
+
+        [Fact]
+        public async Task TheTourSearchOffersTheOfficersOfTheUsersGroupAndFindsTheToursOfTheOneChosen()
+        {
+            using var app = new ITrakApp(Server.BaseUrl);
+            var dashboard = await app.LogInBehindTheLicenceCheck(UserName, Password);
+            dashboard.OpenGuardTourCommand.Execute(null);
+            var search = (GuardTourListSearchToursPageModel)Front<GuardTourListTabbedPageModel>().TabList[2].BindingContext;
+            ITrakApp.Until(() => search.GuardTourList.Count == 2);
+            Assert.Equal(new[] { "ALL OFFICERS", "Asha Patel", "Jordan Smith", "Morgan Lee" }, search.OfficerList.Select(o => o.AutoCompleteObjectText));
+
+            OnMain(() => search.OfficerSelectedCommand.Execute(search.OfficerList.Single(o => o.AutoCompleteObjectText == "Jordan Smith")));
+            OnMain(() => search.ApplyCommand.Execute(null));
+
+            ITrakApp.Until(() => search.GuardTourList.Count == 1);
+            Assert.Equal("North loop", search.GuardTourList.Single().Title);
+        }
     }
 }

@@ -157,7 +157,7 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
-        public async Task TheCaseReportSearchFindsASavedReportByItsNumberAlone()
+        public async Task TheCaseReportSearchFindsASubmittedReportByTheNumberTheServerGaveIt()
         {
             var report = await NewCaseReport(_app);
             var detail = RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList);
@@ -167,11 +167,12 @@ namespace TalroNor.Mobile.Tests
             await incidentTypes.ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(2));
             incidentTypes.ExecuteCloseCommand();
             report.CaseReportModel.ReportSynopsis = "Window broken";
-            Assert.True(await report.ExecuteSaveCommand());
-            var saved = ITrakApp.Wait(() => Server.Sync.Rows<Report>().SingleOrDefault(r => r.ReportId.ToString() == report.CaseReportModel.ReportId));
-            // The server gives the report its number.
-            var number = saved.ReferenceNumber = "CR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            Server.Sync.Push(Melberel.DataSync.Core.DataSyncOperation.Update, saved, saved.ReportId);
+            var confirmation = ITrakApp.NextAlert(accept: true);
+            Assert.True(await report.ExecuteSubmitCommand());
+            await confirmation;
+            // The server gives the report its number as it is submitted: its group's prefix and the next number.
+            var number = Server.Sync.Rows<Report>().Single(r => r.ReportId.ToString() == report.CaseReportModel.ReportId).ReferenceNumber;
+            Assert.Matches("^PT[0-9]{6}$", number);
             _app.Root.PopPage();
 
             var search = RecordsApp.Front<CaseReportFilterListPageModel>();

@@ -83,6 +83,12 @@ namespace Stubs.Server
                 return Http.Json(Reply(sync.Rows<DailyLog>().Where(d => !d.IsInactive && d.OccurredDate >= start && d.OccurredDate <= end
                     && (property == Guid.Empty || d.PropertyGUID == property)).OrderByDescending(d => d.OccurredDate).ToArray()));
             });
+            // The app leaves an info-from row's recorder to the server: the user of the session that sends it.
+            sync.Receiving += (row, session) =>
+            {
+                if (row is DailyLogInfoFrom infoFrom && string.IsNullOrEmpty(infoFrom.Recorder))
+                    infoFrom.Recorder = (string)UserOf(store, session)?["UserName"];
+            };
             app.MapGet("/api/v1/DailyLog/InfoFromSelectionHistory", (HttpContext context) =>
             {
                 var query = context.Request.Query;
@@ -158,11 +164,10 @@ namespace Stubs.Server
             DateTime.TryParse(context.Request.Query["Start"], CultureInfo.InvariantCulture, DateTimeStyles.None, out var s) ? s : DateTime.MinValue,
             DateTime.TryParse(context.Request.Query["End"], CultureInfo.InvariantCulture, DateTimeStyles.None, out var e) ? e : DateTime.MaxValue);
 
-        public static JObject UserOf(Store store, HttpContext context)
-        {
-            var session = context.Session();
-            return session == null ? null : session.Product == "iTrak" ? session.User : store.FindUser("iTrak", session.UserName);
-        }
+        public static JObject UserOf(Store store, HttpContext context) => UserOf(store, context.Session());
+
+        private static JObject UserOf(Store store, Session session) =>
+            session == null ? null : session.Product == "iTrak" ? session.User : store.FindUser("iTrak", session.UserName);
 
         private static AuthenticateResponse Authenticate(Store store, HttpContext context, JObject user, string token)
         {

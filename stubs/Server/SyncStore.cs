@@ -30,6 +30,9 @@ namespace Stubs.Server
         /// <summary>Raised after a row is created or updated by a push.</summary>
         public event Action<ISynchronizable> RowWritten;
 
+        /// <summary>Raised as a request's pushed row is received, before it is written, with the session that sent it.</summary>
+        public event Action<ISynchronizable, Session> Receiving;
+
         public SyncStore()
         {
             _tables["TalroNor"] = TablesOf(typeof(TELRETIA.Portable.DTO.DtoBase).Assembly);
@@ -184,13 +187,20 @@ namespace Stubs.Server
             }
         }
 
+        private (object data, HttpStatusCode status) Receive(DataSyncOperation operation, ISynchronizable dto, object key, Session session)
+        {
+            Receiving?.Invoke(dto, session);
+            return Push(operation, dto, key);
+        }
+
         private class TableExecutor<TDto, TKey> : BatchOperationExecutorBase<TDto, TKey> where TDto : class, ISynchronizable, new() where TKey : struct
         {
             private readonly SyncStore _store;
-            public TableExecutor(SyncStore store) => _store = store;
+            private readonly Session _session;
+            public TableExecutor(SyncStore store, Session session) => (_store, _session) = (store, session);
 
             protected override Task<(object data, HttpStatusCode status)> ExecuteAsync(BatchOperationEnvelope envelope, TDto dto, TKey key) =>
-                Task.FromResult(_store.Push(envelope.Operation, dto, key));
+                Task.FromResult(_store.Receive(envelope.Operation, dto, key, _session));
 
             protected override Task<(object data, HttpStatusCode status)> ExecuteAsync(PullOperation operation, IEnumerable<object> dependencies) =>
                 Task.FromResult<(object, HttpStatusCode)>((_store.Query(typeof(TDto), operation.CreateSyncQueryOptions(dependencies), true), HttpStatusCode.OK));
@@ -198,11 +208,11 @@ namespace Stubs.Server
             protected override Task<TDto> GetOneAsync(Guid referenceId) => Task.FromResult((TDto)_store.FindByReference(typeof(TDto), referenceId));
         }
 
-        private IBatchOperationExecutor Executor(Type type) => (IBatchOperationExecutor)Activator.CreateInstance(
-            typeof(TableExecutor<,>).MakeGenericType(type, IdProperty(type).PropertyType), this);
+        private IBatchOperationExecutor Executor(Type type, Session session = null) => (IBatchOperationExecutor)Activator.CreateInstance(
+            typeof(TableExecutor<,>).MakeGenericType(type, IdProperty(type).PropertyType), this, session);
 
         /// <summary>Batch push: envelopes in order; a dependent gets its principal's server row, and is skipped when that failed.</summary>
-        public async Task<List<BatchOperationResult>> PushBatchAsync(List<BatchOperationEnvelope> envelopes)
+        public async Task<List<BatchOperationResult>> PushBatchAsync(List<BatchOperationEnvelope> envelopes, Session session = null)
         {
             var results = new List<BatchOperationResult>();
             var dependencies = new Dictionary<int, Dictionary<Type, ISynchronizable>>();
@@ -215,7 +225,7 @@ namespace Stubs.Server
                     results.Add(BatchOperationResult.Skip(envelope));
                     continue;
                 }
-                var result = await Executor(envelope.DataType).ExecutePushAsync(envelope,
+                var result = await Executor(envelope.DataType, session).ExecutePushAsync(envelope,
                     dependencies.TryGetValue(envelope.TransactionLogId, out var mine) ? mine : new Dictionary<Type, ISynchronizable>());
                 results.Add(result);
                 foreach (var dependent in envelope.Dependents)
@@ -268,11 +278,11 @@ namespace Stubs.Server
                 app.MapPost(route + "/library/pull/batch", async Task<IResult> (HttpContext context) =>
                     Http.Json(await PullBatchAsync(await ReadAsync<List<PullOperation>>(context))));
                 app.MapPost(route + "/library/batch", async Task<IResult> (HttpContext context) =>
-                    Http.Json(await PushBatchAsync(await ReadAsync<List<BatchOperationEnvelope>>(context))));
+                    Http.Json(await PushBatchAsync(await ReadAsync<List<BatchOperationEnvelope>>(context), context.Session())));
                 app.MapPost(route, (HttpContext context, string table) => Handle(context, family, table, async type =>
                 {
                     var dto = (ISynchronizable)JsonConvert.DeserializeObject(await ReadTextAsync(context), type);
-                    var (data, status) = Push(DataSyncOperation.Create, dto, IdProperty(type).GetValue(dto));
+                    var (data, status) = Receive(DataSyncOperation.Create, dto, IdProperty(type).GetValue(dto), context.Session());
                     return status == HttpStatusCode.PreconditionFailed
                         ? Http.Json(Copy(new List<ISynchronizable> { FindByReference(type, dto.ReferenceId) }, type, false)[0], 201)
                         : Http.Json(data, (int)status);
@@ -280,7 +290,7 @@ namespace Stubs.Server
                 app.MapPut(route + "/{id}", (HttpContext context, string table, string id) => Handle(context, family, table, async type =>
                 {
                     var dto = (ISynchronizable)JsonConvert.DeserializeObject(await ReadTextAsync(context), type);
-                    var (data, status) = Push(DataSyncOperation.Update, dto, IdProperty(type).GetValue(dto));
+                    var (data, status) = Receive(DataSyncOperation.Update, dto, IdProperty(type).GetValue(dto), context.Session());
                     return Http.Json(data, (int)status);
                 }));
                 app.MapGet(route + "/reference/{referenceId:guid}", (HttpContext context, string table, Guid referenceId) => Handle(context, family, table, type =>

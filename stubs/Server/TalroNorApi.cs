@@ -112,7 +112,7 @@ namespace Stubs.Server
             app.MapGet("/api/Officers/GuardTour/AllGuardTourMobileOfficersByGroups", (HttpContext context) =>
             {
                 var groups = ((string)context.Request.Query["groupIds"] ?? string.Empty).Split(',', StringSplitOptions.RemoveEmptyEntries);
-                return Http.Json(Reply(store.All<Officer>(T + "Officer", o => o["GroupIds"].Any(g => groups.Contains((string)g)))));
+                return Http.Json(Reply(store.All<Officer>(T + "Officer", o => groups.Contains("-1") || o["GroupIds"].Any(g => groups.Contains((string)g)))));
             });
             foreach (var (route, collection) in new[] { ("locations", "HLocation"), ("violations", "HViolation"), ("incidenttypes", "HIncidentType") })
             {
@@ -159,7 +159,12 @@ namespace Stubs.Server
             app.MapGet("/api/person", (HttpContext context) => Http.Json(Reply(store.Collection(T + "Users")
                 .Where(u => (string)u["Person"]?["Id"] == context.Request.Query["Id"]).Select(u => u["Person"].ToObject<Person>()).ToList())));
             app.MapPost("/api/MobileSafetyCheckOfficer", async Task<IResult> (HttpContext context) =>
-                Http.Json(Reply(new[] { store.Add(T + "MobileSafetyCheckOfficerTimer", await ReadJson(context), "MobileSafetyCheckOfficerTimerId").ToObject<MobileSafetyCheckOfficerTimer>() })));
+            {
+                // The app sends only the user: the check is timed as it is received.
+                var check = await ReadJson(context);
+                check["RecordDate"] = check["LastUpdatedTimerDateTime"] = DateTime.UtcNow;
+                return Http.Json(Reply(new[] { store.Add(T + "MobileSafetyCheckOfficerTimer", check, "MobileSafetyCheckOfficerTimerId").ToObject<MobileSafetyCheckOfficerTimer>() }));
+            });
             app.MapPost("/api/User/{id:int}/GeoLocation", async (HttpContext context, int id) =>
             {
                 var request = (await ReadJson(context)).ToObject<GeoLocationRequest>();
@@ -221,6 +226,13 @@ namespace Stubs.Server
                 if (report == null)
                     return Http.Json(new ResponseDTO<SubmitReportResponse> { Result = new SubmitReportResponse { ErrorMessage = "The report has not reached the server yet." } });
                 report.Status = ReportStatus.ToReview;
+                // A report submitted without a number gets its group's prefix and the next number.
+                if (string.IsNullOrWhiteSpace(report.ReferenceNumber))
+                {
+                    var group = store.Collection(T + "Group").FirstOrDefault(g => (int?)g["Id"] == report.GroupId);
+                    var number = store.Add(T + "ReportNumber", new { report.ReportId, report.GroupId }, "Id")["Id"];
+                    report.ReferenceNumber = $"{group?["Prefix"]}{number:D6}";
+                }
                 sync.Push(Melberel.DataSync.Core.DataSyncOperation.Update, report, report.ReportId);
                 return Http.Json(new ResponseDTO<SubmitReportResponse> { Result = new SubmitReportResponse { Success = true, ReportStatus = report.Status } });
             });
@@ -240,6 +252,8 @@ namespace Stubs.Server
                         .Select(v => store.Collection(T + "HViolation").Where(h => (int?)h["Id"] == v.StatuteId).Select(h => (string)h["Name"]).FirstOrDefault())),
                 }), x => x.CitationDateTime, x => x.IssuingOfficerId, x => x.CitationNumber, x => x.GroupId, x => x.CitationId.ToString()))));
             app.MapGet("/api/DailyEvents", (HttpContext context) => Http.Json(Reply(Searched(context, sync.Rows<TELRETIA.Portable.DTO.DailyEvent.DailyEvent>()
+                .Where(e => (!int.TryParse(context.Request.Query["ActivityTypeId"], out var type) || type <= 0 || e.ActivityTypeId == type)
+                    && (!int.TryParse(context.Request.Query["LocationId"], out var location) || location <= 0 || e.LocationId == location))
                 .Select(e => new DailyEventSearch
                 {
                     Id = e.DailyEventId, StartDateTime = e.EventStart, EndDateTime = e.EventEnd ?? e.EventStart, GroupId = e.GroupId ?? 0, Recorder = e.Recorder,
@@ -308,7 +322,16 @@ namespace Stubs.Server
             {
                 var request = await ReadJson(context);
                 var ids = request.Properties().SelectMany(p => p.Value.Values<int>()).ToList();
-                return Http.Json(Reply(store.All<GuardTourStatusNotification>(T + "GuardTourStatusNotification", n => ids.Contains((int)n["GuardTourScheduleId"]))));
+                // Each notice goes to a user's device once: the users it was sent to are kept on it.
+                var userId = (int)UserOf(store, context)["Id"];
+                lock (store.Sync)
+                {
+                    var notices = store.Collection(T + "GuardTourStatusNotification").Where(n => ids.Contains((int)n["GuardTourScheduleId"])
+                        && !(n["SentTo"]?.Values<int>().Contains(userId) ?? false)).ToList();
+                    foreach (var notice in notices)
+                        notice["SentTo"] = new JArray((notice["SentTo"]?.Values<int>() ?? Enumerable.Empty<int>()).Append(userId));
+                    return Http.Json(Reply(notices.Select(n => n.ToObject<GuardTourStatusNotification>())));
+                }
             });
 
             // BOLOs and pass-down log (their readers are not in the tree yet; see the README).
