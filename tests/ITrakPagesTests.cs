@@ -17,7 +17,6 @@ using Common.Mobile.Forms.PageModels.UrlSetup;
 using iTrak.Mobile.DTO;
 using Common.Mobile.Resources;
 using Melberel.DataSync.Client;
-using Newtonsoft.Json.Linq;
 using Plugin.Connectivity.Abstractions;
 using SQLite;
 using Stubs.Server;
@@ -242,11 +241,7 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task AParticipantFoundByNameIsAssignedToTheIncidentFileButNotForAShortName()
         {
-            var user = Server.Store.FindUser("iTrak", UserName);
-            var permissions = (JArray)user["RoleAssignments"][0]["Permissions"];
-            // The user may see the other people (contacts), not edit them: the person stays as it is.
-            if (!permissions.Any(p => (string)p["Permission"] == "View_GenericParticipants"))
-                permissions.Add(new JObject { ["RoleId"] = user["RoleAssignments"][0]["RoleId"], ["DepartmentId"] = user["Department"]["Id"], ["Permission"] = "View_GenericParticipants" });
+            // The user's role may see the other people (contacts), not edit them: the person stays as it is.
             var file = await NewIncidentFile();
 
             HeadlessDialogs.AnswerActionSheet("Contact");
@@ -287,6 +282,27 @@ namespace TalroNor.Mobile.Tests
             var found = search.DailyLogList.Single(x => x.DailyLogId == saved.DailyLogId.ToString());
             await search.ExecuteSelectedDailyLogCommand(found);
             Assert.Equal(saved.Synopsis, Front<DailyLogTabbedPageModel>().DailyLogModel.Synopsis);
+        }
+
+        [Fact]
+        public async Task APersonTheInformationCameFromIsOfferedAgainFromTheServersSelectionHistory()
+        {
+            var (dailyLog, _) = await NewDailyLog();
+            var infoFroms = Tab<DailyLogInfoFromListPageModel>(dailyLog.TabPageList);
+            infoFroms.AddCommand.Execute(null);
+            var filter = Front<DailyLogInfoFromFilterPageModel>();
+            filter.FullNameSearchText = "Morgan";
+            await filter.ExecuteSearchCommand();
+            HeadlessDialogs.AnswerActionSheet(DailyLogInfoFromFilterPageModel.ACTION_ADD);
+            await filter.ExecuteSelectedCommand(filter.FilteredInfoFroms.Single(x => x.FullName == "Morgan Lee"));
+
+            // The daily log's save sends the person and loads the history again from the server.
+            await dailyLog.ExecuteSaveCommand(isTemporary: false);
+            infoFroms.AddCommand.Execute(null);
+
+            var history = Front<DailyLogInfoFromFilterPageModel>();
+            Assert.NotSame(filter, history);
+            Assert.Contains(history.FilteredInfoFroms, x => x.FullName == "Morgan Lee");
         }
     }
 

@@ -16,9 +16,6 @@ using Shiny.Locations;
 using Stubs.Server;
 using TalroNor.Mobile.Forms.PageModels;
 using TalroNor.Mobile.Forms.PageModels.iTrak.WatchedList;
-using TELRETIA.Common.Enums;
-using TELRETIA.Portable.DTO.DynamicForms;
-using TELRETIA.Portable.DTO.GuardTour;
 using TinyIoC;
 using Xamarin.Essentials.Implementation;
 using Xamarin.Essentials.Interfaces;
@@ -71,14 +68,6 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task TheGuardTourTileListsTheToursAssignedToTheOfficerFromTheGuardTourServer()
         {
-            var start = DateTime.UtcNow.AddHours(-1);
-            Server.Store.Add("TalroNor/GuardTourModel", new GuardTourModel
-            {
-                Id = 41, GuardTourId = 41, Title = "East loop", Group = "Patrol", GroupId = 1, AssignedOfficers = "Morgan Lee",
-                Status = "Scheduled", StatusId = (byte)GuardTourPatrolStatus.Scheduled, StartDate = start, EndDate = start.AddHours(4),
-                Checkpoints = new List<GuardTourScheduledCheckpoint>(), LocationBarcodes = new List<LocationBarcode>(), LocationNfcs = new List<LocationNfc>(), LocationGeolocations = new List<LocationGeoLocation>(),
-                LocationBeacons = new List<LocationBeacon>(), LocationDynamicForms = new List<LocationDynamicForm>(), DynamicForms = new List<DynamicForm>()
-            });
             using var app = new ITrakApp(Server.BaseUrl);
             var dashboard = await app.LogInBehindTheLicenceCheck(UserName, Password);
 
@@ -181,6 +170,25 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal((CrossConnectivity.Current.IsConnected ? "1" : "0", "9001", "1", "42", "Active"),
                 ((string)beat["network_connection"], (string)beat["incident_id"], (string)beat["tracking_status"], (string)beat["battery_level"], (string)beat["application_state"]));
             Until(() => map.Pins.Single(p => p.Label == "Engine 3").Position.Latitude == 44.979);
+        }
+
+        // ---- D14 (C26): the tour search's officer filter ----
+
+        [Fact]
+        public async Task TheTourSearchOffersTheOfficersOfTheUsersGroupAndFindsTheToursOfTheOneChosen()
+        {
+            using var app = new ITrakApp(Server.BaseUrl);
+            var dashboard = await app.LogInBehindTheLicenceCheck(UserName, Password);
+            dashboard.OpenGuardTourCommand.Execute(null);
+            var search = (GuardTourListSearchToursPageModel)Front<GuardTourListTabbedPageModel>().TabList[2].BindingContext;
+            ITrakApp.Until(() => search.GuardTourList.Count == 2);
+            Assert.Equal(new[] { "ALL OFFICERS", "Asha Patel", "Jordan Smith", "Morgan Lee" }, search.OfficerList.Select(o => o.AutoCompleteObjectText));
+
+            OnMain(() => search.OfficerSelectedCommand.Execute(search.OfficerList.Single(o => o.AutoCompleteObjectText == "Jordan Smith")));
+            OnMain(() => search.ApplyCommand.Execute(null));
+
+            ITrakApp.Until(() => search.GuardTourList.Count == 1);
+            Assert.Equal("North loop", search.GuardTourList.Single().Title);
         }
     }
 }
