@@ -8,7 +8,7 @@ using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
 using IO.Flic.Flic2libandroid;
 using Melberel.DataSync.Client;
-using Plugin.Geolocator.Abstractions;
+using Plugin.Geolocator;
 using Shiny;
 using Shiny.Locations;
 using Stubs.Server;
@@ -22,7 +22,7 @@ using TELRETIA.Mobile.Core.Services.TalroNor;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 using Application = Android.App.Application;
-using Position = Shiny.Position;
+using Position = Plugin.Geolocator.Abstractions.Position;
 using TalroNorLogin = TalroNor.Mobile.Forms.PageModels.TalroNor.Login.LoginPageModel;
 using static TalroNor.Mobile.Tests.ProductJobsTests;
 using static TalroNor.Mobile.Tests.StartTests;
@@ -37,12 +37,6 @@ namespace TalroNor.Mobile.Tests
     public class PlatformJobsTests
     {
         static readonly ServerStandIn Server = ServerStandIn.Start(0);
-
-        sealed class Reading : IGpsReading
-        {
-            public Position Position { get; set; }
-            public double PositionAccuracy { get; set; }
-        }
 
         /// <summary>
         /// The seeded TalroNor user logged in from the start, with the login feature <paramref name="feature"/>
@@ -72,14 +66,12 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public void WithGeoMappingTheLoginStartsTheGpsAndEachReadingIsSavedAsTheUsersPosition()
         {
-            // The device has its location on (headless it has none).
-            var geolocator = Fake<IGeolocator>.Create();
-            geolocator.Values["IsGeolocationAvailable"] = geolocator.Values["IsGeolocationEnabled"] = true;
-            LogInToTalroNor("HasGeoMapping", () => DI.RegisterInstance(geolocator.Proxy));
+            LogInToTalroNor("HasGeoMapping", () => { });
             try
             {
                 ITrakApp.Until(() => ShinyHost.Resolve<IGpsManager>().IsListening);
-                ShinyHost.Resolve<IGpsDelegate>().OnReading(new Reading { Position = new Position(47.61, -122.33), PositionAccuracy = 8 }).Wait();
+                // The device is at a place.
+                GeolocatorImplementation.ReportPosition(new Position { Latitude = 47.61, Longitude = -122.33, Accuracy = 8 });
 
                 ITrakApp.Until(() => Server.Store.Collection("TalroNor/GeoLocation").Any());
                 var saved = Server.Store.Collection("TalroNor/GeoLocation").Single();
@@ -88,9 +80,6 @@ namespace TalroNor.Mobile.Tests
             finally
             {
                 DI.Get<IGpsService>().StopGpsManager().Wait();
-                // The device's own geolocator again.
-                DI.MapFactoryToInterface<IGeolocator>(() => Plugin.Geolocator.CrossGeolocator.Current);
-                DI.MapClassToInterfaceSingleton<TELRETIA.Mobile.Core.LocationManager, Common.Mobile.Core.ILocationManager>();
             }
         }
 
@@ -115,6 +104,8 @@ namespace TalroNor.Mobile.Tests
                 // The button is clicked: the library calls the listeners the app attached to it.
                 var listeners = (List<Flic2ButtonListener>)typeof(Flic2Button).GetField("_listeners", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button);
                 OnMain(() => listeners.ForEach(l => l.OnButtonSingleOrDoubleClickOrHold(button, false, false, 0, true, false, false)));
+                // The alert asks for the device's location: the first time, the app says why and the user continues.
+                HeadlessDialogs.AnswerAlert(false);
                 ITrakApp.Until(() => Server.Store.Collection("TalroNor/AlertButtonNotification").Any());
                 Assert.Equal(1, (int)Server.Store.Collection("TalroNor/AlertButtonNotification").Single()["Recorder"]);
             }

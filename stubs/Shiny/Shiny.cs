@@ -1,6 +1,8 @@
 // Stand-in for the Shiny packages, which are not served: only the GPS manager, request, reading and
 // delegate types, their registration and the position distance that 003, 008, 014 and 015 call,
-// written from those calls. Headless there is no location device: the GPS manager gives no readings.
+// written from those calls. The GPS manager reads the device's location (Plugin.Geolocator's stand-in,
+// whose positions come from a test's or a driver's own call): while listening, each position goes to
+// the registered GPS delegate as a reading.
 using System;
 using System.Threading.Tasks;
 using Microsoft.Extensions.DependencyInjection;
@@ -92,10 +94,17 @@ namespace Shiny.Locations
     }
 
     /// <summary>
-    /// Listening is recorded; no reading comes.
+    /// While listening, each position of the device's location is handed to the GPS delegate.
     /// </summary>
     public class GpsManager : IGpsManager
     {
+        private readonly IGpsDelegate _gpsDelegate;
+
+        public GpsManager(IGpsDelegate gpsDelegate)
+        {
+            _gpsDelegate = gpsDelegate;
+        }
+
         public bool IsListening { get; private set; }
 
         public GpsRequest CurrentRequest { get; private set; }
@@ -103,14 +112,34 @@ namespace Shiny.Locations
         public Task StartListener(GpsRequest request)
         {
             CurrentRequest = request;
+            if (!IsListening)
+                Plugin.Geolocator.GeolocatorImplementation.DevicePositionChanged += OnDevicePositionChanged;
             IsListening = true;
             return Task.CompletedTask;
         }
 
         public Task StopListener()
         {
+            Plugin.Geolocator.GeolocatorImplementation.DevicePositionChanged -= OnDevicePositionChanged;
             IsListening = false;
             return Task.CompletedTask;
+        }
+
+        private void OnDevicePositionChanged(object sender, Plugin.Geolocator.Abstractions.PositionEventArgs e)
+        {
+            _gpsDelegate.OnReading(new GpsReading(new Position(e.Position.Latitude, e.Position.Longitude), e.Position.Accuracy));
+        }
+
+        private class GpsReading : IGpsReading
+        {
+            public GpsReading(Position position, double positionAccuracy)
+            {
+                Position = position;
+                PositionAccuracy = positionAccuracy;
+            }
+
+            public Position Position { get; }
+            public double PositionAccuracy { get; }
         }
     }
 }
