@@ -8,10 +8,12 @@ using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.Factories;
 using Plugin.Connectivity;
+using Plugin.Geolocator;
 using Prirotix.Mobile.Core.Models;
 using Prirotix.Mobile.Forms.PageModels.Main;
 using Prirotix.Mobile.Forms.Pages.Main;
 using Rg.Plugins.Popup.Services;
+using Shiny;
 using Shiny.Locations;
 using Stubs.Server;
 using TalroNor.Mobile.Forms.PageModels;
@@ -36,11 +38,16 @@ namespace TalroNor.Mobile.Tests
     /// from the program's start, against the server stand-in.
     /// </summary>
     [Collection("Android platform")]
-    public class ITrakPrirotixJobsTests
+    public class ITrakPrirotixJobsTests : IDisposable
     {
         const string UserName = "mlee", Password = "Tours#3";
 
         static readonly ServerStandIn Server = ServerStandIn.Start(0);
+
+        /// <summary>
+        /// The GPS that a test's tracking runs stops with the test (the next program would find its service running).
+        /// </summary>
+        public void Dispose() => DI.Get<IGpsService>().StopGpsManager().Wait();
 
         // ---- D13, D14: iTrak ----
 
@@ -91,25 +98,26 @@ namespace TalroNor.Mobile.Tests
         // ---- E5, E7, E8: Prirotix ----
 
         [Fact]
-        public async Task WithTrackingOnAPositionIsReportedUnlessTheUserMovedUnderTwoMetresWithinThreeMinutes()
+        public void WithTrackingOnTheDevicesPositionIsReportedUnlessTheUserMovedUnderTwoMetresWithinThreeMinutesAndOffTheGpsStops()
         {
             var map = LogInToPrirotix(PrirotixLoginFromTheStart(Server.BaseUrl));
             var user = Server.Store.FindUser("Prirotix", "rcruz");
             user["latitude"] = null;
 
-            await Reading(44.9800, -93.2600);
-            Assert.Null((string)user["latitude"]);
             OnMain(() => map.ToggleLocationTrackingCommand.Execute(true));
-            await Reading(44.9800, -93.2600);
+            Report(44.9800, -93.2600);
             Assert.Equal(("44.98", "-93.26"), ((string)user["latitude"], (string)user["longitude"]));
 
             // One metre north is skipped while the last report is fresh, reported once it is three minutes old.
-            await Reading(44.98001, -93.2600);
+            Report(44.98001, -93.2600);
             Assert.Equal("44.98", (string)user["latitude"]);
             using (var db = DI.Get<ISQLite>().GetConnection())
                 db.Execute("UPDATE PrirotixUserSettings SET LastPositionUpdateDate = ?", DateTime.UtcNow.AddMinutes(-4));
-            await Reading(44.98001, -93.2600);
+            Report(44.98001, -93.2600);
             Assert.Equal("44.98001", (string)user["latitude"]);
+
+            OnMain(() => map.ToggleLocationTrackingCommand.Execute(false));
+            Until(() => !ShinyHost.Resolve<IGpsManager>().IsListening);
         }
 
         [Fact]
@@ -155,19 +163,19 @@ namespace TalroNor.Mobile.Tests
         }
 
         /// <summary>
-        /// A GPS reading, handed to the app's GPS delegate as Shiny hands it.
+        /// The device reports where it is, once the app reads its GPS; the heartbeat that follows the
+        /// reading tells that the app has taken it.
         /// </summary>
-        static Task Reading(double latitude, double longitude) =>
-            Shiny.ShinyHost.Resolve<IGpsDelegate>().OnReading(new GpsReading { Position = new Shiny.Position(latitude, longitude) });
-
-        class GpsReading : IGpsReading
+        static void Report(double latitude, double longitude)
         {
-            public Shiny.Position Position { get; set; }
-            public double PositionAccuracy => 5;
+            var beats = Server.Store.Collection("Prirotix/Heartbeats").Count;
+            Until(() => ShinyHost.Resolve<IGpsManager>().IsListening);
+            GeolocatorImplementation.ReportPosition(new Plugin.Geolocator.Abstractions.Position { Latitude = latitude, Longitude = longitude, Accuracy = 5 });
+            Until(() => Server.Store.Collection("Prirotix/Heartbeats").Count > beats);
         }
 
         [Fact]
-        public async Task AHeartbeatWithTheMapsValuesFollowsEachReadingAndItsReplyMovesTheOtherResponders()
+        public void AHeartbeatWithTheMapsValuesFollowsEachReadingAndItsReplyMovesTheOtherResponders()
         {
             Server.Store.FindUser("Prirotix", "rcruz")["incident_id"] = 9001;
             var map = LogInToPrirotix(PrirotixLoginFromTheStart(Server.BaseUrl));
@@ -176,7 +184,7 @@ namespace TalroNor.Mobile.Tests
             ((BatteryImplementation)DI.Get<IBattery>()).ChargeLevel = 0.42;
             Server.Store.FindUser("Prirotix", "tnguyen")["latitude"] = "44.9790";
 
-            await Reading(44.9800, -93.2600);
+            Report(44.9800, -93.2600);
             var beat = Server.Store.Collection("Prirotix/Heartbeats").Last();
             Assert.Equal((CrossConnectivity.Current.IsConnected ? "1" : "0", "9001", "1", "42", "Active"),
                 ((string)beat["network_connection"], (string)beat["incident_id"], (string)beat["tracking_status"], (string)beat["battery_level"], (string)beat["application_state"]));

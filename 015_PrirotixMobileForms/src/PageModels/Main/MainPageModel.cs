@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using Common.Mobile.Core;
 using Common.Mobile.Core.Extensions;
+using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.Base;
 using Common.Mobile.Forms.Handlers;
@@ -28,7 +29,8 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
     /// <summary>
     /// The incident map: the incident list, the user's current and viewed incident, the user's own
     /// marker and the other responders' to the current incident, map layers and location tracking
-    /// (each GPS reading is reported while tracking is on, and a heartbeat goes with it).
+    /// (the device's GPS runs while tracking is on; each reading is reported, and a heartbeat goes
+    /// with it).
     /// </summary>
     public class MainPageModel : BasePageModel, IPageLifeCycleEventHandler, ILowBatteryModeHandler
     {
@@ -223,7 +225,7 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
         #region Life cycle
 
         /// <summary>
-        /// Shows the stored user and settings, then loads the incidents.
+        /// Shows the stored user and settings (tracking on runs the GPS), then loads the incidents.
         /// </summary>
         public async Task Init(object data = null)
         {
@@ -238,6 +240,11 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
                     : new Position();
                 UserMarker.SetupUser(settings.Name, settings.CallSign, position);
                 UserMarker.UpdateTracking(IsLocationTrackingEnabled);
+            }
+
+            if (IsLocationTrackingEnabled)
+            {
+                await DI.Get<IGpsService>().RunGpsManager(GpsServiceKey.Prirotix);
             }
 
             StartListening();
@@ -412,8 +419,14 @@ namespace Prirotix.Mobile.Forms.PageModels.Main
             }
         }
 
+        /// <summary>
+        /// Tracking on runs the device's GPS for Prirotix, off stops it (the GPS runs on while
+        /// another product's key holds it).
+        /// </summary>
         private void SetLocationTracking(bool isEnabled)
         {
+            var gpsService = DI.Get<IGpsService>();
+            (isEnabled ? gpsService.RunGpsManager(GpsServiceKey.Prirotix) : gpsService.StopGpsManager(GpsServiceKey.Prirotix)).FireAndForgetSafe();
             _userData.IsLocationTrackingEnabled = isEnabled;
             IsLocationTrackingEnabled = isEnabled;
             UserMarker.UpdateTracking(isEnabled);
