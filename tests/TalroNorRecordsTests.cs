@@ -227,6 +227,10 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(labels.Length, info.Length);
             Assert.Contains("Expired Meter", info[Array.IndexOf(labels, "Violation")]);
             Assert.Equal("North Campus/Parking Lot B", info[Array.IndexOf(labels, "Location")]);
+            // The print tab shows the citation's group in the app's own style for it.
+            var page = citation.TabPageList.Single(p => p.BindingContext == print);
+            var group = ProductJobsTests.Descendants(page).OfType<Label>().Single(l => l.Style == FormsApplication.Current.Resources["PrintGroupLabel"]);
+            ITrakApp.Until(() => group.Text == "Patrol");
         }
 
         [Fact]
@@ -290,15 +294,10 @@ namespace TalroNor.Mobile.Tests
             Alerts.Enqueue(ITrakApp.NextAlert());
             Root = OnMain(() =>
             {
-                var app = new FormsApplication();
-                Resources.Fill(app.Resources);
-                FillRecordResources(app.Resources);
-                var root = new RootContainerPage();
-                DI.RegisterInstanceAsImplementedInterfaces(root);
-                root.Init(null);
-                app.MainPage = root;
+                // The app's own: its resources (App.xaml) and its TalroNor root, registered and initialised.
+                var app = new Melberel.Mobile.Forms.App(null);
                 new Activity().Load(app);
-                return Task.FromResult(root);
+                return Task.FromResult((RootContainerPage)app.MainPage);
             }).Result;
         }
 
@@ -311,7 +310,6 @@ namespace TalroNor.Mobile.Tests
             DI.RegisterInstance(Scanner.Proxy);
             DI.RegisterInstance(Printer.Proxy);
             DI.RegisterInstance(Fake<IHudDisplay>.Create().Proxy);
-            DI.RegisterInstance(Fake<IApp>.Create().Proxy);
             DI.RegisterInstance(Fake<ICommonAppContext>.Create().Proxy);
             DI.RegisterInstance(Fake<ICredentialsService>.Create().Proxy);
             DI.RegisterInstance(Fake<IRemoteNotificationService>.Create().Proxy);
@@ -364,23 +362,6 @@ namespace TalroNor.Mobile.Tests
             TalroNorBasePageModel.SystemSettingsDataFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.ISystemSettingsData>;
             TalroNorBasePageModel.FieldDefFieldFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IFieldDefFieldData>;
             TalroNorBasePageModel.DictionaryDataFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IDictionaryData>;
-        }
-
-        /// <summary>
-        /// The keys the record pages look up beside the ones the iTrak pages do.
-        /// </summary>
-        static void FillRecordResources(ResourceDictionary resources)
-        {
-            foreach (var key in new[] { "ToUpperCase", "Trim", "Base64ToImageSource", "IsBiggerThanZero", "IsBiggerThan", "AutoCompleteObject", "DateOfBirth" })
-                resources[key] = resources["Replace"];
-            foreach (var key in new[] { "FaCircleSolid", "FaLock" })
-                resources[key] = key;
-            foreach (var key in new[] { "DeleteButtonBackgroundColor", "PrimaryColor", "DefaultPageBackgroundColor", "DarkColor" })
-                resources[key] = Color.Gray;
-            resources["TopPadding"] = new Thickness(5);
-            foreach (var key in new[] { "TitleLabel", "TreeNodeLabel", "OdbcLabel", "MenuButton", "PrimaryMenuButton", "InfoSmallLabel",
-                         "PrintCompanyLabel", "PrintGroupLabel", "DefaultEnabledButton", "FontAwesomeSmallCircleLabel" })
-                resources[key] = new Style(typeof(VisualElement));
         }
 
         /// <summary>

@@ -23,4 +23,21 @@ namespace TalroNor.Mobile.Forms.Converters
             throw new NotSupportedException();
         }
     }
+
+    /// <summary>
+    /// True for a number above the parameter's (a count of more than one, where there is a choice
+    /// to make).
+    /// </summary>
+    public class IsBiggerThanConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value != null && System.Convert.ToDouble(value, CultureInfo.InvariantCulture) > System.Convert.ToDouble(parameter ?? 0, CultureInfo.InvariantCulture);
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Linq;
+using Common.Mobile.Forms.Controls;
 using Xamarin.Forms;
 
 namespace TalroNor.Mobile.Forms.Converters
@@ -103,6 +104,16 @@ namespace TalroNor.Mobile.Forms.Converters
         {
             return value is DateTime date ? date.ToLocalTime().ToString(culture) : value;
         }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
+    }
+
+    /// <summary>
+    /// A pick list's choice shown as its text.
+    /// </summary>
+    public class AutoCompleteObjectConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => (value as AutoCompleteObject)?.AutoCompleteObjectText ?? value;
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
     }
