@@ -76,11 +76,6 @@ namespace TalroNor.Mobile.Tests
         public async Task ALostConnectionOpensItsNoticeWhereRetryStaysOfflineAndGoingOfflineClosesIt()
         {
             using var app = await LoggedIn();
-            // The notice's keys the records harness does not define (App.xaml does).
-            var resources = Xamarin.Forms.Application.Current.Resources;
-            resources["FaWifi"] = "FaWifi";
-            foreach (var key in new[] { "FontAwesomeCenterXtraXtraLargeLabel", "FontAwesomeCenterLargeLabel", "InfoTitleLabel", "PrimaryButtonNoTopMargin" })
-                resources[key] = new Style(typeof(VisualElement));
             var connectivity = (Fake<IConnectivity>)(object)DI.Get<IConnectivity>();
             connectivity.Values["IsConnected"] = false;
             foreach (var handler in connectivity.Calls.Where(c => c.Name == "add_ConnectivityChanged").Select(c => (EventHandler<ConnectivityChangedEventArgs>)c.Args[0]).ToList())
@@ -181,7 +176,12 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal("Send the diagnostic data of this device?", confirmation.Result.Message);
             var sent = ITrakApp.Wait(() => Server.Store.Collection("TalroNor/DiagnosticData").LastOrDefault());
             using var zip = new ZipArchive(new MemoryStream(Convert.FromBase64String((string)sent["Data"])));
-            Assert.True(zip.Entries.Single(e => e.FullName == "Telretia.db3").Length > 0);
+            // The uploaded database holds the user's rows: who is logged in and the reference data loaded for them.
+            var copy = Path.Combine(Path.GetTempPath(), $"diagnostic-{Guid.NewGuid():N}.db3");
+            zip.Entries.Single(e => e.FullName == "Telretia.db3").ExtractToFile(copy);
+            using var db = new SQLite.SQLiteConnection(copy);
+            Assert.Equal(("Jordan", "Smith"), db.Table<TELRETIA.Mobile.Core.Models.CurrentPerson>().Select(p => (p.FirstName, p.LastName)).Single());
+            Assert.Equal(new[] { "Library", "North Campus", "Parking Lot B" }, db.Table<TELRETIA.Dto.HLocation>().Select(l => l.Name).OrderBy(n => n));
         }
 
         /// <summary>
