@@ -23,15 +23,23 @@ namespace TalroNor.Mobile.Droid.Core
         }
 
         /// <summary>
-        /// A copy of the database file as it is now, read while the app may keep it open.
+        /// A copy of the database as it is now, made by SQLite's own backup while the app may keep it
+        /// open, so the rows still in its write-ahead log are in the copy too.
         /// </summary>
         public async Task<Stream> GetDatabaseBackupAsync()
         {
+            var backupPath = DatabasePath + ".backup";
+            using (var connection = GetConnection())
+            {
+                connection.Backup(backupPath);
+            }
+
             var backup = new MemoryStream();
-            using (var file = new FileStream(DatabasePath, FileMode.OpenOrCreate, FileAccess.Read, FileShare.ReadWrite))
+            using (var file = new FileStream(backupPath, FileMode.Open, FileAccess.Read))
             {
                 await file.CopyToAsync(backup);
             }
+            File.Delete(backupPath);
 
             backup.Position = 0;
             return backup;
