@@ -172,5 +172,34 @@ namespace TalroNor.Mobile.Tests
                 client.OnBeforeRequest -= onRequest;
             }
         }
+
+        // ---- F5: safety-check reminder ----
+
+        [Fact]
+        public void WithTheSafetyCheckOnLeavingTheAppArmsItsReminder()
+        {
+            // The server has the safety check on; the program reads it anew, as a new process does (once).
+            var safetyCheck = Server.Store.Add("TalroNor/Datum", new { pk_Data = 99, DataType = "MobileEnableSafetyCheck", Data = "true", GroupId = (int?)null });
+            typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer.Invoke(null, null);
+            try
+            {
+                LogInToTalroNor(null, () => { });
+                // The login's safety check is saved, and the reminder counts from it.
+                Until(() => SystemSettingsData.CacheStatus == TELRETIA.Mobile.Core.Bases.CacheStatus.CompletedSuccessfully
+                            && TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.LastSafetyCheckDateTime != default);
+                OnMain(Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity.PerformPause);
+
+                var alarms = (Dictionary<string, object>)typeof(AlarmManager).GetField("_alarms", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(Application.Context.GetSystemService(Context.AlarmService));
+                lock (alarms)
+                    Assert.Contains(alarms.Keys, key => key.Contains(typeof(SafetyCheckReceiver).FullName));
+            }
+            finally
+            {
+                lock (Server.Store.Sync)
+                    Server.Store.Collection("TalroNor/Datum").Remove(safetyCheck);
+                typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer.Invoke(null, null);
+            }
+        }
     }
 }

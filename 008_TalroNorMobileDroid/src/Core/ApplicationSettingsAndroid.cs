@@ -11,14 +11,19 @@ using Application = Android.App.Application;
 namespace TalroNor.Mobile.Droid.Core
 {
     /// <summary>
-    /// The app's settings, kept as JSON in settings.json in the app's private files. Load reads the
-    /// saved values into this instance (a missing file leaves the defaults), and Save writes them all.
-    /// The device id is made once and kept with them.
+    /// The app's settings, kept as JSON in settings.json in the app's private files. A new instance
+    /// holds the saved values; Load reads them into this instance again (a missing file leaves the
+    /// defaults), and Save writes them all. The device id is made once and kept with them.
     /// </summary>
     [ExcludeFromCodeCoverage]
     public class ApplicationSettingsAndroid : IApplicationSettings
     {
         private static readonly object FileLock = new object();
+
+        public ApplicationSettingsAndroid()
+        {
+            Load();
+        }
 
         private static string SettingsPath => Path.Combine(Application.Context.FilesDir.Path, "settings.json");
 
