@@ -250,5 +250,23 @@ namespace TalroNor.Mobile.Tests
         }
 
         internal static void Until(Func<bool> condition) => ITrakApp.Until(condition);
+
+        [Fact]
+        public void WithSingleSignOnTheTalroNorLoginOpensTheServersSignInInTheBrowser()
+        {
+            using var server = ServerStandIn.Start(0, "MELBEREL");
+            StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, server.BaseUrl));
+            var login = LoadedTalroNorLogin();
+            Until(() => login.IsMelberelSecurityEnabled);
+
+            OnMain(() => login.LoginCommand.Execute(null));
+
+            Until(() => Android.App.Activity.InAnotherApp?.DataString?.StartsWith(server.BaseUrl + "/oidc/connect/authorize?") == true);
+            using var browser = new System.Net.Http.HttpClient();
+            Assert.Contains("<input name=\"username\"/>", browser.GetStringAsync(Android.App.Activity.InAnotherApp.DataString).Result);
+            // Back from the browser without signing in ends the login.
+            Android.App.Activity.BackFromAnotherApp();
+            Assert.Equal("The app can't authenticate you: UserCancel", NextAlert().Message);
+        }
     }
 }

@@ -6,8 +6,9 @@
 // front is stopped, and dropped from the task if it keeps no history. Each base callback tells the
 // application's lifecycle callbacks, as on Android. Nothing here calls OnDestroy: on Android an activity
 // is destroyed when the system ends it, and this process is ended by being killed. An intent with no
-// activity class of this app goes to another app, and there is none here. Alarms go off on the main
-// looper when due; dialogs are shown nowhere.
+// activity class of this app goes to another app, and there is none here: one started for a result is
+// kept (InAnotherApp) until the user comes back with Back, when its activity gets Canceled. Alarms go off
+// on the main looper when due; dialogs are shown nowhere.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -254,7 +255,47 @@ namespace Android.App
 
         public virtual void StartActivityForResult(Intent intent, int requestCode)
         {
+            if (intent?.Component == null)
+            {
+                lock (OtherApps)
+                    OtherApps.Add((this, requestCode, intent));
+            }
+
             StartActivity(intent);
+        }
+
+        /// <summary>
+        /// The intents started for a result that no activity of this app takes (they go to another app,
+        /// a web address to the browser), each with the activity waiting for its result, the last one last.
+        /// </summary>
+        private static readonly List<(Activity Requester, int RequestCode, Intent Intent)> OtherApps = new List<(Activity, int, Intent)>();
+
+        /// <summary>
+        /// What the app last handed to another app for a result (the address the browser shows, for one),
+        /// or null.
+        /// </summary>
+        public static Intent InAnotherApp
+        {
+            get
+            {
+                lock (OtherApps)
+                    return OtherApps.LastOrDefault().Intent;
+            }
+        }
+
+        /// <summary>
+        /// The user leaves the other app with Back: the activity that started it gets Canceled as its result.
+        /// </summary>
+        public static void BackFromAnotherApp()
+        {
+            (Activity Requester, int RequestCode, Intent Intent) left;
+            lock (OtherApps)
+            {
+                left = OtherApps.Last();
+                OtherApps.RemoveAt(OtherApps.Count - 1);
+            }
+
+            Looper.MainLooper.Post(() => left.Requester.OnActivityResult(left.RequestCode, Result.Canceled, null), 0);
         }
 
         /// <summary>

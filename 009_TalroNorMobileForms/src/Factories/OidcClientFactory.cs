@@ -35,7 +35,7 @@ namespace TalroNor.Mobile.Forms.Factories
         /// Null until authentication settings are loaded, which is how GetOidcClientAsync tells
         /// whether it still has to fetch them; true or false once loaded.
         /// </summary>
-        public bool? IsMelberelAuthenticationEnabled => _authenticationSettings?.AuthenticationMode == "MELBEREL";
+        public bool? IsMelberelAuthenticationEnabled => _authenticationSettings == null ? (bool?)null : _authenticationSettings.AuthenticationMode == "MELBEREL";
 
         #endregion
 
