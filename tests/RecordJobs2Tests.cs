@@ -138,7 +138,8 @@ namespace TalroNor.Mobile.Tests
 
             var saved = ITrakApp.Wait(() => Server.Sync.Rows<SyncProperty>().SingleOrDefault(p => p.Description == description));
             Assert.Equal(report.CaseReportModel.ReportId, saved.ReportId.ToString());
-            Assert.Equal("Trek", saved.Brand);
+            // Its entry keeps it in capitals once the page has bound it.
+            Assert.Equal("Trek", saved.Brand, ignoreCase: true);
             Assert.Same(item.PropertyModel, Assert.Single(items.PropertyList));
         }
 

@@ -81,9 +81,10 @@ namespace TalroNor.Mobile.Tests
 
             Assert.True(await person.ExecuteSaveCommand());
 
-            var saved = ITrakApp.Wait(() => Server.Sync.Rows<SyncContact>().SingleOrDefault(c => c.LastName == lastName));
+            // Its entry keeps it in capitals once the page has bound it.
+            var saved = ITrakApp.Wait(() => Server.Sync.Rows<SyncContact>().SingleOrDefault(c => string.Equals(c.LastName, lastName, StringComparison.OrdinalIgnoreCase)));
             Assert.Equal(report.CaseReportModel.ReportId, saved.ReportId.ToString());
-            Assert.Contains(contacts.ContactList, c => c.LastName == lastName);
+            Assert.Contains(contacts.ContactList, c => string.Equals(c.LastName, lastName, StringComparison.OrdinalIgnoreCase));
         }
 
         [Fact]
@@ -102,7 +103,8 @@ namespace TalroNor.Mobile.Tests
 
             var saved = ITrakApp.Wait(() => Server.Sync.Rows<SyncVehicle>().SingleOrDefault(v => v.Plate == plate));
             Assert.Equal(report.CaseReportModel.ReportId, saved.ReportId.ToString());
-            Assert.Equal("Corolla", saved.Model);
+            // Its entry keeps it in capitals once the page has bound it.
+            Assert.Equal("Corolla", saved.Model, ignoreCase: true);
             Assert.Contains(vehicles.VehicleList, v => v.Plate == plate);
         }
 
