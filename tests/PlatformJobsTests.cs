@@ -178,12 +178,11 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public void WithTheSafetyCheckOnLeavingTheAppArmsItsReminder()
         {
-            // The server has the safety check on; the program reads it anew, as a new process does (once).
+            // The server has the safety check on.
             var safetyCheck = Server.Store.Add("TalroNor/Datum", new { pk_Data = 99, DataType = "MobileEnableSafetyCheck", Data = "true", GroupId = (int?)null });
-            typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer.Invoke(null, null);
             try
             {
-                LogInToTalroNor(null, () => { });
+                LogInToTalroNor(null, NewProcessStatics);
                 // The login's safety check is saved, and the reminder counts from it.
                 Until(() => SystemSettingsData.CacheStatus == TELRETIA.Mobile.Core.Bases.CacheStatus.CompletedSuccessfully
                             && TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.LastSafetyCheckDateTime != default);
@@ -198,8 +197,22 @@ namespace TalroNor.Mobile.Tests
             {
                 lock (Server.Store.Sync)
                     Server.Store.Collection("TalroNor/Datum").Remove(safetyCheck);
-                typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer.Invoke(null, null);
+                NewProcessStatics();
             }
+        }
+
+        /// <summary>
+        /// The page models' statics as a new process has them: the settings they read once a process (the safety
+        /// check's among them) unread, no safety check made yet.
+        /// </summary>
+        static void NewProcessStatics()
+        {
+            TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.LastSafetyCheckDateTime = default;
+            var rerun = new System.Reflection.Emit.DynamicMethod("rerun", null, Type.EmptyTypes, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).Module, true);
+            var il = rerun.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            ((Action)rerun.CreateDelegate(typeof(Action)))();
         }
     }
 }
