@@ -6,6 +6,7 @@ using Android.App;
 using Android.Content;
 using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
+using Firebase.Messaging;
 using IO.Flic.Flic2libandroid;
 using Melberel.DataSync.Client;
 using Plugin.Geolocator;
@@ -13,8 +14,10 @@ using Shiny;
 using Shiny.Locations;
 using Stubs.Server;
 using TalroNor.Mobile.Droid;
+using TalroNor.Mobile.Droid.Services;
 using TalroNor.Mobile.Forms.PageModels;
 using TalroNor.Mobile.Forms.Pages;
+using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
 using TELRETIA.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.DataManagement;
@@ -162,6 +165,26 @@ namespace TalroNor.Mobile.Tests
             {
                 client.OnBeforeRequest -= onRequest;
             }
+        }
+
+        // ---- F3, C22: push ----
+
+        [Fact]
+        public void ABoloPushWithNoTitleReachesItsHandlerAndCountsAsUnreadOnTheDashboard()
+        {
+            LogInToTalroNor(null, () => { });
+            var dashboard = (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
+            ITrakApp.Until(() => DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>().IsCacheCompletedSuccessfully());
+            var unread = dashboard.BoloUnreadCount;
+
+            // Firebase hands the app's messaging service a BOLO message with a body and no title.
+            new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+            {
+                ["Body"] = "Be on the lookout", ["boloTypeId"] = "1", ["groupId"] = "1", ["recorderId"] = "2", ["userId"] = "1",
+                ["reportId"] = "6f1e0f7a-3c55-4b8e-9d2a-5a1b2c3d4e5f", ["userBoloReferenceId"] = "0b7c2d9e-8f41-4a63-b5d0-1e2f3a4b5c6d", ["userBoloVersion"] = "AAAAAAAAB9E="
+            }));
+
+            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
         }
     }
 }

@@ -3,6 +3,7 @@
 // delay has passed; one made on a looper (the main looper, say) runs it on that looper's thread.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Android.Runtime;
@@ -35,17 +36,25 @@ namespace Android.OS
     [Register("android/os/Bundle", DoNotGenerateAcw = true)]
     public sealed partial class Bundle : Java.Lang.Object
     {
-        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
+        /// <summary>
+        /// Android's bundle (an ArrayMap) takes a null key like any other; a dictionary takes none, so
+        /// the null key is kept as this.
+        /// </summary>
+        private static readonly object NullKey = new object();
+
+        private readonly Dictionary<object, object> _values = new Dictionary<object, object>();
 
         public Bundle()
         {
         }
 
-        public ICollection<string> KeySet() => _values.Keys;
+        private static object Key(string key) => key ?? NullKey;
 
-        public bool ContainsKey(string key) => _values.ContainsKey(key);
+        public ICollection<string> KeySet() => _values.Keys.Select(k => k == NullKey ? null : (string)k).ToList();
 
-        public bool GetBoolean(string key) => _values.TryGetValue(key, out var value) && value is bool b && b;
+        public bool ContainsKey(string key) => _values.ContainsKey(Key(key));
+
+        public bool GetBoolean(string key) => _values.TryGetValue(Key(key), out var value) && value is bool b && b;
 
         public void PutAll(Bundle bundle)
         {
@@ -53,21 +62,21 @@ namespace Android.OS
                 _values[pair.Key] = pair.Value;
         }
 
-        public void PutBoolean(string key, bool value) => _values[key] = value;
+        public void PutBoolean(string key, bool value) => _values[Key(key)] = value;
 
-        public void PutInt(string key, int value) => _values[key] = value;
+        public void PutInt(string key, int value) => _values[Key(key)] = value;
 
-        public void PutString(string key, string value) => _values[key] = value;
+        public void PutString(string key, string value) => _values[Key(key)] = value;
 
         /// <summary>
         /// The int kept under the key, or 0.
         /// </summary>
-        public int GetInt(string key) => _values.TryGetValue(key, out var value) && value is int i ? i : 0;
+        public int GetInt(string key) => _values.TryGetValue(Key(key), out var value) && value is int i ? i : 0;
 
         /// <summary>
         /// The string kept under the key, or null.
         /// </summary>
-        public string GetString(string key) => _values.TryGetValue(key, out var value) ? value as string : null;
+        public string GetString(string key) => _values.TryGetValue(Key(key), out var value) ? value as string : null;
     }
 
     [Register("android/os/Handler", DoNotGenerateAcw = true)]
