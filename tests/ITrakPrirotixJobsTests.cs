@@ -161,5 +161,20 @@ namespace TalroNor.Mobile.Tests
             public Shiny.Position Position { get; set; }
             public double PositionAccuracy => 5;
         }
+
+        // ---- E3: directions ----
+
+        [Fact]
+        public void DirectionsToAnIncidentOpenItsPlaceInTheMapApp()
+        {
+            var map = LogInToPrirotix(PrirotixLoginFromTheStart(Server.BaseUrl));
+            Until(() => map.Incidents.Any(x => x.Id == "9001"));
+            var started = Android.App.Activity.StartedInOtherApps.Count;
+
+            OnMain(() => map.OpenMapCommand.Execute(map.Incidents.Single(x => x.Id == "9001")));
+            Until(() => Android.App.Activity.StartedInOtherApps.Count > started);
+            var intent = Android.App.Activity.StartedInOtherApps.Last();
+            Assert.Equal((Android.Content.Intent.ActionView, "geo:44.9781,-93.2655?q=44.9781,-93.2655(Warehouse%20fire)"), (intent.Action, intent.DataString));
+        }
     }
 }

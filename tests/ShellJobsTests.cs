@@ -234,5 +234,22 @@ namespace TalroNor.Mobile.Tests
 
         static void Click(Page page, string automationId) =>
             ProductJobsTests.OnMain(() => ((IButtonController)ProductJobsTests.Descendants(page).OfType<Button>().Single(b => b.AutomationId == automationId)).SendClicked());
+
+        [Fact]
+        public void TheSalesContactsPhoneNumberAndEmailStartTheDialerAndTheMailApp()
+        {
+            var first = (FirstLaunchPageModel)StartProgram().BindingContext;
+            ProductJobsTests.OnMain(() => first.NotACustomerCommand.Execute(null));
+            Click(WaitForFront<OptionUserProvideContactInfoPage>(), "Yes");
+            var contact = WaitForFront<ContactFormPage>();
+            var started = Android.App.Activity.StartedInOtherApps.Count;
+
+            foreach (var label in ProductJobsTests.Descendants(contact).OfType<Label>().Where(l => l.AutomationId == "PhoneNumber" || l.AutomationId == "Email"))
+                ProductJobsTests.OnMain(() => ((TapGestureRecognizer)label.GestureRecognizers.Single()).SendTapped(label));
+
+            Assert.Equal(new[] { (Android.Content.Intent.ActionView, "tel:15555550100"), (Android.Content.Intent.ActionView, "mailto:sales@contact.example") },
+                Android.App.Activity.StartedInOtherApps.Skip(started).Select(i => (i.Action, i.DataString)));
+            Assert.Empty(HeadlessDialogs.Waiting);
+        }
     }
 }

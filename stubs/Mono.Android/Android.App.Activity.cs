@@ -6,8 +6,9 @@
 // front is stopped, and dropped from the task if it keeps no history. Each base callback tells the
 // application's lifecycle callbacks, as on Android. Nothing here calls OnDestroy: on Android an activity
 // is destroyed when the system ends it, and this process is ended by being killed. An intent with no
-// activity class of this app goes to another app, and there is none here. Alarms go off on the main
-// looper when due; dialogs are shown nowhere.
+// activity class of this app goes to another app (a link to view, the dialer, mail): none runs here and
+// the app stays in front, so the intent is kept (Activity.StartedInOtherApps) for a run to read.
+// Alarms go off on the main looper when due; dialogs are shown nowhere.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -128,6 +129,8 @@ namespace Android.App
         /// </summary>
         private static readonly List<Activity> Task = new List<Activity>();
 
+        private static readonly List<Intent> OtherApps = new List<Intent>();
+
         public Activity()
         {
         }
@@ -153,6 +156,18 @@ namespace Android.App
         /// True between OnResume and OnPause: the user sees the activity.
         /// </summary>
         internal bool IsResumed { get; private set; }
+
+        /// <summary>
+        /// The intents started for another app, oldest first.
+        /// </summary>
+        public static IReadOnlyList<Intent> StartedInOtherApps
+        {
+            get
+            {
+                lock (OtherApps)
+                    return OtherApps.ToList();
+            }
+        }
 
         /// <summary>
         /// The activity in front of the app's task, or null.
@@ -263,6 +278,13 @@ namespace Android.App
         internal static void Launch(Intent intent)
         {
             var type = intent?.Component;
+            if (intent != null && type == null)
+            {
+                lock (OtherApps)
+                    OtherApps.Add(intent);
+                return;
+            }
+
             if (type == null || !typeof(Activity).IsAssignableFrom(type))
                 return;
 

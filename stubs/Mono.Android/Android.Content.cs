@@ -16,6 +16,7 @@ namespace Android.Content
     {
         GrantReadUriPermission = 0x1,
         FromBackground = 0x4,
+        LaunchAdjacent = 0x1000,
         ClearTop = 0x4000000,
         SingleTop = 0x20000000,
         NoHistory = 0x40000000,
@@ -216,6 +217,12 @@ namespace Android.Content
         public Intent(string action)
         {
             Action = action;
+        }
+
+        public Intent(string action, Android.Net.Uri uri)
+        {
+            Action = action;
+            Data = uri;
         }
 
         /// <summary>
