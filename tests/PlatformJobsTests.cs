@@ -51,17 +51,24 @@ namespace TalroNor.Mobile.Tests
             var seeded = features.DeepClone();
             if (feature != null)
                 features[feature] = true;
-            StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
-            device();
-            var login = LoadedTalroNorLogin();
-            OnMain(() =>
+            try
             {
-                (login.Username, login.Password) = ("jsmith", "Patrol#1");
-                login.LoginCommand.Execute(null);
-            });
-            WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
-            features.Replace(seeded);
-            return login;
+                StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
+                device();
+                var login = LoadedTalroNorLogin();
+                OnMain(() =>
+                {
+                    (login.Username, login.Password) = ("jsmith", "Patrol#1");
+                    login.LoginCommand.Execute(null);
+                });
+                WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+                return login;
+            }
+            finally
+            {
+                // A login that fails leaves the next test's login without the feature.
+                features.Replace(seeded);
+            }
         }
 
         // ---- F1: GPS tracking ----
