@@ -7,6 +7,7 @@ using Android.App;
 using Android.Content;
 using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
+using Firebase.Messaging;
 using IO.Flic.Flic2libandroid;
 using Melberel.DataSync.Client;
 using Plugin.Geolocator;
@@ -14,8 +15,10 @@ using Shiny;
 using Shiny.Locations;
 using Stubs.Server;
 using TalroNor.Mobile.Droid;
+using TalroNor.Mobile.Droid.Services;
 using TalroNor.Mobile.Forms.PageModels;
 using TalroNor.Mobile.Forms.Pages;
+using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
 using TELRETIA.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.DataManagement;
@@ -49,17 +52,24 @@ namespace TalroNor.Mobile.Tests
             var seeded = features.DeepClone();
             if (feature != null)
                 features[feature] = true;
-            StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
-            device();
-            var login = LoadedTalroNorLogin();
-            OnMain(() =>
+            try
             {
-                (login.Username, login.Password) = ("jsmith", "Patrol#1");
-                login.LoginCommand.Execute(null);
-            });
-            WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
-            features.Replace(seeded);
-            return login;
+                StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
+                device();
+                var login = LoadedTalroNorLogin();
+                OnMain(() =>
+                {
+                    (login.Username, login.Password) = ("jsmith", "Patrol#1");
+                    login.LoginCommand.Execute(null);
+                });
+                WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+                return login;
+            }
+            finally
+            {
+                // A login that fails leaves the next test's login without the feature.
+                features.Replace(seeded);
+            }
         }
 
         // ---- F1: GPS tracking ----
@@ -230,6 +240,26 @@ namespace TalroNor.Mobile.Tests
             il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer);
             il.Emit(System.Reflection.Emit.OpCodes.Ret);
             ((Action)rerun.CreateDelegate(typeof(Action)))();
+        }
+
+        // ---- F3, C22: push ----
+
+        [Fact]
+        public void ABoloPushWithNoTitleReachesItsHandlerAndCountsAsUnreadOnTheDashboard()
+        {
+            LogInToTalroNor(null, () => { });
+            var dashboard = (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
+            ITrakApp.Until(() => DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>().IsCacheCompletedSuccessfully());
+            var unread = dashboard.BoloUnreadCount;
+
+            // Firebase hands the app's messaging service a BOLO message with a body and no title.
+            new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+            {
+                ["Body"] = "Be on the lookout", ["boloTypeId"] = "1", ["groupId"] = "1", ["recorderId"] = "2", ["userId"] = "1",
+                ["reportId"] = "6f1e0f7a-3c55-4b8e-9d2a-5a1b2c3d4e5f", ["userBoloReferenceId"] = "0b7c2d9e-8f41-4a63-b5d0-1e2f3a4b5c6d", ["userBoloVersion"] = "AAAAAAAAB9E="
+            }));
+
+            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
         }
     }
 }

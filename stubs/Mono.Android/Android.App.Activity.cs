@@ -6,9 +6,10 @@
 // front is stopped, and dropped from the task if it keeps no history. Each base callback tells the
 // application's lifecycle callbacks, as on Android. Nothing here calls OnDestroy: on Android an activity
 // is destroyed when the system ends it, and this process is ended by being killed. An intent with no
-// activity class of this app goes to another app, and there is none here: one started for a result is
-// kept (InAnotherApp) until the user comes back with Back, when its activity gets Canceled. Alarms go off
-// on the main looper when due; dialogs are shown nowhere.
+// activity class of this app goes to another app (a link to view, the dialer, mail, the browser): none
+// runs here and the app stays in front, so the intent is kept (Activity.StartedInOtherApps) for a run to
+// read; one started for a result is also kept (InAnotherApp) until the user comes back with Back, when its
+// activity gets Canceled. Alarms go off on the main looper when due; dialogs are shown nowhere.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -129,6 +130,8 @@ namespace Android.App
         /// </summary>
         private static readonly List<Activity> Task = new List<Activity>();
 
+        private static readonly List<Intent> OtherApps = new List<Intent>();
+
         public Activity()
         {
         }
@@ -154,6 +157,18 @@ namespace Android.App
         /// True between OnResume and OnPause: the user sees the activity.
         /// </summary>
         internal bool IsResumed { get; private set; }
+
+        /// <summary>
+        /// The intents started for another app, oldest first.
+        /// </summary>
+        public static IReadOnlyList<Intent> StartedInOtherApps
+        {
+            get
+            {
+                lock (OtherApps)
+                    return OtherApps.ToList();
+            }
+        }
 
         /// <summary>
         /// The activity in front of the app's task, or null.
@@ -257,8 +272,8 @@ namespace Android.App
         {
             if (intent?.Component == null)
             {
-                lock (OtherApps)
-                    OtherApps.Add((this, requestCode, intent));
+                lock (WaitingForResult)
+                    WaitingForResult.Add((this, requestCode, intent));
             }
 
             StartActivity(intent);
@@ -268,7 +283,7 @@ namespace Android.App
         /// The intents started for a result that no activity of this app takes (they go to another app,
         /// a web address to the browser), each with the activity waiting for its result, the last one last.
         /// </summary>
-        private static readonly List<(Activity Requester, int RequestCode, Intent Intent)> OtherApps = new List<(Activity, int, Intent)>();
+        private static readonly List<(Activity Requester, int RequestCode, Intent Intent)> WaitingForResult = new List<(Activity, int, Intent)>();
 
         /// <summary>
         /// What the app last handed to another app for a result (the address the browser shows, for one),
@@ -278,8 +293,8 @@ namespace Android.App
         {
             get
             {
-                lock (OtherApps)
-                    return OtherApps.LastOrDefault().Intent;
+                lock (WaitingForResult)
+                    return WaitingForResult.LastOrDefault().Intent;
             }
         }
 
@@ -289,10 +304,10 @@ namespace Android.App
         public static void BackFromAnotherApp()
         {
             (Activity Requester, int RequestCode, Intent Intent) left;
-            lock (OtherApps)
+            lock (WaitingForResult)
             {
-                left = OtherApps.Last();
-                OtherApps.RemoveAt(OtherApps.Count - 1);
+                left = WaitingForResult.Last();
+                WaitingForResult.RemoveAt(WaitingForResult.Count - 1);
             }
 
             Looper.MainLooper.Post(() => left.Requester.OnActivityResult(left.RequestCode, Result.Canceled, null), 0);
@@ -304,6 +319,13 @@ namespace Android.App
         internal static void Launch(Intent intent)
         {
             var type = intent?.Component;
+            if (intent != null && type == null)
+            {
+                lock (OtherApps)
+                    OtherApps.Add(intent);
+                return;
+            }
+
             if (type == null || !typeof(Activity).IsAssignableFrom(type))
                 return;
 
