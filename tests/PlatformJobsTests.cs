@@ -34,8 +34,8 @@ using static TalroNor.Mobile.Tests.StartTests;
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// The app head's background jobs (JOBS.md F) from the program's start, against the server
-    /// stand-in: what the device hands the app reaches the server.
+    /// The app head's background jobs (JOBS.md F), and TalroNor jobs, from the program's start, against the
+    /// server stand-in: what the device or the user hands the app reaches the server.
     /// </summary>
     [Collection("Android platform")]
     public class PlatformJobsTests
@@ -43,10 +43,10 @@ namespace TalroNor.Mobile.Tests
         static readonly ServerStandIn Server = ServerStandIn.Start(0);
 
         /// <summary>
-        /// The seeded TalroNor user logged in from the start, with the login feature <paramref name="feature"/>
+        /// The seeded TalroNor user (jsmith, or the one given) logged in from the start, with the login feature <paramref name="feature"/>
         /// (if any) on for this login and the device set up by <paramref name="device"/>.
         /// </summary>
-        static TalroNorLogin LogInToTalroNor(string feature, Action device)
+        static TalroNorLogin LogInToTalroNor(string feature, Action device, string user = "jsmith", string password = "Patrol#1")
         {
             var features = (Newtonsoft.Json.Linq.JObject)Server.Store.Seed["TalroNor"]["Features"];
             var seeded = features.DeepClone();
@@ -59,7 +59,7 @@ namespace TalroNor.Mobile.Tests
                 var login = LoadedTalroNorLogin();
                 OnMain(() =>
                 {
-                    (login.Username, login.Password) = ("jsmith", "Patrol#1");
+                    (login.Username, login.Password) = (user, password);
                     login.LoginCommand.Execute(null);
                 });
                 WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
@@ -260,6 +260,105 @@ namespace TalroNor.Mobile.Tests
             }));
 
             ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
+        }
+    
+
+        // ---- C13: the daily-event search by activity type ----
+
+        [Fact]
+        public void TheDailyEventSearchFindsTheOfficersEventsOfTheActivityTypeChosen()
+        {
+            // The officer's foot patrol and escort of today on the server.
+            var events = new[] { 50, 53 }.Select(type => (TELRETIA.Portable.DTO.DailyEvent.DailyEvent)Server.Sync.Seed(new TELRETIA.Portable.DTO.DailyEvent.DailyEvent
+                { ReferenceId = Guid.NewGuid(), GroupId = 1, UserId = 1, Recorder = 1, ActivityTypeId = type, EventStart = DateTime.Now, RecordDate = DateTime.Now })).ToList();
+            LogInToTalroNor(null, () => { });
+            OnMain(() => RecordsApp.Front<DashboardPageModel>().OpenDailyEventsCommand.Execute(null));
+            var list = RecordsApp.Front<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventListPageModel>();
+            ITrakApp.Until(() => events.All(e => list.DailyEventList.Any(d => d.Id == e.DailyEventId)));
+
+            OnMain(() => list.FilterCommand.Execute(null));
+            var filter = RecordsApp.Front<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventFilterPageModel>();
+            OnMain(() => filter.ActivityTypeSelectedCommand.Execute(filter.ActivityTypeList.Single(t => t.AutoCompleteObjectText == "Escort")));
+            OnMain(() => filter.CloseCommand.Execute("Apply"));
+
+            // The list shows the escort, and escorts only.
+            ITrakApp.Until(() => list.DailyEventList.Any(d => d.Id == events[1].DailyEventId) && list.DailyEventList.All(d => d.DailyEventType == "Escort"));
+        }
+    
+
+        // ---- C27: a status notice shown once ----
+
+        [Fact]
+        public async Task AStatusChangeReportedByTheServerOpensOneStatusPageHoweverOftenTheTourSyncs()
+        {
+            LogInToTalroNor(null, () => { });
+            OnMain(() => RecordsApp.Front<DashboardPageModel>().OpenGuardTourCommand.Execute(null));
+            var mine = (GuardTourListMyToursPageModel)RecordsApp.Front<GuardTourListTabbedPageModel>().TabList[0].BindingContext;
+            ITrakApp.Until(() => mine.GuardTourList.Any(t => t.Title == "North loop"));
+            OnMain(() => mine.TourSelectedCommand.Execute(mine.GuardTourList.Single(t => t.Title == "North loop")));
+            var tour = RecordsApp.Front<GuardTourTabbedPageModel>();
+            Server.Store.Add("TalroNor/GuardTourStatusNotification", new { GuardTourScheduleId = 40, TourTitle = "North loop", Status = "Missed", StatusChangedBy = "Asha Patel", StatusDateTime = DateTime.UtcNow });
+
+            // The start syncs the tour: the notice shows, and is closed.
+            Assert.True(await RecordsApp.OnMain(tour.ExecuteStartTourCommand));
+            var status = RecordsApp.Front<GuardTourStatusNotificationPageModel>();
+            Assert.Equal("Missed", status.StatusNotifications.Single().Status);
+            OnMain(() => status.CloseCommand.Execute(null));
+            RecordsApp.Front<GuardTourTabbedPageModel>();
+            // A note saved syncs it again.
+            var notes = RecordsApp.Tab<GuardTourNotePageModel>(tour.TabList);
+            OnMain(() => notes.NoteEditor = "Side door left open");
+            OnMain(() => notes.AddNoteCommand.Execute(null));
+            ITrakApp.Until(() => notes.NoteList.Any(n => n.Note == "Side door left open"));
+
+            Assert.Same(tour, RecordsApp.Front<object>());
+        }
+
+        // ---- C30: the safety check's time ----
+
+        [Fact]
+        public void TheSafetyCheckIsTimedAsTheServerReceivesIt()
+        {
+            // The server has the safety check on.
+            var safetyCheck = Server.Store.Add("TalroNor/Datum", new { pk_Data = 99, DataType = "MobileEnableSafetyCheck", Data = "true", GroupId = (int?)null });
+            try
+            {
+                var (checks, sent) = (Server.Store.Collection("TalroNor/MobileSafetyCheckOfficerTimer").Count, DateTime.UtcNow);
+                LogInToTalroNor(null, NewProcessStatics);
+
+                // The login's check, sent with the user alone.
+                var check = ITrakApp.Wait(() => Server.Store.All<TELRETIA.Portable.DTO.MobileSafetyCheckOfficerTimer>("TalroNor/MobileSafetyCheckOfficerTimer").Skip(checks).FirstOrDefault());
+                Assert.InRange(check.LastUpdatedTimerDateTime, sent, DateTime.UtcNow);
+            }
+            finally
+            {
+                lock (Server.Store.Sync)
+                    Server.Store.Collection("TalroNor/Datum").Remove(safetyCheck);
+                NewProcessStatics();
+            }
+        }
+
+        // ---- C11: print settings ----
+
+        [Fact]
+        public void AGroupAdministratorChangesThePrintHeaderOfHerGroupOnTheServer()
+        {
+            LogInToTalroNor(null, () => { }, "apatel", "Supervisor#2");
+            var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
+            OnMain(() => menu.SettingsCommand.Execute(null));
+            var settings = RecordsApp.Front<AdminSettingsPageModel>();
+            ITrakApp.Until(() => settings.PrintSettingsButtonIsVisible);
+
+            OnMain(() => settings.PrintSettingsCommand.Execute(null));
+            var print = RecordsApp.Front<PrintSettingsTabbedPageModel>();
+            var group = RecordsApp.Tab<PrintSettingsPageModel>(print.TabList);
+            OnMain(() => group.ExecuteGroupSelectedCommand(group.Groups.Single(g => g.AutoCompleteObjectText == "Patrol")));
+            Assert.Equal("Northgate Campus Security", group.HeaderText);
+            OnMain(() => group.HeaderText = "Northgate Campus Security - Parking");
+            OnMain(() => print.SaveCommand.Execute(null));
+
+            var saved = ITrakApp.Wait(() => Server.Store.Collection("TalroNor/PrinterSettings").SingleOrDefault(s => (string)s["CustomHeaderText"] == "Northgate Campus Security - Parking"));
+            Assert.Equal((1, "Pay online or at the campus office."), ((int)saved["GroupId"], (string)saved["CustomFooterText"]));
         }
     }
 }

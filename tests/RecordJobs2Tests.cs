@@ -20,7 +20,7 @@ using LoginPageModel = TalroNor.Mobile.Forms.PageModels.TalroNor.Login.LoginPage
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// TalroNor record jobs C11, C12 and C18-C21 (settings, property, media, documents) through
+    /// TalroNor record jobs C12 and C18-C21 (settings, property, media, documents) through
     /// their page models, the app logged in against the server stand-in (RecordsApp).
     /// </summary>
     [Collection("Android platform")]
@@ -52,9 +52,9 @@ namespace TalroNor.Mobile.Tests
         /// </summary>
         static Task OnMain(Action act) => RecordsApp.OnMain(() => { act(); return Task.FromResult(true); });
 
-        async Task<AdminSettingsPageModel> OpenSettings(string userName = UserName, string password = Password)
+        async Task<AdminSettingsPageModel> OpenSettings()
         {
-            await _app.LogIn(RecordsApp.Front<LoginPageModel>(), userName, password);
+            await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
             _app.Menu.SettingsCommand.Execute(null);
             return RecordsApp.Front<AdminSettingsPageModel>();
         }
@@ -71,27 +71,6 @@ namespace TalroNor.Mobile.Tests
 
             ITrakApp.Until(() => _app.Settings.Values.TryGetValue("AutoLogoutIdleMinutes", out var minutes) && (int)minutes == 10);
             Assert.Contains(_app.Settings.Calls, c => c.Name == "Save");
-        }
-
-        [Fact]
-        public async Task AGroupAdministratorChangesThePrintHeaderOfHerGroupOnTheServer()
-        {
-            // The app head registers it at its start (the logo tab's).
-            DI.MapClassToInterface<TalroNor.Mobile.Droid.Core.ImageResizerAndroid, Common.Mobile.Core.Interfaces.IImageResizer>();
-            var settings = await OpenSettings("apatel", "Supervisor#2");
-            Assert.True(settings.PrintSettingsButtonIsVisible);
-
-            settings.PrintSettingsCommand.Execute(null);
-            var print = RecordsApp.Front<PrintSettingsTabbedPageModel>();
-            var group = RecordsApp.Tab<PrintSettingsPageModel>(print.TabList);
-            await OnMain(() => group.ExecuteGroupSelectedCommand(group.Groups.Single(g => g.AutoCompleteObjectText == "Patrol")));
-            Assert.Equal("Northgate Campus Security", group.HeaderText);
-            await OnMain(() => group.HeaderText = "Northgate Campus Security - Parking");
-            await OnMain(() => print.SaveCommand.Execute(null));
-
-            var saved = ITrakApp.Wait(() => Server.Store.Collection("TalroNor/PrinterSettings").SingleOrDefault(s => (string)s["CustomHeaderText"] == "Northgate Campus Security - Parking"));
-            Assert.Equal(1, (int)saved["GroupId"]);
-            Assert.Equal("Pay online or at the campus office.", (string)saved["CustomFooterText"]);
         }
 
         [Fact]

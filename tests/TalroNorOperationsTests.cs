@@ -629,59 +629,5 @@ namespace TalroNor.Mobile.Tests
 
             public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => value;
         }
-
-        // ---- C13: the daily-event search by activity type ----
-
-        [Fact]
-        public async Task TheDailyEventSearchFindsTheOfficersEventsOfTheActivityTypeChosen()
-        {
-            var userId = _login.CurrentUser.Id.Value;
-            var events = new[] { 5, 6 }.Select(type => (TELRETIA.Portable.DTO.DailyEvent.DailyEvent)_server.Sync.Seed(new TELRETIA.Portable.DTO.DailyEvent.DailyEvent
-            {
-                GroupId = 1, UserId = userId, Recorder = userId, ActivityTypeId = type, LocationId = 9, EventStart = DateTime.Now, EventEnd = DateTime.Now, RecordDate = DateTime.Now
-            })).ToList();
-            var list = await Resolve<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventListPageModel>();
-            Assert.Equal(2, list.DailyEventList.Count);
-
-            // The filter page's Apply hands the list its filters with the activity type chosen ("Foot patrol").
-            list.DailyEventFilters.ActivityTypeId = 5;
-            list.ReverseInit(list.DailyEventFilters);
-
-            await Until(() => list.DailyEventList.Count == 1);
-            Assert.Equal(events[0].DailyEventId, list.DailyEventList.Single().Id);
-        }
-
-        // ---- C27: a status notice shown once ----
-
-        [Fact]
-        public async Task AStatusChangeReportedByTheServerOpensOneStatusPageHoweverOftenTheTourSyncs()
-        {
-            var tour = (GuardTourTabbedPageModel)(await StartedTour()).Parent;
-            _server.Store.Add(T + "GuardTourStatusNotification", new { GuardTourScheduleId = 40, TourTitle = "North loop", Status = "Missed", StatusChangedBy = "Asha Patel", StatusDateTime = DateTime.UtcNow });
-
-            await tour.Sync();
-            await tour.Sync();
-
-            Assert.Single(_host.Navigation.Calls.Where(c => c.Name.StartsWith("Push")).Select(c => c.Args[0]).OfType<Page>()
-                .Select(p => (p as NavigationPage)?.RootPage ?? p), p => p.BindingContext is GuardTourStatusNotificationPageModel);
-        }
-
-        // ---- C30: the safety check's time ----
-
-        [Fact]
-        public async Task TheSafetyCheckIsTimedAsTheServerReceivesIt()
-        {
-            _host.DeviceManager.Handlers["StartTimer"] = args => null;
-            BasePageModel.AppFactory = () => Fake<Common.Mobile.Forms.IApp>.Create().Proxy;
-            ZenmerelMobileSession.KeepSafetyCheckTimerGoing = false;
-            TalroNorBasePageModel.IsSafetyCheckPageOpen = false;
-            var sent = DateTime.UtcNow;
-
-            DI.Get<GuardTourStatusNotificationPageModel>().StartSafetyCheckTimer();
-
-            await Until(() => _server.Store.Collection(T + "MobileSafetyCheckOfficerTimer").Any());
-            var check = _server.Store.All<MobileSafetyCheckOfficerTimer>(T + "MobileSafetyCheckOfficerTimer").Single();
-            Assert.InRange(check.LastUpdatedTimerDateTime, sent, DateTime.UtcNow);
-        }
     }
 }
