@@ -261,7 +261,6 @@ namespace TalroNor.Mobile.Tests
 
             ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
         }
-    
 
         // ---- C13: the daily-event search by activity type ----
 
@@ -284,7 +283,6 @@ namespace TalroNor.Mobile.Tests
             // The list shows the escort, and escorts only.
             ITrakApp.Until(() => list.DailyEventList.Any(d => d.Id == events[1].DailyEventId) && list.DailyEventList.All(d => d.DailyEventType == "Escort"));
         }
-    
 
         // ---- C27: a status notice shown once ----
 
