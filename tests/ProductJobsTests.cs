@@ -268,5 +268,19 @@ namespace TalroNor.Mobile.Tests
             Android.App.Activity.BackFromAnotherApp();
             Assert.Equal("The app can't authenticate you: UserCancel", NextAlert().Message);
         }
+
+        [Fact]
+        public void ThePrirotixLoginsForgotPasswordLinkOpensThePasswordResetInTheBrowser()
+        {
+            PrirotixLoginFromTheStart();
+            var page = WaitForFront<Prirotix.Mobile.Forms.Pages.Login.LoginPage>();
+            var link = Descendants(page).OfType<Label>().Single(l => l.Text == "Forgot my password");
+            var started = Android.App.Activity.StartedInOtherApps.Count;
+
+            OnMain(() => ((TapGestureRecognizer)link.GestureRecognizers.Single()).SendTapped(link));
+
+            var intent = Android.App.Activity.StartedInOtherApps.Skip(started).Single();
+            Assert.Equal((Android.Content.Intent.ActionView, "https://sandbox.portal.example/password_reset_request"), (intent.Action, intent.DataString));
+        }
     }
 }

@@ -206,6 +206,7 @@ namespace Android.Content
     {
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionChooser = "android.intent.action.CHOOSER";
+        public const string ActionDial = "android.intent.action.DIAL";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
         public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
 
