@@ -203,43 +203,28 @@ namespace TalroNor.Mobile.Tests
         // ---- F5: safety-check reminder ----
 
         [Fact]
-        public void WithTheSafetyCheckOnLeavingTheAppArmsItsReminder()
+        public void WithTheSafetyCheckOnLeavingTheAppRemindsTheUserWhenTheCheckIsDue()
         {
             // The server has the safety check on.
             var safetyCheck = Server.Store.Add("TalroNor/Datum", new { pk_Data = 99, DataType = "MobileEnableSafetyCheck", Data = "true", GroupId = (int?)null });
             try
             {
-                LogInToTalroNor(null, NewProcessStatics);
-                // The login's safety check is saved, and the reminder counts from it.
-                Until(() => SystemSettingsData.CacheStatus == TELRETIA.Mobile.Core.Bases.CacheStatus.CompletedSuccessfully
-                            && TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.LastSafetyCheckDateTime != default);
-                OnMain(Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity.PerformPause);
+                LogInToTalroNor(null, () => { });
+                Until(() => SystemSettingsData.CacheStatus == TELRETIA.Mobile.Core.Bases.CacheStatus.CompletedSuccessfully);
+                // The user goes to the home screen, and the check's interval (15 minutes unless the server sets one) goes by.
+                var activity = Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity;
+                OnMain(() => { activity.PerformPause(); activity.PerformStop(); });
+                Android.OS.SystemClock.LetTimePass(TimeSpan.FromMinutes(15));
 
-                var alarms = (Dictionary<string, object>)typeof(AlarmManager).GetField("_alarms", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .GetValue(Application.Context.GetSystemService(Context.AlarmService));
-                lock (alarms)
-                    Assert.Contains(alarms.Keys, key => key.Contains(typeof(SafetyCheckReceiver).FullName));
+                var notifications = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
+                Until(() => notifications.Shade.Any(n => n.Extras.GetString(Notification.ExtraTitle) == Common.Mobile.Resources.NotificationResources.SafetyCheckTitle
+                                                         && n.Extras.GetString(Notification.ExtraText) == Common.Mobile.Resources.NotificationResources.SafetyCheckMessage));
             }
             finally
             {
                 lock (Server.Store.Sync)
                     Server.Store.Collection("TalroNor/Datum").Remove(safetyCheck);
-                NewProcessStatics();
             }
-        }
-
-        /// <summary>
-        /// The page models' statics as a new process has them: the settings they read once a process (the safety
-        /// check's among them) unread, no safety check made yet.
-        /// </summary>
-        static void NewProcessStatics()
-        {
-            TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.LastSafetyCheckDateTime = default;
-            var rerun = new System.Reflection.Emit.DynamicMethod("rerun", null, Type.EmptyTypes, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).Module, true);
-            var il = rerun.GetILGenerator();
-            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer);
-            il.Emit(System.Reflection.Emit.OpCodes.Ret);
-            ((Action)rerun.CreateDelegate(typeof(Action)))();
         }
 
         // ---- F3, C22: push ----

@@ -77,6 +77,13 @@ namespace TalroNor.Mobile.Tests
                 HeadlessScreen.FrontPageChanged -= onFront;
             }
 
+            // A new process has not read the settings the page models read once a process (the safety check's): their static
+            // initializer runs anew, once the last program's activity has gone (its pause reads them) and before a login.
+            var pageModelStatics = new System.Reflection.Emit.DynamicMethod("cctor", null, Type.EmptyTypes, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).Module, true);
+            var il = pageModelStatics.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            ((Action)pageModelStatics.CreateDelegate(typeof(Action)))();
             return HeadlessScreen.FrontPage;
         }
 

@@ -9,7 +9,8 @@
 // activity class of this app goes to another app (a link to view, the dialer, mail, the browser): none
 // runs here and the app stays in front, so the intent is kept (Activity.StartedInOtherApps) for a run to
 // read; one started for a result is also kept (InAnotherApp) until the user comes back with Back, when its
-// activity gets Canceled. Alarms go off on the main looper when due; dialogs are shown nowhere.
+// activity gets Canceled. Alarms go off on the main looper when due (a run lets time pass with
+// SystemClock.LetTimePass); dialogs are shown nowhere.
 using System;
 using System.Collections.Generic;
 using System.Linq;

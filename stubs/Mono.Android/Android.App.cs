@@ -1,8 +1,11 @@
 // Stand-in for Mono.Android's Android.App namespace: the application, services and notifications.
 // Headless: the application created last is the app's context; a service runs in this process and
-// stops when it stops itself; there is no notification shade, so notifications and channels are shown
-// nowhere.
+// stops when it stops itself; the notification manager keeps the notifications posted and not cancelled
+// (NotificationManager.Shade, as the device's notification shade shows them) for a run to read; channels
+// are shown nowhere.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
@@ -152,9 +155,18 @@ namespace Android.App
     [Register("android/app/Notification", DoNotGenerateAcw = true)]
     public partial class Notification : Java.Lang.Object
     {
+        public const string ExtraText = "android.text";
+
+        public const string ExtraTitle = "android.title";
+
         public Notification()
         {
         }
+
+        /// <summary>
+        /// What the builder put in: the title and text under ExtraTitle and ExtraText.
+        /// </summary>
+        public Bundle Extras { get; set; } = new Bundle();
     }
 
     [Register("android/app/NotificationChannel", DoNotGenerateAcw = true)]
@@ -196,15 +208,22 @@ namespace Android.App
         }
     }
 
+    /// <summary>
+    /// The app's part of the device's notification shade.
+    /// </summary>
     [Register("android/app/NotificationManager", DoNotGenerateAcw = true)]
     public partial class NotificationManager : Java.Lang.Object
     {
+        private readonly Dictionary<int, Notification> _posted = new Dictionary<int, Notification>();
+
         internal NotificationManager()
         {
         }
 
         public void Cancel(int id)
         {
+            lock (_posted)
+                _posted.Remove(id);
         }
 
         public void CreateNotificationChannel(NotificationChannel channel)
@@ -215,8 +234,26 @@ namespace Android.App
         {
         }
 
+        /// <summary>
+        /// Posts the notification; one posted before with the same id is replaced.
+        /// </summary>
         public void Notify(int id, Notification notification)
         {
+            lock (_posted)
+                _posted[id] = notification;
+        }
+
+        /// <summary>
+        /// The host's hook (not Android's): the app's notifications in the device's shade, posted and not
+        /// cancelled, as the user sees them there.
+        /// </summary>
+        public Notification[] Shade
+        {
+            get
+            {
+                lock (_posted)
+                    return _posted.Values.ToArray();
+            }
         }
     }
 

@@ -2,7 +2,8 @@
 // thread of this process (the app's main thread) that runs the work posted to it one piece at a time,
 // in the order it falls due, with a synchronization context that brings awaited work back to it, as on
 // Android. Work that throws is handed to AndroidEnvironment.UnhandledExceptionRaiser; the looper goes on.
-// The clock is this process's; there is no vibrator motor.
+// The clock is this process's, and a run can let time pass on it (SystemClock.LetTimePass); the wall clock
+// is the machine's. There is no vibrator motor.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -158,12 +159,24 @@ namespace Android.OS
     {
         private static readonly Stopwatch SinceStart = Stopwatch.StartNew();
 
-        /// <summary>
-        /// Milliseconds since this process started (the device's boot, here).
-        /// </summary>
-        public static long ElapsedRealtime() => SinceStart.ElapsedMilliseconds;
+        private static long _passed;
 
-        public static long UptimeMillis() => SinceStart.ElapsedMilliseconds;
+        /// <summary>
+        /// Milliseconds since this process started (the device's boot, here), with the time let pass.
+        /// </summary>
+        public static long ElapsedRealtime() => SinceStart.ElapsedMilliseconds + Interlocked.Read(ref _passed);
+
+        public static long UptimeMillis() => ElapsedRealtime();
+
+        /// <summary>
+        /// The host's hook (not Android's): the time goes by on the device at once, as if the user had
+        /// waited that long; the main looper's work that falls due in it (alarms, timers) runs.
+        /// </summary>
+        public static void LetTimePass(TimeSpan time)
+        {
+            Interlocked.Add(ref _passed, (long)time.TotalMilliseconds);
+            Looper.MainLooper.Post(() => { }, 0);
+        }
     }
 
     public static partial class Environment

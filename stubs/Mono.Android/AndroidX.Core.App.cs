@@ -1,8 +1,10 @@
 // Stand-in for the AndroidX.Core.App namespace (the AndroidX core library's notification builder):
-// headless, the builder takes the notification's parts and builds a notification that is shown nowhere;
+// headless, the builder takes the notification's parts and builds a notification that holds its title and
+// text (the shade is Android.App's NotificationManager);
 // also AndroidX.Core.Content's context helpers and file provider.
 using Android.App;
 using Android.Content;
+using Android.OS;
 using Android.Runtime;
 
 namespace AndroidX.Core.App
@@ -12,6 +14,8 @@ namespace AndroidX.Core.App
         [Register("androidx/core/app/NotificationCompat$Builder", DoNotGenerateAcw = true)]
         public partial class Builder : Java.Lang.Object
         {
+            private readonly Bundle _extras = new Bundle();
+
             public Builder(Context context)
             {
             }
@@ -38,9 +42,17 @@ namespace AndroidX.Core.App
 
             public Builder SetContentIntent(PendingIntent intent) => this;
 
-            public Builder SetContentText(string text) => this;
+            public Builder SetContentText(string text)
+            {
+                _extras.PutString(Notification.ExtraText, text);
+                return this;
+            }
 
-            public Builder SetContentTitle(string title) => this;
+            public Builder SetContentTitle(string title)
+            {
+                _extras.PutString(Notification.ExtraTitle, title);
+                return this;
+            }
 
             public Builder SetOngoing(bool ongoing) => this;
 
@@ -48,7 +60,12 @@ namespace AndroidX.Core.App
 
             public Builder SetSmallIcon(int icon) => this;
 
-            public Notification Build() => new Notification();
+            public Notification Build()
+            {
+                var notification = new Notification();
+                notification.Extras.PutAll(_extras);
+                return notification;
+            }
         }
 
         [Register("androidx/core/app/NotificationCompat$Style", DoNotGenerateAcw = true)]
