@@ -1,9 +1,10 @@
 // Stand-in for Mono.Android's Android.Runtime namespace: the JNI surface that the generated bindings
-// (001, 002) and the Android parts call. Headless: there is no Java VM. A handle is a number from a
-// counter; a class, method or field id is such a handle too. A JNI call does nothing: one that gives a
-// Java object gives a new handle, which GetObject wraps in a new peer as Mono.Android wraps a Java
-// object it has not seen; strings and arrays come back null, numbers zero, booleans false. Peers are
-// kept by handle, so GetObject finds a managed peer again.
+// (001, 002) and the Android parts call. Headless: the Java VM holds only the Java library classes that
+// stand in here (JavaVM). A handle is a number from a counter; a class, method or field id is such a handle
+// too. A JNI call on an object or class that stands in runs there; any other does nothing: one that gives a
+// Java object gives a new handle, which GetObject wraps in a new peer as Mono.Android wraps a Java object it
+// has not seen; strings and arrays come back null, numbers zero, booleans false. Strings handed across keep
+// their text. Peers are kept by handle, so GetObject finds a managed peer again.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -121,18 +122,21 @@ namespace Android.Runtime
         public JValue(double value) { _value = BitConverter.DoubleToInt64Bits(value); }
         public JValue(IntPtr value) { _value = value.ToInt64(); }
         public JValue(IJavaObject value) { _value = value == null ? 0 : value.Handle.ToInt64(); }
+
+        internal long Value => _value;
     }
 
     /// <summary>
-    /// The JNI calls: class, method and field lookups give handles, and so do calls and field reads
-    /// that give a Java object; the others give the default value; writes and reference releases do
-    /// nothing.
+    /// The JNI calls. A call on an object or a class of a Java library that stands in here (JavaVM)
+    /// runs there; any other gives the default: a new handle where a Java object is given, null, zero or
+    /// false otherwise. Class, method and field lookups give handles; writes and reference releases do
+    /// nothing, but a string handed across is gone once its local reference is deleted.
     /// </summary>
     public static unsafe partial class JNIEnv
     {
         public static IntPtr FindClass(string classname)
         {
-            return JniHandles.Next();
+            return JavaVM.FindClass(classname);
         }
 
         public static IntPtr FindClass(string classname, ref IntPtr cachedJniClassHandle)
@@ -142,14 +146,14 @@ namespace Android.Runtime
             return cachedJniClassHandle;
         }
 
-        public static IntPtr GetMethodID(IntPtr kls, string name, string signature) => JniHandles.Next();
-        public static IntPtr GetStaticMethodID(IntPtr kls, string name, string signature) => JniHandles.Next();
+        public static IntPtr GetMethodID(IntPtr kls, string name, string signature) => JavaVM.MemberId(name, signature);
+        public static IntPtr GetStaticMethodID(IntPtr kls, string name, string signature) => JavaVM.MemberId(name, signature);
         public static IntPtr GetFieldID(IntPtr kls, string name, string signature) => JniHandles.Next();
         public static IntPtr GetStaticFieldID(IntPtr kls, string name, string signature) => JniHandles.Next();
 
-        public static IntPtr GetObjectClass(IntPtr jobject) => JniHandles.Next();
+        public static IntPtr GetObjectClass(IntPtr jobject) => JavaVM.Object(jobject) is JavaObject javaObject ? FindClass(javaObject.ClassName) : JniHandles.Next();
         public static bool IsInstanceOf(IntPtr obj, IntPtr clazz) => true;
-        public static string GetClassNameFromInstance(IntPtr jobject) => "java.lang.Object";
+        public static string GetClassNameFromInstance(IntPtr jobject) => JavaVM.Object(jobject)?.ClassName.Replace('/', '.') ?? "java.lang.Object";
 
         public static string GetJniName(Type type)
         {
@@ -159,22 +163,26 @@ namespace Android.Runtime
 
         public static IntPtr NewGlobalRef(IntPtr jobject) => jobject;
         public static void DeleteGlobalRef(IntPtr jobject) { }
-        public static void DeleteLocalRef(IntPtr jobject) { }
+        public static void DeleteLocalRef(IntPtr jobject) => JavaVM.DeleteLocalRef(jobject);
 
         public static IntPtr ToLocalJniHandle(IJavaObject value) => value == null ? IntPtr.Zero : value.Handle;
 
-        // Creating a Java object gives it a new handle.
-        public static IntPtr StartCreateInstance(IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters) => JniHandles.Next();
-        public static IntPtr StartCreateInstance(IntPtr jclass, IntPtr constructorId, JValue* constructorParameters) => JniHandles.Next();
-        public static IntPtr StartCreateInstance(Type type, string jniCtorSignature, params JValue[] constructorParameters) => JniHandles.Next();
-        public static IntPtr StartCreateInstance(Type type, string jniCtorSignature, JValue* constructorParameters) => JniHandles.Next();
+        // Creating a Java object gives it a new handle, made by its class where that stands in here.
+        public static IntPtr StartCreateInstance(IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters) =>
+            JavaVM.New(JavaVM.ClassName(jclass), JavaVM.Member(constructorId).Signature, Raw(constructorParameters));
+        public static IntPtr StartCreateInstance(IntPtr jclass, IntPtr constructorId, JValue* constructorParameters) =>
+            JavaVM.New(JavaVM.ClassName(jclass), JavaVM.Member(constructorId).Signature, Raw(constructorParameters, JavaVM.Member(constructorId).Signature));
+        public static IntPtr StartCreateInstance(Type type, string jniCtorSignature, params JValue[] constructorParameters) =>
+            JavaVM.New(GetJniName(type), jniCtorSignature, Raw(constructorParameters));
+        public static IntPtr StartCreateInstance(Type type, string jniCtorSignature, JValue* constructorParameters) =>
+            JavaVM.New(GetJniName(type), jniCtorSignature, Raw(constructorParameters, jniCtorSignature));
         public static void FinishCreateInstance(IntPtr instance, IntPtr jclass, IntPtr constructorId, params JValue[] constructorParameters) { }
         public static void FinishCreateInstance(IntPtr instance, IntPtr jclass, IntPtr constructorId, JValue* constructorParameters) { }
         public static void FinishCreateInstance(IntPtr instance, string jniCtorSignature, params JValue[] constructorParameters) { }
         public static void FinishCreateInstance(IntPtr instance, string jniCtorSignature, JValue* constructorParameters) { }
 
-        public static IntPtr NewString(string text) => IntPtr.Zero;
-        public static string GetString(IntPtr value, JniHandleOwnership transfer) => null;
+        public static IntPtr NewString(string text) => text == null ? IntPtr.Zero : JavaVM.Keep(text);
+        public static string GetString(IntPtr value, JniHandleOwnership transfer) => JavaVM.GetString(value, transfer);
 
         public static IntPtr NewArray<T>(T[] array) => IntPtr.Zero;
         public static Array GetArray(IntPtr array_ptr, JniHandleOwnership transfer, Type element_type) => null;
@@ -182,40 +190,40 @@ namespace Android.Runtime
         public static void CopyArray<T>(IntPtr src, T[] dest) { }
         public static void CopyArray<T>(T[] src, IntPtr dest) { }
 
-        public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) { }
-        public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) { }
-        public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => false;
-        public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => false;
-        public static int CallIntMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => 0;
-        public static int CallIntMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => 0;
-        public static long CallLongMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => 0;
-        public static long CallLongMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => 0;
-        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => JniHandles.Next();
-        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => JniHandles.Next();
+        public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => Call(jobject, jmethod, Raw(parms));
+        public static void CallVoidMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => Call(jobject, jmethod, Raw(parms, jmethod));
+        public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => AsBool(Call(jobject, jmethod, Raw(parms)));
+        public static bool CallBooleanMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => AsBool(Call(jobject, jmethod, Raw(parms, jmethod)));
+        public static int CallIntMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => AsInt(Call(jobject, jmethod, Raw(parms)));
+        public static int CallIntMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => AsInt(Call(jobject, jmethod, Raw(parms, jmethod)));
+        public static long CallLongMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => AsLong(Call(jobject, jmethod, Raw(parms)));
+        public static long CallLongMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => AsLong(Call(jobject, jmethod, Raw(parms, jmethod)));
+        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, params JValue[] parms) => AsHandle(Call(jobject, jmethod, Raw(parms)));
+        public static IntPtr CallObjectMethod(IntPtr jobject, IntPtr jmethod, JValue* parms) => AsHandle(Call(jobject, jmethod, Raw(parms, jmethod)));
 
-        public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) { }
-        public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) { }
-        public static bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => false;
-        public static bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => false;
-        public static int CallNonvirtualIntMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => 0;
-        public static int CallNonvirtualIntMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => 0;
-        public static long CallNonvirtualLongMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => 0;
-        public static long CallNonvirtualLongMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => 0;
-        public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => JniHandles.Next();
-        public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => JniHandles.Next();
+        public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => Call(jobject, jmethod, Raw(parms));
+        public static void CallNonvirtualVoidMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => Call(jobject, jmethod, Raw(parms, jmethod));
+        public static bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => AsBool(Call(jobject, jmethod, Raw(parms)));
+        public static bool CallNonvirtualBooleanMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => AsBool(Call(jobject, jmethod, Raw(parms, jmethod)));
+        public static int CallNonvirtualIntMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => AsInt(Call(jobject, jmethod, Raw(parms)));
+        public static int CallNonvirtualIntMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => AsInt(Call(jobject, jmethod, Raw(parms, jmethod)));
+        public static long CallNonvirtualLongMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => AsLong(Call(jobject, jmethod, Raw(parms)));
+        public static long CallNonvirtualLongMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => AsLong(Call(jobject, jmethod, Raw(parms, jmethod)));
+        public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms) => AsHandle(Call(jobject, jmethod, Raw(parms)));
+        public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, JValue* parms) => AsHandle(Call(jobject, jmethod, Raw(parms, jmethod)));
 
-        public static void CallStaticVoidMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) { }
-        public static void CallStaticVoidMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) { }
-        public static bool CallStaticBooleanMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => false;
-        public static bool CallStaticBooleanMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => false;
-        public static char CallStaticCharMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => '\0';
-        public static char CallStaticCharMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => '\0';
-        public static int CallStaticIntMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => 0;
-        public static int CallStaticIntMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => 0;
-        public static long CallStaticLongMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => 0;
-        public static long CallStaticLongMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => 0;
-        public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => JniHandles.Next();
-        public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => JniHandles.Next();
+        public static void CallStaticVoidMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => CallStatic(jclass, jmethod, Raw(parms));
+        public static void CallStaticVoidMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => CallStatic(jclass, jmethod, Raw(parms, jmethod));
+        public static bool CallStaticBooleanMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => AsBool(CallStatic(jclass, jmethod, Raw(parms)));
+        public static bool CallStaticBooleanMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => AsBool(CallStatic(jclass, jmethod, Raw(parms, jmethod)));
+        public static char CallStaticCharMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => (char)AsInt(CallStatic(jclass, jmethod, Raw(parms)));
+        public static char CallStaticCharMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => (char)AsInt(CallStatic(jclass, jmethod, Raw(parms, jmethod)));
+        public static int CallStaticIntMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => AsInt(CallStatic(jclass, jmethod, Raw(parms)));
+        public static int CallStaticIntMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => AsInt(CallStatic(jclass, jmethod, Raw(parms, jmethod)));
+        public static long CallStaticLongMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => AsLong(CallStatic(jclass, jmethod, Raw(parms)));
+        public static long CallStaticLongMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => AsLong(CallStatic(jclass, jmethod, Raw(parms, jmethod)));
+        public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms) => AsHandle(CallStatic(jclass, jmethod, Raw(parms)));
+        public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, JValue* parms) => AsHandle(CallStatic(jclass, jmethod, Raw(parms, jmethod)));
 
         public static bool GetBooleanField(IntPtr jobject, IntPtr jfieldID) => false;
         public static int GetIntField(IntPtr jobject, IntPtr jfieldID) => 0;
@@ -228,6 +236,30 @@ namespace Android.Runtime
         public static void SetField(IntPtr jobject, IntPtr jfieldID, long val) { }
         public static void SetField(IntPtr jobject, IntPtr jfieldID, IntPtr val) { }
         public static void SetStaticField(IntPtr jclass, IntPtr jfieldID, IntPtr val) { }
+
+        private static object Call(IntPtr jobject, IntPtr jmethod, long[] args) => JavaVM.Invoke(jobject, jmethod, args);
+
+        private static object CallStatic(IntPtr jclass, IntPtr jmethod, long[] args) => JavaVM.InvokeStatic(JavaVM.ClassName(jclass), jmethod, args);
+
+        private static bool AsBool(object result) => result != JavaVM.NotStoodIn && result is bool value && value;
+
+        private static int AsInt(object result) => result == JavaVM.NotStoodIn || result == null ? 0 : Convert.ToInt32(result);
+
+        private static long AsLong(object result) => result == JavaVM.NotStoodIn || result == null ? 0 : Convert.ToInt64(result);
+
+        private static IntPtr AsHandle(object result) => result == JavaVM.NotStoodIn ? JniHandles.Next() : JavaVM.ToHandle(result);
+
+        private static long[] Raw(JValue[] parms) => parms == null ? new long[0] : Array.ConvertAll(parms, p => p.Value);
+
+        private static long[] Raw(JValue* parms, IntPtr jmethod) => Raw(parms, JavaVM.Member(jmethod).Signature);
+
+        private static long[] Raw(JValue* parms, string signature)
+        {
+            var raw = new long[parms == null ? 0 : JavaVM.Parse(signature).Parameters.Count];
+            for (var i = 0; i < raw.Length; i++)
+                raw[i] = parms[i].Value;
+            return raw;
+        }
     }
 
     public static class JNINativeWrapper

@@ -208,35 +208,3 @@ namespace Firebase.Messaging
         }
     }
 }
-
-namespace Android.Bluetooth
-{
-    /// <summary>
-    /// This device has no Bluetooth radio: there is no default adapter.
-    /// </summary>
-    [Register("android/bluetooth/BluetoothAdapter", DoNotGenerateAcw = true)]
-    public sealed partial class BluetoothAdapter : Java.Lang.Object
-    {
-        private BluetoothAdapter()
-        {
-        }
-
-        public static BluetoothAdapter DefaultAdapter => null;
-
-        public bool IsEnabled => false;
-
-        public ICollection<BluetoothDevice> BondedDevices { get; } = new List<BluetoothDevice>();
-    }
-
-    [Register("android/bluetooth/BluetoothDevice", DoNotGenerateAcw = true)]
-    public sealed partial class BluetoothDevice : Java.Lang.Object
-    {
-        private BluetoothDevice()
-        {
-        }
-
-        public string Name { get; }
-
-        public string Address { get; }
-    }
-}

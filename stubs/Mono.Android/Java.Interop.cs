@@ -1,7 +1,8 @@
 // Stand-in for the Java.Interop surface that Mono.Android's newer generated bindings (002) use: peer
 // members, method invocation by id and argument values, and the type registrations. Headless, as
-// Android.Runtime's JNIEnv: a class reference is a handle from the counter, creating an instance or
-// calling a method that gives an object gives a new handle, and the other calls give the default.
+// Android.Runtime's JNIEnv: a class reference is a handle from the counter; a call on an object or class
+// of a Java library that stands in here runs there (JavaVM); otherwise creating an instance or calling a
+// method that gives an object gives a new handle, and the other calls give the default.
 using System;
 using Android.Runtime;
 
@@ -40,6 +41,8 @@ namespace Java.Interop
         {
             _value = new IntPtr(value);
         }
+
+        internal long Value => _value.ToInt64();
     }
 
     public sealed class JniType
@@ -64,7 +67,7 @@ namespace Java.Interop
             JniPeerTypeName = jniPeerTypeName;
             ManagedPeerType = managedPeerType;
             InstanceMethods = new JniInstanceMethods();
-            StaticMethods = new JniStaticMethods();
+            StaticMethods = new JniStaticMethods(jniPeerTypeName);
         }
 
         public string JniPeerTypeName { get; }
@@ -86,7 +89,7 @@ namespace Java.Interop
 
         public JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters)
         {
-            return new JniObjectReference(JNIEnv.StartCreateInstance(declaringType, constructorSignature));
+            return new JniObjectReference(JavaVM.New(JNIEnv.GetJniName(declaringType), constructorSignature, Raw(parameters, constructorSignature)));
         }
 
         public void FinishCreateInstance(string constructorSignature, IJavaPeerable self, JniArgumentValue* parameters)
@@ -95,38 +98,59 @@ namespace Java.Interop
 
         public JniObjectReference InvokeVirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
         {
-            return new JniObjectReference(JniHandles.Next());
+            return new JniObjectReference(AsHandle(Invoke(encodedMember, self, parameters)));
         }
 
         public void InvokeNonvirtualVoidMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
         {
+            Invoke(encodedMember, self, parameters);
         }
 
         public bool InvokeNonvirtualBooleanMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
         {
-            return false;
+            return Invoke(encodedMember, self, parameters) is bool value && value;
         }
 
         public int InvokeNonvirtualInt32Method(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
         {
-            return 0;
+            return Invoke(encodedMember, self, parameters) is int value ? value : 0;
         }
 
         public JniObjectReference InvokeNonvirtualObjectMethod(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
         {
-            return new JniObjectReference(JniHandles.Next());
+            return new JniObjectReference(AsHandle(Invoke(encodedMember, self, parameters)));
+        }
+
+        private static object Invoke(string encodedMember, IJavaPeerable self, JniArgumentValue* parameters)
+        {
+            return JavaVM.Invoke(self.PeerReference.Handle, encodedMember, Raw(parameters, JavaVM.Split(encodedMember).Signature));
+        }
+
+        internal static IntPtr AsHandle(object result) => result == JavaVM.NotStoodIn ? JniHandles.Next() : JavaVM.ToHandle(result);
+
+        internal static long[] Raw(JniArgumentValue* parameters, string signature)
+        {
+            var raw = new long[parameters == null ? 0 : JavaVM.Parse(signature).Parameters.Count];
+            for (var i = 0; i < raw.Length; i++)
+                raw[i] = parameters[i].Value;
+            return raw;
         }
     }
 
     public sealed unsafe class JniStaticMethods
     {
-        internal JniStaticMethods()
+        private readonly string _className;
+
+        internal JniStaticMethods(string className)
         {
+            _className = className;
         }
 
         public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters)
         {
-            return new JniObjectReference(JniHandles.Next());
+            var (name, signature) = JavaVM.Split(encodedMember);
+            return new JniObjectReference(JniInstanceMethods.AsHandle(
+                JavaVM.InvokeStatic(_className, name, signature, JniInstanceMethods.Raw(parameters, signature))));
         }
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for Mono.Android's Java.Lang namespace: the managed peers of Java objects. Headless: a peer's
 // handle is a number from Android.Runtime's counter; GetObject finds a peer again by its handle, or
-// wraps a handle it has not seen in a new peer.
+// wraps a handle it has not seen in a new peer. toString and a throwable's message come from the Java
+// side where it stands in (JavaVM).
 // Throwable derives from System.Exception, as in Mono.Android, because the code throws and catches it.
 using System;
 using Android.Runtime;
@@ -86,6 +87,8 @@ namespace Java.Lang
         protected virtual void Dispose(bool disposing)
         {
         }
+
+        public override string ToString() => JavaVM.ToString(_handle) ?? base.ToString();
     }
 
     [Register("java/lang/Throwable", DoNotGenerateAcw = true)]
@@ -112,6 +115,8 @@ namespace Java.Lang
         }
 
         public IntPtr Handle => _handle;
+
+        public override string Message => JavaVM.ThrowableMessage(_handle) ?? base.Message;
 
         public JniObjectReference PeerReference => new JniObjectReference(_handle);
 
