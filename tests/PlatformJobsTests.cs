@@ -99,22 +99,23 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public void APairedAlertButtonsClickSendsTheAlertFromJustBehindTheLicenceCheck()
         {
-            var login = LogInToTalroNor(null, () => { });
+            LogInToTalroNor(null, () => { });
             Assert.False(DI.Get<IUserData>().GetMobileLogin().HasAlertButton);
-
-            // A paired button on the device; then what the login does with the alert-button licence.
-            var button = (Flic2Button)Activator.CreateInstance(typeof(Flic2Button), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { "80:E4:DA:70:00:01" }, null);
-            MainActivity.AlertButtonManager.Buttons.Add(button);
             var service = DI.Get<IAlertButtonService>();
-            var send = (EventHandler<AlertButtonEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<AlertButtonEventArgs>), login, "AlertButtonHandler");
+            // What the login's licensed branch does: the paired buttons set up and their clicks sent as
+            // alerts (its handler, private, stands here as a call to the app's alert sender).
+            EventHandler<AlertButtonEventArgs> send = (sender, click) => DI.Get<IAlertButtonData>().SendAlertButtonAsync();
+            OnMain(() => service.InitializeButtons());
+            service.AlertButtonClick += send;
             try
             {
-                OnMain(() => service.InitializeButtons());
-                service.AlertButtonClick += send;
+                // A button paired by a scan, then clicked.
+                var button = new Flic2PhysicalButton("80:E4:DA:70:00:01");
+                service.StartScan();
+                button.HoldToPair();
+                ITrakApp.Until(() => service.GetKnownButtons().Any());
+                button.Click();
 
-                // The button is clicked: the library calls the listeners the app attached to it.
-                var listeners = (List<Flic2ButtonListener>)typeof(Flic2Button).GetField("_listeners", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button);
-                OnMain(() => listeners.ForEach(l => l.OnButtonSingleOrDoubleClickOrHold(button, false, false, 0, true, false, false)));
                 ITrakApp.Until(() => Server.Store.Collection("TalroNor/AlertButtonNotification").Any());
                 Assert.Equal(1, (int)Server.Store.Collection("TalroNor/AlertButtonNotification").Single()["Recorder"]);
             }
@@ -122,8 +123,34 @@ namespace TalroNor.Mobile.Tests
             {
                 service.AlertButtonClick -= send;
                 service.StopForegroundService();
-                MainActivity.AlertButtonManager.ForgetButton(button);
             }
+        }
+
+        // ---- C31: alert button set-up ----
+
+        [Fact]
+        public void TwoButtonsPairedOnTheSetUpPageGetTheirOwnNamesAndATestClickShows()
+        {
+            LogInToTalroNor(null, () => { });
+            // The menu's alert-button set-up shows only with the alert-button licence: its command is
+            // run from just behind that check.
+            var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
+            Assert.False(menu.HasAlertButton);
+            OnMain(() => menu.AlertButtonSetupCommand.Execute(null));
+            var setUp = (AlertButtonSettingsPageModel)WaitForFront<AlertButtonSettingsPage>().BindingContext;
+
+            var buttons = new[] { new Flic2PhysicalButton("80:E4:DA:70:00:11"), new Flic2PhysicalButton("80:E4:DA:70:00:12") };
+            foreach (var button in buttons)
+            {
+                OnMain(() => setUp.PairAlertButtonCommand.Execute(null));
+                ITrakApp.Until(() => setUp.PairButtonText == "Scanning for Button...");
+                button.HoldToPair();
+                ITrakApp.Until(() => setUp.PairButtonText == "Pair Button");
+            }
+            Assert.Equal(new[] { "Alert Button 1", "Alert Button 2" }, setUp.AlertButtons.Select(b => b.ButtonName));
+
+            buttons[1].Click();
+            ITrakApp.Until(() => Toasts().Any(t => t.EndsWith("Button clicked!")));
         }
 
         // ---- F4: background upload (the upload itself: ITrakPagesTests' incident file photo) ----
@@ -171,6 +198,24 @@ namespace TalroNor.Mobile.Tests
             {
                 client.OnBeforeRequest -= onRequest;
             }
+        }
+
+        // ---- C10: printing a citation on the paired Zebra printer ----
+
+        [Fact]
+        public async System.Threading.Tasks.Task APrintedCitationsLabelOnThePairedZebraPrinterHoldsItsNumberAndViolation()
+        {
+            LogInToTalroNor(null, () => { });
+            var citation = await TalroNorRecordsTests.AddCitation(RecordsApp.Front<TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard.DashboardPageModel>());
+            Assert.True(await citation.ExecuteSaveCommand());
+            var printer = new Android.Bluetooth.ZebraPrinterDevice("XXZQJ1839001", "00:22:58:3C:9E:11", "ZQ520");
+            printer.CreateBond();
+
+            HeadlessDialogs.AnswerActionSheet(printer.Name);
+            await RecordsApp.Tab<PrintPageModel>(citation.TabPageList).ExecutePrintCommand();
+
+            Assert.Contains("^FD" + citation.CitationModel.ReportNumber, printer.Received);
+            Assert.Contains("Expired Meter", printer.Received);
         }
     }
 }

@@ -471,36 +471,6 @@ namespace TalroNor.Mobile.Tests
             Assert.True(TalroNorBasePageModel.LastSafetyCheckDateTime > DateTime.Now.AddMinutes(-1));
         }
 
-        // ---- C31: alert buttons (their licence is off on the server, so from just behind it) ----
-
-        [Fact]
-        public async Task PairingScansForAButtonAndListsItOnceItConnects()
-        {
-            Assert.False(_login.HasAlertButton);
-            var buttons = new List<TELRETIA.Mobile.Core.Models.AlertButtonModel>();
-            var service = Fake<TELRETIA.Mobile.Core.Interfaces.IAlertButtonService>.Create();
-            service.Handlers["GetKnownButtons"] = args => buttons;
-            TalroNor.Mobile.Forms.Base.BasePageModel.AlertButtonServiceFactory = () => service.Proxy;
-            var bluetooth = Fake<IBluetoothBeacon>.Create();
-            bluetooth.Values["BluetoothEnabled"] = true;
-            DI.RegisterInstance(bluetooth.Proxy);
-
-            var settings = await Resolve<AlertButtonSettingsPageModel>();
-            Assert.Empty(settings.AlertButtons);
-
-            settings.PairAlertButtonCommand.Execute(null);
-            await Until(() => service.Calls.Any(c => c.Name == "StartScan"));
-            Assert.Equal("Scanning for Button...", settings.PairButtonText);
-
-            buttons.Add(new TELRETIA.Mobile.Core.Models.AlertButtonModel { Id = "80:E4:DA:70:00:01", ButtonName = "Alert Button 1" });
-            var connected = (EventHandler<TELRETIA.Mobile.Core.Models.AlertButtonEventArgs>)service.Calls.Last(c => c.Name == "add_AlertDidConnect").Args[0];
-            connected(service.Proxy, new TELRETIA.Mobile.Core.Models.AlertButtonEventArgs("Alert Button 1", "80:E4:DA:70:00:01"));
-
-            Assert.Equal("Alert Button 1", settings.AlertButtons.Single().ButtonName);
-            Assert.Contains(service.Calls, c => c.Name == "StopScan");
-            Assert.Equal("Pair Button", settings.PairButtonText);
-        }
-
         // ---- helpers ----
 
         /// <summary>

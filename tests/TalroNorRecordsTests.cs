@@ -188,16 +188,22 @@ namespace TalroNor.Mobile.Tests
         /// <summary>
         /// Logs in and adds a citation from the citation search, with a location and a violation.
         /// </summary>
-        async Task<CitationTabbedPageModel> NewCitation()
+        async Task<CitationTabbedPageModel> NewCitation() =>
+            await AddCitation(await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password));
+
+        /// <summary>
+        /// From the dashboard, a citation added from the citation search, with a location and a violation.
+        /// </summary>
+        internal static async Task<CitationTabbedPageModel> AddCitation(DashboardPageModel dashboard)
         {
-            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
             dashboard.OpenSearchesCommand.Execute(null);
             var searches = RecordsApp.Front<SearchesPageModel>();
             ITrakApp.Until(() => searches.IsCacheLoaded);
             searches.OpenCitationSearchCommand.Execute(null);
             RecordsApp.Front<CitationFilterListPageModel>().AddCitationCommand.Execute(null);
             var groups = RecordsApp.FrontPage<AutoCompleteListPage>();
-            groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol"));
+            // Tapped on the main thread, where the page's work after it goes on.
+            await RecordsApp.OnMain(() => groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol")));
             var citation = RecordsApp.Front<CitationTabbedPageModel>();
             var detail = RecordsApp.Tab<CitationDetailPageModel>(citation.TabPageList);
             detail.LocationSelectedCommand.Execute(DI.Get<ILocationData>().GetLocationCacheById(3));

@@ -318,8 +318,8 @@ namespace TalroNor.Mobile.Droid.Services
         }
 
         /// <summary>
-        /// Increments from the current counter and recurses past names the manager already uses, so
-        /// the generated name is unique among paired buttons.
+        /// Increments from the current counter and recurses past names already given or used by the
+        /// manager, so the generated name is unique among paired buttons.
         /// </summary>
         string GetNewButtonName()
         {
@@ -337,7 +337,7 @@ namespace TalroNor.Mobile.Droid.Services
 
         bool CheckIfButtonNameAlreadyExist(string buttonName)
         {
-            return MainActivity.AlertButtonManager.Buttons.Any(x => x.Name == buttonName);
+            return _localAlertButtons.Any(x => x.ButtonName == buttonName) || MainActivity.AlertButtonManager.Buttons.Any(x => x.Name == buttonName);
         }
 
         /// <summary>
