@@ -6,15 +6,18 @@ using Android.App;
 using Android.Content;
 using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
+using Firebase.Messaging;
 using IO.Flic.Flic2libandroid;
 using Melberel.DataSync.Client;
-using Plugin.Geolocator.Abstractions;
+using Plugin.Geolocator;
 using Shiny;
 using Shiny.Locations;
 using Stubs.Server;
 using TalroNor.Mobile.Droid;
+using TalroNor.Mobile.Droid.Services;
 using TalroNor.Mobile.Forms.PageModels;
 using TalroNor.Mobile.Forms.Pages;
+using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
 using TELRETIA.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.DataManagement;
@@ -22,7 +25,7 @@ using TELRETIA.Mobile.Core.Services.TalroNor;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 using Application = Android.App.Application;
-using Position = Shiny.Position;
+using Position = Plugin.Geolocator.Abstractions.Position;
 using TalroNorLogin = TalroNor.Mobile.Forms.PageModels.TalroNor.Login.LoginPageModel;
 using static TalroNor.Mobile.Tests.ProductJobsTests;
 using static TalroNor.Mobile.Tests.StartTests;
@@ -37,12 +40,6 @@ namespace TalroNor.Mobile.Tests
     public class PlatformJobsTests
     {
         static readonly ServerStandIn Server = ServerStandIn.Start(0);
-
-        sealed class Reading : IGpsReading
-        {
-            public Position Position { get; set; }
-            public double PositionAccuracy { get; set; }
-        }
 
         /// <summary>
         /// The seeded TalroNor user logged in from the start, with the login feature <paramref name="feature"/>
@@ -72,14 +69,12 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public void WithGeoMappingTheLoginStartsTheGpsAndEachReadingIsSavedAsTheUsersPosition()
         {
-            // The device has its location on (headless it has none).
-            var geolocator = Fake<IGeolocator>.Create();
-            geolocator.Values["IsGeolocationAvailable"] = geolocator.Values["IsGeolocationEnabled"] = true;
-            LogInToTalroNor("HasGeoMapping", () => DI.RegisterInstance(geolocator.Proxy));
+            LogInToTalroNor("HasGeoMapping", () => { });
             try
             {
                 ITrakApp.Until(() => ShinyHost.Resolve<IGpsManager>().IsListening);
-                ShinyHost.Resolve<IGpsDelegate>().OnReading(new Reading { Position = new Position(47.61, -122.33), PositionAccuracy = 8 }).Wait();
+                // The device is at a place.
+                GeolocatorImplementation.ReportPosition(new Position { Latitude = 47.61, Longitude = -122.33, Accuracy = 8 });
 
                 ITrakApp.Until(() => Server.Store.Collection("TalroNor/GeoLocation").Any());
                 var saved = Server.Store.Collection("TalroNor/GeoLocation").Single();
@@ -88,9 +83,6 @@ namespace TalroNor.Mobile.Tests
             finally
             {
                 DI.Get<IGpsService>().StopGpsManager().Wait();
-                // The device's own geolocator again.
-                DI.MapFactoryToInterface<IGeolocator>(() => Plugin.Geolocator.CrossGeolocator.Current);
-                DI.MapClassToInterfaceSingleton<TELRETIA.Mobile.Core.LocationManager, Common.Mobile.Core.ILocationManager>();
             }
         }
 
@@ -116,6 +108,8 @@ namespace TalroNor.Mobile.Tests
                 ITrakApp.Until(() => service.GetKnownButtons().Any());
                 button.Click();
 
+                // The alert asks for the device's location: the first time, the app says why and the user continues.
+                HeadlessDialogs.AnswerAlert(false);
                 ITrakApp.Until(() => Server.Store.Collection("TalroNor/AlertButtonNotification").Any());
                 Assert.Equal(1, (int)Server.Store.Collection("TalroNor/AlertButtonNotification").Single()["Recorder"]);
             }
@@ -198,6 +192,26 @@ namespace TalroNor.Mobile.Tests
             {
                 client.OnBeforeRequest -= onRequest;
             }
+        }
+
+        // ---- F3, C22: push ----
+
+        [Fact]
+        public void ABoloPushWithNoTitleReachesItsHandlerAndCountsAsUnreadOnTheDashboard()
+        {
+            LogInToTalroNor(null, () => { });
+            var dashboard = (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
+            ITrakApp.Until(() => DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>().IsCacheCompletedSuccessfully());
+            var unread = dashboard.BoloUnreadCount;
+
+            // Firebase hands the app's messaging service a BOLO message with a body and no title.
+            new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+            {
+                ["Body"] = "Be on the lookout", ["boloTypeId"] = "1", ["groupId"] = "1", ["recorderId"] = "2", ["userId"] = "1",
+                ["reportId"] = "6f1e0f7a-3c55-4b8e-9d2a-5a1b2c3d4e5f", ["userBoloReferenceId"] = "0b7c2d9e-8f41-4a63-b5d0-1e2f3a4b5c6d", ["userBoloVersion"] = "AAAAAAAAB9E="
+            }));
+
+            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
         }
 
         // ---- C10: printing a citation on the paired Zebra printer ----
