@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Common.Mobile.Core.Interfaces;
@@ -18,10 +19,12 @@ using TalroNor.Mobile.Droid.Services;
 using TalroNor.Mobile.Forms.PageModels;
 using TalroNor.Mobile.Forms.Pages;
 using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
+using TELRETIA.Common.Enums;
 using TELRETIA.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.DataManagement;
 using TELRETIA.Mobile.Core.Services.TalroNor;
+using TELRETIA.Portable.DTO.GuardTour;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 using Application = Android.App.Application;
@@ -217,10 +220,10 @@ namespace TalroNor.Mobile.Tests
         // ---- C10: printing a citation on the paired Zebra printer ----
 
         [Fact]
-        public async System.Threading.Tasks.Task APrintedCitationsLabelOnThePairedZebraPrinterHoldsItsNumberAndViolation()
+        public async Task APrintedCitationsLabelOnThePairedZebraPrinterHoldsItsNumberAndViolation()
         {
             LogInToTalroNor(null, () => { });
-            var citation = await TalroNorRecordsTests.AddCitation(RecordsApp.Front<TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard.DashboardPageModel>());
+            var citation = await TalroNorRecordsTests.AddCitation(RecordsApp.Front<DashboardPageModel>());
             Assert.True(await citation.ExecuteSaveCommand());
             var printer = new Android.Bluetooth.ZebraPrinterDevice("XXZQJ1839001", "00:22:58:3C:9E:11", "ZQ520");
             printer.CreateBond();
@@ -228,8 +231,92 @@ namespace TalroNor.Mobile.Tests
             HeadlessDialogs.AnswerActionSheet(printer.Name);
             await RecordsApp.Tab<PrintPageModel>(citation.TabPageList).ExecutePrintCommand();
 
-            Assert.Contains("^FD" + citation.CitationModel.ReportNumber, printer.Received);
-            Assert.Contains("Expired Meter", printer.Received);
+            var number = citation.CitationModel.ReportNumber;
+            Assert.False(string.IsNullOrEmpty(number));
+            Assert.Contains("^FD" + number + "^FS", printer.Received);
+            Assert.Contains("^FDExpired Meter", printer.Received);
+        }
+
+        // ---- C28: guard tour checkpoints acknowledged by the device ----
+
+        /// <summary>
+        /// The officer's North loop (seed) opened from the dashboard and started, its checkpoints shown.
+        /// </summary>
+        static async Task<GuardTourCheckpointPageModel> CheckpointsOfTheStartedNorthLoop()
+        {
+            LogInToTalroNor(null, () => { });
+            var dashboard = (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
+            ITrakApp.Until(() => DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>().IsCacheCompletedSuccessfully());
+            OnMain(() => dashboard.OpenGuardTourCommand.Execute(null));
+            var list = RecordsApp.Front<GuardTourListTabbedPageModel>();
+            var mine = (GuardTourListMyToursPageModel)list.TabList[0].BindingContext;
+            // The list loads the tours from the server as it opens.
+            ITrakApp.Until(() => !list.IsBusy && mine.GuardTourList.Any());
+            OnMain(() => mine.ExecuteTourSelectedCommand(mine.GuardTourList.Single(t => t.Title == "North loop")));
+            var tour = RecordsApp.Front<GuardTourTabbedPageModel>();
+            // Started, and its start synced, before a checkpoint is acknowledged.
+            Assert.True(await RecordsApp.OnMain(tour.ExecuteStartTourCommand));
+            OnMain(() => ((Xamarin.Forms.TabbedPage)tour.TabList[1].Parent).CurrentPage = tour.TabList[1]);
+            return (GuardTourCheckpointPageModel)tour.TabList[1].BindingContext;
+        }
+
+        /// <summary>
+        /// The checkpoint of the name as the server has it once acknowledged.
+        /// </summary>
+        static GuardTourPatrolCheckpoint Acknowledged(string name) =>
+            ITrakApp.Wait(() => Server.Sync.Rows<GuardTourPatrolCheckpoint>().FirstOrDefault(c => c.IsCompleted && c.Name == name));
+
+        [Fact]
+        public async Task TheLibraryCheckpointIsAcknowledgedWithItsNfcTagOnceItsRequiredFormIsFilledIn()
+        {
+            var checkpoints = await CheckpointsOfTheStartedNorthLoop();
+            OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Library"));
+            var forms = RecordsApp.Front<DynamicFormListPageModel>();
+            OnMain(() => forms.SelectedLocationDynamicFormModel = forms.LocationDynamicFormModels.Single());
+            var form = RecordsApp.Front<DynamicFormDetailPageModel>();
+            OnMain(() => form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Lock state").DataText = "Locked");
+            await RecordsApp.OnMain(async () => { await form.ExecuteSaveCommand(); await form.ExecuteCloseCommand(); return true; });
+
+            Assert.True(await Android.Nfc.NfcAdapter.HoldTag(new Android.Nfc.NdefMessage(new[] { Android.Nfc.NdefRecord.CreateTextRecord("en", "LIBRARY-3") })));
+
+            Assert.Equal(TechnologyType.Nfc, Acknowledged("Library").AcknowledgedTechnology);
+        }
+
+        [Fact]
+        public async Task TheLoadingDockCheckpointIsAcknowledgedWithItsBeaconInRange()
+        {
+            var checkpoints = await CheckpointsOfTheStartedNorthLoop();
+            var dock = new Android.Bluetooth.BluetoothLeBeacon(Guid.Parse("f7826da6-4fa2-4e98-8024-bc5b71e0893e"), 1, 2);
+            dock.ComeIntoRange();
+            try
+            {
+                ITrakApp.Until(() => DI.Get<IBluetoothBeacon>().GetBeaconsInRangeList().Any());
+                // The checkpoint has a barcode too: the beacon is chosen, and the acknowledgement confirmed.
+                HeadlessDialogs.AnswerActionSheet(TalroNor.Mobile.Resources.LabelResources.Beacon);
+                HeadlessDialogs.AnswerAlert(true);
+                OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Loading Dock"));
+
+                Assert.Equal(TechnologyType.Beacon, Acknowledged("Loading Dock").AcknowledgedTechnology);
+            }
+            finally
+            {
+                dock.LeaveRange();
+            }
+        }
+
+        [Fact]
+        public async Task TheParkingLotCheckpointIsAcknowledgedWhereTheDeviceIs()
+        {
+            var checkpoints = await CheckpointsOfTheStartedNorthLoop();
+            ITrakApp.Until(() =>
+            {
+                GeolocatorImplementation.ReportPosition(new Position { Latitude = 44.9791, Longitude = -93.2352, Accuracy = 5 });
+                return DI.Get<Common.Mobile.Core.ILocationManager>().LastKnownPosition.Latitude == 44.9791;
+            });
+            HeadlessDialogs.AnswerAlert(true);
+            OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Parking Lot B"));
+
+            Assert.Equal(TechnologyType.Geolocation, Acknowledged("Parking Lot B").AcknowledgedTechnology);
         }
     }
 }

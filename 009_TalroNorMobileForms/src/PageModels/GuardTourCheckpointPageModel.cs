@@ -266,6 +266,14 @@ namespace TalroNor.Mobile.Forms.PageModels
                 {
                     StartListeningForNfc().FireAndForgetSafe();
                 }
+
+                // The checkpoints' beacons are ranged and the device's position is followed while
+                // the page shows, so a beacon or GPS checkpoint finds them when acknowledged.
+                RefreshBeaconRanging().FireAndForgetSafe();
+                if (Parent.IsGpsEnabled)
+                {
+                    _locationManager.StartListening(nameof(GuardTourCheckpointPageModel)).FireAndForgetSafe();
+                }
             }
 
             _navigatingToDynamicFormsPage = false;
@@ -280,6 +288,8 @@ namespace TalroNor.Mobile.Forms.PageModels
                 {
                     StopListeningForNfc();
                 }
+
+                _locationManager.StopListening(nameof(GuardTourCheckpointPageModel)).FireAndForgetSafe();
             }
         }
 
