@@ -197,6 +197,73 @@ namespace TalroNor.Mobile.Tests
             }
         }
 
+        [Fact]
+        public async Task ITrakGoneOfflineFromItsMenuReportsItsOfflineModeOnTheServersConnectivityHub()
+        {
+            StartProgram(settings => (settings.Product, settings.ITrakUrl) = (Product.iTrak, Server.BaseUrl));
+            var login = (TalroNor.Mobile.Forms.PageModels.iTrak.Login.LoginPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.iTrak.Login.LoginPage>().BindingContext;
+            // Its own load (the sign-in settings) ends first.
+            var loading = typeof(TalroNor.Mobile.Forms.PageModels.iTrak.Login.LoginPageModel).GetField("_initIsRunning", BindingFlags.NonPublic | BindingFlags.Instance);
+            OnMain(() => { });
+            ITrakApp.Until(() => !(bool)loading.GetValue(login) && AndroidHUD.AndHUD.Shared.CurrentStatus == null);
+            OnMain(() =>
+            {
+                (login.Username, login.Password) = ("mlee", "Tours#3");
+                login.LoginCommand.Execute(null);
+            });
+            Assert.StartsWith("iTrak is not licensed for mobile access.", NextAlert().Message);
+            await ITrakApp.RunTheLicensedBranch(login, "mlee", "Tours#3");
+            var dashboard = (TalroNor.Mobile.Forms.PageModels.iTrak.Dashboard.DashboardPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.iTrak.Dashboard.DashboardPage>().BindingContext;
+            ITrakApp.Until(() => dashboard.IsDailyLogCacheLoaded && dashboard.IsIncidentFileCacheLoaded);
+
+            var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
+            OnMain(() => menu.ToggleOnlineCommand.Execute(null));
+            var report = ITrakApp.Wait(() => Server.Store.Collection("iTrak/MobileDeviceInfo").FirstOrDefault(r => (bool)r["OfflineModeEnabled"]));
+            Assert.Equal("mlee", (string)report["UserId"]);
+        }
+
+        // ---- F5: safety-check reminder ----
+
+        [Fact]
+        public void WithTheSafetyCheckOnLeavingTheAppArmsItsReminder()
+        {
+            // The server has the safety check on.
+            var safetyCheck = Server.Store.Add("TalroNor/Datum", new { pk_Data = 99, DataType = "MobileEnableSafetyCheck", Data = "true", GroupId = (int?)null });
+            try
+            {
+                LogInToTalroNor(null, NewProcessStatics);
+                // The login's safety check is saved, and the reminder counts from it.
+                Until(() => SystemSettingsData.CacheStatus == TELRETIA.Mobile.Core.Bases.CacheStatus.CompletedSuccessfully
+                            && TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.LastSafetyCheckDateTime != default);
+                OnMain(Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity.PerformPause);
+
+                var alarms = (Dictionary<string, object>)typeof(AlarmManager).GetField("_alarms", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .GetValue(Application.Context.GetSystemService(Context.AlarmService));
+                lock (alarms)
+                    Assert.Contains(alarms.Keys, key => key.Contains(typeof(SafetyCheckReceiver).FullName));
+            }
+            finally
+            {
+                lock (Server.Store.Sync)
+                    Server.Store.Collection("TalroNor/Datum").Remove(safetyCheck);
+                NewProcessStatics();
+            }
+        }
+
+        /// <summary>
+        /// The page models' statics as a new process has them: the settings they read once a process (the safety
+        /// check's among them) unread, no safety check made yet.
+        /// </summary>
+        static void NewProcessStatics()
+        {
+            TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.LastSafetyCheckDateTime = default;
+            var rerun = new System.Reflection.Emit.DynamicMethod("rerun", null, Type.EmptyTypes, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).Module, true);
+            var il = rerun.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            ((Action)rerun.CreateDelegate(typeof(Action)))();
+        }
+
         // ---- F3, C22: push ----
 
         [Fact]
