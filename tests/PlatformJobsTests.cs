@@ -313,7 +313,9 @@ namespace TalroNor.Mobile.Tests
         {
             LogInToTalroNor(null, () => { });
             var dashboard = (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
-            ITrakApp.Until(() => DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>().IsCacheCompletedSuccessfully());
+            // The login's loading of the records (the tours' among them) has ended, or stopped on an error.
+            var cache = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>();
+            ITrakApp.Until(() => cache.IsModuleCacheDownloadComplete() || cache.IsCacheWithErrors());
             OnMain(() => dashboard.OpenGuardTourCommand.Execute(null));
             var list = RecordsApp.Front<GuardTourListTabbedPageModel>();
             var mine = (GuardTourListMyToursPageModel)list.TabList[0].BindingContext;
