@@ -57,9 +57,10 @@ namespace TalroNor.Mobile.Tests
             TalroNor.Mobile.Forms.Base.BasePageModel.AlertButtonServiceFactory = DI.Get<TELRETIA.Mobile.Core.Interfaces.IAlertButtonService>;
             TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.UserPermissionDataFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IUserPermissionData>;
             // A new process starts without the last one's session, its upload handler (listening to the upload service until
-            // disposed) or its table mappings (sqlite-net keeps them per process).
+            // disposed), its listening to the device's location or its table mappings (sqlite-net keeps them per process).
             TalroNor.Mobile.Forms.Util.ZenmerelMobileSession.ClearMobileSessionUserInfoIfOnlineMode();
             DisposeTheUploadHandler();
+            Plugin.Geolocator.CrossGeolocator.Current.StopListeningAsync().Wait();
             var mappings = (System.Collections.IDictionary)typeof(SQLite.SQLiteConnection).GetField("_mappings", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             lock (mappings)
                 mappings.Clear();

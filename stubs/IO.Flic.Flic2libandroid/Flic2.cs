@@ -156,11 +156,14 @@ namespace IO.Flic.Flic2libandroid
         /// </summary>
         internal void Pressed(bool isSingleClick, bool isDoubleClick, bool isHold)
         {
-            List<Flic2ButtonListener> listeners;
-            lock (_listeners)
-                listeners = _listeners.ToList();
             var timestamp = SystemClock.UptimeMillis();
-            _handler.Post(() => listeners.ForEach(l => l.OnButtonSingleOrDoubleClickOrHold(this, false, false, timestamp, isSingleClick, isDoubleClick, isHold)));
+            _handler.Post(() =>
+            {
+                List<Flic2ButtonListener> listeners;
+                lock (_listeners)
+                    listeners = _listeners.ToList();
+                listeners.ForEach(l => l.OnButtonSingleOrDoubleClickOrHold(this, false, false, timestamp, isSingleClick, isDoubleClick, isHold));
+            });
         }
     }
 
