@@ -36,7 +36,8 @@ using static TalroNor.Mobile.Tests.StartTests;
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// The app head's background jobs (JOBS.md F) from the program's start, against the server
+    /// The app head's background jobs (JOBS.md F) and the jobs on the device's printer, alert buttons,
+    /// beacons, NFC tags and location (C10, C28, C31) from the program's start, against the server
     /// stand-in: what the device hands the app reaches the server.
     /// </summary>
     [Collection("Android platform")]
@@ -121,33 +122,6 @@ namespace TalroNor.Mobile.Tests
                 service.AlertButtonClick -= send;
                 service.StopForegroundService();
             }
-        }
-
-        // ---- C31: alert button set-up ----
-
-        [Fact]
-        public void TwoButtonsPairedOnTheSetUpPageGetTheirOwnNamesAndATestClickShows()
-        {
-            LogInToTalroNor(null, () => { });
-            // The menu's alert-button set-up shows only with the alert-button licence: its command is
-            // run from just behind that check.
-            var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
-            Assert.False(menu.HasAlertButton);
-            OnMain(() => menu.AlertButtonSetupCommand.Execute(null));
-            var setUp = (AlertButtonSettingsPageModel)WaitForFront<AlertButtonSettingsPage>().BindingContext;
-
-            var buttons = new[] { new Flic2PhysicalButton("80:E4:DA:70:00:11"), new Flic2PhysicalButton("80:E4:DA:70:00:12") };
-            foreach (var button in buttons)
-            {
-                OnMain(() => setUp.PairAlertButtonCommand.Execute(null));
-                ITrakApp.Until(() => setUp.PairButtonText == "Scanning for Button...");
-                button.HoldToPair();
-                ITrakApp.Until(() => setUp.PairButtonText == "Pair Button");
-            }
-            Assert.Equal(new[] { "Alert Button 1", "Alert Button 2" }, setUp.AlertButtons.Select(b => b.ButtonName));
-
-            buttons[1].Click();
-            ITrakApp.Until(() => Toasts().Any(t => t.EndsWith("Button clicked!")));
         }
 
         // ---- F4: background upload (the upload itself: ITrakPagesTests' incident file photo) ----
@@ -386,6 +360,33 @@ namespace TalroNor.Mobile.Tests
             OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Parking Lot B"));
 
             Assert.Equal(TechnologyType.Geolocation, Acknowledged("Parking Lot B").AcknowledgedTechnology);
+        }
+
+        // ---- C31: alert button set-up ----
+
+        [Fact]
+        public void TwoButtonsPairedOnTheSetUpPageGetTheirOwnNamesAndATestClickShows()
+        {
+            LogInToTalroNor(null, () => { });
+            // The menu's alert-button set-up shows only with the alert-button licence: its command is
+            // run from just behind that check.
+            var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
+            Assert.False(menu.HasAlertButton);
+            OnMain(() => menu.AlertButtonSetupCommand.Execute(null));
+            var setUp = (AlertButtonSettingsPageModel)WaitForFront<AlertButtonSettingsPage>().BindingContext;
+
+            var buttons = new[] { new Flic2PhysicalButton("80:E4:DA:70:00:11"), new Flic2PhysicalButton("80:E4:DA:70:00:12") };
+            foreach (var button in buttons)
+            {
+                OnMain(() => setUp.PairAlertButtonCommand.Execute(null));
+                ITrakApp.Until(() => setUp.PairButtonText == "Scanning for Button...");
+                button.HoldToPair();
+                ITrakApp.Until(() => setUp.PairButtonText == "Pair Button");
+            }
+            Assert.Equal(new[] { "Alert Button 1", "Alert Button 2" }, setUp.AlertButtons.Select(b => b.ButtonName));
+
+            buttons[1].Click();
+            ITrakApp.Until(() => Toasts().Any(t => t.EndsWith("Button clicked!")));
         }
     }
 }
