@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using AndroidHUD;
@@ -10,6 +12,8 @@ using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.PageModels.UrlSetup;
 using Common.Mobile.Forms.Pages.UrlSetup;
 using Stubs.Server;
+using TalroNor.Mobile.Droid;
+using TalroNor.Mobile.Forms.Util;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using Xamarin.Forms;
@@ -252,21 +256,47 @@ namespace TalroNor.Mobile.Tests
         internal static void Until(Func<bool> condition) => ITrakApp.Until(condition);
 
         [Fact]
-        public void WithSingleSignOnTheTalroNorLoginOpensTheServersSignInInTheBrowser()
+        public async Task WithSingleSignOnTheTalroNorUserSignsInOnTheServersPageInTheBrowserAndTheDashboardOpens()
         {
             using var server = ServerStandIn.Start(0, "MELBEREL");
+            var authorize = SingleSignOnBrowser(server);
+
+            // The browser shows the server's sign-in form; the user signs in, and the server redirects
+            // to the app's address, which Android hands to the activity that registered its scheme.
+            using var browser = new System.Net.Http.HttpClient(new System.Net.Http.HttpClientHandler { AllowAutoRedirect = false });
+            var form = Regex.Matches(await browser.GetStringAsync(authorize), "<input type=\"hidden\" name=\"([^\"]*)\" value=\"([^\"]*)\"/>")
+                .ToDictionary(m => WebUtility.HtmlDecode(m.Groups[1].Value), m => WebUtility.HtmlDecode(m.Groups[2].Value));
+            (form["username"], form["password"]) = ("jsmith", "Patrol#1");
+            var redirect = (await browser.PostAsync(authorize, new System.Net.Http.FormUrlEncodedContent(form))).Headers.Location?.OriginalString;
+            Assert.Equal(typeof(OidcCallbackActivity).GetCustomAttribute<Android.App.IntentFilterAttribute>().DataScheme, new Uri(redirect).Scheme);
+            Android.App.Application.Context.StartActivity(new Android.Content.Intent(Android.App.Application.Context, typeof(OidcCallbackActivity)).SetData(Android.Net.Uri.Parse(redirect)));
+
+            WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+            Assert.Equal("jsmith", ZenmerelMobileSession.LoggedInUser.User1);
+            // Its reference data loads with the single sign-on token.
+            Until(() => DI.Get<ICacheManager>().IsCacheCompletedSuccessfully());
+        }
+
+        [Fact]
+        public void WithSingleSignOnBackFromTheBrowserWithoutSigningInEndsTheTalroNorLogin()
+        {
+            using var server = ServerStandIn.Start(0, "MELBEREL");
+            SingleSignOnBrowser(server);
+            Android.App.Activity.BackFromAnotherApp();
+            Assert.Equal("The app can't authenticate you: UserCancel", NextAlert().Message);
+        }
+
+        /// <summary>
+        /// The address the browser opens on a TalroNor login from the start, with single sign-on on.
+        /// </summary>
+        static string SingleSignOnBrowser(ServerStandIn server)
+        {
             StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, server.BaseUrl));
             var login = LoadedTalroNorLogin();
             Until(() => login.IsMelberelSecurityEnabled);
-
             OnMain(() => login.LoginCommand.Execute(null));
-
             Until(() => Android.App.Activity.InAnotherApp?.DataString?.StartsWith(server.BaseUrl + "/oidc/connect/authorize?") == true);
-            using var browser = new System.Net.Http.HttpClient();
-            Assert.Contains("<input name=\"username\"/>", browser.GetStringAsync(Android.App.Activity.InAnotherApp.DataString).Result);
-            // Back from the browser without signing in ends the login.
-            Android.App.Activity.BackFromAnotherApp();
-            Assert.Equal("The app can't authenticate you: UserCancel", NextAlert().Message);
+            return Android.App.Activity.InAnotherApp.DataString;
         }
     }
 }
