@@ -59,6 +59,8 @@ namespace TalroNor.Mobile.Tests
             // A new process starts without the last one's session, its upload handler (listening to the upload service until
             // disposed), its listening to the device's location or its table mappings (sqlite-net keeps them per process).
             TalroNor.Mobile.Forms.Util.ZenmerelMobileSession.ClearMobileSessionUserInfoIfOnlineMode();
+            // Nor its loaded system settings (an activity's pause arms the safety check from them).
+            TELRETIA.Mobile.Core.Services.TalroNor.SystemSettingsData.CacheStatus = default;
             DisposeTheUploadHandler();
             Plugin.Geolocator.CrossGeolocator.Current.StopListeningAsync().Wait();
             var mappings = (System.Collections.IDictionary)typeof(SQLite.SQLiteConnection).GetField("_mappings", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
