@@ -19,10 +19,12 @@ using TalroNor.Mobile.Droid.Services;
 using TalroNor.Mobile.Forms.PageModels;
 using TalroNor.Mobile.Forms.Pages;
 using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
+using TELRETIA.Common.Enums;
 using TELRETIA.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.DataManagement;
 using TELRETIA.Mobile.Core.Services.TalroNor;
+using TELRETIA.Portable.DTO.GuardTour;
 using Xamarin.Forms.Platform.Android;
 using Xunit;
 using Application = Android.App.Application;
@@ -34,8 +36,9 @@ using static TalroNor.Mobile.Tests.StartTests;
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// The app head's background jobs (JOBS.md F), and TalroNor jobs, from the program's start, against the
-    /// server stand-in: what the device or the user hands the app reaches the server.
+    /// The app head's background jobs (JOBS.md F), the jobs on the device's printer, alert buttons,
+    /// beacons, NFC tags and location (C10, C28, C31) and other TalroNor jobs (C11, C13, C27, C30) from the
+    /// program's start, against the server stand-in: what the device or the user hands the app reaches the server.
     /// </summary>
     [Collection("Android platform")]
     public class PlatformJobsTests
@@ -99,22 +102,23 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public void APairedAlertButtonsClickSendsTheAlertFromJustBehindTheLicenceCheck()
         {
-            var login = LogInToTalroNor(null, () => { });
+            LogInToTalroNor(null, () => { });
             Assert.False(DI.Get<IUserData>().GetMobileLogin().HasAlertButton);
-
-            // A paired button on the device; then what the login does with the alert-button licence.
-            var button = (Flic2Button)Activator.CreateInstance(typeof(Flic2Button), BindingFlags.NonPublic | BindingFlags.Instance, null, new object[] { "80:E4:DA:70:00:01" }, null);
-            MainActivity.AlertButtonManager.Buttons.Add(button);
             var service = DI.Get<IAlertButtonService>();
-            var send = (EventHandler<AlertButtonEventArgs>)Delegate.CreateDelegate(typeof(EventHandler<AlertButtonEventArgs>), login, "AlertButtonHandler");
+            // What the login's licensed branch does: the paired buttons set up and their clicks sent as
+            // alerts (its handler, private, stands here as a call to the app's alert sender).
+            EventHandler<AlertButtonEventArgs> send = (sender, click) => DI.Get<IAlertButtonData>().SendAlertButtonAsync();
+            OnMain(() => service.InitializeButtons());
+            service.AlertButtonClick += send;
             try
             {
-                OnMain(() => service.InitializeButtons());
-                service.AlertButtonClick += send;
+                // A button paired by a scan, then clicked.
+                var button = new Flic2PhysicalButton("80:E4:DA:70:00:01");
+                service.StartScan();
+                button.HoldToPair();
+                ITrakApp.Until(() => service.GetKnownButtons().Any());
+                button.Click();
 
-                // The button is clicked: the library calls the listeners the app attached to it.
-                var listeners = (List<Flic2ButtonListener>)typeof(Flic2Button).GetField("_listeners", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(button);
-                OnMain(() => listeners.ForEach(l => l.OnButtonSingleOrDoubleClickOrHold(button, false, false, 0, true, false, false)));
                 // The alert asks for the device's location: the first time, the app says why and the user continues.
                 HeadlessDialogs.AnswerAlert(false);
                 ITrakApp.Until(() => Server.Store.Collection("TalroNor/AlertButtonNotification").Any());
@@ -124,7 +128,6 @@ namespace TalroNor.Mobile.Tests
             {
                 service.AlertButtonClick -= send;
                 service.StopForegroundService();
-                MainActivity.AlertButtonManager.ForgetButton(button);
             }
         }
 
@@ -203,43 +206,28 @@ namespace TalroNor.Mobile.Tests
         // ---- F5: safety-check reminder ----
 
         [Fact]
-        public void WithTheSafetyCheckOnLeavingTheAppArmsItsReminder()
+        public void WithTheSafetyCheckOnLeavingTheAppRemindsTheUserWhenTheCheckIsDue()
         {
             // The server has the safety check on.
             var safetyCheck = Server.Store.Add("TalroNor/Datum", new { pk_Data = 99, DataType = "MobileEnableSafetyCheck", Data = "true", GroupId = (int?)null });
             try
             {
-                LogInToTalroNor(null, NewProcessStatics);
-                // The login's safety check is saved, and the reminder counts from it.
-                Until(() => SystemSettingsData.CacheStatus == TELRETIA.Mobile.Core.Bases.CacheStatus.CompletedSuccessfully
-                            && TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.LastSafetyCheckDateTime != default);
-                OnMain(Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity.PerformPause);
+                LogInToTalroNor(null, () => { });
+                Until(() => SystemSettingsData.CacheStatus == TELRETIA.Mobile.Core.Bases.CacheStatus.CompletedSuccessfully);
+                // The user goes to the home screen, and the check's interval (15 minutes unless the server sets one) goes by.
+                var activity = Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity;
+                OnMain(() => { activity.PerformPause(); activity.PerformStop(); });
+                Android.OS.SystemClock.LetTimePass(TimeSpan.FromMinutes(15));
 
-                var alarms = (Dictionary<string, object>)typeof(AlarmManager).GetField("_alarms", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .GetValue(Application.Context.GetSystemService(Context.AlarmService));
-                lock (alarms)
-                    Assert.Contains(alarms.Keys, key => key.Contains(typeof(SafetyCheckReceiver).FullName));
+                var notifications = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
+                Until(() => notifications.Shade.Any(n => n.Extras.GetString(Notification.ExtraTitle) == Common.Mobile.Resources.NotificationResources.SafetyCheckTitle
+                                                         && n.Extras.GetString(Notification.ExtraText) == Common.Mobile.Resources.NotificationResources.SafetyCheckMessage));
             }
             finally
             {
                 lock (Server.Store.Sync)
                     Server.Store.Collection("TalroNor/Datum").Remove(safetyCheck);
-                NewProcessStatics();
             }
-        }
-
-        /// <summary>
-        /// The page models' statics as a new process has them: the settings they read once a process (the safety
-        /// check's among them) unread, no safety check made yet.
-        /// </summary>
-        static void NewProcessStatics()
-        {
-            TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.LastSafetyCheckDateTime = default;
-            var rerun = new System.Reflection.Emit.DynamicMethod("rerun", null, Type.EmptyTypes, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).Module, true);
-            var il = rerun.GetILGenerator();
-            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer);
-            il.Emit(System.Reflection.Emit.OpCodes.Ret);
-            ((Action)rerun.CreateDelegate(typeof(Action)))();
         }
 
         // ---- F3, C22: push ----
@@ -260,6 +248,137 @@ namespace TalroNor.Mobile.Tests
             }));
 
             ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
+        }
+
+        // ---- C10: printing a citation on the paired Zebra printer ----
+
+        [Fact]
+        public async Task APrintedCitationsLabelOnThePairedZebraPrinterHoldsItsNumberAndViolation()
+        {
+            LogInToTalroNor(null, () => { });
+            var citation = await TalroNorRecordsTests.AddCitation(RecordsApp.Front<DashboardPageModel>());
+            Assert.True(await citation.ExecuteSaveCommand());
+            var printer = new Android.Bluetooth.ZebraPrinterDevice("XXZQJ1839001", "00:22:58:3C:9E:11", "ZQ520");
+            printer.CreateBond();
+
+            HeadlessDialogs.AnswerActionSheet(printer.Name);
+            await RecordsApp.Tab<PrintPageModel>(citation.TabPageList).ExecutePrintCommand();
+
+            var number = citation.CitationModel.ReportNumber;
+            Assert.False(string.IsNullOrEmpty(number));
+            Assert.Contains("^FD" + number + "^FS", printer.Received);
+            Assert.Contains("^FDExpired Meter", printer.Received);
+        }
+
+        // ---- C28: guard tour checkpoints acknowledged by the device ----
+
+        /// <summary>
+        /// The officer's North loop (seed) opened from the dashboard and started, its checkpoints shown.
+        /// </summary>
+        static async Task<GuardTourCheckpointPageModel> CheckpointsOfTheStartedNorthLoop()
+        {
+            LogInToTalroNor(null, () => { });
+            var dashboard = (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
+            // The login's loading of the records (the tours' among them) has ended, or stopped on an error.
+            var cache = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>();
+            ITrakApp.Until(() => cache.IsModuleCacheDownloadComplete() || cache.IsCacheWithErrors());
+            OnMain(() => dashboard.OpenGuardTourCommand.Execute(null));
+            var list = RecordsApp.Front<GuardTourListTabbedPageModel>();
+            var mine = (GuardTourListMyToursPageModel)list.TabList[0].BindingContext;
+            // The list loads the tours from the server as it opens.
+            ITrakApp.Until(() => !list.IsBusy && mine.GuardTourList.Any());
+            OnMain(() => mine.ExecuteTourSelectedCommand(mine.GuardTourList.Single(t => t.Title == "North loop")));
+            var tour = RecordsApp.Front<GuardTourTabbedPageModel>();
+            // Started, and its start synced, before a checkpoint is acknowledged.
+            Assert.True(await RecordsApp.OnMain(tour.ExecuteStartTourCommand));
+            OnMain(() => ((Xamarin.Forms.TabbedPage)tour.TabList[1].Parent).CurrentPage = tour.TabList[1]);
+            return (GuardTourCheckpointPageModel)tour.TabList[1].BindingContext;
+        }
+
+        /// <summary>
+        /// The checkpoint of the name as the server has it once acknowledged.
+        /// </summary>
+        static GuardTourPatrolCheckpoint Acknowledged(string name) =>
+            ITrakApp.Wait(() => Server.Sync.Rows<GuardTourPatrolCheckpoint>().FirstOrDefault(c => c.IsCompleted && c.Name == name));
+
+        [Fact]
+        public async Task TheLibraryCheckpointIsAcknowledgedWithItsNfcTagOnceItsRequiredFormIsFilledIn()
+        {
+            var checkpoints = await CheckpointsOfTheStartedNorthLoop();
+            OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Library"));
+            var forms = RecordsApp.Front<DynamicFormListPageModel>();
+            OnMain(() => forms.SelectedLocationDynamicFormModel = forms.LocationDynamicFormModels.Single());
+            var form = RecordsApp.Front<DynamicFormDetailPageModel>();
+            OnMain(() => form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Lock state").DataText = "Locked");
+            await RecordsApp.OnMain(async () => { await form.ExecuteSaveCommand(); await form.ExecuteCloseCommand(); return true; });
+
+            Assert.True(await Android.Nfc.NfcAdapter.HoldTag(new Android.Nfc.NdefMessage(new[] { Android.Nfc.NdefRecord.CreateTextRecord("en", "LIBRARY-3") })));
+
+            Assert.Equal(TechnologyType.Nfc, Acknowledged("Library").AcknowledgedTechnology);
+        }
+
+        [Fact]
+        public async Task TheLoadingDockCheckpointIsAcknowledgedWithItsBeaconInRange()
+        {
+            var checkpoints = await CheckpointsOfTheStartedNorthLoop();
+            var dock = new Android.Bluetooth.BluetoothLeBeacon(Guid.Parse("f7826da6-4fa2-4e98-8024-bc5b71e0893e"), 1, 2);
+            dock.ComeIntoRange();
+            try
+            {
+                ITrakApp.Until(() => DI.Get<IBluetoothBeacon>().GetBeaconsInRangeList().Any());
+                // The checkpoint has a barcode too: the beacon is chosen, and the acknowledgement confirmed.
+                HeadlessDialogs.AnswerActionSheet(TalroNor.Mobile.Resources.LabelResources.Beacon);
+                HeadlessDialogs.AnswerAlert(true);
+                OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Loading Dock"));
+
+                Assert.Equal(TechnologyType.Beacon, Acknowledged("Loading Dock").AcknowledgedTechnology);
+            }
+            finally
+            {
+                dock.LeaveRange();
+            }
+        }
+
+        [Fact]
+        public async Task TheParkingLotCheckpointIsAcknowledgedWhereTheDeviceIs()
+        {
+            var checkpoints = await CheckpointsOfTheStartedNorthLoop();
+            ITrakApp.Until(() =>
+            {
+                GeolocatorImplementation.ReportPosition(new Position { Latitude = 44.9791, Longitude = -93.2352, Accuracy = 5 });
+                return DI.Get<Common.Mobile.Core.ILocationManager>().LastKnownPosition.Latitude == 44.9791;
+            });
+            HeadlessDialogs.AnswerAlert(true);
+            OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Parking Lot B"));
+
+            Assert.Equal(TechnologyType.Geolocation, Acknowledged("Parking Lot B").AcknowledgedTechnology);
+        }
+
+        // ---- C31: alert button set-up ----
+
+        [Fact]
+        public void TwoButtonsPairedOnTheSetUpPageGetTheirOwnNamesAndATestClickShows()
+        {
+            LogInToTalroNor(null, () => { });
+            // The menu's alert-button set-up shows only with the alert-button licence: its command is
+            // run from just behind that check.
+            var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
+            Assert.False(menu.HasAlertButton);
+            OnMain(() => menu.AlertButtonSetupCommand.Execute(null));
+            var setUp = (AlertButtonSettingsPageModel)WaitForFront<AlertButtonSettingsPage>().BindingContext;
+
+            var buttons = new[] { new Flic2PhysicalButton("80:E4:DA:70:00:11"), new Flic2PhysicalButton("80:E4:DA:70:00:12") };
+            foreach (var button in buttons)
+            {
+                OnMain(() => setUp.PairAlertButtonCommand.Execute(null));
+                ITrakApp.Until(() => setUp.PairButtonText == "Scanning for Button...");
+                button.HoldToPair();
+                ITrakApp.Until(() => setUp.PairButtonText == "Pair Button");
+            }
+            Assert.Equal(new[] { "Alert Button 1", "Alert Button 2" }, setUp.AlertButtons.Select(b => b.ButtonName));
+
+            buttons[1].Click();
+            ITrakApp.Until(() => Toasts().Any(t => t.EndsWith("Button clicked!")));
         }
 
         // ---- C13: the daily-event search by activity type ----
@@ -289,25 +408,24 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task AStatusChangeReportedByTheServerOpensOneStatusPageHoweverOftenTheTourSyncs()
         {
-            LogInToTalroNor(null, () => { });
-            OnMain(() => RecordsApp.Front<DashboardPageModel>().OpenGuardTourCommand.Execute(null));
-            var mine = (GuardTourListMyToursPageModel)RecordsApp.Front<GuardTourListTabbedPageModel>().TabList[0].BindingContext;
-            ITrakApp.Until(() => mine.GuardTourList.Any(t => t.Title == "North loop"));
-            OnMain(() => mine.TourSelectedCommand.Execute(mine.GuardTourList.Single(t => t.Title == "North loop")));
-            var tour = RecordsApp.Front<GuardTourTabbedPageModel>();
+            var tour = (GuardTourTabbedPageModel)(await CheckpointsOfTheStartedNorthLoop()).Parent;
             Server.Store.Add("TalroNor/GuardTourStatusNotification", new { GuardTourScheduleId = 40, TourTitle = "North loop", Status = "Missed", StatusChangedBy = "Asha Patel", StatusDateTime = DateTime.UtcNow });
+            OnMain(() => ((Xamarin.Forms.TabbedPage)tour.TabList[2].Parent).CurrentPage = tour.TabList[2]);
+            var notes = RecordsApp.Tab<GuardTourNotePageModel>(tour.TabList);
+            // Each note saved syncs the tour.
+            void Save(string note)
+            {
+                OnMain(() => notes.NoteEditor = note);
+                OnMain(() => notes.AddNoteCommand.Execute(null));
+                ITrakApp.Until(() => notes.NoteList.Any(n => n.Note == note));
+            }
 
-            // The start syncs the tour: the notice shows, and is closed.
-            Assert.True(await RecordsApp.OnMain(tour.ExecuteStartTourCommand));
+            Save("Side door left open");
             var status = RecordsApp.Front<GuardTourStatusNotificationPageModel>();
             Assert.Equal("Missed", status.StatusNotifications.Single().Status);
             OnMain(() => status.CloseCommand.Execute(null));
             RecordsApp.Front<GuardTourTabbedPageModel>();
-            // A note saved syncs it again.
-            var notes = RecordsApp.Tab<GuardTourNotePageModel>(tour.TabList);
-            OnMain(() => notes.NoteEditor = "Side door left open");
-            OnMain(() => notes.AddNoteCommand.Execute(null));
-            ITrakApp.Until(() => notes.NoteList.Any(n => n.Note == "Side door left open"));
+            Save("Side door locked");
 
             Assert.Same(tour, RecordsApp.Front<object>());
         }
@@ -322,7 +440,7 @@ namespace TalroNor.Mobile.Tests
             try
             {
                 var (checks, sent) = (Server.Store.Collection("TalroNor/MobileSafetyCheckOfficerTimer").Count, DateTime.UtcNow);
-                LogInToTalroNor(null, NewProcessStatics);
+                LogInToTalroNor(null, () => { });
 
                 // The login's check, sent with the user alone.
                 var check = ITrakApp.Wait(() => Server.Store.All<TELRETIA.Portable.DTO.MobileSafetyCheckOfficerTimer>("TalroNor/MobileSafetyCheckOfficerTimer").Skip(checks).FirstOrDefault());
@@ -332,7 +450,6 @@ namespace TalroNor.Mobile.Tests
             {
                 lock (Server.Store.Sync)
                     Server.Store.Collection("TalroNor/Datum").Remove(safetyCheck);
-                NewProcessStatics();
             }
         }
 

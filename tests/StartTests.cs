@@ -57,9 +57,12 @@ namespace TalroNor.Mobile.Tests
             TalroNor.Mobile.Forms.Base.BasePageModel.AlertButtonServiceFactory = DI.Get<TELRETIA.Mobile.Core.Interfaces.IAlertButtonService>;
             TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.UserPermissionDataFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IUserPermissionData>;
             // A new process starts without the last one's session, its upload handler (listening to the upload service until
-            // disposed) or its table mappings (sqlite-net keeps them per process).
+            // disposed), its listening to the device's location or its table mappings (sqlite-net keeps them per process).
             TalroNor.Mobile.Forms.Util.ZenmerelMobileSession.ClearMobileSessionUserInfoIfOnlineMode();
+            // Nor its loaded system settings (an activity's pause arms the safety check from them).
+            TELRETIA.Mobile.Core.Services.TalroNor.SystemSettingsData.CacheStatus = default;
             DisposeTheUploadHandler();
+            Plugin.Geolocator.CrossGeolocator.Current.StopListeningAsync().Wait();
             var mappings = (System.Collections.IDictionary)typeof(SQLite.SQLiteConnection).GetField("_mappings", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             lock (mappings)
                 mappings.Clear();
@@ -77,6 +80,13 @@ namespace TalroNor.Mobile.Tests
                 HeadlessScreen.FrontPageChanged -= onFront;
             }
 
+            // A new process has not read the settings the page models read once a process (the safety check's): their static
+            // initializer runs anew, once the last program's activity has gone (its pause reads them) and before a login.
+            var pageModelStatics = new System.Reflection.Emit.DynamicMethod("cctor", null, Type.EmptyTypes, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).Module, true);
+            var il = pageModelStatics.GetILGenerator();
+            il.Emit(System.Reflection.Emit.OpCodes.Call, typeof(TalroNor.Mobile.Forms.Base.TalroNorBasePageModel).TypeInitializer);
+            il.Emit(System.Reflection.Emit.OpCodes.Ret);
+            ((Action)pageModelStatics.CreateDelegate(typeof(Action)))();
             return HeadlessScreen.FrontPage;
         }
 
