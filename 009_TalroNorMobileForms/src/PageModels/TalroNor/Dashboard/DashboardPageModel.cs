@@ -104,13 +104,15 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard
             HasPrirotix = ApplicationSettings.Product.HasPrirotix();
             RaisePropertyChanged(string.Empty);
 
+            // The login opens the dashboard before it creates the offline sync tables and loads the
+            // cache: the unread count is read, and the payload opened, once the tiles have loaded.
+            while (await Device.InvokeOnMainThreadAsync(RefreshCacheStatus))
+            {
+                await Task.Delay(TimeSpan.FromSeconds(1));
+            }
+
             UpdateBoloUnreadCount();
             _boloData.BoloUnreadCountUpdated += (sender, e) => UpdateBoloUnreadCount();
-
-            if (RefreshCacheStatus())
-            {
-                Device.StartTimer(TimeSpan.FromSeconds(1), RefreshCacheStatus);
-            }
 
             if (data is IDictionary<string, string> notification && notification.Count > 0)
             {
