@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Common.Mobile.Core.Enums;
 using Microsoft.AppCenter.Analytics;
 using TalroNor.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Models;
 using TELRETIA.Mobile.Core.Services.TalroNor;
+using TELRETIA.Mobile.Core.Services.TalroNor.DataManagement;
 using TELRETIA.Portable.DTO.GuardTour;
 using Xamarin.Forms;
 
@@ -18,6 +20,7 @@ namespace TalroNor.Mobile.Forms.PageModels
     public class GuardTourListTabbedPageModel : TalroNorBasePageModel
     {
         private readonly IGuardTourData _guardTourData;
+        private readonly ICacheManager _cacheManager;
         private IList<Page> _tabList;
 
         public string Title => _guardTourData.GetGuardTourModuleName();
@@ -38,9 +41,10 @@ namespace TalroNor.Mobile.Forms.PageModels
         /// </summary>
         public List<GuardTourCheckpointModel> CurrentCheckpointBeaconsRangeList { get; set; }
 
-        public GuardTourListTabbedPageModel(IGuardTourData guardTourData)
+        public GuardTourListTabbedPageModel(IGuardTourData guardTourData, ICacheManager cacheManager)
         {
             _guardTourData = guardTourData;
+            _cacheManager = cacheManager;
         }
 
         public async Task Init()
@@ -53,6 +57,14 @@ namespace TalroNor.Mobile.Forms.PageModels
                 ResolvePageModel<GuardTourListUnassignedToursPageModel>(null, this),
                 ResolvePageModel<GuardTourListSearchToursPageModel>(null, this)
             };
+
+            // In guard-tour mode the login opens this list before it creates the offline sync tables
+            // and loads the cache: the list syncs once the tours have loaded.
+            ApplicationSettings.Load();
+            while (ApplicationSettings.GuardTourMode == GuardTourMode.GuardTourStandAlone && _cacheManager.IsGuardTourCacheLoading())
+            {
+                await Task.Delay(TimeSpan.FromSeconds(1));
+            }
 
             await ExecuteIfNotBusy(SyncAsync);
         }
