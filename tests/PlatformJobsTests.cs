@@ -13,8 +13,14 @@ using Shiny;
 using Shiny.Locations;
 using Stubs.Server;
 using TalroNor.Mobile.Droid;
+using TalroNor.Mobile.Droid.Services;
 using TalroNor.Mobile.Forms.PageModels;
 using TalroNor.Mobile.Forms.Pages;
+using TalroNor.Mobile.Forms.Pages.TalroNor.Bolo;
+using TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo;
+using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
+using TELRETIA.Portable.DTO.Bolo;
+using Firebase.Messaging;
 using TELRETIA.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.DataManagement;
@@ -64,6 +70,8 @@ namespace TalroNor.Mobile.Tests
             });
             WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
             features.Replace(seeded);
+            // Its cache load resolves the services anew: it is over before the next test registers its own.
+            ITrakApp.Until(() => DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>().IsCacheCompletedSuccessfully());
             return login;
         }
 
@@ -171,6 +179,50 @@ namespace TalroNor.Mobile.Tests
             {
                 client.OnBeforeRequest -= onRequest;
             }
+        }
+
+        // ---- F3: push notifications (BOLOs) ----
+
+        static Dictionary<string, string> BoloPush(Guid reportId) => new Dictionary<string, string>
+        {
+            ["Title"] = "BOLO", ["Body"] = "Missing person", ["boloTypeId"] = "4", ["boloType"] = "Missing person", ["actionPlan"] = "Report sightings",
+            ["groupId"] = "1", ["groupName"] = "Patrol", ["reportId"] = reportId.ToString(), ["recorderId"] = "2", ["userId"] = "1",
+            ["userBoloReferenceId"] = Guid.NewGuid().ToString(), ["userBoloVersion"] = Convert.ToBase64String(new byte[] { 1 })
+        };
+
+        [Fact]
+        public void AfterTheLoginTheDashboardsTilesLoadAndItsBadgeCountsTheUnreadBolosAndEachOnePushed()
+        {
+            Server.Store.Add("TalroNor/Bolo", new Bolo { ReportId = Guid.NewGuid(), GroupId = 1, Group = "Patrol", BoloType = "Stolen vehicle", RecordDate = DateTime.Now, Recorder = 2 });
+            var unread = Server.Store.Collection("TalroNor/Bolo").Count - Server.Sync.Rows<UserBolo>().Count(r => r.UserId == 1 && r.IsRead == true);
+            LogInToTalroNor(null, () => { });
+            var dashboard = (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
+
+            ITrakApp.Until(() => dashboard.IsCacheLoaded && dashboard.IsBoloCacheLoaded && dashboard.IsDispatchCacheLoaded && dashboard.IsGuardTourCacheLoaded);
+            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread);
+            new MessagingService().OnMessageReceived(new RemoteMessage(BoloPush(Guid.NewGuid())));
+            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
+        }
+
+        [Fact]
+        public void ABoloNotificationTappedWhileLoggedOutOpensTheBoloOnceTheOfficerHasLoggedIn()
+        {
+            var reportId = Guid.NewGuid();
+            Server.Store.Add("TalroNor/Bolo", new Bolo { ReportId = reportId, GroupId = 1, Group = "Patrol", BoloType = "Missing person", ActionPlan = "Watch the north gate", RecordDate = DateTime.Now, Recorder = 2 });
+            LogInToTalroNor(null, () =>
+            {
+                // The notification's intent, as the app builds it for the push, started by a tap on the login page:
+                // the login opens again, with the BOLO to open.
+                var shown = LoadedTalroNorLogin();
+                var tap = new Intent(Application.Context, typeof(MainActivity));
+                foreach (var (key, value) in BoloPush(reportId))
+                    tap.PutExtra(key, value);
+                Application.Context.StartActivity(tap);
+                ITrakApp.Until(() => HeadlessScreen.FrontPage?.BindingContext is TalroNorLogin login && login != shown);
+            });
+
+            ITrakApp.Until(() => HeadlessScreen.FrontPage is BoloDetailPage);
+            Assert.Equal("Watch the north gate", ((BoloTabbedPageModel)HeadlessScreen.FrontPage.Parent.BindingContext).BoloModel.ActionPlan);
         }
     }
 }
