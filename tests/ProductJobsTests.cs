@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using AndroidHUD;
+using Common.Mobile.Core.Enums;
 using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.PageModels.UrlSetup;
@@ -250,5 +251,28 @@ namespace TalroNor.Mobile.Tests
         }
 
         internal static void Until(Func<bool> condition) => ITrakApp.Until(condition);
+
+        [Fact]
+        public void InGuardTourModeTheLoginOpensTheOfficersToursWithoutASyncError()
+        {
+            var none = new object[0];
+            Server.Store.Add("TalroNor/GuardTourModel", new
+            {
+                Id = 41, GuardTourId = 41, Title = "Gate round", GroupId = 1, AssignedOfficers = "Jordan Smith", StartDate = DateTime.UtcNow.AddHours(-1), EndDate = DateTime.UtcNow.AddHours(3),
+                Checkpoints = none, LocationBarcodes = none, LocationNfcs = none, LocationGeolocations = none, LocationBeacons = none, LocationDynamicForms = none, DynamicForms = none
+            });
+            StartProgram(settings => (settings.Product, settings.TalroNorUrl, settings.GuardTourMode) = (Product.TalroNor, Server.BaseUrl, GuardTourMode.GuardTourStandAlone));
+            var login = LoadedTalroNorLogin();
+            var shown = Toasts().Length;
+            OnMain(() =>
+            {
+                (login.Username, login.Password) = ("jsmith", "Patrol#1");
+                login.LoginCommand.Execute(null);
+            });
+
+            var mine = (TalroNor.Mobile.Forms.PageModels.GuardTourListMyToursPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.GuardTourListMyToursPage>().BindingContext;
+            Until(() => mine.GuardTourList.Any(t => t.Title == "Gate round"));
+            Assert.DoesNotContain(Toasts().Skip(shown), t => t.Contains("Data Loss may occur"));
+        }
     }
 }
