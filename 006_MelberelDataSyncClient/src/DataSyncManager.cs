@@ -122,7 +122,7 @@ namespace Melberel.DataSync.Client
 				_lazyLoading.Add(typeof(TBinaryTable));
 		}
 
-		public void ConfigureSyncFor<TBinaryTable>(bool generateIdIfUnset, bool deleteExistingData, bool enableLazyLoading = false)
+		public void ConfigureSyncFor<TBinaryTable>(bool generateIdIfUnset, bool deleteExistingData, bool enableLazyLoading = true)
 			where TBinaryTable : IBinarySynchronizable
 		{
 			ConfigureSyncFor<TBinaryTable>(enableLazyLoading, deleteExistingData);

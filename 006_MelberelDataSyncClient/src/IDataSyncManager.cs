@@ -34,8 +34,10 @@ namespace Melberel.DataSync.Client
 
         /// <summary>
         /// A binary table whose inserts keep a key already set and generate one only when unset.
+        /// It is lazily loaded unless told otherwise: its rows keep their data, and stay active, while
+        /// their binaries upload.
         /// </summary>
-        void ConfigureSyncFor<TBinaryTable>(bool generateIdIfUnset, bool deleteExistingData, bool enableLazyLoading = false) where TBinaryTable : IBinarySynchronizable;
+        void ConfigureSyncFor<TBinaryTable>(bool generateIdIfUnset, bool deleteExistingData, bool enableLazyLoading = true) where TBinaryTable : IBinarySynchronizable;
 
         void OverwriteServerChanges(Type table, ISynchronizable row);
 
