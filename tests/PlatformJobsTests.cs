@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Common.Mobile.Core.Interfaces;
@@ -19,6 +20,7 @@ using TalroNor.Mobile.Forms.Pages;
 using TalroNor.Mobile.Forms.Pages.TalroNor.Bolo;
 using TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo;
 using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
+using TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent;
 using TELRETIA.Portable.DTO.Bolo;
 using Firebase.Messaging;
 using TELRETIA.Mobile.Core.Interfaces;
@@ -223,6 +225,82 @@ namespace TalroNor.Mobile.Tests
 
             ITrakApp.Until(() => HeadlessScreen.FrontPage is BoloDetailPage);
             Assert.Equal("Watch the north gate", ((BoloTabbedPageModel)HeadlessScreen.FrontPage.Parent.BindingContext).BoloModel.ActionPlan);
+        }
+
+        // ---- F4: background upload: a photo stays in its list while it uploads ----
+
+        [Fact]
+        public async Task APhotoOnAReportsMediaTabStaysListedAfterTheReportsSync()
+        {
+            LogInToTalroNor(null, () => { });
+            var report = await TalroNorRecordsTests.NewCaseReport(RecordsApp.Front<DashboardPageModel>());
+            var photos = RecordsApp.Tab<DigitalMediaListPageModel>(report.TabPageList);
+            await RecordsApp.OnMain(() => photos.AddDigitalMediaCommand.Execute(null));
+            Assert.True(await (await ShellJobsTests.Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "rack.png")).ExecuteSaveDigitalMediaCommand());
+            ITrakApp.Until(() => photos.DigitalMediaList.Count == 1);
+
+            await report.Sync(false);
+
+            await RecordsApp.OnMain(() => { });
+            Assert.Single(photos.DigitalMediaList);
+        }
+
+        [Fact]
+        public async Task APhotoOnADailyEventsMediaTabIsListedRightAfterItsSave()
+        {
+            LogInToTalroNor(null, () => { });
+            await RecordsApp.OnMain(() => RecordsApp.Front<DashboardPageModel>().OpenDailyEventsCommand.Execute(null));
+            await RecordsApp.OnMain(RecordsApp.Front<DailyEventListPageModel>().ExecuteAddDailyEventCommand);
+            var groups = RecordsApp.FrontPage<Common.Mobile.Forms.Controls.AutoCompleteListPage>();
+            await RecordsApp.OnMain(() => groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol")));
+            var dailyEvent = RecordsApp.Front<DailyEventTabbedPageModel>();
+            ITrakApp.Until(() => dailyEvent.PageList != null);
+            await RecordsApp.OnMain(() => (dailyEvent.DailyEventModel.DailyEventType, dailyEvent.DailyEventModel.LocationId) = (new Common.Mobile.Forms.Controls.AutoCompleteObject("Foot Patrol", 50), 1));
+
+            ShellJobsTests.PhotoTaken("gate.png");
+            await RecordsApp.Tab<DailyEventDigitalMediaListPageModel>(dailyEvent.PageList).ExecuteAddDailyEventDigitalMediaCommand();
+            var photo = RecordsApp.Front<DigitalMediaDetailPageModel>();
+            await RecordsApp.OnMain(() => photo.CurrentDigitalMedia.Title = "North gate");
+            Assert.True(await photo.ExecuteSaveDigitalMediaCommand());
+
+            await RecordsApp.OnMain(() => { });
+            Assert.Single(dailyEvent.DigitalMediaList);
+        }
+
+        [Fact]
+        public async Task APhotoInACheckpointsFormStaysInItsFieldAfterTheFormsSave()
+        {
+            var none = new object[0];
+            Server.Store.Add("TalroNor/GuardTourModel", new
+            {
+                Id = 42, GuardTourId = 42, Title = "Dock round", GroupId = 1, AssignedOfficers = "Jordan Smith", StartDate = DateTime.UtcNow.AddHours(-1), EndDate = DateTime.UtcNow.AddHours(3),
+                Checkpoints = new[] { new { GuardTourScheduledCheckpointId = 421, GuardTourScheduleId = 42, LocationId = 3, Name = "Dock", Order = 1 } },
+                LocationBarcodes = none, LocationNfcs = none, LocationGeolocations = none, LocationBeacons = none,
+                LocationDynamicForms = new[] { new { LocationDynamicFormId = 521, LocationId = 3, DynamicFormId = 621, Name = "Dock" } },
+                DynamicForms = new[] { new { DynamicFormId = 621, GroupId = 1, Title = "Dock check", IsRequired = true, Fields = new[] { new { DynamicFormFieldId = 721, DynamicFormId = 621, Label = "Doors", FieldType = TELRETIA.Common.Enums.DynamicFormFieldType.DigitalMedia, IsRequired = true, Order = 1 } } } }
+            });
+            LogInToTalroNor(null, () => { });
+            await RecordsApp.OnMain(() => RecordsApp.Front<DashboardPageModel>().OpenGuardTourCommand.Execute(null));
+            var mine = RecordsApp.Tab<GuardTourListMyToursPageModel>(RecordsApp.Front<GuardTourListTabbedPageModel>().TabList);
+            ITrakApp.Until(() => mine.GuardTourList.Any(t => t.Title == "Dock round"));
+            await RecordsApp.OnMain(() => mine.TourSelectedCommand.Execute(mine.GuardTourList.Single(t => t.Title == "Dock round")));
+            var tour = RecordsApp.Front<GuardTourTabbedPageModel>();
+            Assert.True(await tour.ExecuteStartTourCommand());
+            var checkpoints = RecordsApp.Tab<GuardTourCheckpointPageModel>(tour.TabList);
+            await RecordsApp.OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single());
+            var forms = RecordsApp.Front<DynamicFormListPageModel>();
+            await RecordsApp.OnMain(() => forms.SelectedLocationDynamicFormModel = forms.LocationDynamicFormModels.Single());
+            var form = RecordsApp.Front<DynamicFormDetailPageModel>();
+            await RecordsApp.OnMain(() => ((Xamarin.Forms.IButtonController)Descendants(form.CurrentPage).OfType<Xamarin.Forms.Button>().Single(b => b.Text == "Digital Media")).SendClicked());
+            var photos = RecordsApp.Front<DynamicFormDigitalMediaListPageModel>();
+            await RecordsApp.OnMain(photos.ExecuteAddDigitalMediaCommand);
+            Assert.True(await (await ShellJobsTests.Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "dock.png")).ExecuteSaveDigitalMediaCommand());
+            await RecordsApp.OnMain(photos.ExecuteCloseCommand);
+
+            await form.ExecuteSaveCommand();
+
+            await RecordsApp.OnMain(() => { });
+            Assert.Single(form.DynamicFormFields.Single().DynamicFormDataDigitalMedia);
         }
     }
 }

@@ -221,15 +221,23 @@ namespace TalroNor.Mobile.Tests
         /// <summary>
         /// A photo taken with the camera (the stand-in's next file) on the media page, once it can be edited.
         /// </summary>
-        static async Task<DigitalMediaDetailPageModel> Photo(DigitalMediaDetailPageModel detail, string name)
+        internal static async Task<DigitalMediaDetailPageModel> Photo(DigitalMediaDetailPageModel detail, string name)
         {
             ITrakApp.Until(() => !detail.IsReadOnly);
+            PhotoTaken(name);
+            await detail.ExecuteShowImageOptionsCommand();
+            return detail;
+        }
+
+        /// <summary>
+        /// The camera's next photo (the stand-in's next file), taken from the action sheet a page shows next.
+        /// </summary>
+        internal static void PhotoTaken(string name)
+        {
             var path = Path.Combine(Path.GetTempPath(), name);
             File.WriteAllBytes(path, Convert.FromBase64String(ITrakPages.Photo));
             Plugin.Media.MediaImplementation.QueuedPhotos.Enqueue(path);
             HeadlessDialogs.AnswerActionSheet("Take a photo");
-            await detail.ExecuteShowImageOptionsCommand();
-            return detail;
         }
 
         static void Click(Page page, string automationId) =>

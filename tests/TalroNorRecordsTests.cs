@@ -111,10 +111,15 @@ namespace TalroNor.Mobile.Tests
         /// <summary>
         /// Logs in and adds a case report from the case report search, in the user's group.
         /// </summary>
-        internal static async Task<CaseReportTabbedPageModel> NewCaseReport(RecordsApp app)
+        internal static async Task<CaseReportTabbedPageModel> NewCaseReport(RecordsApp app) =>
+            await NewCaseReport(await app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password));
+
+        /// <summary>
+        /// A case report added from the dashboard's case report search, in the user's group.
+        /// </summary>
+        internal static async Task<CaseReportTabbedPageModel> NewCaseReport(DashboardPageModel dashboard)
         {
             // Tapped on the main thread, as the user does: the pages they open are built there.
-            var dashboard = await app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
             await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
             var searches = RecordsApp.Front<SearchesPageModel>();
             ITrakApp.Until(() => searches.IsCacheLoaded);
