@@ -89,7 +89,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard
 
         /// <summary>
         /// The modules come from the server's licence for this login; the data is the push
-        /// payload the login hands on: a BOLO or a dispatch call, opened once the dashboard stands.
+        /// payload the login hands on: a BOLO or a dispatch call, opened once the tiles have loaded.
         /// </summary>
         public async Task Init(object data = null)
         {
