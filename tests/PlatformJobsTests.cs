@@ -242,7 +242,7 @@ namespace TalroNor.Mobile.Tests
             await report.Sync(false);
 
             await RecordsApp.OnMain(() => { });
-            Assert.Single(photos.DigitalMediaList);
+            UploadEnds(Assert.Single(photos.DigitalMediaList));
         }
 
         [Fact]
@@ -264,7 +264,7 @@ namespace TalroNor.Mobile.Tests
             Assert.True(await photo.ExecuteSaveDigitalMediaCommand());
 
             await RecordsApp.OnMain(() => { });
-            Assert.Single(dailyEvent.DigitalMediaList);
+            UploadEnds(Assert.Single(dailyEvent.DigitalMediaList));
         }
 
         [Fact]
@@ -300,7 +300,13 @@ namespace TalroNor.Mobile.Tests
             await form.ExecuteSaveCommand();
 
             await RecordsApp.OnMain(() => { });
-            Assert.Single(form.DynamicFormFields.Single().DynamicFormDataDigitalMedia);
+            UploadEnds(Assert.Single(form.DynamicFormFields.Single().DynamicFormDataDigitalMedia));
         }
+
+        /// <summary>
+        /// The photo's upload ends with its test: the upload service would report it to the next test's program.
+        /// </summary>
+        static void UploadEnds(Melberel.DataSync.Core.IBinarySynchronizable photo) =>
+            ITrakApp.Until(() => !DI.Get<IDataSyncManager>().IsUploading(photo));
     }
 }
