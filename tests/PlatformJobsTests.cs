@@ -273,11 +273,11 @@ namespace TalroNor.Mobile.Tests
             var none = new object[0];
             Server.Store.Add("TalroNor/GuardTourModel", new
             {
-                Id = 42, GuardTourId = 42, Title = "Dock round", GroupId = 1, AssignedOfficers = "Jordan Smith", StartDate = DateTime.UtcNow.AddHours(-1), EndDate = DateTime.UtcNow.AddHours(3),
-                Checkpoints = new[] { new { GuardTourScheduledCheckpointId = 421, GuardTourScheduleId = 42, LocationId = 3, Name = "Dock", Order = 1 } },
+                Id = 918, GuardTourId = 918, Title = "Dock round", GroupId = 1, AssignedOfficers = "Jordan Smith", StartDate = DateTime.UtcNow.AddHours(-1), EndDate = DateTime.UtcNow.AddHours(3),
+                Checkpoints = new[] { new { GuardTourScheduledCheckpointId = 9181, GuardTourScheduleId = 918, LocationId = 3, Name = "Dock", Order = 1 } },
                 LocationBarcodes = none, LocationNfcs = none, LocationGeolocations = none, LocationBeacons = none,
-                LocationDynamicForms = new[] { new { LocationDynamicFormId = 521, LocationId = 3, DynamicFormId = 621, Name = "Dock" } },
-                DynamicForms = new[] { new { DynamicFormId = 621, GroupId = 1, Title = "Dock check", IsRequired = true, Fields = new[] { new { DynamicFormFieldId = 721, DynamicFormId = 621, Label = "Doors", FieldType = TELRETIA.Common.Enums.DynamicFormFieldType.DigitalMedia, IsRequired = true, Order = 1 } } } }
+                LocationDynamicForms = new[] { new { LocationDynamicFormId = 9182, LocationId = 3, DynamicFormId = 9183, Name = "Dock" } },
+                DynamicForms = new[] { new { DynamicFormId = 9183, GroupId = 1, Title = "Dock check", IsRequired = true, Fields = new[] { new { DynamicFormFieldId = 9184, DynamicFormId = 9183, Label = "Doors", FieldType = TELRETIA.Common.Enums.DynamicFormFieldType.DigitalMedia, IsRequired = true, Order = 1 } } } }
             });
             LogInToTalroNor(null, () => { });
             await RecordsApp.OnMain(() => RecordsApp.Front<DashboardPageModel>().OpenGuardTourCommand.Execute(null));

@@ -258,7 +258,7 @@ namespace TalroNor.Mobile.Tests
             var none = new object[0];
             Server.Store.Add("TalroNor/GuardTourModel", new
             {
-                Id = 41, GuardTourId = 41, Title = "Gate round", GroupId = 1, AssignedOfficers = "Jordan Smith", StartDate = DateTime.UtcNow.AddHours(-1), EndDate = DateTime.UtcNow.AddHours(3),
+                Id = 917, GuardTourId = 917, Title = "Gate round", GroupId = 1, AssignedOfficers = "Jordan Smith", StartDate = DateTime.UtcNow.AddHours(-1), EndDate = DateTime.UtcNow.AddHours(3),
                 Checkpoints = none, LocationBarcodes = none, LocationNfcs = none, LocationGeolocations = none, LocationBeacons = none, LocationDynamicForms = none, DynamicForms = none
             });
             StartProgram(settings => (settings.Product, settings.TalroNorUrl, settings.GuardTourMode) = (Product.TalroNor, Server.BaseUrl, GuardTourMode.GuardTourStandAlone));
