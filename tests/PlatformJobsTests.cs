@@ -20,6 +20,11 @@ using TalroNor.Mobile.Forms.PageModels;
 using TalroNor.Mobile.Forms.Pages;
 using TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard;
 using TELRETIA.Common.Enums;
+using TalroNor.Mobile.Forms.Pages.TalroNor.Bolo;
+using TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo;
+using TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent;
+using TELRETIA.Portable.DTO.Bolo;
+using Firebase.Messaging;
 using TELRETIA.Mobile.Core.Interfaces;
 using TELRETIA.Mobile.Core.Models;
 using TELRETIA.Mobile.Core.Services.DataManagement;
@@ -66,6 +71,8 @@ namespace TalroNor.Mobile.Tests
                     login.LoginCommand.Execute(null);
                 });
                 WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+                // Its cache load resolves the services anew: it is over before the next test registers its own.
+                ITrakApp.Until(() => DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>().IsCacheCompletedSuccessfully());
                 return login;
             }
             finally
@@ -380,5 +387,116 @@ namespace TalroNor.Mobile.Tests
             buttons[1].Click();
             ITrakApp.Until(() => Toasts().Any(t => t.EndsWith("Button clicked!")));
         }
+
+        // ---- F3: push notifications (BOLOs) ----
+
+        static Dictionary<string, string> BoloPush(Guid reportId) => new Dictionary<string, string>
+        {
+            ["Title"] = "BOLO", ["Body"] = "Missing person", ["boloTypeId"] = "4", ["boloType"] = "Missing person", ["actionPlan"] = "Report sightings",
+            ["groupId"] = "1", ["groupName"] = "Patrol", ["reportId"] = reportId.ToString(), ["recorderId"] = "2", ["userId"] = "1",
+            ["userBoloReferenceId"] = Guid.NewGuid().ToString(), ["userBoloVersion"] = Convert.ToBase64String(new byte[] { 1 })
+        };
+
+        [Fact]
+        public void AfterTheLoginTheDashboardsTilesLoadAndItsBadgeCountsTheUnreadBolosAndEachOnePushed()
+        {
+            Server.Store.Add("TalroNor/Bolo", new Bolo { ReportId = Guid.NewGuid(), GroupId = 1, Group = "Patrol", BoloType = "Stolen vehicle", RecordDate = DateTime.Now, Recorder = 2 });
+            var unread = Server.Store.Collection("TalroNor/Bolo").Count - Server.Sync.Rows<UserBolo>().Count(r => r.UserId == 1 && r.IsRead == true);
+            LogInToTalroNor(null, () => { });
+            var dashboard = (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
+
+            ITrakApp.Until(() => dashboard.IsCacheLoaded && dashboard.IsBoloCacheLoaded && dashboard.IsDispatchCacheLoaded && dashboard.IsGuardTourCacheLoaded);
+            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread);
+            new MessagingService().OnMessageReceived(new RemoteMessage(BoloPush(Guid.NewGuid())));
+            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
+        }
+
+        [Fact]
+        public void ABoloNotificationTappedWhileLoggedOutOpensTheBoloOnceTheOfficerHasLoggedIn()
+        {
+            var reportId = Guid.NewGuid();
+            Server.Store.Add("TalroNor/Bolo", new Bolo { ReportId = reportId, GroupId = 1, Group = "Patrol", BoloType = "Missing person", ActionPlan = "Watch the north gate", RecordDate = DateTime.Now, Recorder = 2 });
+            LogInToTalroNor(null, () =>
+            {
+                // The notification's intent, as the app builds it for the push, started by a tap on the login page:
+                // the login opens again, with the BOLO to open.
+                var shown = LoadedTalroNorLogin();
+                var tap = new Intent(Application.Context, typeof(MainActivity));
+                foreach (var (key, value) in BoloPush(reportId))
+                    tap.PutExtra(key, value);
+                Application.Context.StartActivity(tap);
+                ITrakApp.Until(() => HeadlessScreen.FrontPage?.BindingContext is TalroNorLogin login && login != shown);
+            });
+
+            ITrakApp.Until(() => HeadlessScreen.FrontPage is BoloDetailPage);
+            Assert.Equal("Watch the north gate", ((BoloTabbedPageModel)HeadlessScreen.FrontPage.Parent.BindingContext).BoloModel.ActionPlan);
+        }
+
+        // ---- F4: background upload: a photo stays in its list while it uploads ----
+
+        [Fact]
+        public async Task APhotoOnAReportsMediaTabStaysListedAfterTheReportsSync()
+        {
+            LogInToTalroNor(null, () => { });
+            var report = await TalroNorRecordsTests.NewCaseReport(RecordsApp.Front<DashboardPageModel>());
+            var photos = RecordsApp.Tab<DigitalMediaListPageModel>(report.TabPageList);
+            await RecordsApp.OnMain(() => photos.AddDigitalMediaCommand.Execute(null));
+            Assert.True(await (await ShellJobsTests.Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "rack.png")).ExecuteSaveDigitalMediaCommand());
+            ITrakApp.Until(() => photos.DigitalMediaList.Count == 1);
+
+            await report.Sync(false);
+
+            await RecordsApp.OnMain(() => { });
+            UploadEnds(Assert.Single(photos.DigitalMediaList));
+        }
+
+        [Fact]
+        public async Task APhotoOnADailyEventsMediaTabIsListedRightAfterItsSave()
+        {
+            LogInToTalroNor(null, () => { });
+            await RecordsApp.OnMain(() => RecordsApp.Front<DashboardPageModel>().OpenDailyEventsCommand.Execute(null));
+            await RecordsApp.OnMain(RecordsApp.Front<DailyEventListPageModel>().ExecuteAddDailyEventCommand);
+            var groups = RecordsApp.FrontPage<Common.Mobile.Forms.Controls.AutoCompleteListPage>();
+            await RecordsApp.OnMain(() => groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol")));
+            var dailyEvent = RecordsApp.Front<DailyEventTabbedPageModel>();
+            ITrakApp.Until(() => dailyEvent.PageList != null);
+            await RecordsApp.OnMain(() => (dailyEvent.DailyEventModel.DailyEventType, dailyEvent.DailyEventModel.LocationId) = (new Common.Mobile.Forms.Controls.AutoCompleteObject("Foot Patrol", 50), 1));
+
+            ShellJobsTests.PhotoTaken("gate.png");
+            await RecordsApp.Tab<DailyEventDigitalMediaListPageModel>(dailyEvent.PageList).ExecuteAddDailyEventDigitalMediaCommand();
+            var photo = RecordsApp.Front<DigitalMediaDetailPageModel>();
+            await RecordsApp.OnMain(() => photo.CurrentDigitalMedia.Title = "North gate");
+            Assert.True(await photo.ExecuteSaveDigitalMediaCommand());
+
+            await RecordsApp.OnMain(() => { });
+            UploadEnds(Assert.Single(dailyEvent.DigitalMediaList));
+        }
+
+        [Fact]
+        public async Task APhotoInACheckpointsFormStaysInItsFieldAfterTheFormsSave()
+        {
+            var checkpoints = await CheckpointsOfTheStartedNorthLoop();
+            OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Library"));
+            var forms = RecordsApp.Front<DynamicFormListPageModel>();
+            OnMain(() => forms.SelectedLocationDynamicFormModel = forms.LocationDynamicFormModels.Single());
+            var form = RecordsApp.Front<DynamicFormDetailPageModel>();
+            OnMain(() => form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Lock state").DataText = "Locked");
+            await RecordsApp.OnMain(() => ((Xamarin.Forms.IButtonController)Descendants(form.CurrentPage).OfType<Xamarin.Forms.Button>().Single(b => b.Text == "Digital Media")).SendClicked());
+            var photos = RecordsApp.Front<DynamicFormDigitalMediaListPageModel>();
+            await RecordsApp.OnMain(photos.ExecuteAddDigitalMediaCommand);
+            Assert.True(await (await ShellJobsTests.Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "dock.png")).ExecuteSaveDigitalMediaCommand());
+            await RecordsApp.OnMain(photos.ExecuteCloseCommand);
+
+            await form.ExecuteSaveCommand();
+
+            await RecordsApp.OnMain(() => { });
+            UploadEnds(Assert.Single(form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Photo").DynamicFormDataDigitalMedia));
+        }
+
+        /// <summary>
+        /// The photo's upload ends with its test: the upload service would report it to the next test's program.
+        /// </summary>
+        static void UploadEnds(Melberel.DataSync.Core.IBinarySynchronizable photo) =>
+            ITrakApp.Until(() => !DI.Get<IDataSyncManager>().IsUploading(photo));
     }
 }
