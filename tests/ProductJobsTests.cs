@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Acr.UserDialogs;
 using AndroidHUD;
+using Common.Mobile.Core.Enums;
 using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
 using Common.Mobile.Forms.PageModels.UrlSetup;
@@ -311,6 +312,23 @@ namespace TalroNor.Mobile.Tests
             OnMain(() => login.LoginCommand.Execute(null));
             Until(() => Android.App.Activity.InAnotherApp?.DataString?.StartsWith(server.BaseUrl + "/oidc/connect/authorize?") == true);
             return Android.App.Activity.InAnotherApp.DataString;
+        }
+
+        [Fact]
+        public void InGuardTourModeTheLoginOpensTheOfficersToursWithoutASyncError()
+        {
+            StartProgram(settings => (settings.Product, settings.TalroNorUrl, settings.GuardTourMode) = (Product.TalroNor, Server.BaseUrl, GuardTourMode.GuardTourStandAlone));
+            var login = LoadedTalroNorLogin();
+            var shown = Toasts().Length;
+            OnMain(() =>
+            {
+                (login.Username, login.Password) = ("jsmith", "Patrol#1");
+                login.LoginCommand.Execute(null);
+            });
+
+            var mine = (TalroNor.Mobile.Forms.PageModels.GuardTourListMyToursPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.GuardTourListMyToursPage>().BindingContext;
+            Until(() => mine.GuardTourList.Any(t => t.Title == "North loop"));
+            Assert.DoesNotContain(Toasts().Skip(shown), t => t.Contains("Data Loss may occur"));
         }
     }
 }

@@ -89,7 +89,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard
 
         /// <summary>
         /// The modules come from the server's licence for this login; the data is the push
-        /// payload the login hands on: a BOLO or a dispatch call, opened once the dashboard stands.
+        /// payload the login hands on: a BOLO or a dispatch call, opened once the tiles have loaded.
         /// </summary>
         public async Task Init(object data = null)
         {
@@ -104,13 +104,15 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard
             HasPrirotix = ApplicationSettings.Product.HasPrirotix();
             RaisePropertyChanged(string.Empty);
 
+            // The login opens the dashboard before it creates the offline sync tables and loads the
+            // cache: the unread count is read, and the payload opened, once the tiles have loaded.
+            while (await Device.InvokeOnMainThreadAsync(RefreshCacheStatus))
+            {
+                await Task.Delay(TimeSpan.FromSeconds(1));
+            }
+
             UpdateBoloUnreadCount();
             _boloData.BoloUnreadCountUpdated += (sender, e) => UpdateBoloUnreadCount();
-
-            if (RefreshCacheStatus())
-            {
-                Device.StartTimer(TimeSpan.FromSeconds(1), RefreshCacheStatus);
-            }
 
             if (data is IDictionary<string, string> notification && notification.Count > 0)
             {
