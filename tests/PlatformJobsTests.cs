@@ -546,6 +546,9 @@ namespace TalroNor.Mobile.Tests
             Save("Side door locked");
 
             Assert.Same(tour, RecordsApp.Front<object>());
+            // The officer leaves the tour (its page, as it goes, needs the program's own main page: the next test's is not).
+            OnMain(() => tour.CloseCommand.Execute(null));
+            RecordsApp.Front<GuardTourListTabbedPageModel>();
         }
 
         // ---- C30: the safety check's time ----
