@@ -56,9 +56,11 @@ namespace TalroNor.Mobile.Tests
             Logger.LoggerFactory = DI.Get<ILogger>;
             TalroNor.Mobile.Forms.Base.BasePageModel.AlertButtonServiceFactory = DI.Get<TELRETIA.Mobile.Core.Interfaces.IAlertButtonService>;
             TalroNor.Mobile.Forms.Base.TalroNorBasePageModel.UserPermissionDataFactory = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IUserPermissionData>;
-            // A new process starts without the last one's session, its upload handler (listening to the upload service until
+            // A new process starts without the last one's session (not even one its offline mode kept: an iTrak user's would set
+            // up only the guard tours' sync tables for a TalroNor login), its upload handler (listening to the upload service until
             // disposed), its listening to the device's location or its table mappings (sqlite-net keeps them per process).
-            TalroNor.Mobile.Forms.Util.ZenmerelMobileSession.ClearMobileSessionUserInfoIfOnlineMode();
+            foreach (var session in typeof(TalroNor.Mobile.Forms.Util.ZenmerelMobileSession).GetProperties().Where(p => p.CanWrite))
+                session.SetValue(null, null);
             // Nor its loaded system settings (an activity's pause arms the safety check from them).
             TELRETIA.Mobile.Core.Services.TalroNor.SystemSettingsData.CacheStatus = default;
             DisposeTheUploadHandler();
