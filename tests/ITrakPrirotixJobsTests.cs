@@ -113,6 +113,8 @@ namespace TalroNor.Mobile.Tests
         public void TheCallSignChangedFromTheLogoutPopupReachesTheServerAndTheStoredUser()
         {
             var map = LogInToPrirotix(PrirotixLoginFromTheStart(Server.BaseUrl));
+            // The user's marker, once it is on the map.
+            Until(() => map.Pins.Contains(map.UserMarker.Pin));
             OnMain(() => map.UserMarker.Pin.SendMarkerClick());
             Until(() => PopupNavigation.Instance.PopupStack.LastOrDefault() is LogoutPopupPage);
             OnMain(() => ((LogoutPopupPageModel)PopupNavigation.Instance.PopupStack.Last().BindingContext).ChangeCallSignTappedCommand.Execute(null));

@@ -37,7 +37,7 @@ using TalroNorLoginPage = TalroNor.Mobile.Forms.Pages.TalroNor.Login.LoginPage;
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// Each product set up and logged in from the program's start (JOBS.md A1, A2, C1, D1, E1),
+    /// Each product set up and logged in from the program's start (JOBS.md A1, A2, C1, D1, E1), Prirotix turned on and off in the settings (C12),
     /// against the server stand-in, as the user does it.
     /// </summary>
     [Collection("Android platform")]
@@ -329,6 +329,26 @@ namespace TalroNor.Mobile.Tests
             var mine = (TalroNor.Mobile.Forms.PageModels.GuardTourListMyToursPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.GuardTourListMyToursPage>().BindingContext;
             Until(() => mine.GuardTourList.Any(t => t.Title == "North loop"));
             Assert.DoesNotContain(Toasts().Skip(shown), t => t.Contains("Data Loss may occur"));
+        }
+
+        [Fact]
+        public void PrirotixTurnedOnThenOffInTheSettingsOfTheStartedProgramIsSavedOffAndItsButtonOffersItAgain()
+        {
+            var menu = ShellJobsTests.LoggedInFromTheStart();
+            OnMain(() => menu.SettingsCommand.Execute(null));
+            var page = WaitForFront<TalroNor.Mobile.Forms.Pages.AdminSettingsPage>();
+            Button Prirotix() => Descendants(page).OfType<Button>().Single(b => b.Text?.EndsWith(" Prirotix Mobile") == true);
+            var saved = DI.Get<IApplicationSettings>();
+
+            foreach (var (text, product) in new[] { ("Disable", Product.TalroNor_Prirotix), ("Enable", Product.TalroNor) })
+            {
+                OnMain(() => ((IButtonController)Prirotix()).SendClicked());
+                Until(() =>
+                {
+                    saved.Load();
+                    return Prirotix().Text == text + " Prirotix Mobile" && saved.Product == product;
+                });
+            }
         }
     }
 }

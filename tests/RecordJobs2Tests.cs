@@ -32,18 +32,6 @@ namespace TalroNor.Mobile.Tests
 
         readonly RecordsApp _app = new RecordsApp(Server.BaseUrl);
 
-        public RecordJobs2Tests()
-        {
-            // The keys these pages look up beside the ones RecordsApp fills, added on the main thread
-            // (beside the login page's push there).
-            OnMain(() =>
-            {
-                var resources = Application.Current.Resources;
-                resources["DefaultButtonBackgroundColor"] = Color.Gray;
-                resources["SlideMenuButton"] = new Style(typeof(VisualElement));
-            }).Wait();
-        }
-
         public void Dispose() => _app.Dispose();
 
         /// <summary>
@@ -174,26 +162,6 @@ namespace TalroNor.Mobile.Tests
             var file = System.IO.Path.Combine(downloads, name + ".txt");
             Assert.Equal("Step 1: call", System.IO.File.ReadAllText(file));
             System.IO.File.Delete(file);
-        }
-
-        [Fact]
-        public void PrirotixTurnedOnThenOffInTheSettingsOfTheStartedProgramIsSavedOffAndItsButtonOffersItAgain()
-        {
-            var menu = ShellJobsTests.LoggedInFromTheStart();
-            ProductJobsTests.OnMain(() => menu.SettingsCommand.Execute(null));
-            var page = StartTests.WaitForFront<TalroNor.Mobile.Forms.Pages.AdminSettingsPage>();
-            Button Prirotix() => ProductJobsTests.Descendants(page).OfType<Button>().Single(b => b.Text?.EndsWith(" Prirotix Mobile") == true);
-            var saved = DI.Get<IApplicationSettings>();
-
-            foreach (var (text, product) in new[] { ("Disable", Product.TalroNor_Prirotix), ("Enable", Product.TalroNor) })
-            {
-                ProductJobsTests.OnMain(() => ((IButtonController)Prirotix()).SendClicked());
-                ITrakApp.Until(() =>
-                {
-                    saved.Load();
-                    return Prirotix().Text == text + " Prirotix Mobile" && saved.Product == product;
-                });
-            }
         }
     }
 }
