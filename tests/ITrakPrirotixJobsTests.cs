@@ -180,6 +180,9 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal((CrossConnectivity.Current.IsConnected ? "1" : "0", "9001", "1", "42", "Active"),
                 ((string)beat["network_connection"], (string)beat["incident_id"], (string)beat["tracking_status"], (string)beat["battery_level"], (string)beat["application_state"]));
             Until(() => map.Pins.Single(p => p.Label == "Engine 3").Position.Latitude == 44.979);
+            // Tracking off: the GPS and its heartbeats end with the test.
+            OnMain(() => map.ToggleLocationTrackingCommand.Execute(false));
+            Until(() => !ShinyHost.Resolve<IGpsManager>().IsListening);
         }
 
         // ---- D14 (C26): the tour search's officer filter ----

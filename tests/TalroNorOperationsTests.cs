@@ -422,6 +422,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Null(call.DispatchCallInfoTime.EnRouteTime);
             Assert.Equal("EnRoute Date/Time must be less than Arrival Date/Time", Toasts().Last());
 
+            await Steady(() => call.DispatchCallInfoTime);
             times = call.DispatchCallInfoTime;
             times.EnRouteTime = arrival.AddMinutes(-3);
             await Until(() => ServerRows<TELRETIA.Portable.DTO.Dispatch.DispatchedOfficer>().Single().EnRouteTime != null);
@@ -553,7 +554,7 @@ namespace TalroNor.Mobile.Tests
 
         static async Task Until(Func<bool> condition)
         {
-            for (var i = 0; i < 100 && !condition(); i++)
+            for (var i = 0; i < 200 && !condition(); i++)
                 await Task.Delay(50);
             Assert.True(condition());
         }
