@@ -65,6 +65,7 @@ namespace TalroNor.Mobile.Tests
                 StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
                 device();
                 var login = LoadedTalroNorLogin();
+                var shown = Toasts().Length;
                 OnMain(() =>
                 {
                     (login.Username, login.Password) = (user, password);
@@ -73,6 +74,8 @@ namespace TalroNor.Mobile.Tests
                 WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
                 // Its cache load resolves the services anew: it is over before the next test registers its own.
                 ITrakApp.Until(() => DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>().IsCacheCompletedSuccessfully());
+                // The login's last steps after it (its notice that the data is up to date) are over too.
+                ITrakApp.Until(() => Toasts().Skip(shown).Any(t => t.Contains(Common.Mobile.Resources.NotificationResources.InfoYourLocalDataisUpToDate)));
                 return login;
             }
             finally

@@ -210,11 +210,14 @@ namespace TalroNor.Mobile.Tests
         {
             StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
             var login = ProductJobsTests.LoadedTalroNorLogin();
+            var shown = ProductJobsTests.Toasts().Length;
             (login.Username, login.Password) = (UserName, Password);
             ProductJobsTests.OnMain(() => login.LoginCommand.Execute(null));
             WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
             // Its cache load resolves the services anew: it is over before the next test registers its own.
             ITrakApp.Until(() => DI.Get<TalroNorCacheManager>().IsCacheCompletedSuccessfully());
+            // The login's last steps after it (its notice that the data is up to date) are over too.
+            ITrakApp.Until(() => ProductJobsTests.Toasts().Skip(shown).Any(t => t.Contains(Common.Mobile.Resources.NotificationResources.InfoYourLocalDataisUpToDate)));
             return (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
         }
 
