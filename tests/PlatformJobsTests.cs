@@ -306,6 +306,20 @@ namespace TalroNor.Mobile.Tests
         }
 
         /// <summary>
+        /// The required form of the started North loop's Library checkpoint, opened and its lock state filled in.
+        /// </summary>
+        static async Task<DynamicFormDetailPageModel> TheLibrarysFormWithItsLockStateFilledIn()
+        {
+            var checkpoints = await CheckpointsOfTheStartedNorthLoop();
+            OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Library"));
+            var forms = RecordsApp.Front<DynamicFormListPageModel>();
+            OnMain(() => forms.SelectedLocationDynamicFormModel = forms.LocationDynamicFormModels.Single());
+            var form = RecordsApp.Front<DynamicFormDetailPageModel>();
+            OnMain(() => form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Lock state").DataText = "Locked");
+            return form;
+        }
+
+        /// <summary>
         /// The checkpoint of the name as the server has it once acknowledged.
         /// </summary>
         static GuardTourPatrolCheckpoint Acknowledged(string name) =>
@@ -314,12 +328,7 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task TheLibraryCheckpointIsAcknowledgedWithItsNfcTagOnceItsRequiredFormIsFilledIn()
         {
-            var checkpoints = await CheckpointsOfTheStartedNorthLoop();
-            OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Library"));
-            var forms = RecordsApp.Front<DynamicFormListPageModel>();
-            OnMain(() => forms.SelectedLocationDynamicFormModel = forms.LocationDynamicFormModels.Single());
-            var form = RecordsApp.Front<DynamicFormDetailPageModel>();
-            OnMain(() => form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Lock state").DataText = "Locked");
+            var form = await TheLibrarysFormWithItsLockStateFilledIn();
             await RecordsApp.OnMain(async () => { await form.ExecuteSaveCommand(); await form.ExecuteCloseCommand(); return true; });
 
             Assert.True(await Android.Nfc.NfcAdapter.HoldTag(new Android.Nfc.NdefMessage(new[] { Android.Nfc.NdefRecord.CreateTextRecord("en", "LIBRARY-3") })));
@@ -478,12 +487,7 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public async Task APhotoInACheckpointsFormStaysInItsFieldAfterTheFormsSave()
         {
-            var checkpoints = await CheckpointsOfTheStartedNorthLoop();
-            OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Library"));
-            var forms = RecordsApp.Front<DynamicFormListPageModel>();
-            OnMain(() => forms.SelectedLocationDynamicFormModel = forms.LocationDynamicFormModels.Single());
-            var form = RecordsApp.Front<DynamicFormDetailPageModel>();
-            OnMain(() => form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Lock state").DataText = "Locked");
+            var form = await TheLibrarysFormWithItsLockStateFilledIn();
             await RecordsApp.OnMain(() => ((Xamarin.Forms.IButtonController)Descendants(form.CurrentPage).OfType<Xamarin.Forms.Button>().Single(b => b.Text == "Digital Media")).SendClicked());
             var photos = RecordsApp.Front<DynamicFormDigitalMediaListPageModel>();
             await RecordsApp.OnMain(photos.ExecuteAddDigitalMediaCommand);
