@@ -143,8 +143,15 @@ namespace TalroNor.Mobile.Tests
             var map = LogInToPrirotix(PrirotixLoginFromTheStart(Server.BaseUrl));
             OnMain(() => map.ToggleLocationTrackingCommand.Execute(true));
 
-            var context = Android.App.Application.Context;
-            OnMain(() => context.StartActivity(new Android.Content.Intent(context, typeof(TalroNor.Mobile.Droid.MainActivity)).PutExtra("LowBatteryNotification", "true")));
+            // The low-battery push comes in, and the user taps its notification in the shade.
+            var shade = PlatformJobsTests.Shade();
+            var title = string.Format(Prirotix.Mobile.Core.Resources.NotificationResources.InfoBatteryLowTitle, 9);
+            new TalroNor.Mobile.Droid.Services.MessagingService().OnMessageReceived(new Firebase.Messaging.RemoteMessage(new Dictionary<string, string>
+            {
+                ["Title"] = title, ["Body"] = Prirotix.Mobile.Core.Resources.NotificationResources.InfoBatteryLowNotificationDescription,
+                [Prirotix.Mobile.Forms.Handlers.LowBatteryNotificationHandler.ID] = "true"
+            }));
+            PlatformJobsTests.Tap(shade, t => t == title);
             Until(() => HeadlessDialogs.Waiting.OfType<AlertArguments>().Any());
             Assert.Equal("Low battery", HeadlessDialogs.Waiting.OfType<AlertArguments>().Single().Title);
             HeadlessDialogs.AnswerAlert(true);

@@ -85,6 +85,18 @@ namespace TalroNor.Mobile.Tests
             }
         }
 
+        /// <summary>
+        /// The app's notifications in the device's shade.
+        /// </summary>
+        internal static Notification[] Shade() => ((NotificationManager)Application.Context.GetSystemService(Context.NotificationService)).Shade;
+
+        /// <summary>
+        /// The user taps, in the shade, the notification with a title that fits <paramref name="title"/> that has come
+        /// there since the shade was <paramref name="seen"/>: the tap sends its content intent.
+        /// </summary>
+        internal static void Tap(Notification[] seen, Func<string, bool> title) =>
+            ITrakApp.Wait(() => Shade().Except(seen).FirstOrDefault(n => title(n.Extras.GetString(Notification.ExtraTitle) ?? ""))).ContentIntent.Send();
+
         // ---- F1: GPS tracking ----
 
         [Fact]
@@ -144,17 +156,20 @@ namespace TalroNor.Mobile.Tests
         // ---- F4: background upload (the upload itself: ITrakPagesTests' incident file photo) ----
 
         [Fact]
-        public void TappingTheUploadNotificationOpensTheUploadsOverTheRunningApp()
+        public async Task TappingTheUploadNotificationOpensTheUploadsOverTheRunningApp()
         {
             LogInToTalroNor(null, () => { });
+            var shade = Shade();
+            var (report, photos) = await NewCaseReportWithAPhoto();
 
-            // The notification's intent, as the upload service builds it, started by the tap.
-            var tap = new Intent(Application.Context, BackgroundUploadService.Configuration.CallbackActivity);
-            tap.PutExtra(BackgroundUploadService.EXTRA_NAME, true);
-            Application.Context.StartActivity(tap);
+            // The report's sync uploads its photo; meanwhile the user taps the upload's notification.
+            var sync = report.Sync(false);
+            Tap(shade, title => title.Contains("in background"));
 
             WaitForFront<DigitalMediaUploadListPage>();
             Assert.IsType<DigitalMediaUploadListPageModel>(HeadlessScreen.FrontPage.BindingContext);
+            await sync;
+            UploadEnds(Assert.Single(photos.DigitalMediaList));
         }
 
         // ---- F6: keep-alive (the ping itself: MobileCoreTests) ----
@@ -188,8 +203,11 @@ namespace TalroNor.Mobile.Tests
             }
         }
 
-        [Fact]
-        public async Task ITrakGoneOfflineFromItsMenuReportsItsOfflineModeOnTheServersConnectivityHub()
+        /// <summary>
+        /// The seeded iTrak user (mlee) logged in from the start, from just behind the licence check: the dashboard once
+        /// its caches are loaded.
+        /// </summary>
+        static async Task<TalroNor.Mobile.Forms.PageModels.iTrak.Dashboard.DashboardPageModel> LogInToITrak()
         {
             StartProgram(settings => (settings.Product, settings.ITrakUrl) = (Product.iTrak, Server.BaseUrl));
             var login = (TalroNor.Mobile.Forms.PageModels.iTrak.Login.LoginPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.iTrak.Login.LoginPage>().BindingContext;
@@ -206,7 +224,13 @@ namespace TalroNor.Mobile.Tests
             await ITrakApp.RunTheLicensedBranch(login, "mlee", "Tours#3");
             var dashboard = (TalroNor.Mobile.Forms.PageModels.iTrak.Dashboard.DashboardPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.iTrak.Dashboard.DashboardPage>().BindingContext;
             ITrakApp.Until(() => dashboard.IsDailyLogCacheLoaded && dashboard.IsIncidentFileCacheLoaded);
+            return dashboard;
+        }
 
+        [Fact]
+        public async Task ITrakGoneOfflineFromItsMenuReportsItsOfflineModeOnTheServersConnectivityHub()
+        {
+            await LogInToITrak();
             var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
             OnMain(() => menu.ToggleOnlineCommand.Execute(null));
             var report = ITrakApp.Wait(() => Server.Store.Collection("iTrak/MobileDeviceInfo").FirstOrDefault(r => (bool)r["OfflineModeEnabled"]));
@@ -227,11 +251,16 @@ namespace TalroNor.Mobile.Tests
                 // The user goes to the home screen, and the check's interval (15 minutes unless the server sets one) goes by.
                 var activity = Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity;
                 OnMain(() => { activity.PerformPause(); activity.PerformStop(); });
+                var shade = Shade();
                 Android.OS.SystemClock.LetTimePass(TimeSpan.FromMinutes(15));
 
-                var notifications = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
-                Until(() => notifications.Shade.Any(n => n.Extras.GetString(Notification.ExtraTitle) == Common.Mobile.Resources.NotificationResources.SafetyCheckTitle
-                                                         && n.Extras.GetString(Notification.ExtraText) == Common.Mobile.Resources.NotificationResources.SafetyCheckMessage));
+                Until(() => Shade().Except(shade).Any(n => n.Extras.GetString(Notification.ExtraTitle) == Common.Mobile.Resources.NotificationResources.SafetyCheckTitle
+                                                           && n.Extras.GetString(Notification.ExtraText) == Common.Mobile.Resources.NotificationResources.SafetyCheckMessage));
+
+                // The reminder tapped brings the app back where the user left it.
+                Tap(shade, title => title == Common.Mobile.Resources.NotificationResources.SafetyCheckTitle);
+                Until(() => !((Common.Mobile.Forms.IApp)Xamarin.Forms.Application.Current).IsAppInBackground);
+                Assert.IsType<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>(HeadlessScreen.FrontPage);
             }
             finally
             {
@@ -402,6 +431,51 @@ namespace TalroNor.Mobile.Tests
 
         // ---- F3: push notifications (BOLOs) ----
 
+        // ---- F3, C25: a dispatched call's push ----
+
+        [Fact]
+        public void ADispatchNotificationTappedOpensTheCallDispatchedToTheOfficer()
+        {
+            Server.Store.Add("TalroNor/DispatchCallInfo", new TELRETIA.Portable.DTO.DispatchCallInfo
+            {
+                Id = 2, fk_User = 1, fk_DispatchCallId = 78, DispatchCallNumber = "D-78", DispatchFinalCallType = "Noise complaint", GroupId = 1,
+                DispatchCallDateTime = DateTime.Now, DispatchedDateTime = DateTime.Now, DispatchedOfficerName = "Jordan Smith",
+                DispatchCallInfoContacts = new List<TELRETIA.Portable.DTO.DispatchCallInfoContact>(), DispatchCallInfoNotes = new List<TELRETIA.Portable.DTO.DispatchCallInfoNote>()
+            });
+            LogInToTalroNor(null, () => { });
+            var shade = Shade();
+
+            new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+            {
+                ["Title"] = "Dispatch D-78", ["Body"] = "Noise complaint", ["callId"] = "78", ["callNumber"] = "D-78", ["finalCallType"] = "Noise complaint",
+                ["userId"] = "1", ["groupId"] = "1", ["officerId"] = "1", ["refId"] = Guid.NewGuid().ToString(), ["version"] = Convert.ToBase64String(new byte[] { 1 }),
+                ["dispatchedOfficerName"] = "Jordan Smith", ["dispatchedAction"] = "DispatchOfficerAdded"
+            }));
+            Tap(shade, title => title == "Dispatch D-78");
+
+            var call = (TalroNor.Mobile.Forms.PageModels.TalroNor.Dispatch.DispatchCallInfoDetailPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dispatch.DispatchCallInfoDetailPage>().BindingContext;
+            ITrakApp.Until(() => call.DispatchCallInfo?.DispatchCallNumber == "D-78" && call.DispatchCallInfoTime != null);
+        }
+
+        // ---- F3, D13: a watched-list push ----
+
+        [Fact]
+        public async Task AWatchedListNotificationTappedOpensTheSubjectsDetails()
+        {
+            await LogInToITrak();
+            var shade = Shade();
+
+            new MessagingService().OnMessageReceived(new RemoteMessage(new Dictionary<string, string>
+            {
+                ["Title"] = "Watched list", ["Body"] = "Dana Cole is watched", ["subjectAction"] = "Add", ["subjectId"] = Guid.NewGuid().ToString(),
+                ["subjectFirstName"] = "Dana", ["subjectLastName"] = "Cole"
+            }));
+            Tap(shade, title => title == "Watched list");
+
+            var detail = (TalroNor.Mobile.Forms.PageModels.iTrak.WatchedList.WatchedListDetailPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.iTrak.WatchedList.WatchedListDetailPage>().BindingContext;
+            Assert.Equal(("Dana", "Cole", false), (detail.WatchedPerson.FirstName, detail.WatchedPerson.LastName, detail.IsRemovedLabelVisible));
+        }
+
         static Dictionary<string, string> BoloPush(Guid reportId) => new Dictionary<string, string>
         {
             ["Title"] = "BOLO", ["Body"] = "Missing person", ["boloTypeId"] = "4", ["boloType"] = "Missing person", ["actionPlan"] = "Report sightings",
@@ -450,11 +524,7 @@ namespace TalroNor.Mobile.Tests
         public async Task APhotoOnAReportsMediaTabStaysListedAfterTheReportsSync()
         {
             LogInToTalroNor(null, () => { });
-            var report = await TalroNorRecordsTests.NewCaseReport(RecordsApp.Front<DashboardPageModel>());
-            var photos = RecordsApp.Tab<DigitalMediaListPageModel>(report.TabPageList);
-            await RecordsApp.OnMain(() => photos.AddDigitalMediaCommand.Execute(null));
-            Assert.True(await (await ShellJobsTests.Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "rack.png")).ExecuteSaveDigitalMediaCommand());
-            ITrakApp.Until(() => photos.DigitalMediaList.Count == 1);
+            var (report, photos) = await NewCaseReportWithAPhoto();
 
             await report.Sync(false);
 
@@ -498,6 +568,19 @@ namespace TalroNor.Mobile.Tests
 
             await RecordsApp.OnMain(() => { });
             UploadEnds(Assert.Single(form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Photo").DynamicFormDataDigitalMedia));
+        }
+
+        /// <summary>
+        /// A new case report, from the dashboard, with a photo saved on its media tab.
+        /// </summary>
+        static async Task<(CaseReportTabbedPageModel, DigitalMediaListPageModel)> NewCaseReportWithAPhoto()
+        {
+            var report = await TalroNorRecordsTests.NewCaseReport(RecordsApp.Front<DashboardPageModel>());
+            var photos = RecordsApp.Tab<DigitalMediaListPageModel>(report.TabPageList);
+            await RecordsApp.OnMain(() => photos.AddDigitalMediaCommand.Execute(null));
+            Assert.True(await (await ShellJobsTests.Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "rack.png")).ExecuteSaveDigitalMediaCommand());
+            ITrakApp.Until(() => photos.DigitalMediaList.Count == 1);
+            return (report, photos);
         }
 
         /// <summary>

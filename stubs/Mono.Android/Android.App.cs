@@ -1,7 +1,8 @@
 // Stand-in for Mono.Android's Android.App namespace: the application, services and notifications.
 // Headless: the application created last is the app's context; a service runs in this process and
 // stops when it stops itself; the notification manager keeps the notifications posted and not cancelled
-// (NotificationManager.Shade, as the device's notification shade shows them) for a run to read; channels
+// (NotificationManager.Shade, as the device's notification shade shows them, a foreground service's own
+// among them) for a run to read, and a tap on one sends its content intent (PendingIntent.Send); channels
 // are shown nowhere.
 using System;
 using System.Collections.Generic;
@@ -130,17 +131,25 @@ namespace Android.App
         {
         }
 
+        private int? _foregroundId;
+
+        /// <summary>
+        /// The service's notification is posted in the shade, as on Android.
+        /// </summary>
         public void StartForeground(int id, Notification notification)
         {
+            _foregroundId = id;
+            ((NotificationManager)GetSystemService(NotificationService)).Notify(id, notification);
         }
 
         public void StopForeground(bool removeNotification)
         {
+            if (removeNotification && _foregroundId != null)
+                ((NotificationManager)GetSystemService(NotificationService)).Cancel(_foregroundId.Value);
+            _foregroundId = null;
         }
 
-        public void StopForeground(StopForegroundFlags flags)
-        {
-        }
+        public void StopForeground(StopForegroundFlags flags) => StopForeground(flags == StopForegroundFlags.Remove);
 
         /// <summary>
         /// Stops the service if it runs: it is no longer running, and is destroyed once.
@@ -167,6 +176,11 @@ namespace Android.App
         /// What the builder put in: the title and text under ExtraTitle and ExtraText.
         /// </summary>
         public Bundle Extras { get; set; } = new Bundle();
+
+        /// <summary>
+        /// What a tap on the notification sends (null: the tap does nothing).
+        /// </summary>
+        public PendingIntent ContentIntent { get; set; }
     }
 
     [Register("android/app/NotificationChannel", DoNotGenerateAcw = true)]
@@ -298,9 +312,10 @@ namespace Android.App
 
         /// <summary>
         /// Does what was set aside: starts the activity, or creates the receiver and hands it the
-        /// intent, on the main thread.
+        /// intent, on the main thread. An alarm going off sends it, and so does a tap on a notification
+        /// in the shade that holds it as its content intent.
         /// </summary>
-        internal void Send()
+        public void Send()
         {
             var context = Application.Context;
             if (Kind == PendingKind.Activity)

@@ -1,6 +1,6 @@
 // Stand-in for the AndroidX.Core.App namespace (the AndroidX core library's notification builder):
-// headless, the builder takes the notification's parts and builds a notification that holds its title and
-// text (the shade is Android.App's NotificationManager);
+// headless, the builder takes the notification's parts and builds a notification that holds its title,
+// text and content intent (the shade is Android.App's NotificationManager);
 // also AndroidX.Core.Content's context helpers and file provider.
 using Android.App;
 using Android.Content;
@@ -15,6 +15,7 @@ namespace AndroidX.Core.App
         public partial class Builder : Java.Lang.Object
         {
             private readonly Bundle _extras = new Bundle();
+            private PendingIntent _contentIntent;
 
             public Builder(Context context)
             {
@@ -40,7 +41,11 @@ namespace AndroidX.Core.App
 
             public Builder SetChannelId(string channelId) => this;
 
-            public Builder SetContentIntent(PendingIntent intent) => this;
+            public Builder SetContentIntent(PendingIntent intent)
+            {
+                _contentIntent = intent;
+                return this;
+            }
 
             public Builder SetContentText(string text)
             {
@@ -62,7 +67,7 @@ namespace AndroidX.Core.App
 
             public Notification Build()
             {
-                var notification = new Notification();
+                var notification = new Notification { ContentIntent = _contentIntent };
                 notification.Extras.PutAll(_extras);
                 return notification;
             }
