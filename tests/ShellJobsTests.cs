@@ -184,6 +184,18 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(new[] { "Library", "North Campus", "Parking Lot B" }, db.Table<TELRETIA.Dto.HLocation>().Select(l => l.Name).OrderBy(n => n));
         }
 
+        [Fact]
+        public void LoggedOutOnlineFromTheMenuTheNextLoginLoadsItsDataAgain()
+        {
+            var menu = LoggedInFromTheStart();
+
+            var confirmation = ITrakApp.NextAlert(accept: true);
+            ProductJobsTests.OnMain(() => menu.LogoutCommand.Execute(null));
+            Assert.Equal("Are you sure you want to log out?", confirmation.Result.Message);
+
+            LoggedInOn(ProductJobsTests.LoadedTalroNorLogin());
+        }
+
         /// <summary>
         /// TalroNor logged in with its reference data loaded (the offline mode needs it).
         /// </summary>
@@ -209,7 +221,14 @@ namespace TalroNor.Mobile.Tests
         internal static MenuPageModel LoggedInFromTheStart()
         {
             StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
-            var login = ProductJobsTests.LoadedTalroNorLogin();
+            return LoggedInOn(ProductJobsTests.LoadedTalroNorLogin());
+        }
+
+        /// <summary>
+        /// jsmith logged in on the login page, its data loaded and its notice that the data is up to date shown; the side menu.
+        /// </summary>
+        static MenuPageModel LoggedInOn(LoginPageModel login)
+        {
             var shown = ProductJobsTests.Toasts().Length;
             (login.Username, login.Password) = (UserName, Password);
             ProductJobsTests.OnMain(() => login.LoginCommand.Execute(null));

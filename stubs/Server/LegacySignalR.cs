@@ -74,7 +74,8 @@ namespace Stubs.Server
             app.MapPost("/signalr/abort", (HttpContext context) =>
             {
                 lock (_connections)
-                    _connections.Remove(context.Request.Query["connectionToken"].ToString());
+                    if (_connections.Remove(context.Request.Query["connectionToken"].ToString(), out var connection))
+                        connection.Outgoing.Writer.TryComplete();
                 return Results.Ok();
             });
         }
@@ -99,7 +100,7 @@ namespace Stubs.Server
             await context.Response.WriteAsync("data: initialized\n\n");
             await context.Response.WriteAsync($"data: {{\"C\":\"d-{Interlocked.Read(ref _messageId)}\",\"S\":1,\"M\":[]}}\n\n");
             await context.Response.Body.FlushAsync();
-            // The stream ends when the client goes or the server stops.
+            // The stream ends when the client goes or aborts, or the server stops.
             var stopping = context.RequestServices.GetRequiredService<Microsoft.Extensions.Hosting.IHostApplicationLifetime>().ApplicationStopping;
             using var ended = CancellationTokenSource.CreateLinkedTokenSource(context.RequestAborted, stopping);
             try
@@ -121,7 +122,7 @@ namespace Stubs.Server
                     await context.Response.Body.FlushAsync();
                 }
             }
-            catch (OperationCanceledException)
+            catch (Exception e) when (e is OperationCanceledException or ChannelClosedException)
             {
             }
         }

@@ -179,13 +179,14 @@ namespace TELRETIA.Mobile.Core.Bases
 
         /// <summary>
         /// Callers who come in while a sync is running get the same task instead of starting
-        /// another. TrySync clears _syncing when it ends.
+        /// another. TrySync clears _syncing when it ends; a task that ended before it was stored
+        /// is not handed back.
         /// </summary>
         protected Task Sync(Func<CacheStatus> cacheStatusGetter, Action<CacheStatus> cacheStatusSetter, IAuthenticationManager authenticationManager, object state = null)
         {
             lock (_syncLock)
             {
-                if (_syncing != null)
+                if (_syncing?.IsCompleted == false)
                 {
                     return _syncing;
                 }
