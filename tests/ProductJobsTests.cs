@@ -350,5 +350,43 @@ namespace TalroNor.Mobile.Tests
                 });
             }
         }
+
+        [Fact]
+        public void PrirotixEnabledInTheSettingsShowsItsTileOnTheDashboardOnceTheSettingsCloseAndTheTileOpensItsLogin()
+        {
+            var menu = ShellJobsTests.LoggedInFromTheStart();
+            var dashboard = WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+            var tile = Descendants(dashboard).OfType<StackLayout>().Single(s => s.Children.OfType<Label>().Any(l => l.Text == "Prirotix Mobile"));
+            Assert.False(tile.IsVisible);
+            OnMain(() => menu.SettingsCommand.Execute(null));
+            var settings = WaitForFront<TalroNor.Mobile.Forms.Pages.AdminSettingsPage>();
+            var shown = Toasts().Length;
+
+            OnMain(() => ((IButtonController)Descendants(settings).OfType<Button>().Single(b => b.Text == "Enable Prirotix Mobile")).SendClicked());
+            Until(() => Toasts().Skip(shown).Any(t => t.EndsWith("Prirotix was enabled.")));
+            OnMain(() => ((IMenuItemController)settings.ToolbarItems.Single(t => t.Text == "Close")).Activate());
+
+            WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+            Until(() => tile.IsVisible);
+            OnMain(() => ((TapGestureRecognizer)tile.GestureRecognizers.Single()).SendTapped(tile));
+            WaitForFront<Prirotix.Mobile.Forms.Pages.Login.LoginPage>();
+        }
+
+        [Fact]
+        public async Task ACitationPrintedOnAPairedDeviceThatIsNotAPrinterGetsThePrintPagesFailureMessage()
+        {
+            ShellJobsTests.LoggedInFromTheStart();
+            var citation = await TalroNorRecordsTests.AddCitation(RecordsApp.Front<TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard.DashboardPageModel>());
+            Assert.True(await citation.ExecuteSaveCommand());
+            var headset = new Android.Bluetooth.BluetoothDevice("Headset", "00:1B:66:0A:4D:21");
+            headset.CreateBond();
+            var shown = Toasts().Length;
+
+            HeadlessDialogs.AnswerActionSheet(headset.Name);
+            await RecordsApp.Tab<TalroNor.Mobile.Forms.PageModels.PrintPageModel>(citation.TabPageList).ExecutePrintCommand();
+
+            Until(() => Toasts().Skip(shown).Any(t => t.EndsWith("The citation could not be printed. Check the printer and try again.")));
+            Assert.DoesNotContain(Toasts().Skip(shown), t => t.EndsWith("Citation printed"));
+        }
     }
 }

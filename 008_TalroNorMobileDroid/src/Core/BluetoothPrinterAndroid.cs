@@ -107,6 +107,7 @@ namespace TalroNor.Mobile.Droid.Core {
                             // This name must match the file name written above, stored on the
                             // printer's E: drive.
                             printer.PrintStoredFormat("E:ZENMERELDynamicAndroid.ZPL", vars, "utf8");
+                            returnValue = true;
                         }
 
 
@@ -117,7 +118,7 @@ namespace TalroNor.Mobile.Droid.Core {
                 catch (ConnectionException e)
                 {
                     // Only connection and printer-language errors are caught here and written to
-                    // the console. The method still reports success afterwards.
+                    // the console.
                     Console.WriteLine("Exception: " + e.Message);
                 }
                 catch (ZebraPrinterLanguageUnknownException e)
@@ -130,9 +131,8 @@ namespace TalroNor.Mobile.Droid.Core {
                     _connection.Close();
                 }
             }).ContinueWith(t=> {
-                // The continuation runs whether the task faulted or not, so the result is true
-                // whenever the work ended and the overlay is always dismissed.
-                returnValue = true;
+                // The continuation runs whether the task faulted or not, so the overlay is always
+                // dismissed.
                 Device.BeginInvokeOnMainThread(() =>
                 {
                     _hudDisplay.Dismiss();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Common.Mobile.Core.Interfaces;
+using Common.Mobile.Forms.Base;
 using TalroNor.Mobile.Forms.Base;
 using global::TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo;
 using global::TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent;
@@ -19,7 +20,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard
     /// BOLOs with their unread count, pass-down log, dispatch, guard tours, Prirotix), each with
     /// a spinner while its data loads. A push payload handed on by the login is opened from here.
     /// </summary>
-    public class DashboardPageModel : TalroNorBasePageModel
+    public class DashboardPageModel : TalroNorBasePageModel, IPageLifeCycleEventHandler
     {
         private readonly ICacheManager _cacheManager;
         private readonly IBoloData _boloData;
@@ -125,6 +126,20 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard
                     await TalroNorRootNavigation.GoToBolo(notification);
                 }
             }
+        }
+
+        /// <summary>
+        /// Prirotix may have been turned on or off in Settings since the page last appeared.
+        /// </summary>
+        public void OnAppearing()
+        {
+            ApplicationSettings.Load();
+            HasPrirotix = ApplicationSettings.Product.HasPrirotix();
+            RaisePropertyChanged(nameof(HasPrirotix));
+        }
+
+        public void OnDisappearing()
+        {
         }
 
         /// <summary>
