@@ -42,8 +42,9 @@ namespace TalroNor.Mobile.Tests
 {
     /// <summary>
     /// The app head's background jobs (JOBS.md F), the jobs on the device's printer, alert buttons,
-    /// beacons, NFC tags and location (C10, C28, C31) and other TalroNor jobs (C11, C13, C27, C30) from the
-    /// program's start, against the server stand-in: what the device or the user hands the app reaches the server.
+    /// beacons, NFC tags and location (C10, C28, C31), other TalroNor jobs (C11, C13, C27, C30) and the pushed
+    /// notifications tapped (C22, C25, D13) from the program's start, against the server stand-in: what the device
+    /// or the user hands the app reaches the server.
     /// </summary>
     [Collection("Android platform")]
     public class PlatformJobsTests
@@ -240,7 +241,7 @@ namespace TalroNor.Mobile.Tests
         // ---- F5: safety-check reminder ----
 
         [Fact]
-        public void WithTheSafetyCheckOnLeavingTheAppRemindsTheUserWhenTheCheckIsDue()
+        public void WithTheSafetyCheckOnLeavingTheAppRemindsTheUserWhenTheCheckIsDueAndTheReminderTappedBringsTheAppBack()
         {
             // The server has the safety check on.
             var safetyCheck = Server.Store.Add("TalroNor/Datum", new { pk_Data = 99, DataType = "MobileEnableSafetyCheck", Data = "true", GroupId = (int?)null });
@@ -431,6 +432,58 @@ namespace TalroNor.Mobile.Tests
 
         // ---- F3: push notifications (BOLOs) ----
 
+        static Dictionary<string, string> BoloPush(Guid reportId) => new Dictionary<string, string>
+        {
+            ["Title"] = "BOLO", ["Body"] = "Missing person", ["boloTypeId"] = "4", ["boloType"] = "Missing person", ["actionPlan"] = "Report sightings",
+            ["groupId"] = "1", ["groupName"] = "Patrol", ["reportId"] = reportId.ToString(), ["recorderId"] = "2", ["userId"] = "1",
+            ["userBoloReferenceId"] = Guid.NewGuid().ToString(), ["userBoloVersion"] = Convert.ToBase64String(new byte[] { 1 })
+        };
+
+        [Fact]
+        public void AfterTheLoginTheDashboardsTilesLoadAndItsBadgeCountsTheUnreadBolosAndEachOnePushed()
+        {
+            Server.Store.Add("TalroNor/Bolo", new Bolo { ReportId = Guid.NewGuid(), GroupId = 1, Group = "Patrol", BoloType = "Stolen vehicle", RecordDate = DateTime.Now, Recorder = 2 });
+            var unread = Server.Store.Collection("TalroNor/Bolo").Count - Server.Sync.Rows<UserBolo>().Count(r => r.UserId == 1 && r.IsRead == true);
+            LogInToTalroNor(null, () => { });
+            var dashboard = (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
+
+            ITrakApp.Until(() => dashboard.IsCacheLoaded && dashboard.IsBoloCacheLoaded && dashboard.IsDispatchCacheLoaded && dashboard.IsGuardTourCacheLoaded);
+            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread);
+            new MessagingService().OnMessageReceived(new RemoteMessage(BoloPush(Guid.NewGuid())));
+            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
+        }
+
+        [Fact]
+        public void ABoloNotificationTappedWhileLoggedOutOpensTheBoloOnceTheOfficerHasLoggedIn()
+        {
+            var reportId = Guid.NewGuid();
+            Server.Store.Add("TalroNor/Bolo", new Bolo { ReportId = reportId, GroupId = 1, Group = "Patrol", BoloType = "Missing person", ActionPlan = "Watch the north gate", RecordDate = DateTime.Now, Recorder = 2 });
+            LogInToTalroNor(null, () => { });
+            var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
+            var confirmation = ITrakApp.NextAlert(accept: true);
+            OnMain(() => menu.LogoutCommand.Execute(null));
+            Assert.Equal("Are you sure you want to log out?", confirmation.Result.Message);
+            var loggedOut = LoadedTalroNorLogin();
+
+            // The BOLO is pushed while the officer is logged out; its notification tapped opens the login again, with the BOLO to open.
+            var shade = Shade();
+            new MessagingService().OnMessageReceived(new RemoteMessage(BoloPush(reportId)));
+            Tap(shade, title => title == "BOLO");
+            ITrakApp.Until(() => HeadlessScreen.FrontPage?.BindingContext is TalroNorLogin login && login != loggedOut);
+            var again = LoadedTalroNorLogin();
+            var shown = Toasts().Length;
+            OnMain(() =>
+            {
+                (again.Username, again.Password) = ("jsmith", "Patrol#1");
+                again.LoginCommand.Execute(null);
+            });
+
+            ITrakApp.Until(() => HeadlessScreen.FrontPage is BoloDetailPage);
+            Assert.Equal("Watch the north gate", ((BoloTabbedPageModel)HeadlessScreen.FrontPage.Parent.BindingContext).BoloModel.ActionPlan);
+            // The login's last steps are over before the next test's program starts.
+            ITrakApp.Until(() => Toasts().Skip(shown).Any(t => t.Contains(Common.Mobile.Resources.NotificationResources.InfoYourLocalDataisUpToDate)));
+        }
+
         // ---- F3, C25: a dispatched call's push ----
 
         [Fact]
@@ -474,48 +527,6 @@ namespace TalroNor.Mobile.Tests
 
             var detail = (TalroNor.Mobile.Forms.PageModels.iTrak.WatchedList.WatchedListDetailPageModel)WaitForFront<TalroNor.Mobile.Forms.Pages.iTrak.WatchedList.WatchedListDetailPage>().BindingContext;
             Assert.Equal(("Dana", "Cole", false), (detail.WatchedPerson.FirstName, detail.WatchedPerson.LastName, detail.IsRemovedLabelVisible));
-        }
-
-        static Dictionary<string, string> BoloPush(Guid reportId) => new Dictionary<string, string>
-        {
-            ["Title"] = "BOLO", ["Body"] = "Missing person", ["boloTypeId"] = "4", ["boloType"] = "Missing person", ["actionPlan"] = "Report sightings",
-            ["groupId"] = "1", ["groupName"] = "Patrol", ["reportId"] = reportId.ToString(), ["recorderId"] = "2", ["userId"] = "1",
-            ["userBoloReferenceId"] = Guid.NewGuid().ToString(), ["userBoloVersion"] = Convert.ToBase64String(new byte[] { 1 })
-        };
-
-        [Fact]
-        public void AfterTheLoginTheDashboardsTilesLoadAndItsBadgeCountsTheUnreadBolosAndEachOnePushed()
-        {
-            Server.Store.Add("TalroNor/Bolo", new Bolo { ReportId = Guid.NewGuid(), GroupId = 1, Group = "Patrol", BoloType = "Stolen vehicle", RecordDate = DateTime.Now, Recorder = 2 });
-            var unread = Server.Store.Collection("TalroNor/Bolo").Count - Server.Sync.Rows<UserBolo>().Count(r => r.UserId == 1 && r.IsRead == true);
-            LogInToTalroNor(null, () => { });
-            var dashboard = (DashboardPageModel)HeadlessScreen.FrontPage.BindingContext;
-
-            ITrakApp.Until(() => dashboard.IsCacheLoaded && dashboard.IsBoloCacheLoaded && dashboard.IsDispatchCacheLoaded && dashboard.IsGuardTourCacheLoaded);
-            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread);
-            new MessagingService().OnMessageReceived(new RemoteMessage(BoloPush(Guid.NewGuid())));
-            ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
-        }
-
-        [Fact]
-        public void ABoloNotificationTappedWhileLoggedOutOpensTheBoloOnceTheOfficerHasLoggedIn()
-        {
-            var reportId = Guid.NewGuid();
-            Server.Store.Add("TalroNor/Bolo", new Bolo { ReportId = reportId, GroupId = 1, Group = "Patrol", BoloType = "Missing person", ActionPlan = "Watch the north gate", RecordDate = DateTime.Now, Recorder = 2 });
-            LogInToTalroNor(null, () =>
-            {
-                // The notification's intent, as the app builds it for the push, started by a tap on the login page:
-                // the login opens again, with the BOLO to open.
-                var shown = LoadedTalroNorLogin();
-                var tap = new Intent(Application.Context, typeof(MainActivity));
-                foreach (var (key, value) in BoloPush(reportId))
-                    tap.PutExtra(key, value);
-                Application.Context.StartActivity(tap);
-                ITrakApp.Until(() => HeadlessScreen.FrontPage?.BindingContext is TalroNorLogin login && login != shown);
-            });
-
-            ITrakApp.Until(() => HeadlessScreen.FrontPage is BoloDetailPage);
-            Assert.Equal("Watch the north gate", ((BoloTabbedPageModel)HeadlessScreen.FrontPage.Parent.BindingContext).BoloModel.ActionPlan);
         }
 
         // ---- F4: background upload: a photo stays in its list while it uploads ----
