@@ -107,15 +107,16 @@ namespace TalroNor.Mobile.Tests
         {
             var dashboard = await _app.LogInBehindTheLicenceCheck(UserName, Password);
 
-            dashboard.AddDailyLogCommand.Execute(null);
+            await RecordsApp.OnMain(() => dashboard.AddDailyLogCommand.Execute(null));
             var dailyLog = Front<DailyLogTabbedPageModel>();
             var detail = Tab<DailyLogDetailPageModel>(dailyLog.TabPageList);
-            detail.LocationSelectedCommand.Execute(detail.LocationList.Single(x => x.AutoCompleteObjectText == "Main Floor"));
-            detail.SubLocationSelectedCommand.Execute(detail.SubLocationList.Single());
-            detail.TopicSelectedCommand.Execute(detail.TopicList.Single(x => x.AutoCompleteObjectText == "Disturbance"));
-            var synopsis = dailyLog.DailyLogModel.Synopsis = "Argument at the bar " + Guid.NewGuid();
+            await RecordsApp.OnMain(() => detail.LocationSelectedCommand.Execute(detail.LocationList.Single(x => x.AutoCompleteObjectText == "Main Floor")));
+            await RecordsApp.OnMain(() => detail.SubLocationSelectedCommand.Execute(detail.SubLocationList.Single()));
+            await RecordsApp.OnMain(() => detail.TopicSelectedCommand.Execute(detail.TopicList.Single(x => x.AutoCompleteObjectText == "Disturbance")));
+            var synopsis = "Argument at the bar " + Guid.NewGuid();
+            await RecordsApp.OnMain(() => dailyLog.DailyLogModel.Synopsis = synopsis);
 
-            Assert.True(await dailyLog.ExecuteSaveCommand(isTemporary: false));
+            Assert.True(await ITrakRoot.OnMain(() => dailyLog.ExecuteSaveCommand(isTemporary: false)));
 
             return (dailyLog, Server.Sync.Rows<DailyLog>().Single(x => x.Synopsis == synopsis));
         }
@@ -188,9 +189,9 @@ namespace TalroNor.Mobile.Tests
         async Task<IncidentFileTabbedPageModel> NewIncidentFile()
         {
             var dashboard = await _app.LogInBehindTheLicenceCheck(UserName, Password);
-            dashboard.AddIncidentFileCommand.Execute(null);
+            await RecordsApp.OnMain(() => dashboard.AddIncidentFileCommand.Execute(null));
             var file = Front<IncidentFileTabbedPageModel>();
-            file.IncidentFileModel.Synopsis = "Wallet taken " + Guid.NewGuid();
+            await RecordsApp.OnMain(() => file.IncidentFileModel.Synopsis = "Wallet taken " + Guid.NewGuid());
             return file;
         }
 
@@ -429,7 +430,7 @@ namespace TalroNor.Mobile.Tests
         }
 
         public T Resolve<T>(object data = null) where T : BasePageModel =>
-            (T)BasePageModel.ResolvePageModel<T>(data).BindingContext;
+            ITrakRoot.OnMain(() => Task.FromResult((T)BasePageModel.ResolvePageModel<T>(data).BindingContext)).Result;
 
         /// <summary>
         /// The login as the user runs it, refused by the licence check; then its licensed branch:
@@ -438,10 +439,14 @@ namespace TalroNor.Mobile.Tests
         public async Task<DashboardPageModel> LogInBehindTheLicenceCheck(string userName, string password)
         {
             var login = Resolve<LoginPageModel>();
-            login.Username = userName;
-            login.Password = password;
             var refused = NextAlert();
-            await login.ExecuteLoginCommand();
+            await ITrakRoot.OnMain(async () =>
+            {
+                login.Username = userName;
+                login.Password = password;
+                await login.ExecuteLoginCommand();
+                return true;
+            });
             await refused;
 
             await RunTheLicensedBranch(login, userName, password);
@@ -464,7 +469,7 @@ namespace TalroNor.Mobile.Tests
                 : null;
 
             var process = typeof(LoginPageModel).GetMethod("ProcessAuthenticateAsync", BindingFlags.NonPublic | BindingFlags.Instance);
-            await (Task)process.Invoke(login, new object[] { reply, guardTour, true, true });
+            await ITrakRoot.OnMain(async () => { await (Task)process.Invoke(login, new object[] { reply, guardTour, true, true }); return true; });
         }
 
         /// <summary>
@@ -614,8 +619,7 @@ namespace TalroNor.Mobile.Tests
         {
             while (Navigation.ModalStack.Count > 0)
                 await PopModalPageAsync();
-            await OnMain(async () => { await PopToRootAsync(); return true; });
-            PushPage(BasePageModel.ResolvePageModel<DashboardPageModel>(state));
+            await OnMain(async () => { await PopToRootAsync(); PushPage(BasePageModel.ResolvePageModel<DashboardPageModel>(state)); return true; });
         }
 
         public IAutoCompleteListPage CreateAutoCompleteListPage(params AutoCompleteObject[] items) => new AutoCompleteListPage(items);

@@ -43,7 +43,7 @@ namespace TalroNor.Mobile.Tests
         async Task<AdminSettingsPageModel> OpenSettings()
         {
             await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
-            _app.Menu.SettingsCommand.Execute(null);
+            await OnMain(() => _app.Menu.SettingsCommand.Execute(null));
             return RecordsApp.Front<AdminSettingsPageModel>();
         }
 
@@ -151,7 +151,7 @@ namespace TalroNor.Mobile.Tests
 
             var button = ((Layout<View>)RecordsApp.FrontPage<TalroNor.Mobile.Forms.Pages.IncidentTypeDetailPage>().Content).Children.OfType<DocManButton>().Single();
             ITrakApp.Until(() => button.FindByName<View>("InnerButton").IsVisible);
-            button.OpenDocumentWindowCommand.Execute(null);
+            await OnMain(() => button.OpenDocumentWindowCommand.Execute(null));
             var docMan = RecordsApp.Front<DocManTabbedPageModel>();
             Assert.Contains("Call the duty supervisor.", RecordsApp.Tab<DocManNotePageModel>(docMan.TabList).Notes.Html);
             var documents = RecordsApp.Tab<DocManDocumentPageModel>(docMan.TabList);

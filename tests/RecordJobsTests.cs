@@ -45,7 +45,7 @@ namespace TalroNor.Mobile.Tests
         async Task<SearchesPageModel> Searches()
         {
             var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
-            dashboard.OpenSearchesCommand.Execute(null);
+            await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
             var searches = RecordsApp.Front<SearchesPageModel>();
             ITrakApp.Until(() => searches.IsCacheLoaded);
             return searches;

@@ -211,8 +211,11 @@ namespace TalroNor.Mobile.Tests
             StartProgram(settings => (settings.Product, settings.TalroNorUrl) = (Product.TalroNor, Server.BaseUrl));
             var login = ProductJobsTests.LoadedTalroNorLogin();
             var shown = ProductJobsTests.Toasts().Length;
-            (login.Username, login.Password) = (UserName, Password);
-            ProductJobsTests.OnMain(() => login.LoginCommand.Execute(null));
+            ProductJobsTests.OnMain(() =>
+            {
+                (login.Username, login.Password) = (UserName, Password);
+                login.LoginCommand.Execute(null);
+            });
             WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
             // Its cache load resolves the services anew: it is over before the next test registers its own.
             ITrakApp.Until(() => DI.Get<TalroNorCacheManager>().IsCacheCompletedSuccessfully());
@@ -228,7 +231,7 @@ namespace TalroNor.Mobile.Tests
         {
             ITrakApp.Until(() => !detail.IsReadOnly);
             PhotoTaken(name);
-            await detail.ExecuteShowImageOptionsCommand();
+            await RecordsApp.OnMain(async () => { await detail.ExecuteShowImageOptionsCommand(); return true; });
             return detail;
         }
 

@@ -65,6 +65,8 @@ namespace TalroNor.Mobile.Tests
             TELRETIA.Mobile.Core.Services.TalroNor.SystemSettingsData.CacheStatus = default;
             DisposeTheUploadHandler();
             Plugin.Geolocator.CrossGeolocator.Current.StopListeningAsync().Wait();
+            // Nor its GPS manager's (Shiny's, on the same positions).
+            typeof(Plugin.Geolocator.GeolocatorImplementation).GetField("DevicePositionChanged", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             var mappings = (System.Collections.IDictionary)typeof(SQLite.SQLiteConnection).GetField("_mappings", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
             lock (mappings)
                 mappings.Clear();
@@ -117,15 +119,26 @@ namespace TalroNor.Mobile.Tests
         }
 
         /// <summary>
-        /// A new process has none of the last one's main-thread work: its timers (the data client's
-        /// idle check, reading its own database) would otherwise tick on into the next program.
+        /// A new process starts once the last one's main-thread work has ended (what runs there and the
+        /// async work started there, each dialog it still shows closed), and has none of its work queued
+        /// there: its timers (the data client's idle check, reading its own database) would otherwise tick
+        /// on into the next program.
         /// </summary>
         internal static void DropTheLastProgramsMainThreadWork()
         {
             var queue = (System.Collections.IList)typeof(Android.OS.Looper).GetField("_queue", BindingFlags.NonPublic | BindingFlags.Instance)
                 .GetValue(Android.OS.Looper.MainLooper);
-            lock (queue)
-                queue.Clear();
+            ITrakApp.Until(() =>
+            {
+                CloseTheOpenDialogs();
+                lock (queue)
+                {
+                    if (!Android.OS.Looper.MainLooper.IsIdle)
+                        return false;
+                    queue.Clear();
+                    return true;
+                }
+            });
             // Nor its dialogs, nor the answers given ahead for dialogs that never showed (they would
             // answer the new program's first dialogs).
             foreach (var kind in typeof(HeadlessDialogs).GetFields(BindingFlags.NonPublic | BindingFlags.Static)
@@ -136,6 +149,22 @@ namespace TalroNor.Mobile.Tests
                     var pending = kind.GetType().GetProperty(name).GetValue(kind);
                     pending.GetType().GetMethod("Clear").Invoke(pending, null);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Each dialog still open is closed with its cancel button.
+        /// </summary>
+        internal static void CloseTheOpenDialogs()
+        {
+            foreach (var dialog in HeadlessDialogs.Waiting)
+            {
+                if (dialog is Xamarin.Forms.Internals.AlertArguments)
+                    HeadlessDialogs.AnswerAlert(false);
+                else if (dialog is Xamarin.Forms.Internals.ActionSheetArguments sheet)
+                    HeadlessDialogs.AnswerActionSheet(sheet.Cancel);
+                else
+                    HeadlessDialogs.AnswerPrompt(null);
             }
         }
 

@@ -202,21 +202,22 @@ namespace TalroNor.Mobile.Tests
         /// </summary>
         internal static async Task<CitationTabbedPageModel> AddCitation(DashboardPageModel dashboard)
         {
-            dashboard.OpenSearchesCommand.Execute(null);
+            // Tapped on the main thread, as the user does: the pages they open are built there.
+            await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
             var searches = RecordsApp.Front<SearchesPageModel>();
             ITrakApp.Until(() => searches.IsCacheLoaded);
-            searches.OpenCitationSearchCommand.Execute(null);
-            RecordsApp.Front<CitationFilterListPageModel>().AddCitationCommand.Execute(null);
+            await RecordsApp.OnMain(() => searches.OpenCitationSearchCommand.Execute(null));
+            var filters = RecordsApp.Front<CitationFilterListPageModel>();
+            await RecordsApp.OnMain(() => filters.AddCitationCommand.Execute(null));
             var groups = RecordsApp.FrontPage<AutoCompleteListPage>();
-            // Tapped on the main thread, where the page's work after it goes on.
             await RecordsApp.OnMain(() => groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol")));
             var citation = RecordsApp.Front<CitationTabbedPageModel>();
             var detail = RecordsApp.Tab<CitationDetailPageModel>(citation.TabPageList);
-            detail.LocationSelectedCommand.Execute(DI.Get<ILocationData>().GetLocationCacheById(3));
-            detail.ViolationCommand.Execute(null);
+            await RecordsApp.OnMain(() => detail.LocationSelectedCommand.Execute(DI.Get<ILocationData>().GetLocationCacheById(3)));
+            await RecordsApp.OnMain(() => detail.ViolationCommand.Execute(null));
             var violations = RecordsApp.Front<ViolationListPageModel>();
-            await violations.ExecuteViolationSelectedCommand(DI.Get<IViolationData>().GetHViolationById(1));
-            violations.ExecuteCloseCommand();
+            await RecordsApp.OnMain(async () => { await violations.ExecuteViolationSelectedCommand(DI.Get<IViolationData>().GetHViolationById(1)); return true; });
+            await RecordsApp.OnMain(() => violations.ExecuteCloseCommand());
             return citation;
         }
 
@@ -391,7 +392,7 @@ namespace TalroNor.Mobile.Tests
                     HeadlessDialogs.AnswerAlert(false);
                 return !(bool)loading.GetValue(login) && !HeadlessDialogs.Waiting.Any();
             });
-            // Typed on the main thread, as the user does, after the bindings the page applies there;
+            // Typed and sent on the main thread, as the user does, after the bindings the page applies there;
             // where a binding applied late still empties the fields, the page says so and the
             // credentials are typed again.
             for (var attempt = 1; attempt <= 3; attempt++)
@@ -401,7 +402,7 @@ namespace TalroNor.Mobile.Tests
                     (login.Username, login.Password) = (userName, password);
                     return Task.FromResult(true);
                 });
-                var loggingIn = login.ExecuteLoginCommand();
+                var loggingIn = OnMain(async () => { await login.ExecuteLoginCommand(); return true; });
                 ITrakApp.Until(() => loggingIn.IsCompleted || HeadlessDialogs.Waiting.OfType<AlertArguments>()
                     .Any(a => a.Message == Common.Mobile.Resources.NotificationResources.ErrorPleaseEnterUsernameOrPassword), 90);
                 var emptied = !loggingIn.IsCompleted;
@@ -460,15 +461,7 @@ namespace TalroNor.Mobile.Tests
                 Console.WriteLine("LOGGED: " + call.Args[0]);
             _device.StopTimers();
             // A dialog left open would take the next test's answer: each is cancelled here.
-            foreach (var dialog in HeadlessDialogs.Waiting)
-            {
-                if (dialog is AlertArguments)
-                    HeadlessDialogs.AnswerAlert(false);
-                else if (dialog is ActionSheetArguments sheet)
-                    HeadlessDialogs.AnswerActionSheet(sheet.Cancel);
-                else
-                    HeadlessDialogs.AnswerPrompt(null);
-            }
+            StartTests.CloseTheOpenDialogs();
             // The TalroNor services keep their cache states in statics; a later test's data
             // client (the idle check reads CurrentUser once SystemSettingsData's cache is done)
             // would otherwise take them for its own.

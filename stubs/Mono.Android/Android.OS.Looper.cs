@@ -2,6 +2,7 @@
 // thread of this process (the app's main thread) that runs the work posted to it one piece at a time,
 // in the order it falls due, with a synchronization context that brings awaited work back to it, as on
 // Android. Work that throws is handed to AndroidEnvironment.UnhandledExceptionRaiser; the looper goes on.
+// The host can tell when the main thread's work has ended (Looper.IsIdle).
 // The clock is this process's, and a run can let time pass on it (SystemClock.LetTimePass); the wall clock
 // is the machine's. There is no vibrator motor.
 using System;
@@ -22,6 +23,8 @@ namespace Android.OS
 
         private readonly Thread _thread;
         private readonly List<Message> _queue = new List<Message>();
+        private bool _working;
+        private int _started;
 
         private Looper(string name)
         {
@@ -37,6 +40,19 @@ namespace Android.OS
         public static Looper MyLooper() => _current;
 
         public bool IsCurrentThread => Thread.CurrentThread == _thread;
+
+        /// <summary>
+        /// The host's hook (not Android's): this looper's work has ended: none runs or is due now, and the
+        /// async work started on it (an async void method: a command, an event handler) has no step left.
+        /// </summary>
+        public bool IsIdle
+        {
+            get
+            {
+                lock (_queue)
+                    return !_working && Volatile.Read(ref _started) == 0 && (_queue.Count == 0 || _queue[0].Due > SystemClock.UptimeMillis());
+            }
+        }
 
         /// <summary>
         /// Queues the work to run on this looper's thread once the delay has passed; work due at the
@@ -87,6 +103,7 @@ namespace Android.OS
 
                     next = _queue[0];
                     _queue.RemoveAt(0);
+                    _working = true;
                 }
 
                 try
@@ -98,6 +115,9 @@ namespace Android.OS
                     if (!AndroidEnvironment.RaiseUnhandled(ex))
                         Console.Error.WriteLine(ex);
                 }
+
+                lock (_queue)
+                    _working = false;
             }
         }
 
@@ -152,6 +172,10 @@ namespace Android.OS
             }
 
             public override SynchronizationContext CreateCopy() => this;
+
+            public override void OperationStarted() => Interlocked.Increment(ref _looper._started);
+
+            public override void OperationCompleted() => Interlocked.Decrement(ref _looper._started);
         }
     }
 
