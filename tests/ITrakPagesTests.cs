@@ -64,11 +64,10 @@ namespace TalroNor.Mobile.Tests
         public async Task LoginIsRefusedWithoutTheMobileAccessLicence()
         {
             var login = _app.Resolve<LoginPageModel>();
-            login.Username = UserName;
-            login.Password = Password;
+            await RecordsApp.OnMain(() => { login.Username = UserName; login.Password = Password; });
 
             var alert = ITrakApp.NextAlert();
-            await login.ExecuteLoginCommand();
+            await ITrakRoot.OnMain(async () => { await login.ExecuteLoginCommand(); return true; });
 
             Assert.Equal("iTrak is not licensed for mobile access. Please contact your supervisor.", (await alert).Message);
             Assert.False(DI.Get<IAuthenticationManager>().IsAuthenticated);
@@ -127,15 +126,14 @@ namespace TalroNor.Mobile.Tests
             var (dailyLog, saved) = await NewDailyLog();
             var infoFroms = Tab<DailyLogInfoFromListPageModel>(dailyLog.TabPageList);
 
-            infoFroms.AddCommand.Execute(null);
+            await RecordsApp.OnMain(() => infoFroms.AddCommand.Execute(null));
             var filter = Front<DailyLogInfoFromFilterPageModel>();
-            filter.FullNameSearchText = "Brooks";
-            await filter.ExecuteSearchCommand();
+            await ITrakRoot.OnMain(async () => { filter.FullNameSearchText = "Brooks"; await filter.ExecuteSearchCommand(); return true; });
             var person = filter.FilteredInfoFroms.Single(x => x.FullName == "Dana Brooks");
             HeadlessDialogs.AnswerActionSheet(DailyLogInfoFromFilterPageModel.ACTION_ADD);
-            await filter.ExecuteSelectedCommand(person);
+            await ITrakRoot.OnMain(async () => { await filter.ExecuteSelectedCommand(person); return true; });
             // It is stored on the device; the daily log's next save sends it.
-            await dailyLog.ExecuteSaveCommand(isTemporary: false);
+            await ITrakRoot.OnMain(() => dailyLog.ExecuteSaveCommand(isTemporary: false));
 
             var added = ITrakApp.Wait(() => Server.Sync.Rows<DailyLogInfoFrom>().SingleOrDefault(x => x.DailyLogGuid == saved.DailyLogId));
             Assert.Equal((person.PersonGuid, "C-2001"), (added.PersonGuid, added.PersonId));
@@ -143,7 +141,7 @@ namespace TalroNor.Mobile.Tests
 
             // The same person again is refused.
             HeadlessDialogs.AnswerActionSheet(DailyLogInfoFromFilterPageModel.ACTION_ADD);
-            await filter.ExecuteSelectedCommand(person);
+            await ITrakRoot.OnMain(async () => { await filter.ExecuteSelectedCommand(person); return true; });
             Assert.Contains(_app.Toasts.Calls, c => c.Name == "SendToast" && (string)c.Args[2] == "Contact was already added");
             Assert.Single(Server.Sync.Rows<DailyLogInfoFrom>(), x => x.DailyLogGuid == saved.DailyLogId);
         }
@@ -153,17 +151,21 @@ namespace TalroNor.Mobile.Tests
         {
             var (dailyLog, saved) = await NewDailyLog();
 
-            await Tab<DailyLogIncidentFileListPageModel>(dailyLog.TabPageList).ExecuteAddCommand();
+            await ITrakRoot.OnMain(async () => { await Tab<DailyLogIncidentFileListPageModel>(dailyLog.TabPageList).ExecuteAddCommand(); return true; });
             var file = Front<IncidentFileTabbedPageModel>();
             var detail = Tab<IncidentFileDetailPageModel>(file.TabPageList);
-            detail.IncidentTypeSelectedCommand.Execute(detail.IncidentTypeList.Single(x => x.AutoCompleteObjectText == "Theft"));
-            detail.SpecificSelectedCommand.Execute(detail.SpecificList.Single());
-            detail.ChecklistCommand.Execute(null);
+            await RecordsApp.OnMain(() =>
+            {
+                detail.IncidentTypeSelectedCommand.Execute(detail.IncidentTypeList.Single(x => x.AutoCompleteObjectText == "Theft"));
+                detail.SpecificSelectedCommand.Execute(detail.SpecificList.Single());
+                detail.ChecklistCommand.Execute(null);
+            });
             var checklist = Front<IncidentFileChecklistPageModel>();
-            checklist.SelectedChecklistItem = checklist.ChecklistItems.Single(x => x.Checklist == "Statement taken");
+            await RecordsApp.OnMain(() => checklist.SelectedChecklistItem = checklist.ChecklistItems.Single(x => x.Checklist == "Statement taken"));
             Assert.Equal("Checklist (1)", detail.ChecklistButtonText);
             _app.Root.PopPage();
-            Front<IncidentFileTabbedPageModel>().SaveCommand.Execute(null);
+            var tabs = Front<IncidentFileTabbedPageModel>();
+            await RecordsApp.OnMain(() => tabs.SaveCommand.Execute(null));
 
             var savedFile = ITrakApp.Wait(() => Server.Sync.Rows<IncidentFile>().SingleOrDefault(x => x.DailyLogId == saved.DailyLogId));
             Assert.Equal(("Theft", "Wallet", "Statement taken", false), (savedFile.IncidentType, savedFile.Specific, savedFile.Checklist, savedFile.IsTemporary));
@@ -174,9 +176,9 @@ namespace TalroNor.Mobile.Tests
         public async Task AnIncidentFileIsNotSavedWhenReportedBeforeItOccurred()
         {
             var file = await NewIncidentFile();
-            file.IncidentFileModel.ReportedDate = file.IncidentFileModel.IncidentFileOccurredDate.AddHours(-1);
+            await RecordsApp.OnMain(() => file.IncidentFileModel.ReportedDate = file.IncidentFileModel.IncidentFileOccurredDate.AddHours(-1));
 
-            Assert.False(await file.ExecuteSaveCommand(isTemporary: false));
+            Assert.False(await ITrakRoot.OnMain(() => file.ExecuteSaveCommand(isTemporary: false)));
 
             var alert = Assert.Single(_app.Toasts.Calls, c => c.Name == "SendAlertAsync");
             Assert.Contains("Reported Date must not be before Occured Date.", (string)alert.Args[1]);
@@ -199,41 +201,49 @@ namespace TalroNor.Mobile.Tests
         public async Task AnIncidentFileAddedFromTheDashboardIsFoundByTheSearchWithItsNarrativeAndMedia()
         {
             var file = await NewIncidentFile();
-            Assert.True(await file.ExecuteSaveCommand(isTemporary: false));
+            Assert.True(await ITrakRoot.OnMain(() => file.ExecuteSaveCommand(isTemporary: false)));
             var id = file.IncidentFileModel.IncidentFileId;
 
             // A narrative: refused empty, then saved.
-            Tab<IncidentFileNarrativeListPageModel>(file.TabPageList).AddCommand.Execute(null);
+            await RecordsApp.OnMain(() => Tab<IncidentFileNarrativeListPageModel>(file.TabPageList).AddCommand.Execute(null));
             var narrative = Front<IncidentFileNarrativeDetailPageModel>();
-            narrative.IncidentFileNarrativeModel.Title = "First";
-            Assert.False(await narrative.ExecuteSaveCommand());
+            Assert.False(await ITrakRoot.OnMain(() => { narrative.IncidentFileNarrativeModel.Title = "First"; return narrative.ExecuteSaveCommand(); }));
             Assert.Contains("Narrative", (string)_app.Toasts.Calls.Last(c => c.Name == "SendAlertAsync").Args[1]);
-            narrative.IncidentFileNarrativeModel.Narrative = "The guest reported the wallet missing.";
-            Assert.True(await narrative.ExecuteSaveCommand());
+            Assert.True(await ITrakRoot.OnMain(() => { narrative.IncidentFileNarrativeModel.Narrative = "The guest reported the wallet missing."; return narrative.ExecuteSaveCommand(); }));
             ITrakApp.Wait(() => Server.Sync.Rows<IncidentFileNarrative>().SingleOrDefault(x => x.HostRecordId == id && x.Note.StartsWith("The guest")));
 
             // A photo.
             _app.Root.PopPage();
-            Tab<IncidentFileDigitalMediaListPageModel>(Front<IncidentFileTabbedPageModel>().TabPageList).AddIncidentFileDigitalMediaCommand.Execute(null);
+            var mediaList = Tab<IncidentFileDigitalMediaListPageModel>(Front<IncidentFileTabbedPageModel>().TabPageList);
+            await RecordsApp.OnMain(() => mediaList.AddIncidentFileDigitalMediaCommand.Execute(null));
             var media = Front<TalroNor.Mobile.Forms.PageModels.iTrak.DigitalMedia.DigitalMediaDetailPageModel>();
             ITrakApp.Until(() => !media.IsReadOnly);
-            media.CurrentDigitalMedia.Title = "Table 4";
-            media.CurrentDigitalMedia.Data = Photo;
-            media.CurrentDigitalMedia.Size = Convert.FromBase64String(Photo).Length;
-            media.CurrentDigitalMedia.FormerFilename = "table4.png";
-            Assert.True(await media.ExecuteSaveDigitalMediaCommand());
+            Assert.True(await ITrakRoot.OnMain(() =>
+            {
+                media.CurrentDigitalMedia.Title = "Table 4";
+                media.CurrentDigitalMedia.Data = Photo;
+                media.CurrentDigitalMedia.Size = Convert.FromBase64String(Photo).Length;
+                media.CurrentDigitalMedia.FormerFilename = "table4.png";
+                return media.ExecuteSaveDigitalMediaCommand();
+            }));
             // The row goes first, inactive until its file is uploaded in the background.
             ITrakApp.Wait(() => Server.Sync.Rows<IncidentFileDigitalMedia>().SingleOrDefault(x => x.ParentId == id.ToString() && x.Title == "Table 4" && !x.IsInactive));
 
             // The search finds the file and opens it.
             await _app.Root.PopModalPageAsync();
             await _app.Root.GoToMainDashboard();
-            Front<DashboardPageModel>().OpenSearchesCommand.Execute(null);
-            Front<SearchesPageModel>().OpenIncidentFileSearchCommand.Execute(null);
+            var dashboard = Front<DashboardPageModel>();
+            await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
+            var searches = Front<SearchesPageModel>();
+            await RecordsApp.OnMain(() => searches.OpenIncidentFileSearchCommand.Execute(null));
             var search = Front<IncidentFileFilterListPageModel>();
-            search.CurrentFilters.EndDateTime = DateTime.Now.AddHours(1);
-            await search.ExecuteCloseCommand("Apply");
-            await search.ExecuteSelectedIncidentFileCommand(search.IncidentFileList.Single(x => x.IncidentFileId == id.ToString()));
+            await ITrakRoot.OnMain(async () =>
+            {
+                search.CurrentFilters.EndDateTime = DateTime.Now.AddHours(1);
+                await search.ExecuteCloseCommand("Apply");
+                await search.ExecuteSelectedIncidentFileCommand(search.IncidentFileList.Single(x => x.IncidentFileId == id.ToString()));
+                return true;
+            });
             var opened = Front<IncidentFileTabbedPageModel>();
             Assert.Equal(id, opened.IncidentFileModel.IncidentFileId);
             ITrakApp.Until(() => opened.IncidentFileNarrativeList.Count == 1 && opened.DigitalMediaList.Count == 1);
@@ -246,22 +256,20 @@ namespace TalroNor.Mobile.Tests
             var file = await NewIncidentFile();
 
             HeadlessDialogs.AnswerActionSheet("Contact");
-            await Tab<IncidentFileParticipantListPageModel>(file.TabPageList).ExecuteAddCommand();
+            await ITrakRoot.OnMain(async () => { await Tab<IncidentFileParticipantListPageModel>(file.TabPageList).ExecuteAddCommand(); return true; });
             var filter = Front<IncidentFileParticipantFilterPageModel>();
-            filter.FullNameSearchText = "Br";
-            filter.SearchCommand.Execute(null);
+            await RecordsApp.OnMain(() => { filter.FullNameSearchText = "Br"; filter.SearchCommand.Execute(null); });
             Assert.Contains(_app.Toasts.Calls, c => c.Name == "SendToast" && (string)c.Args[2] == NotificationResources.WarningSearchTextMustHaveAtLeastThreeCharacters);
             Assert.Null(filter.FilteredPeople);
 
-            filter.FullNameSearchText = "Brooks";
-            filter.SearchCommand.Execute(null);
+            await RecordsApp.OnMain(() => { filter.FullNameSearchText = "Brooks"; filter.SearchCommand.Execute(null); });
             var dana = ITrakApp.Wait(() => filter.FilteredPeople?.SingleOrDefault(x => x.FullName == "Dana Brooks"));
-            filter.SelectedPerson = dana;
+            await RecordsApp.OnMain(() => filter.SelectedPerson = dana);
             var participant = Front<IncidentFileParticipantDetailPageModel>();
-            participant.PrimaryRoleSelectedCommand.Execute(participant.PrimaryRoleList.Single(x => x.AutoCompleteObjectText == "Witness"));
-            Assert.True(await participant.ExecuteSaveCommand());
+            await RecordsApp.OnMain(() => participant.PrimaryRoleSelectedCommand.Execute(participant.PrimaryRoleList.Single(x => x.AutoCompleteObjectText == "Witness")));
+            Assert.True(await ITrakRoot.OnMain(() => participant.ExecuteSaveCommand()));
             // The file, new until now, is saved as the user leaves it: its participants go with it.
-            Assert.True(await file.ExecuteSaveCommand(isTemporary: false));
+            Assert.True(await ITrakRoot.OnMain(() => file.ExecuteSaveCommand(isTemporary: false)));
 
             var assigned = Server.Sync.Rows<IncidentFileParticipant>().Single(x => x.IncidentFileGuid == file.IncidentFileModel.IncidentFileId);
             Assert.Equal((dana.PersonGuid, PersonType.Contact, "Witness"), (assigned.PersonGuid, assigned.PersonType, assigned.PrimaryRole));
@@ -274,14 +282,14 @@ namespace TalroNor.Mobile.Tests
             _app.Root.PopPage();
             var dashboard = Front<DashboardPageModel>();
 
-            dashboard.OpenSearchesCommand.Execute(null);
-            Front<SearchesPageModel>().OpenDailyLogSearchCommand.Execute(null);
+            await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
+            var searches = Front<SearchesPageModel>();
+            await RecordsApp.OnMain(() => searches.OpenDailyLogSearchCommand.Execute(null));
             var search = Front<DailyLogFilterListPageModel>();
-            search.CurrentFilters.EndDateTime = DateTime.Now.AddHours(1);
-            await search.ExecuteCloseCommand("Apply");
+            await ITrakRoot.OnMain(async () => { search.CurrentFilters.EndDateTime = DateTime.Now.AddHours(1); await search.ExecuteCloseCommand("Apply"); return true; });
 
             var found = search.DailyLogList.Single(x => x.DailyLogId == saved.DailyLogId.ToString());
-            await search.ExecuteSelectedDailyLogCommand(found);
+            await ITrakRoot.OnMain(async () => { await search.ExecuteSelectedDailyLogCommand(found); return true; });
             Assert.Equal(saved.Synopsis, Front<DailyLogTabbedPageModel>().DailyLogModel.Synopsis);
         }
 
@@ -290,16 +298,16 @@ namespace TalroNor.Mobile.Tests
         {
             var (dailyLog, _) = await NewDailyLog();
             var infoFroms = Tab<DailyLogInfoFromListPageModel>(dailyLog.TabPageList);
-            infoFroms.AddCommand.Execute(null);
+            await RecordsApp.OnMain(() => infoFroms.AddCommand.Execute(null));
             var filter = Front<DailyLogInfoFromFilterPageModel>();
-            filter.FullNameSearchText = "Morgan";
-            await filter.ExecuteSearchCommand();
+            await ITrakRoot.OnMain(async () => { filter.FullNameSearchText = "Morgan"; await filter.ExecuteSearchCommand(); return true; });
             HeadlessDialogs.AnswerActionSheet(DailyLogInfoFromFilterPageModel.ACTION_ADD);
-            await filter.ExecuteSelectedCommand(filter.FilteredInfoFroms.Single(x => x.FullName == "Morgan Lee"));
+            await ITrakRoot.OnMain(async () => { await filter.ExecuteSelectedCommand(filter.FilteredInfoFroms.Single(x => x.FullName == "Morgan Lee")); return true; });
 
             // The daily log's save sends the person and loads the history again from the server.
-            await dailyLog.ExecuteSaveCommand(isTemporary: false);
-            infoFroms.AddCommand.Execute(null);
+            await ITrakRoot.OnMain(() => dailyLog.ExecuteSaveCommand(isTemporary: false));
+            await RecordsApp.OnMain(() => infoFroms.AddCommand.Execute(null));
+
 
             var history = Front<DailyLogInfoFromFilterPageModel>();
             Assert.NotSame(filter, history);

@@ -57,16 +57,16 @@ namespace TalroNor.Mobile.Tests
             var dashboard = await app.LogInBehindTheLicenceCheck(UserName, Password);
             // Without the watched-list licence the tile is hidden and the list is not cached at
             // the login: the list opens empty, as the tile opens it.
-            dashboard.OpenWatchedListCommand.Execute(null);
+            OnMain(() => dashboard.OpenWatchedListCommand.Execute(null));
             var list = Front<WatchedListPageModel>();
             Assert.Empty(list.WatchedList);
 
-            list.RefreshWatchedListCommand.Execute(null);
+            OnMain(() => list.RefreshWatchedListCommand.Execute(null));
             var person = ITrakApp.Wait(() => list.WatchedList.SingleOrDefault());
             Assert.Equal(("S-3001", "Casey", "Ward"), (person.PersonId, person.FirstName, person.LastName));
             Assert.Equal(Server.BaseUrl + "/api/v1/Media/PersonThumbnail?imageGuid=9d8c7b6a-5e4f-4321-8765-0fedcba98701", person.ThumbnailUrl);
 
-            list.SelectedWatchedPerson = person;
+            OnMain(() => list.SelectedWatchedPerson = person);
             var detail = Front<WatchedListDetailPageModel>();
             Assert.Same(person, detail.WatchedPerson);
             Assert.False(detail.IsRemovedLabelVisible);
@@ -78,7 +78,7 @@ namespace TalroNor.Mobile.Tests
             using var app = new ITrakApp(Server.BaseUrl);
             var dashboard = await app.LogInBehindTheLicenceCheck(UserName, Password);
 
-            dashboard.OpenGuardTourCommand.Execute(null);
+            OnMain(() => dashboard.OpenGuardTourCommand.Execute(null));
             var mine = (GuardTourListMyToursPageModel)Front<GuardTourListTabbedPageModel>().TabList[0].BindingContext;
             ITrakApp.Until(() => mine.GuardTourList.Any());
             Assert.Equal("East loop", Assert.Single(mine.GuardTourList).Title);
@@ -199,7 +199,8 @@ namespace TalroNor.Mobile.Tests
         {
             using var app = new ITrakApp(Server.BaseUrl);
             var dashboard = await app.LogInBehindTheLicenceCheck(UserName, Password);
-            dashboard.OpenGuardTourCommand.Execute(null);
+            OnMain(() => dashboard.OpenGuardTourCommand.Execute(null));
+
             var search = (GuardTourListSearchToursPageModel)Front<GuardTourListTabbedPageModel>().TabList[2].BindingContext;
             ITrakApp.Until(() => search.GuardTourList.Count == 2);
             Assert.Equal(new[] { "ALL OFFICERS", "Asha Patel", "Jordan Smith", "Morgan Lee" }, search.OfficerList.Select(o => o.AutoCompleteObjectText));

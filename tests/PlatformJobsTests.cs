@@ -164,7 +164,7 @@ namespace TalroNor.Mobile.Tests
             var (report, photos) = await NewCaseReportWithAPhoto();
 
             // The report's sync uploads its photo; meanwhile the user taps the upload's notification.
-            var sync = report.Sync(false);
+            var sync = RecordsApp.OnMain(async () => { await report.Sync(false); return true; });
             Tap(shade, title => title.Contains("in background"));
 
             WaitForFront<DigitalMediaUploadListPage>();
@@ -297,12 +297,12 @@ namespace TalroNor.Mobile.Tests
         {
             LogInToTalroNor(null, () => { });
             var citation = await TalroNorRecordsTests.AddCitation(RecordsApp.Front<DashboardPageModel>());
-            Assert.True(await citation.ExecuteSaveCommand());
+            Assert.True(await RecordsApp.OnMain(() => citation.ExecuteSaveCommand()));
             var printer = new Android.Bluetooth.ZebraPrinterDevice("XXZQJ1839001", "00:22:58:3C:9E:11", "ZQ520");
             printer.CreateBond();
 
             HeadlessDialogs.AnswerActionSheet(printer.Name);
-            await RecordsApp.Tab<PrintPageModel>(citation.TabPageList).ExecutePrintCommand();
+            await RecordsApp.OnMain(async () => { await RecordsApp.Tab<PrintPageModel>(citation.TabPageList).ExecutePrintCommand(); return true; });
 
             var number = citation.CitationModel.ReportNumber;
             Assert.False(string.IsNullOrEmpty(number));
@@ -537,7 +537,7 @@ namespace TalroNor.Mobile.Tests
             LogInToTalroNor(null, () => { });
             var (report, photos) = await NewCaseReportWithAPhoto();
 
-            await report.Sync(false);
+            await RecordsApp.OnMain(async () => { await report.Sync(false); return true; });
 
             await RecordsApp.OnMain(() => { });
             UploadEnds(Assert.Single(photos.DigitalMediaList));
@@ -547,7 +547,8 @@ namespace TalroNor.Mobile.Tests
         public async Task APhotoOnADailyEventsMediaTabIsListedRightAfterItsSave()
         {
             LogInToTalroNor(null, () => { });
-            await RecordsApp.OnMain(() => RecordsApp.Front<DashboardPageModel>().OpenDailyEventsCommand.Execute(null));
+            var dashboard = RecordsApp.Front<DashboardPageModel>();
+            await RecordsApp.OnMain(() => dashboard.OpenDailyEventsCommand.Execute(null));
             await RecordsApp.OnMain(RecordsApp.Front<DailyEventListPageModel>().ExecuteAddDailyEventCommand);
             var groups = RecordsApp.FrontPage<Common.Mobile.Forms.Controls.AutoCompleteListPage>();
             await RecordsApp.OnMain(() => groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol")));
@@ -556,10 +557,10 @@ namespace TalroNor.Mobile.Tests
             await RecordsApp.OnMain(() => (dailyEvent.DailyEventModel.DailyEventType, dailyEvent.DailyEventModel.LocationId) = (new Common.Mobile.Forms.Controls.AutoCompleteObject("Foot Patrol", 50), 1));
 
             ShellJobsTests.PhotoTaken("gate.png");
-            await RecordsApp.Tab<DailyEventDigitalMediaListPageModel>(dailyEvent.PageList).ExecuteAddDailyEventDigitalMediaCommand();
+            await RecordsApp.OnMain(async () => { await RecordsApp.Tab<DailyEventDigitalMediaListPageModel>(dailyEvent.PageList).ExecuteAddDailyEventDigitalMediaCommand(); return true; });
             var photo = RecordsApp.Front<DigitalMediaDetailPageModel>();
             await RecordsApp.OnMain(() => photo.CurrentDigitalMedia.Title = "North gate");
-            Assert.True(await photo.ExecuteSaveDigitalMediaCommand());
+            Assert.True(await RecordsApp.OnMain(photo.ExecuteSaveDigitalMediaCommand));
 
             await RecordsApp.OnMain(() => { });
             UploadEnds(Assert.Single(dailyEvent.DigitalMediaList));
@@ -572,10 +573,10 @@ namespace TalroNor.Mobile.Tests
             await RecordsApp.OnMain(() => ((Xamarin.Forms.IButtonController)Descendants(form.CurrentPage).OfType<Xamarin.Forms.Button>().Single(b => b.Text == "Digital Media")).SendClicked());
             var photos = RecordsApp.Front<DynamicFormDigitalMediaListPageModel>();
             await RecordsApp.OnMain(photos.ExecuteAddDigitalMediaCommand);
-            Assert.True(await (await ShellJobsTests.Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "dock.png")).ExecuteSaveDigitalMediaCommand());
+            Assert.True(await RecordsApp.OnMain((await ShellJobsTests.Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "dock.png")).ExecuteSaveDigitalMediaCommand));
             await RecordsApp.OnMain(photos.ExecuteCloseCommand);
 
-            await form.ExecuteSaveCommand();
+            await RecordsApp.OnMain(async () => { await form.ExecuteSaveCommand(); return true; });
 
             await RecordsApp.OnMain(() => { });
             UploadEnds(Assert.Single(form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Photo").DynamicFormDataDigitalMedia));
@@ -589,7 +590,7 @@ namespace TalroNor.Mobile.Tests
             var report = await TalroNorRecordsTests.NewCaseReport(RecordsApp.Front<DashboardPageModel>());
             var photos = RecordsApp.Tab<DigitalMediaListPageModel>(report.TabPageList);
             await RecordsApp.OnMain(() => photos.AddDigitalMediaCommand.Execute(null));
-            Assert.True(await (await ShellJobsTests.Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "rack.png")).ExecuteSaveDigitalMediaCommand());
+            Assert.True(await RecordsApp.OnMain((await ShellJobsTests.Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "rack.png")).ExecuteSaveDigitalMediaCommand));
             ITrakApp.Until(() => photos.DigitalMediaList.Count == 1);
             return (report, photos);
         }
@@ -609,7 +610,9 @@ namespace TalroNor.Mobile.Tests
             var events = new[] { 50, 53 }.Select(type => (TELRETIA.Portable.DTO.DailyEvent.DailyEvent)Server.Sync.Seed(new TELRETIA.Portable.DTO.DailyEvent.DailyEvent
                 { ReferenceId = Guid.NewGuid(), GroupId = 1, UserId = 1, Recorder = 1, ActivityTypeId = type, EventStart = DateTime.Now, RecordDate = DateTime.Now })).ToList();
             LogInToTalroNor(null, () => { });
-            OnMain(() => RecordsApp.Front<DashboardPageModel>().OpenDailyEventsCommand.Execute(null));
+            var dashboard = RecordsApp.Front<DashboardPageModel>();
+            OnMain(() => dashboard.OpenDailyEventsCommand.Execute(null));
+
             var list = RecordsApp.Front<DailyEventListPageModel>();
             ITrakApp.Until(() => events.All(e => list.DailyEventList.Any(d => d.Id == e.DailyEventId)));
 

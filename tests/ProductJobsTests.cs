@@ -62,13 +62,19 @@ namespace TalroNor.Mobile.Tests
             foreach (var wrong in new[] { "", Server.BaseUrl + "/nothing" })
             {
                 var shown = Toasts().Length;
-                setup.UrlEntryText = wrong;
-                OnMain(() => setup.UrlEntryCommand.Execute(null));
+                OnMain(() =>
+                {
+                    setup.UrlEntryText = wrong;
+                    setup.UrlEntryCommand.Execute(null);
+                });
                 Until(() => Toasts().Skip(shown).Any(t => t.EndsWith("The URL you have supplied is invalid")));
             }
 
-            setup.UrlEntryText = Server.BaseUrl + "/";
-            OnMain(() => setup.UrlEntryCommand.Execute(null));
+            OnMain(() =>
+            {
+                setup.UrlEntryText = Server.BaseUrl + "/";
+                setup.UrlEntryCommand.Execute(null);
+            });
             var passed = WaitForFront<UrlSetupPassedPage>();
             OnMain(() => ((IButtonController)Descendants(passed).OfType<Button>().Single(b => b.AutomationId == "Finish")).SendClicked());
 
@@ -377,13 +383,14 @@ namespace TalroNor.Mobile.Tests
         {
             ShellJobsTests.LoggedInFromTheStart();
             var citation = await TalroNorRecordsTests.AddCitation(RecordsApp.Front<TalroNor.Mobile.Forms.PageModels.TalroNor.Dashboard.DashboardPageModel>());
-            Assert.True(await citation.ExecuteSaveCommand());
+            Assert.True(await RecordsApp.OnMain(() => citation.ExecuteSaveCommand()));
             var headset = new Android.Bluetooth.BluetoothDevice("Headset", "00:1B:66:0A:4D:21");
             headset.CreateBond();
             var shown = Toasts().Length;
 
             HeadlessDialogs.AnswerActionSheet(headset.Name);
-            await RecordsApp.Tab<TalroNor.Mobile.Forms.PageModels.PrintPageModel>(citation.TabPageList).ExecutePrintCommand();
+            await RecordsApp.OnMain(async () => { await RecordsApp.Tab<TalroNor.Mobile.Forms.PageModels.PrintPageModel>(citation.TabPageList).ExecutePrintCommand(); return true; });
+
 
             Until(() => Toasts().Skip(shown).Any(t => t.EndsWith("The citation could not be printed. Check the printer and try again.")));
             Assert.DoesNotContain(Toasts().Skip(shown), t => t.EndsWith("Citation printed"));

@@ -70,19 +70,19 @@ namespace TalroNor.Mobile.Tests
             Server.Sync.Push(DataSyncOperation.Create, new SyncProperty { ReferenceId = Guid.NewGuid(), GroupId = 1, Brand = "Dell", SerialNumber = "SN-OTHER", Description = "Laptop" }, null);
             Server.Store.Add("TalroNor/PropertyHistory", new { PropertyId = id, ReportId = Guid.NewGuid().ToString(), ReferenceNumber = "CR-1042", ReportTypeId = 103, PropertyDescription = "Red bicycle" });
             var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
-            dashboard.OpenSearchesCommand.Execute(null);
+            await OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
             var searches = RecordsApp.Front<SearchesPageModel>();
             ITrakApp.Until(() => searches.IsCacheLoaded);
-            searches.OpenPropertySearchCommand.Execute(null);
+            await OnMain(() => searches.OpenPropertySearchCommand.Execute(null));
             var search = RecordsApp.Front<PropertyFilterListPageModel>();
 
             await OnMain(() => search.CurrentPropertyFilters.SerialNumber = serial);
-            search.CloseCommand.Execute("Apply");
+            await OnMain(() => search.CloseCommand.Execute("Apply"));
             ITrakApp.Until(() => !search.IsFilterVisible);
-            search.SelectedProperty = Assert.Single(search.PropertyList);
+            await OnMain(() => search.SelectedProperty = Assert.Single(search.PropertyList));
             var item = RecordsApp.Front<PropertyReadOnlyPageModel>();
             Assert.Equal("Trek", item.PropertyModel.Brand);
-            item.NavigatePropertyHistoryCommand.Execute(null);
+            await OnMain(() => item.NavigatePropertyHistoryCommand.Execute(null));
 
             var history = RecordsApp.Front<PropertyHistoryListPageModel>();
             ITrakApp.Until(() => history.PropertyHistoryList != null);
@@ -114,7 +114,7 @@ namespace TalroNor.Mobile.Tests
             var report = await TalroNorRecordsTests.NewCaseReport(_app);
             var media = RecordsApp.Tab<DigitalMediaListPageModel>(report.TabPageList);
 
-            media.AddDigitalMediaCommand.Execute(null);
+            await OnMain(() => media.AddDigitalMediaCommand.Execute(null));
             var photo = RecordsApp.Front<DigitalMediaDetailPageModel>();
             await OnMain(() =>
             {
@@ -123,12 +123,12 @@ namespace TalroNor.Mobile.Tests
                 photo.CurrentDigitalMedia.Size = Convert.FromBase64String(ITrakPages.Photo).Length;
                 photo.CurrentDigitalMedia.FormerFilename = "rack.png";
             });
-            Assert.True(await photo.ExecuteSaveDigitalMediaCommand());
+            Assert.True(await RecordsApp.OnMain(() => photo.ExecuteSaveDigitalMediaCommand()));
 
             ITrakApp.Until(() => media.DigitalMediaList.Count == 1);
             Assert.Equal("Bicycle rack", media.DigitalMediaList[0].Title);
             // Kept on the device until the report is sent (its save's sync).
-            await report.Sync(false);
+            await RecordsApp.OnMain(async () => { await report.Sync(false); return true; });
             ITrakApp.Wait(() => Server.Sync.Rows<ReportDigitalMedia>().SingleOrDefault(m => m.ParentId == report.CaseReportModel.ReportId && m.Title == "Bicycle rack"));
         }
 
@@ -144,10 +144,14 @@ namespace TalroNor.Mobile.Tests
             // The file viewer of the device, as the app registers it.
             DI.MapClassToInterface<TalroNor.Mobile.Droid.Core.LocalStorageServiceAndroid, Common.Mobile.Core.Interfaces.ILocalStorageService>();
             var report = await TalroNorRecordsTests.NewCaseReport(_app);
-            RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList).ExecuteIncidentTypeCommand();
+            await OnMain(() => RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList).ExecuteIncidentTypeCommand());
             var incidentTypes = RecordsApp.Front<IncidentTypeListPageModel>();
-            await incidentTypes.ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(1));
-            incidentTypes.SelectedIncidentType = incidentTypes.CaseReportModel.IncidentTypes.Single();
+            await RecordsApp.OnMain(async () =>
+            {
+                await incidentTypes.ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(1));
+                incidentTypes.SelectedIncidentType = incidentTypes.CaseReportModel.IncidentTypes.Single();
+                return true;
+            });
 
             var button = ((Layout<View>)RecordsApp.FrontPage<TalroNor.Mobile.Forms.Pages.IncidentTypeDetailPage>().Content).Children.OfType<DocManButton>().Single();
             ITrakApp.Until(() => button.FindByName<View>("InnerButton").IsVisible);
@@ -156,7 +160,8 @@ namespace TalroNor.Mobile.Tests
             Assert.Contains("Call the duty supervisor.", RecordsApp.Tab<DocManNotePageModel>(docMan.TabList).Notes.Html);
             var documents = RecordsApp.Tab<DocManDocumentPageModel>(docMan.TabList);
             ITrakApp.Until(() => documents.Documents.Count == 1);
-            await documents.OpenDocument(documents.Documents[0]);
+            await RecordsApp.OnMain(async () => { await documents.OpenDocument(documents.Documents[0]); return true; });
+
 
             var downloads = Android.App.Application.Context.GetExternalFilesDir(Android.OS.Environment.DirectoryDownloads).Path;
             var file = System.IO.Path.Combine(downloads, name + ".txt");

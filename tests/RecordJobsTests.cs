@@ -59,9 +59,9 @@ namespace TalroNor.Mobile.Tests
             var report = await TalroNorRecordsTests.NewCaseReport(_app);
             var narrative = RecordsApp.Tab<NarrativeDetailPageModel>(report.TabPageList);
             var text = "The bicycle was taken at noon " + Guid.NewGuid();
-            narrative.CurrentReportNarrative.Narrative = text;
+            await RecordsApp.OnMain(() => narrative.CurrentReportNarrative.Narrative = text);
 
-            await narrative.ExecuteSaveNarrativeCommand();
+            await RecordsApp.OnMain(async () => { await narrative.ExecuteSaveNarrativeCommand(); return true; });
 
             var saved = ITrakApp.Wait(() => Server.Sync.Rows<ReportNarrative>().SingleOrDefault(n => n.Narrative == text));
             Assert.Equal(report.CaseReportModel.ReportId, saved.ReportId.ToString());
@@ -73,13 +73,12 @@ namespace TalroNor.Mobile.Tests
         {
             var report = await TalroNorRecordsTests.NewCaseReport(_app);
             var contacts = RecordsApp.Tab<ContactListPageModel>(report.TabPageList);
-            await contacts.ExecuteAddContactCommand();
+            await RecordsApp.OnMain(async () => { await contacts.ExecuteAddContactCommand(); return true; });
             var person = RecordsApp.Front<ContactTabbedPageModel>();
             var lastName = "Okafor" + Guid.NewGuid().ToString("N").Substring(0, 6);
-            person.ContactModel.FirstName = "Ada";
-            person.ContactModel.LastName = lastName;
+            await RecordsApp.OnMain(() => { person.ContactModel.FirstName = "Ada"; person.ContactModel.LastName = lastName; });
 
-            Assert.True(await person.ExecuteSaveCommand());
+            Assert.True(await RecordsApp.OnMain(() => person.ExecuteSaveCommand()));
 
             // Its entry keeps it in capitals once the page has bound it.
             var saved = ITrakApp.Wait(() => Server.Sync.Rows<SyncContact>().SingleOrDefault(c => string.Equals(c.LastName, lastName, StringComparison.OrdinalIgnoreCase)));
@@ -92,14 +91,17 @@ namespace TalroNor.Mobile.Tests
         {
             var report = await TalroNorRecordsTests.NewCaseReport(_app);
             var vehicles = RecordsApp.Tab<VehicleListPageModel>(report.TabPageList);
-            vehicles.AddVehicleCommand.Execute(null);
+            await RecordsApp.OnMain(() => vehicles.AddVehicleCommand.Execute(null));
             var vehicle = RecordsApp.Front<VehicleTabbedPageModel>();
             var plate = "K" + Guid.NewGuid().ToString("N").Substring(0, 6).ToUpperInvariant();
-            vehicle.VehicleModel.Plate = plate;
-            vehicle.VehicleModel.PlateState = "NY";
-            vehicle.VehicleModel.Model = "Corolla";
+            await RecordsApp.OnMain(() =>
+            {
+                vehicle.VehicleModel.Plate = plate;
+                vehicle.VehicleModel.PlateState = "NY";
+                vehicle.VehicleModel.Model = "Corolla";
+            });
 
-            Assert.True(await vehicle.ExecuteSaveCommand());
+            Assert.True(await RecordsApp.OnMain(() => vehicle.ExecuteSaveCommand()));
 
             var saved = ITrakApp.Wait(() => Server.Sync.Rows<SyncVehicle>().SingleOrDefault(v => v.Plate == plate));
             Assert.Equal(report.CaseReportModel.ReportId, saved.ReportId.ToString());
@@ -118,15 +120,15 @@ namespace TalroNor.Mobile.Tests
             var reportNumber = "CR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Server.Store.Add(T + "ContactHistory", new { MasterContactId = masterId, ReportId = Guid.NewGuid().ToString(), ReferenceNumber = reportNumber, ReportTypeId = 103, ReportDate = DateTime.Today });
             Server.Store.Add(T + "ContactHistory", new { MasterContactId = masterId + 1000, ReportId = Guid.NewGuid().ToString(), ReferenceNumber = "CR-OTHER", ReportTypeId = 103, ReportDate = DateTime.Today });
-            (await Searches()).OpenContactSearchCommand.Execute(null);
+            var searches = await Searches();
+            await RecordsApp.OnMain(() => searches.OpenContactSearchCommand.Execute(null));
             var search = RecordsApp.Front<ContactFilterListPageModel>();
 
-            search.ContactFilters.LastName = lastName;
-            search.CloseCommand.Execute("Apply");
+            await RecordsApp.OnMain(() => { search.ContactFilters.LastName = lastName; search.CloseCommand.Execute("Apply"); });
             ITrakApp.Until(() => !search.IsFilterVisible && search.ContactList.Count > 0);
             await RecordsApp.OnMain(async () => { await search.ExecuteSelectedContactCommand(Assert.Single(search.ContactList)); return 0; });
             var contact = RecordsApp.Front<ContactReadOnlyPageModel>();
-            contact.ContactHistoryCommand.Execute(null);
+            await RecordsApp.OnMain(() => contact.ContactHistoryCommand.Execute(null));
 
             var history = RecordsApp.Front<ContactHistoryListPageModel>();
             ITrakApp.Until(() => history.ContactHistoryList != null);
@@ -142,15 +144,16 @@ namespace TalroNor.Mobile.Tests
             var reportNumber = "CR-" + Guid.NewGuid().ToString("N").Substring(0, 8);
             Server.Store.Add(T + "VehicleHistory", new { MasterVehicleId = masterId, ReportId = Guid.NewGuid().ToString(), ReferenceNumber = reportNumber, ReportTypeId = 103, VehicleHistoryDate = DateTime.Today });
             Server.Store.Add(T + "VehicleHistory", new { MasterVehicleId = masterId + 1000, ReportId = Guid.NewGuid().ToString(), ReferenceNumber = "CR-OTHER", ReportTypeId = 103, VehicleHistoryDate = DateTime.Today });
-            (await Searches()).OpenVehicleSearchCommand.Execute(null);
+            var searches = await Searches();
+            await RecordsApp.OnMain(() => searches.OpenVehicleSearchCommand.Execute(null));
             var search = RecordsApp.Front<VehicleFilterListPageModel>();
 
-            search.CurrentVehicleFilters.Plate = plate;
-            await search.ExecuteCloseCommand("Apply");
+            await RecordsApp.OnMain(async () => { search.CurrentVehicleFilters.Plate = plate; await search.ExecuteCloseCommand("Apply"); return true; });
             ITrakApp.Until(() => search.VehicleList.Count > 0);
             await RecordsApp.OnMain(() => { search.SelectedVehicle = Assert.Single(search.VehicleList); return Task.FromResult(0); });
             var vehicle = RecordsApp.Front<VehicleReadOnlyPageModel>();
-            vehicle.NavigateVehicleHistoryCommand.Execute(null);
+            await RecordsApp.OnMain(() => vehicle.NavigateVehicleHistoryCommand.Execute(null));
+
 
             var history = RecordsApp.Front<VehicleHistoryListPageModel>();
             ITrakApp.Until(() => history.VehicleHistoriesList.Count > 0);

@@ -83,11 +83,11 @@ namespace TalroNor.Mobile.Tests
 
             var notice = RecordsApp.Front<ConnectionLostPageModel>();
             Assert.True(notice.OfflineButtonVisible);
-            await notice.ExecuteRefreshCommand();
+            await RecordsApp.OnMain(async () => { await notice.ExecuteRefreshCommand(); return true; });
             ITrakApp.Until(() => { lock (app.Toasts.Calls) return app.Toasts.Calls.Any(c => c.Name == "SendToast" && (string)c.Args[2] == NotificationResources.ErrorNotConnectedToTheInternet); });
             Assert.IsType<ConnectionLostPageModel>(RecordsApp.Front<object>());
 
-            notice.EnableOfflineModeCommand.Execute(null);
+            await RecordsApp.OnMain(() => notice.EnableOfflineModeCommand.Execute(null));
             RecordsApp.Front<DashboardPageModel>();
             Assert.True(DI.Get<IOfflineManager>().IsOfflineMode);
             Assert.False(Common.Mobile.Forms.Pages.ConnectionLostPage.ConnectionLostPageIsShowing);
@@ -98,23 +98,23 @@ namespace TalroNor.Mobile.Tests
         {
             using var app = await LoggedIn();
             var passDownLog = DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.IPassDownLogData>();
-            app.Menu.ToggleOnlineCommand.Execute(null);
+            await RecordsApp.OnMain(() => app.Menu.ToggleOnlineCommand.Execute(null));
             ITrakApp.Until(() => app.Menu.ToggleOnlineText == "Go Online" && DI.Get<IOfflineManager>().IsOfflineMode);
 
             // A read mark kept offline: Sync now refuses, going online sends it.
             var offline = Guid.NewGuid();
             await passDownLog.MarkAsRead(5, offline, null, null, isOffline: true);
-            app.Menu.SyncCommand.Execute(null);
+            await RecordsApp.OnMain(() => app.Menu.SyncCommand.Execute(null));
             ITrakApp.Until(() => { lock (app.Toasts.Calls) return app.Toasts.Calls.Any(c => c.Name == "SendToast" && (string)c.Args[2] == NotificationResources.ErrorNotConnectedToTheInternet); });
             Assert.DoesNotContain(Server.Sync.Rows<PassDownIsRead>(), r => r.fk_Report == offline);
-            app.Menu.ToggleOnlineCommand.Execute(null);
+            await RecordsApp.OnMain(() => app.Menu.ToggleOnlineCommand.Execute(null));
             ITrakApp.Until(() => Server.Sync.Rows<PassDownIsRead>().Any(r => r.fk_Report == offline));
             Assert.Equal("Go Offline", app.Menu.ToggleOnlineText);
 
             // One left unsent online goes with Sync now.
             var unsent = Guid.NewGuid();
             await passDownLog.MarkAsRead(5, unsent, null, null, isOffline: true);
-            app.Menu.SyncCommand.Execute(null);
+            await RecordsApp.OnMain(() => app.Menu.SyncCommand.Execute(null));
             ITrakApp.Until(() => Server.Sync.Rows<PassDownIsRead>().Any(r => r.fk_Report == unsent));
         }
 
@@ -123,27 +123,22 @@ namespace TalroNor.Mobile.Tests
         {
             using var app = await LoggedIn();
             DI.MapClassToInterfaceSingleton<Xamarin.Essentials.Implementation.PermissionsImplementation, Xamarin.Essentials.Interfaces.IPermissions>();
-            RecordsApp.Front<DashboardPageModel>().OpenSearchesCommand.Execute(null);
-            var searches = RecordsApp.Front<SearchesPageModel>();
-            ITrakApp.Until(() => searches.IsCacheLoaded);
-            searches.OpenCaseReportSearchCommand.Execute(null);
-            RecordsApp.Front<CaseReportFilterListPageModel>().AddCaseReportCommand.Execute(null);
-            var groups = RecordsApp.FrontPage<Common.Mobile.Forms.Controls.AutoCompleteListPage>();
-            groups.SelectItem(groups.VisibleItems.Single(g => g.AutoCompleteObjectText == "Patrol"));
-            var list = RecordsApp.Tab<DigitalMediaListPageModel>(RecordsApp.Front<CaseReportTabbedPageModel>().TabPageList);
+            var report = await TalroNorRecordsTests.NewCaseReport(RecordsApp.Front<DashboardPageModel>());
+            var list = RecordsApp.Tab<DigitalMediaListPageModel>(report.TabPageList);
 
-            list.AddDigitalMediaCommand.Execute(null);
+            await RecordsApp.OnMain(() => list.AddDigitalMediaCommand.Execute(null));
             var added = await Photo(RecordsApp.Front<DigitalMediaDetailPageModel>(), "first.png");
-            added.CurrentDigitalMedia.Title = "Rack";
-            Assert.True(await added.ExecuteSaveDigitalMediaCommand());
-            await added.ExecuteCloseCommand();
+            await RecordsApp.OnMain(() => added.CurrentDigitalMedia.Title = "Rack");
+            Assert.True(await RecordsApp.OnMain(added.ExecuteSaveDigitalMediaCommand));
+            await RecordsApp.OnMain(async () => { await added.ExecuteCloseCommand(); return true; });
 
             ITrakApp.Until(() => list.DigitalMediaList.Count == 1);
-            list.SelectedDigitalMedia = list.DigitalMediaList[0];
+            await RecordsApp.OnMain(() => list.SelectedDigitalMedia = list.DigitalMediaList[0]);
             var opened = RecordsApp.Front<DigitalMediaDetailPageModel>();
             Assert.Equal(("Rack", "first.png"), (opened.CurrentDigitalMedia.Title, opened.CurrentDigitalMedia.FormerFilename));
             await Photo(opened, "second.png");
-            Assert.True(await opened.ExecuteSaveDigitalMediaCommand());
+            Assert.True(await RecordsApp.OnMain(opened.ExecuteSaveDigitalMediaCommand));
+
 
             var saved = DI.Get<TalroNorCacheManager>().GetOfflineSyncTable<ReportDigitalMedia>().Single(m => m.ReferenceId == opened.CurrentDigitalMedia.ReferenceId);
             Assert.Equal(("Rack", "second.png", ITrakPages.Photo), (saved.Title, saved.FormerFilename, saved.Data));
@@ -157,7 +152,8 @@ namespace TalroNor.Mobile.Tests
 
             ProductJobsTests.OnMain(() => authentication.SetIsServerUnavailable(true));
             var notice = (ServerUnavailablePageModel)WaitForFront<ServerUnavailablePage>().BindingContext;
-            await notice.ExecuteRefreshCommand();
+            await RecordsApp.OnMain(async () => { await notice.ExecuteRefreshCommand(); return true; });
+
 
             WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
             Assert.False(authentication.IsServerUnavailable);

@@ -76,7 +76,7 @@ namespace TalroNor.Mobile.Tests
             Assert.NotNull(Server.Store.FindSession(sessionId));
 
             var confirmation = ITrakApp.NextAlert(accept: true);
-            _app.Menu.LogoutCommand.Execute(null);
+            await RecordsApp.OnMain(() => _app.Menu.LogoutCommand.Execute(null));
 
             Assert.Equal("Are you sure you want to log out?", (await confirmation).Message);
             // The login page opens with its licence notice again and clears the authentication.
@@ -93,15 +93,18 @@ namespace TalroNor.Mobile.Tests
         public async Task AContactSearchWithNoCriterionIsRefusedAndKeepsTheFiltersOpen()
         {
             var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
-            dashboard.OpenSearchesCommand.Execute(null);
+            await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
             var searches = RecordsApp.Front<SearchesPageModel>();
             ITrakApp.Until(() => searches.IsCacheLoaded);
-            searches.OpenContactSearchCommand.Execute(null);
+            await RecordsApp.OnMain(() => searches.OpenContactSearchCommand.Execute(null));
             var contacts = RecordsApp.Front<ContactFilterListPageModel>();
-            if (!contacts.IsFilterVisible)
-                contacts.ExecuteToggleFilterCommand();
+            await RecordsApp.OnMain(() =>
+            {
+                if (!contacts.IsFilterVisible)
+                    contacts.ExecuteToggleFilterCommand();
+            });
 
-            contacts.CloseCommand.Execute("Apply");
+            await RecordsApp.OnMain(() => contacts.CloseCommand.Execute("Apply"));
 
             ITrakApp.Until(() => _app.Toasts.Calls.Any(c => c.Name == "SendToast" && (string)c.Args[2] == Common.Mobile.Resources.NotificationResources.WarningEnterAtLeastOneField));
             Assert.True(contacts.IsFilterVisible);
@@ -136,7 +139,7 @@ namespace TalroNor.Mobile.Tests
         {
             var report = await NewCaseReport(_app);
 
-            Assert.False(await report.ExecuteSaveCommand());
+            Assert.False(await RecordsApp.OnMain(() => report.ExecuteSaveCommand()));
 
             var message = (string)_app.Toasts.Calls.Last(c => c.Name == "SendAlertAsync").Args[1];
             Assert.StartsWith("The following are required:", message);
@@ -148,13 +151,13 @@ namespace TalroNor.Mobile.Tests
         {
             var report = await NewCaseReport(_app);
             var detail = RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList);
-            await detail.ExecuteLocationSelectedCommand(DI.Get<ILocationData>().GetLocationCacheById(2));
-            detail.ExecuteIncidentTypeCommand();
-            await RecordsApp.Front<IncidentTypeListPageModel>().ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(1));
-            detail.ExecuteDispositionSelectedCommand(detail.DispositionList.First());
-            var synopsis = report.CaseReportModel.ReportSynopsis = "Bicycle taken from the rack " + Guid.NewGuid();
+            await RecordsApp.OnMain(async () => { await detail.ExecuteLocationSelectedCommand(DI.Get<ILocationData>().GetLocationCacheById(2)); detail.ExecuteIncidentTypeCommand(); return true; });
+            var incidentTypes = RecordsApp.Front<IncidentTypeListPageModel>();
+            await RecordsApp.OnMain(async () => { await incidentTypes.ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(1)); return true; });
+            var synopsis = "Bicycle taken from the rack " + Guid.NewGuid();
+            await RecordsApp.OnMain(() => { detail.ExecuteDispositionSelectedCommand(detail.DispositionList.First()); report.CaseReportModel.ReportSynopsis = synopsis; });
 
-            Assert.True(await report.ExecuteSaveCommand());
+            Assert.True(await RecordsApp.OnMain(() => report.ExecuteSaveCommand()));
 
             var saved = ITrakApp.Wait(() => Server.Sync.Rows<CaseReport>().SingleOrDefault(c => c.Synopsis == synopsis));
             Assert.Contains(Server.Sync.Rows<ReportIncident>(), i => i.ReportId == saved.ReportId && i.IncidentTypeId == 1);
@@ -166,14 +169,17 @@ namespace TalroNor.Mobile.Tests
         {
             var report = await NewCaseReport(_app);
             var detail = RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList);
-            await detail.ExecuteLocationSelectedCommand(DI.Get<ILocationData>().GetLocationCacheById(3));
-            detail.ExecuteIncidentTypeCommand();
+            await RecordsApp.OnMain(async () => { await detail.ExecuteLocationSelectedCommand(DI.Get<ILocationData>().GetLocationCacheById(3)); detail.ExecuteIncidentTypeCommand(); return true; });
             var incidentTypes = RecordsApp.Front<IncidentTypeListPageModel>();
-            await incidentTypes.ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(2));
-            incidentTypes.ExecuteCloseCommand();
-            report.CaseReportModel.ReportSynopsis = "Window broken";
+            await RecordsApp.OnMain(async () =>
+            {
+                await incidentTypes.ExecuteIncidentTypeTreeSelectedCommand(DI.Get<IIncidentTypeData>().GetHIncidentTypeById(2));
+                incidentTypes.ExecuteCloseCommand();
+                report.CaseReportModel.ReportSynopsis = "Window broken";
+                return true;
+            });
             var confirmation = ITrakApp.NextAlert(accept: true);
-            Assert.True(await report.ExecuteSubmitCommand());
+            Assert.True(await RecordsApp.OnMain(() => report.ExecuteSubmitCommand()));
             await confirmation;
             // The server gives the report its number as it is submitted: its group's prefix and the next number.
             var number = Server.Sync.Rows<Report>().Single(r => r.ReportId.ToString() == report.CaseReportModel.ReportId).ReferenceNumber;
@@ -183,9 +189,12 @@ namespace TalroNor.Mobile.Tests
             var search = RecordsApp.Front<CaseReportFilterListPageModel>();
             Assert.True(search.IsFilterVisible);
             // A number search ignores the dates, which here exclude the report.
-            search.CurrentFilters.StartDateTime = search.CurrentFilters.EndDateTime = DateTime.Today.AddYears(-1);
-            search.CurrentFilters.ReferenceNumber = number;
-            search.CloseCommand.Execute("Apply");
+            await RecordsApp.OnMain(() =>
+            {
+                search.CurrentFilters.StartDateTime = search.CurrentFilters.EndDateTime = DateTime.Today.AddYears(-1);
+                search.CurrentFilters.ReferenceNumber = number;
+                search.CloseCommand.Execute("Apply");
+            });
             ITrakApp.Until(() => !search.IsFilterVisible);
 
             Assert.Equal(number, Assert.Single(search.CaseReportList).ReportNumber);
@@ -225,7 +234,7 @@ namespace TalroNor.Mobile.Tests
         public async Task ASavedCitationIsPrintedWithItsViolationOnTheChosenPrinter()
         {
             var citation = await NewCitation();
-            Assert.True(await citation.ExecuteSaveCommand());
+            Assert.True(await RecordsApp.OnMain(() => citation.ExecuteSaveCommand()));
             ITrakApp.Wait(() => Server.Sync.Rows<ReportViolation>().SingleOrDefault(v => v.ReportId.ToString() == citation.CitationModel.ReportId));
 
             _app.Printer.Handlers["GetBluetoothDevicesList"] = args => new Dictionary<string, string> { ["Zebra ZQ520"] = "00:22:58:01:02:03" };
@@ -233,7 +242,7 @@ namespace TalroNor.Mobile.Tests
             var printed = new TaskCompletionSource<object[]>();
             _app.Printer.Handlers["HandlePrintDynamicButtonClick"] = args => { printed.TrySetResult(args); return Task.FromResult(true); };
             var print = RecordsApp.Tab<PrintPageModel>(citation.TabPageList);
-            await print.ExecutePrintCommand();
+            await RecordsApp.OnMain(async () => { await print.ExecutePrintCommand(); return true; });
 
             var (labels, info) = ((string[])(await printed.Task)[0], (string[])(await printed.Task)[1]);
             Assert.Equal("00:22:58:01:02:03", _app.Settings.Values["BluetoothPrinterId"]);
@@ -251,10 +260,9 @@ namespace TalroNor.Mobile.Tests
         {
             var citation = await NewCitation();
             var due = DateTime.Today.AddDays(30);
-            citation.CitationModel.PaymentDueDate = due;
-            Assert.True(await citation.ExecuteSaveCommand());
+            Assert.True(await RecordsApp.OnMain(() => { citation.CitationModel.PaymentDueDate = due; return citation.ExecuteSaveCommand(); }));
 
-            citation.RefreshChanges();
+            await RecordsApp.OnMain(() => citation.RefreshChanges());
 
             Assert.Equal(due, citation.CitationModel.PaymentDueDate);
         }
@@ -265,9 +273,10 @@ namespace TalroNor.Mobile.Tests
             var citation = await NewCitation();
             _app.Settings.Values["BluetoothPrinterId"] = "00:22:58:01:02:03";
 
-            await RecordsApp.Tab<PrintPageModel>(citation.TabPageList).ExecutePrintCommand();
+            await RecordsApp.OnMain(async () => { await RecordsApp.Tab<PrintPageModel>(citation.TabPageList).ExecutePrintCommand(); return true; });
 
-            Assert.DoesNotContain(_app.Printer.Calls, c => c.Name == "HandlePrintDynamicButtonClick");
+            Assert.DoesNotContain(_app.Printer.Calls
+, c => c.Name == "HandlePrintDynamicButtonClick");
             Assert.Contains(_app.Toasts.Calls, c => c.Name == "SendToast" && (string)c.Args[2] == "Save the citation before printing it");
         }
     }
