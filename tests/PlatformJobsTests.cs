@@ -459,11 +459,7 @@ namespace TalroNor.Mobile.Tests
             var reportId = Guid.NewGuid();
             Server.Store.Add("TalroNor/Bolo", new Bolo { ReportId = reportId, GroupId = 1, Group = "Patrol", BoloType = "Missing person", ActionPlan = "Watch the north gate", RecordDate = DateTime.Now, Recorder = 2 });
             LogInToTalroNor(null, () => { });
-            var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
-            var confirmation = ITrakApp.NextAlert(accept: true);
-            OnMain(() => menu.LogoutCommand.Execute(null));
-            Assert.Equal("Are you sure you want to log out?", confirmation.Result.Message);
-            var loggedOut = LoadedTalroNorLogin();
+            var loggedOut = ShellJobsTests.LoggedOutFromTheMenu((MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext);
 
             // The BOLO is pushed while the officer is logged out; its notification tapped opens the login again, with the BOLO to open.
             var shade = Shade();

@@ -391,7 +391,6 @@ namespace TalroNor.Mobile.Tests
             HeadlessDialogs.AnswerActionSheet(headset.Name);
             await RecordsApp.OnMain(async () => { await RecordsApp.Tab<TalroNor.Mobile.Forms.PageModels.PrintPageModel>(citation.TabPageList).ExecutePrintCommand(); return true; });
 
-
             Until(() => Toasts().Skip(shown).Any(t => t.EndsWith("The citation could not be printed. Check the printer and try again.")));
             Assert.DoesNotContain(Toasts().Skip(shown), t => t.EndsWith("Citation printed"));
         }

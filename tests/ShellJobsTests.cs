@@ -183,13 +183,18 @@ namespace TalroNor.Mobile.Tests
         [Fact]
         public void LoggedOutOnlineFromTheMenuTheNextLoginLoadsItsDataAgain()
         {
-            var menu = LoggedInFromTheStart();
+            LoggedInOn(LoggedOutFromTheMenu(LoggedInFromTheStart()));
+        }
 
+        /// <summary>
+        /// The user logs out from the side menu and confirms: the login page, loaded.
+        /// </summary>
+        internal static LoginPageModel LoggedOutFromTheMenu(MenuPageModel menu)
+        {
             var confirmation = ITrakApp.NextAlert(accept: true);
             ProductJobsTests.OnMain(() => menu.LogoutCommand.Execute(null));
             Assert.Equal("Are you sure you want to log out?", confirmation.Result.Message);
-
-            LoggedInOn(ProductJobsTests.LoadedTalroNorLogin());
+            return ProductJobsTests.LoadedTalroNorLogin();
         }
 
         /// <summary>
