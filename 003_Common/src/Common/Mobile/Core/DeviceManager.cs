@@ -82,7 +82,7 @@ namespace Common.Mobile.Core
 
             if (IsNavigationStackEmpty(mainPage))
             {
-                return false;
+                return await task.Task;
             }
 
             return await task.Task;
@@ -108,7 +108,7 @@ namespace Common.Mobile.Core
 
             if (IsNavigationStackEmpty(mainPage))
             {
-                return null;
+                return await task.Task;
             }
 
             return await task.Task;
