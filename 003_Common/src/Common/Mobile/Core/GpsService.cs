@@ -90,6 +90,7 @@ namespace Common.Mobile.Core
             {
                 // Only the key matters here; the stored handler is always null.
                 _subscriptions.Add(key, null);
+                _previousSubscriptions.Remove(key);
             }
 
             // The four change events are attached once, on the first registration. Until then
@@ -116,10 +117,16 @@ namespace Common.Mobile.Core
                 {
                     await StopGpsManager(item);
                 }
+
+                _previousSubscriptions.Clear();
             }
             else
             {
-                _subscriptions.Remove(key);
+                // A key that is not active may still wait in the backup, so it is dropped there too.
+                if (!_subscriptions.Remove(key))
+                {
+                    _previousSubscriptions.Remove(key);
+                }
             }
 
             // Tracking stops only when no registered key remains.
@@ -183,11 +190,11 @@ namespace Common.Mobile.Core
             {
                 RestoreSubscriptions();
 
-                // The restored keys are already in the dictionary, so RunGpsManager never adds one
-                // here and the enumeration isn't modified.
-                foreach (var subscription in _subscriptions)
+                // The keys are copied first, so changes to the dictionary during the awaits don't
+                // affect the enumeration.
+                foreach (var subscription in new List<string>(_subscriptions.Keys))
                 {
-                    await RunGpsManager(subscription.Key);
+                    await RunGpsManager(subscription);
                 }
             }
             else
