@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Specialized;
+using System.Globalization;
 using System.Web;
 
 using Newtonsoft.Json;
@@ -78,7 +79,7 @@ namespace Common.Mobile.Core.Services.DataManagement
 
 		private static string GetValue(JToken fieldValue)
 		{
-			string value = fieldValue.ToString();
+			string value = ((JValue)fieldValue).ToString(CultureInfo.InvariantCulture);
 			var fieldValueAsJValue = (JValue)fieldValue;
 			if (fieldValueAsJValue.Type == JTokenType.Date)
 			{
