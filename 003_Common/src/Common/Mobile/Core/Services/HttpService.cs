@@ -174,11 +174,12 @@ namespace Common.Mobile.Core.Services
                 HandleException(response);
             }
 
-            // A stream result is returned before the gzip check, so a gzip body reaches the caller
-            // still compressed.
+            // A stream result is returned before the JSON branches; a gzip body is wrapped so the
+            // caller reads it decompressed.
             if (typeof(TResponse) == typeof(Stream))
             {
-                return await response.Content.ReadAsStreamAsync() as TResponse;
+                var body = await response.Content.ReadAsStreamAsync();
+                return (response.Content.Headers.ContentEncoding?.Contains("gzip") == true ? new GZipStream(body, CompressionMode.Decompress) : body) as TResponse;
             }
 
             if (response.Content.Headers.ContentEncoding?.Contains("gzip") == true)
@@ -243,7 +244,8 @@ namespace Common.Mobile.Core.Services
 
             if (typeof(TResponse) == typeof(Stream))
             {
-                return response.Content.ReadAsStreamAsync().Result as TResponse;
+                var body = response.Content.ReadAsStreamAsync().Result;
+                return (response.Content.Headers.ContentEncoding?.Contains("gzip") == true ? new GZipStream(body, CompressionMode.Decompress) : body) as TResponse;
             }
 
             if (response.Content.Headers.ContentEncoding?.Contains("gzip") == true)
@@ -323,14 +325,19 @@ namespace Common.Mobile.Core.Services
         }
 
         /// <summary>
-        /// Bypasses CreateRequest, so RequestFilter and ResponseFilter are not applied and gzip is
-        /// not unpacked here.
+        /// Bypasses CreateRequest, so RequestFilter and ResponseFilter are not applied; a gzip body
+        /// is unpacked here.
         /// </summary>
         private async Task<byte[]> DownloadBytes(string url)
         {
             using (var response = await _client.GetAsync(url))
             {
                 response.EnsureSuccessStatusCode();
+
+                if (response.Content.Headers.ContentEncoding?.Contains("gzip") == true)
+                {
+                    return await Unzip(await response.Content.ReadAsStreamAsync()).ReadAsByteArrayAsync();
+                }
 
                 return await response.Content.ReadAsByteArrayAsync();
             }
