@@ -202,13 +202,13 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
         }
 
         /// <summary>
-        /// Polls every 10 ms and keeps waiting until the state is Connected.
+        /// Polls every 10 ms and keeps waiting while the state is Connecting.
         /// </summary>
         private async Task WaitForConnectionAsync()
         {
             await Task.Delay(10);
 
-            while (_signalRService.Value.State != HubConnectionState.Connected)
+            while (_signalRService.Value.State == HubConnectionState.Connecting)
                 await Task.Delay(10);
         }
 

@@ -128,13 +128,17 @@ namespace Common.Mobile.Core.Services
         public async Task StartAsync()
         {
             // Waits for a connect already in progress instead of starting a second one. The wait
-            // has no timeout and returns only once the state is Connected.
-            if (State == ConnectionState.Connecting || State == ConnectionState.Reconnecting) await WaitForConnectionAsync();
+            // has no timeout and returns once the state is no longer Connecting or Reconnecting.
+            while (State == ConnectionState.Connecting || State == ConnectionState.Reconnecting) await Task.Delay(10);
             if (State == ConnectionState.Connected) return;
 
             try
             {
                 await _signalRConnectionLocker.WaitAsync();
+                // Cleared once the lock is held, even before an early return or a failed start, so
+                // unplanned drops after any start attempt trigger retries again. A stop requested
+                // while this start runs keeps its flag.
+                _disconnectedManually = false;
                 // Checked again under the lock because another caller may have finished connecting
                 // while this one waited.
                 if (State == ConnectionState.Connected) return;
@@ -155,9 +159,6 @@ namespace Common.Mobile.Core.Services
             }
             finally
             {
-                // Cleared in finally, even after an early return or a failed start, so unplanned
-                // drops after any start attempt trigger retries again.
-                _disconnectedManually = false;
                 _signalRConnectionLocker.Release();
             }
         }
