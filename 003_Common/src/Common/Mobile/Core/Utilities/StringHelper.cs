@@ -12,7 +12,7 @@ namespace Common.Mobile.Core.Utilities
         public static string EncryptString(string plainSourceStringToEncrypt, string key = ENCRYPTION_KEY)
         {
             var encryptorKey = Encoding.Default.GetBytes(key);
-            var encryptorReadableBytes = Encoding.ASCII.GetBytes(plainSourceStringToEncrypt);
+            var encryptorReadableBytes = Encoding.UTF8.GetBytes(plainSourceStringToEncrypt);
 
             using (var symmentricKey = CreateSymmetricAlgorithm(encryptorKey))
             {
@@ -45,7 +45,7 @@ namespace Common.Mobile.Core.Utilities
                     {
                         using (var cryptoStreamData = new CryptoStream(memoryStreamSourceBytes, decryptor, CryptoStreamMode.Read))
                         {
-                            using (var streamReader = new StreamReader(cryptoStreamData, Encoding.ASCII))
+                            using (var streamReader = new StreamReader(cryptoStreamData, Encoding.UTF8))
                             {
                                 return streamReader.ReadToEnd();
                             }
