@@ -85,12 +85,21 @@ namespace Common.Mobile.Forms.Pages
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            if (ShouldHandleConnectionLost())
+            {
+                _connectivity.ConnectivityChanged -= HandleConnectivityChanged;
+                _connectivity.ConnectivityChanged += HandleConnectivityChanged;
+            }
             (BindingContext as IPageLifeCycleEventHandler)?.OnAppearing();
         }
 
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+            if (ShouldHandleConnectionLost())
+            {
+                _connectivity.ConnectivityChanged -= HandleConnectivityChanged;
+            }
             (BindingContext as IPageLifeCycleEventHandler)?.OnDisappearing();
         }
 
