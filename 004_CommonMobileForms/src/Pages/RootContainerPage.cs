@@ -122,6 +122,22 @@ namespace Common.Mobile.Forms.Pages
                 return;
             }
 
+            // A target on the modal stack is reached by popping the modal pages above it.
+            if (this.Navigation.ModalStack.Any(x => x.BindingContext == targetPageModel))
+            {
+                while (this.Navigation.ModalStack.LastOrDefault()?.BindingContext != targetPageModel)
+                {
+                    if (this.Navigation.ModalStack.LastOrDefault()?.BindingContext == currentPageModel && state != null)
+                    {
+                        currentPageModel?.PreviousPageModel?.ReverseInit(state);
+                    }
+
+                    await this.PopModalPageAsync();
+                }
+
+                return;
+            }
+
             // Modal pages are cleared first, so that CurrentPage refers to the top of the normal
             // navigation stack in the loop below.
             await this.PopAllModalPagesAsync();
@@ -136,7 +152,14 @@ namespace Common.Mobile.Forms.Pages
                     currentPageModel?.PreviousPageModel?.ReverseInit(state);
                 }
 
+                var pageBeforePop = this.CurrentPage;
                 await this.PopPageAsync();
+
+                // Stop when the pop did not change the current page (root reached or page kept).
+                if (this.CurrentPage == pageBeforePop)
+                {
+                    break;
+                }
             }
         }
 
