@@ -32,12 +32,13 @@ namespace Melberel.DataSync.Client
         public string TriggerUpload(IDataSyncBinaryUpload dataSyncBinaryUpload)
         {
             var filename = dataSyncBinaryUpload.FormerFilename;
-            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), filename);
+            var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), dataSyncBinaryUpload.Id.ToString(), filename);
             var base64EncodedData = dataSyncBinaryUpload.Data;
             // Invalid base64 throws here, before any file is touched or the service is started.
             var bytes = Convert.FromBase64String(base64EncodedData);
-            // The path depends only on FormerFilename, so uploads with the same name share one
-            // temporary file and a later trigger replaces it.
+            // The path depends on the record Id and FormerFilename, so only a later trigger for the
+            // same record replaces its temporary file.
+            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
             if (File.Exists(path))
             {
                 File.Delete(path);
