@@ -222,6 +222,11 @@ namespace Melberel.DataSync.Client
                 }
             }
 
+            lock (_uploadLock)
+            {
+                _isRunning = false;
+            }
+
             // Runs once the queue is empty, so the service stops itself after the last upload.
             VerifyPendingUploads();
         }
