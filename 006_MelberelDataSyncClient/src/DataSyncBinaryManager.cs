@@ -153,7 +153,7 @@ namespace Melberel.DataSync.Client
                             continue;
                         }
 
-                        pendingUpload.Data = entry.Data;
+                        pendingUpload.Data = entry.Data ?? pendingUpload.Data;
                         pendingUpload.Dto = GenerateDto(entry);
                         pendingUpload.DtoType = entry.GetType().AssemblyQualifiedName;
                         pendingUpload.FormerFilename = entry.FormerFilename;
