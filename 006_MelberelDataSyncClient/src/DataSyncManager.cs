@@ -160,9 +160,8 @@ namespace Melberel.DataSync.Client
 
 			DataSyncLogger.Log($"Ending PushAsync (Version: {_version}) - {stopWatch.ElapsedMilliseconds}ms");
 
-			// _dataSyncBinaryManager is only created when EnableBackgroundUpload is set, so with
-			// it off this call fails on a null manager once there is anything to push.
-			_dataSyncBinaryManager.TriggerUploads();
+			// _dataSyncBinaryManager is only created when EnableBackgroundUpload is set.
+			_dataSyncBinaryManager?.TriggerUploads();
 
 			LastSyncDate = DateTime.UtcNow;
 
@@ -901,7 +900,7 @@ namespace Melberel.DataSync.Client
 
 					if (resultItem.IsInactive)
 					{
-						if (binaryRow.IsInactive == false || _dataSyncBinaryManager.IsUploading(binaryRow))
+						if (binaryRow.IsInactive == false || _dataSyncBinaryManager?.IsUploading(binaryRow) == true)
 						{
 							// A server-inactive row may report Size 0. The local size and data are
 							// kept so the reactivated row is not left empty.
@@ -1218,7 +1217,7 @@ namespace Melberel.DataSync.Client
 				
 				if (newBinaryRow.IsInactive)
 				{
-					if (oldBinaryRow.IsInactive == false || _dataSyncBinaryManager.IsUploading(oldBinaryRow))
+					if (oldBinaryRow.IsInactive == false || _dataSyncBinaryManager?.IsUploading(oldBinaryRow) == true)
 					{
 						newBinaryRow.IsInactive = false;
 					}
@@ -1338,16 +1337,16 @@ namespace Melberel.DataSync.Client
 				if (foreignKeyValueOld == foreignKeyValueNew)
 					continue;
 				
-				var needsQuotes = foreignKeyValueNew is Guid;
+				var needsQuotes = foreignKeyValueNew is Guid || foreignKeyValueNew is string;
 				if (setClause.Length > 0)
 					setClause.Append(", ");
 
-				setClause.Append($"[{foreignKey.Key.Name}] = {(needsQuotes ? $"'{foreignKeyValueNew}'" : foreignKeyValueNew)}");
+				setClause.Append($"[{foreignKey.Key.Name}] = {(needsQuotes ? $"'{foreignKeyValueNew?.ToString().Replace("'", "''")}'" : foreignKeyValueNew)}");
 				if (whereClause.Length > 0)
 					whereClause.Append(" AND ");
 
 				whereClause.Append(
-					$"[{foreignKey.Key.Name}] = {(needsQuotes ? $"'{foreignKeyValueOld}'" : foreignKeyValueOld)}");
+					$"[{foreignKey.Key.Name}] = {(needsQuotes ? $"'{foreignKeyValueOld?.ToString().Replace("'", "''")}'" : foreignKeyValueOld)}");
 			}
 
 			if (setClause.Length > 0 && whereClause.Length > 0)
@@ -1490,16 +1489,16 @@ namespace Melberel.DataSync.Client
 				foreach (var foreignKey in foreignKeys)
 				{
 					var foreignKeyValue = foreignKey.Value.GetValue(row);
-					var needsQuotes = foreignKeyValue is Guid;
+					var needsQuotes = foreignKeyValue is Guid || foreignKeyValue is string;
 					var deleteStatementForDependencies = string.Format(deleteStatement, dependency.DependentTableName,
 						StorageClient.GetColumnName(dependency.DependentTableName, dependency.DependentPrimaryKeyName),
 						dependency.DependentPrimaryKeyValue, dependency.ForeignKeyName,
-						needsQuotes ? string.Format("'{0}'", foreignKeyValue) : foreignKeyValue);
+						needsQuotes ? string.Format("'{0}'", foreignKeyValue?.ToString().Replace("'", "''")) : foreignKeyValue);
 					StorageClient.Execute(deleteStatementForDependencies);
 					var checkIfNeedsToExist = string.Format(checkIfNeedsToExistStatement, dependency.DependentTableName,
 						StorageClient.GetColumnName(dependency.DependentTableName, dependency.DependentPrimaryKeyName),
 						dependency.DependentPrimaryKeyValue, dependency.ForeignKeyName,
-						needsQuotes ? string.Format("'{0}'", foreignKeyValue) : foreignKeyValue);
+						needsQuotes ? string.Format("'{0}'", foreignKeyValue?.ToString().Replace("'", "''")) : foreignKeyValue);
 					var count = StorageClient.ExecuteScalar<int>(checkIfNeedsToExist);
 					if (count <= 0)
 						StorageClient.Delete(dependency);
@@ -1578,11 +1577,12 @@ namespace Melberel.DataSync.Client
 					MapForeignKey(syncedTable, prop, foreignKey);
 					MapDependency(foreignKey.ReferencedTable, syncedTable);
 
-					allDependenciesAreMet &= orderedSyncTables.Contains(foreignKey.ReferencedTable);
+					allDependenciesAreMet &= foreignKey.ReferencedTable == syncedTable ||
+					                         orderedSyncTables.Contains(foreignKey.ReferencedTable);
 					if (!allDependenciesAreMet)
 					{
 						// By this point the table being mapped has been taken out of
-						// _syncedTables, so a self-referencing table also ends up here and throws.
+						// _syncedTables; a reference to itself is counted as met above.
 						if (!_syncedTables.Contains(foreignKey.ReferencedTable))
 							throw new InvalidOperationException(
 								$"The table {foreignKey.ReferencedTable.Name} isn't configured but it referenced by a Foreign Key");
@@ -1638,7 +1638,7 @@ namespace Melberel.DataSync.Client
 				var table = StorageClient.GetTableType(tableName);
 				HttpClient.InvokeDataSyncFilter(table);
 				_version = await HttpClient.SendAsync<string>(HttpMethod.Get, $"sync/{tableName}Sync/library/version", null, true);
-				_dataSyncBinaryManager.SetVersion(_version);
+				_dataSyncBinaryManager?.SetVersion(_version);
 			}
 			catch (DataSyncException ex)
 			{
@@ -1647,7 +1647,7 @@ namespace Melberel.DataSync.Client
 					_version = "legacy";
 					// A server without the version endpoint is treated as "legacy". The value is
 					// cached for the lifetime of the manager, so it is requested once.
-					_dataSyncBinaryManager.SetVersion(_version);
+					_dataSyncBinaryManager?.SetVersion(_version);
 				}
 				else
 				{
