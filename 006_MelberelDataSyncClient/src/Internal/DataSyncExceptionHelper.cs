@@ -76,12 +76,23 @@ namespace Melberel.DataSync.Client.Internal
 
         private static DataSyncException DeserializeStreamToCreateException<T>(IDataSyncManager dataSyncManager, string data, Type resultType = null, bool isUnauthorized = false) where T : DataSyncError
         {
-            // A malformed body makes JsonConvert throw, and that exception reaches the caller
-            // instead of a DataSyncException. An empty body gives a null error.
-            var error = JsonConvert.DeserializeObject<T>(data);
+            // A malformed body is treated as having no error model.
+            // An empty body gives a null error.
+            T error;
+            try
+            {
+                error = JsonConvert.DeserializeObject<T>(data);
+            }
+            catch (JsonException)
+            {
+                error = null;
+            }
 
             if (isUnauthorized)
                 return DataSyncException.Create(error?.Message ?? "Unauthorized", DataSyncExceptionType.Unauthorized);
+
+            if (error == null)
+                return DataSyncException.Create("Unexpected Error", DataSyncExceptionType.Unexpected);
 
             return DataSyncException.Create(dataSyncManager, resultType, error);
         }
