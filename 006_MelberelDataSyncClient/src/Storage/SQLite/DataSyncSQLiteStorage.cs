@@ -55,10 +55,6 @@ namespace Melberel.DataSync.Client.Storage.SQLite
             _sqliteConnection.CreateTable<DataSyncDependencyMap>(CreateFlags.AllImplicit | CreateFlags.AutoIncPK);
             _sqliteConnection.CreateTable<DataSyncBinaryUpload>(CreateFlags.AllImplicit | CreateFlags.AutoIncPK);
             _sqliteConnection.CreateTable<DataSyncBinaryChanges>(CreateFlags.AllImplicit | CreateFlags.AutoIncPK);
-
-            // Table control rows are wiped on every construction, so each new storage instance
-            // starts with no recorded LastSync or SyncKey for any table.
-            _sqliteConnection.DeleteAll<DataSyncTableControl>();
         }
 
         /// <summary>
@@ -71,7 +67,7 @@ namespace Melberel.DataSync.Client.Storage.SQLite
             _sqliteConnection.DeleteAll<DataSyncTransactionLog>();
             _sqliteConnection.DeleteAll<DataSyncDependencyMap>();
             _sqliteConnection.DeleteAll<DataSyncBinaryChanges>();
-            _sqliteConnection.DeleteAll<DataSyncTableControl>();
+            _sqliteConnection.DeleteAll<DataSyncBinaryUpload>();
         }
 
         /// <summary>
