@@ -27,11 +27,12 @@ namespace TalroNor.Mobile.Droid
             var task = new TaskCompletionSource<BrowserResult>();
 
 
-            // The activity and tab manager are captured on the first call only. Later logins reuse
-            // that same activity even if another one has become current.
-            if (_context == null)
+            // The activity and tab manager are captured again whenever the current activity has
+            // changed since the previous login.
+            var currentActivity = CrossCurrentActivity.Current.Activity;
+            if (_context != currentActivity)
             {
-                _context = CrossCurrentActivity.Current.Activity;//Didn't have access to MainActivity, so looking for Activity
+                _context = currentActivity;//Didn't have access to MainActivity, so looking for Activity
                 _manager = new CustomTabsActivityManager(_context);
             }
 
