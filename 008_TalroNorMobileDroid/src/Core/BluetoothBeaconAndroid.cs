@@ -257,6 +257,10 @@ namespace TalroNor.Mobile.Droid.Core
 				// Removal uses identifiers plus UniqueId, so the stop call must build the region
 				// with the same arguments and name as the start call.
 				_rangedRegions.RemoveAll(IsRegionEqual(_region));
+				lock (_readyLocker)
+				{
+					_queuedRangingRegions.RemoveAll(IsRegionEqual(_region));
+				}
 				ClearRangedBeaconLists(_region);
 			}
 		}
@@ -418,6 +422,11 @@ namespace TalroNor.Mobile.Droid.Core
 				// from the current one in order to prevent a system error
 				if (_beaconManager.ForegroundServiceNotificationId == notificationId)
 				{
+					if (wasBound)
+					{
+						OnBeaconServiceConnect();
+					}
+
 					return;
 				}
 
@@ -436,6 +445,11 @@ namespace TalroNor.Mobile.Droid.Core
 				// nothing to disable.
 				if (currentNotificationId <= 0)
 				{
+					if (wasBound)
+					{
+						OnBeaconServiceConnect();
+					}
+
 					return;
 				}
 
