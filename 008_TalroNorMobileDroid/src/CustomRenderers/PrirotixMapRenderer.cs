@@ -38,7 +38,10 @@ namespace TalroNor.Mobile.Droid.CustomRenderers
                 }
             }
             base.OnElementChanged(e);
-            ((System.Collections.Specialized.INotifyCollectionChanged)Map.Pins).CollectionChanged += OnExtendedPinCollectionChanged;
+            if (e.NewElement != null)
+            {
+                ((System.Collections.Specialized.INotifyCollectionChanged)Map.Pins).CollectionChanged += OnExtendedPinCollectionChanged;
+            }
         }
 
         protected override void OnElementPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
