@@ -462,7 +462,13 @@ namespace Android.App
 
         public virtual void Show() => IsShowing = true;
 
-        public virtual void Dismiss() => IsShowing = false;
+        public event EventHandler DismissEvent;
+
+        public virtual void Dismiss()
+        {
+            IsShowing = false;
+            DismissEvent?.Invoke(this, EventArgs.Empty);
+        }
     }
 
     [Register("android/app/AlertDialog", DoNotGenerateAcw = true)]

@@ -92,6 +92,28 @@ namespace TalroNor.Mobile.Droid.CustomRenderers
 		}
 
 		/// <summary>
+		/// On Element Property Changed.
+		/// </summary>
+		/// <param name="sender"></param>
+		/// <param name="e"></param>
+		protected override void OnElementPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+		{
+			base.OnElementPropertyChanged(sender, e);
+			if (e.PropertyName == nameof(SecondsTimePicker.Time) || e.PropertyName == nameof(SecondsTimePicker.IsNull))
+			{
+				ShowElementTime();
+			}
+		}
+
+		/// <summary>
+		/// Show the element's current time in the label.
+		/// </summary>
+		private void ShowElementTime()
+		{
+			timeLabel.Text = SecondsTimePicker.IsNull ? string.Empty : SecondsTimePicker.Time.ToString(SecondsTimePicker.Format);
+		}
+
+		/// <summary>
 		/// Create the Label.
 		/// </summary>
 		private void CreateLabel()
@@ -175,6 +197,7 @@ namespace TalroNor.Mobile.Droid.CustomRenderers
 			messageDialog.SetTitle("Set Time");
 			messageDialog.SetView(parent);
 			messageDialog.SetButton("OK", (s, e) => { SaveAndUpdateTime(); });
+			messageDialog.DismissEvent += (s, e) => { ShowElementTime(); };
 			messageDialog.Show();
 		}
 
