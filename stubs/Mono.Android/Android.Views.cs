@@ -14,6 +14,7 @@ namespace Android.Views
     {
         Down = 0,
         Up = 1,
+        Cancel = 3,
     }
 
     [Flags]

@@ -10,7 +10,7 @@ namespace TalroNor.Mobile.Droid.Listeners
         public bool OnTouch(Android.Views.View v, MotionEvent e)
         {
             v.Parent?.RequestDisallowInterceptTouchEvent(true);
-            if ((e.Action & MotionEventActions.Up) != 0 && (e.ActionMasked & MotionEventActions.Up) != 0)
+            if (e.ActionMasked == MotionEventActions.Up || e.ActionMasked == MotionEventActions.Cancel)
             {
                 v.Parent?.RequestDisallowInterceptTouchEvent(false);
             }
