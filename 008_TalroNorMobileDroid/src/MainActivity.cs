@@ -60,10 +60,7 @@ namespace TalroNor.Mobile.Droid
         /// </summary>
         public override void OnBackPressed()
         {
-            if (Rg.Plugins.Popup.Popup.SendBackPressed(null))
-            {
-                PopupNavigation.Instance.PopAsync();
-            }
+            Rg.Plugins.Popup.Popup.SendBackPressed(null);
 
         }
         protected override void OnCreate(Bundle savedInstanceState)

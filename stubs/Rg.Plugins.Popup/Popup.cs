@@ -21,11 +21,24 @@ namespace Rg.Plugins.Popup
         }
 
         /// <summary>
-        /// True while a popup is open, so the host closes it instead of going back.
+        /// As the real plugin: while a popup is open, closes the top one unless its back handler
+        /// refuses, and returns true; otherwise runs the given handler and returns false.
         /// </summary>
         public static bool SendBackPressed(System.Action backPressedHandler = null)
         {
-            return PopupNavigation.Instance.PopupStack.Count > 0;
+            var stack = PopupNavigation.Instance.PopupStack;
+            if (stack.Count > 0)
+            {
+                if (!stack[stack.Count - 1].SendBackButtonPressed())
+                {
+                    PopupNavigation.Instance.PopAsync();
+                }
+
+                return true;
+            }
+
+            backPressedHandler?.Invoke();
+            return false;
         }
     }
 }
