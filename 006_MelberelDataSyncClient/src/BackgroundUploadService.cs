@@ -335,7 +335,7 @@ namespace Melberel.DataSync.Client
                 resultIntent.SetFlags(ActivityFlags.FromBackground);
                 resultIntent.PutExtra(EXTRA_NAME, true);
 
-                pendingIntent = PendingIntent.GetActivity(this, 1, resultIntent, PendingIntentFlags.UpdateCurrent);
+                pendingIntent = PendingIntent.GetActivity(this, 1, resultIntent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
             }
 
             // Channels exist from API 26. The old channel is deleted first so a changed name or

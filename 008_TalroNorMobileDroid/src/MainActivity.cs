@@ -271,7 +271,7 @@ namespace TalroNor.Mobile.Droid
             var intent = new Intent(this, typeof(SafetyCheckReceiver));
             // Request code 0 with UpdateCurrent yields the same PendingIntent each time, so each
             // Set replaces the previous alarm.
-            var pendingIntent = PendingIntent.GetBroadcast(this, 0, intent, PendingIntentFlags.UpdateCurrent);
+            var pendingIntent = PendingIntent.GetBroadcast(this, 0, intent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
             var alarmManager = GetSystemService(AlarmService).JavaCast<AlarmManager>();
 
             // For example, with a max of 60 and a last check 45.8 minutes ago: the cast gives 45,

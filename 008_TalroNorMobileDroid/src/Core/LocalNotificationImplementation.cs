@@ -65,7 +65,7 @@ namespace TalroNor.Mobile.Droid.Core
                 foreach (var kv in data)
                     intent.PutExtra(kv.Key, kv.Value);
 
-            var pendingIntent = Android.App.PendingIntent.GetActivity(_context, 0, intent, PendingIntentFlags.OneShot);
+            var pendingIntent = Android.App.PendingIntent.GetActivity(_context, 0, intent, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
             var builder = CreateBuilder(title, message, sound, vibrate, pendingIntent);
             // Id 0 is used every time, so each new notification here replaces the one before it.
             _manager.Notify(0, builder.Build());
@@ -102,7 +102,7 @@ namespace TalroNor.Mobile.Droid.Core
 
                 // The request code is the notification id, so each push keeps its own pending
                 // intent and extras instead of replacing an earlier one's.
-                var pendingIntent = Android.App.PendingIntent.GetActivity(_context, notificationId, intent, PendingIntentFlags.OneShot);
+                var pendingIntent = Android.App.PendingIntent.GetActivity(_context, notificationId, intent, PendingIntentFlags.OneShot | PendingIntentFlags.Immutable);
                 var builder =
                     new AndroidX.Core.App.NotificationCompat.Builder(_context, NOTIFICATION_CHANNEL_ID)
                         .SetContentTitle(title)
@@ -163,7 +163,7 @@ namespace TalroNor.Mobile.Droid.Core
             PendingIntent resultPendingIntent =
                 AndroidX.Core.App.TaskStackBuilder.Create(Android.App.Application.Context)
                     .AddNextIntent(resultIntent)
-                    .GetPendingIntent(0, (int)PendingIntentFlags.UpdateCurrent);
+                    .GetPendingIntent(0, (int)(PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable));
 
             var builder = CreateBuilder(title, message, sound, vibrate, resultPendingIntent);
             _manager.Notify(0, builder.Build());

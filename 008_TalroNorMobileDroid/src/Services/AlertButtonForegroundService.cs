@@ -69,7 +69,7 @@ namespace TalroNor.Mobile.Droid.Services
 
             PendingIntent pendingIntent = PendingIntent.GetActivity(Application.Context, 0,
                                                                     activityIntent,
-                                                                    PendingIntentFlags.UpdateCurrent);
+                                                                    PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
 
             var mBuilder = new NotificationCompat.Builder(Application.Context, ForegroundChannelId)
                 .SetContentTitle("Melberel Mobile Alert Button")

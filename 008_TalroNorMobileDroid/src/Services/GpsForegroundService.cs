@@ -148,7 +148,7 @@ namespace TalroNor.Mobile.Droid.Services
             var intent = new Intent(Context, typeof(MainActivity));
             intent.AddFlags(ActivityFlags.SingleTop);
 
-            PendingIntent pendingIntent = PendingIntent.GetActivity(Context, 0, intent, PendingIntentFlags.UpdateCurrent);
+            PendingIntent pendingIntent = PendingIntent.GetActivity(Context, 0, intent, PendingIntentFlags.UpdateCurrent | PendingIntentFlags.Immutable);
 
             var title = "Melberel Mobile GPS";
 
