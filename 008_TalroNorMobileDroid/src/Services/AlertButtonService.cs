@@ -120,6 +120,10 @@ namespace TalroNor.Mobile.Droid.Services
 
                     MainActivity.OnAlertButtonDidConnect(button);
                 }
+                else
+                {
+                    button.Connect();
+                }
             }
 
             // The foreground service is started only when at least one button is known.
