@@ -187,7 +187,7 @@ namespace TalroNor.Mobile.Forms.Base
 
         /// <summary>
         /// Returns true when the save succeeded or when there was nothing to save. Returns false on
-        /// validation errors or on any exception, which is swallowed here.
+        /// validation errors or on any exception, which is reported to the user here.
         /// </summary>
         public async Task<bool> ExecuteSaveDigitalMediaCommand()
         {
@@ -234,6 +234,7 @@ namespace TalroNor.Mobile.Forms.Base
             catch (Exception)
             {
                 saveResult = false;
+                ErrorToastNotification(NotificationResources.ErrorFailedToSave, 3);
             }
             finally
             {
@@ -416,13 +417,15 @@ namespace TalroNor.Mobile.Forms.Base
 
                 // The checkpoint command runs after the modal has popped, so the new picker opens
                 // from the checkpoint page and not over this one.
-                await PopModalPageModelAsync(CurrentDigitalMedia).ContinueWith(async t => await checkpointModel.ExecuteCheckpointDigitalMediaCommand(checkpointModel.SelectedDigitalMediaCheckpoint));
+                await PopModalPageModelAsync(CurrentDigitalMedia);
+                await checkpointModel.ExecuteCheckpointDigitalMediaCommand(checkpointModel.SelectedDigitalMediaCheckpoint);
             }
             else if (Parent is GuardTourDigitalMediaListPageModel)
             {
                 var checkpointModel = Parent as GuardTourDigitalMediaListPageModel;
 
-                await PopModalPageModelAsync(CurrentDigitalMedia).ContinueWith(async t => await checkpointModel.ExecuteAddTourDigitalMediaCommand());
+                await PopModalPageModelAsync(CurrentDigitalMedia);
+                await checkpointModel.ExecuteAddTourDigitalMediaCommand();
             }
             else
             {
