@@ -455,11 +455,18 @@ namespace TalroNor.Mobile.Forms.Base
 
             ZenmerelMobileSession.KeepSafetyCheckTimerGoing = true;
 
-            // The timer only starts if the server save reports success; otherwise the flag stays
-            // true, so later start calls return early and the timer does not start.
+            // The timer only starts if the server save reports success; otherwise the flag is
+            // cleared, so a later start call can try again.
             ZenmerelMobileSession.IsSafetyCheckSavedToServer().ContinueWith(t =>
             {
-                if (t.Result)
+                if (t.Status != TaskStatus.RanToCompletion || !t.Result)
+                {
+                    if (t.IsFaulted)
+                        Console.WriteLine($"SAFETYCHECK: {t.Exception}");
+
+                    ZenmerelMobileSession.KeepSafetyCheckTimerGoing = false;
+                }
+                else
                 {
                     LastSafetyCheckDateTime = DateTime.Now;
                     // Polls every 20 seconds; the interval check in DoSafetyCheck decides when to
