@@ -291,8 +291,8 @@ namespace TalroNor.Mobile.Forms.Controls
         }
 
         /// <summary>
-        /// Keeps a new start only when validation is on, both sides are bounded and the start is
-        /// not after the end; otherwise the current start stays, so no change event follows.
+        /// Keeps a new start only when validation is on and, once both sides are bounded, the start
+        /// is not after the end; otherwise the current start stays, so no change event follows.
         /// </summary>
         private static object HandleStartDateTimeCoerce(BindableObject bindable, object value)
         {
@@ -314,9 +314,9 @@ namespace TalroNor.Mobile.Forms.Controls
 
             // Equal start and end pass, so a zero-length range is allowed.
             if (dateTimeRangeView.IsValidationEnabled &&
-                dateTimeRangeView._endDateTimeBounded &&
-                dateTimeRangeView._startDateTimeBounded &&
-                newStartDateTime <= endDateTime)
+                (!dateTimeRangeView._endDateTimeBounded ||
+                 !dateTimeRangeView._startDateTimeBounded ||
+                 newStartDateTime <= endDateTime))
             {
                 return value;
             }
@@ -325,8 +325,8 @@ namespace TalroNor.Mobile.Forms.Controls
         }
 
         /// <summary>
-        /// Mirror of the start check: a new end is kept only when it is not before the start and
-        /// both sides are bounded; otherwise the current end is returned.
+        /// Mirror of the start check: once both sides are bounded, a new end is kept only when it
+        /// is not before the start; otherwise the current end is returned.
         /// </summary>
         private static object HandleEndDateTimeCoerce(BindableObject bindable, object value)
         {
@@ -347,9 +347,9 @@ namespace TalroNor.Mobile.Forms.Controls
             DateTime startDateTime = dateTimeRangeView.StartDateTime;
 
             if (dateTimeRangeView.IsValidationEnabled &&
-                dateTimeRangeView._endDateTimeBounded &&
-                dateTimeRangeView._startDateTimeBounded &&
-                newEndDateTime >= startDateTime)
+                (!dateTimeRangeView._endDateTimeBounded ||
+                 !dateTimeRangeView._startDateTimeBounded ||
+                 newEndDateTime >= startDateTime))
             {
                 return value;
             }
