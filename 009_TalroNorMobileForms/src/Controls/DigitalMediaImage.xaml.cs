@@ -301,6 +301,10 @@ namespace TalroNor.Mobile.Forms.Controls
                     Common.Mobile.Resources.NotificationResources.ErrorServerUnavailable, 3));
                 ExecuteCancelCommand();
             }
+            else
+            {
+                Refresh();
+            }
         }
 
         private void UpdateProgress(long total, long current)
