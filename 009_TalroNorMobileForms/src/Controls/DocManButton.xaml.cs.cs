@@ -115,6 +115,9 @@ namespace TalroNor.Mobile.Forms.Controls
         /// </summary>
         private DocumentSetMappingType? _lastDocumentSetType;
         private int _lastId;
+        private string _lastCallType;
+        private int _loadVersion;
+        private readonly EventHandler _offlineChangedHandler;
 
         #endregion
 
@@ -127,8 +130,18 @@ namespace TalroNor.Mobile.Forms.Controls
             CloseCommand = new Command(async () => await ExecuteCloseCommand());
             InnerButton.BindingContext = this;
 
-            // Subscribed per instance; the unsubscribe happens only in the finalizer.
-            OfflineManagerFactory.Invoke().OfflineModeChanged += HandleOfflineChanged;
+            // Subscribed per instance through a weak reference, so the manager does not keep the
+            // control alive.
+            var weakSelf = new WeakReference<DocManButton>(this);
+            _offlineChangedHandler = (s, e) =>
+            {
+                DocManButton button;
+                if (weakSelf.TryGetTarget(out button))
+                {
+                    button.HandleOfflineChanged(s, e);
+                }
+            };
+            OfflineManagerFactory.Invoke().OfflineModeChanged += _offlineChangedHandler;
         }
 
         ~DocManButton()
@@ -136,7 +149,7 @@ namespace TalroNor.Mobile.Forms.Controls
             var offlineManager = OfflineManagerFactory.Invoke();
             if (offlineManager != null)
             {
-                offlineManager.OfflineModeChanged -= HandleOfflineChanged;
+                offlineManager.OfflineModeChanged -= _offlineChangedHandler;
             }
         }
         #endregion
@@ -155,12 +168,14 @@ namespace TalroNor.Mobile.Forms.Controls
             // Cleared first so a failed or skipped fetch shows "No Documents" rather than
             // documents from the earlier key.
             _documentSet = null;
+            var version = Interlocked.Increment(ref _loadVersion);
             if (HasGroup() && !IsOfflineMode)
             {
                 // The continuation runs off the UI thread; UpdateButtonState marshals the
                 // visibility changes back.
                 new DocumentSets().GetForLocation(locationId, GroupId).ContinueWith(t =>
                 {
+                    if (version != Volatile.Read(ref _loadVersion)) return;
                     // A faulted fetch leaves the set null, which shows as "No Documents".
                     if (!t.IsFaulted)
                     {
@@ -213,10 +228,12 @@ namespace TalroNor.Mobile.Forms.Controls
             _lastId = incidentTypeId;
 
             _documentSet = null;
+            var version = Interlocked.Increment(ref _loadVersion);
             if (HasGroup() && !IsOfflineMode)
             {
                 new DocumentSets().GetForIncidentType(incidentTypeId, GroupId).ContinueWith(t =>
                 {
+                    if (version != Volatile.Read(ref _loadVersion)) return;
                     if (!t.IsFaulted)
                     {
                         _documentSet = t.Result;
@@ -240,10 +257,12 @@ namespace TalroNor.Mobile.Forms.Controls
 
 
             _documentSet = null;
+            var version = Interlocked.Increment(ref _loadVersion);
             if (HasGroup() && !IsOfflineMode)
             {
                 new DocumentSets().GetForViolation(violationId, GroupId).ContinueWith(t =>
                 {
+                    if (version != Volatile.Read(ref _loadVersion)) return;
                     if (!t.IsFaulted)
                     {
                         _documentSet = t.Result;
@@ -262,15 +281,18 @@ namespace TalroNor.Mobile.Forms.Controls
             IsBusy = true;
 
             _lastDocumentSetType = DocumentSetMappingType.CallType;
-            // The remembered id is LocationId, not the call type string, so a replay after an
-            // offline change goes through Load with that id.
+            // The remembered id is LocationId; the call type string is kept separately so a
+            // replay after an offline change loads the call type again.
             _lastId = LocationId;
+            _lastCallType = callType;
 
             _documentSet = null;
+            var version = Interlocked.Increment(ref _loadVersion);
             if (HasGroup() && !IsOfflineMode)
             {
                 new DocumentSets().GetForCallType(callType, GroupId).ContinueWith(t =>
                 {
+                    if (version != Volatile.Read(ref _loadVersion)) return;
                     if (!t.IsFaulted)
                     {
                         _documentSet = t.Result;
@@ -288,6 +310,11 @@ namespace TalroNor.Mobile.Forms.Controls
         {
             // Replays the last load on any offline change; while offline, Load(type, id) only
             // refreshes the labels.
+            if (_lastDocumentSetType == DocumentSetMappingType.CallType && !IsOfflineMode)
+            {
+                LoadCallTypeDocs(_lastCallType);
+                return;
+            }
             if(_lastDocumentSetType.HasValue)
             {
                 Load(_lastDocumentSetType.Value, _lastId);
@@ -370,7 +397,7 @@ namespace TalroNor.Mobile.Forms.Controls
         }
 
         /// <summary>
-        /// Acts only on the first change away from the -1 default while no set is loaded, so keys
+        /// Acts only on a change away from an unset group (-1 or 0) while no set is loaded, so keys
         /// bound before the group get their documents once the group is known.
         /// </summary>
         private static void HandleGroupIdChanged(BindableObject bindable, object oldValue, object newValue)
@@ -380,7 +407,7 @@ namespace TalroNor.Mobile.Forms.Controls
             {
                 var docManButton = bindable as DocManButton;
                 if (docManButton != null &&
-                    (int)oldValue == -1 &&
+                    (int)oldValue <= 0 &&
                     (int)newValue > -1 &&
                     docManButton._documentSet == null)
                 {
