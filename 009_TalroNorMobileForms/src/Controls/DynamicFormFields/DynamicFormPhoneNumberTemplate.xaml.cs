@@ -26,7 +26,7 @@ namespace TalroNor.Mobile.Forms.Controls.DynamicFormFields
             (BindingContext as Models.DynamicFormFieldModel).DataText = bool.TrueString;
             // Only leading letters are stripped. For example, "Tel555-0100" becomes "555-0100",
             // while letters later in the string are kept.
-            var phoneNumber = Regex.Replace(model.DynamicFormField.DefaultValue,@"^[A-Za-z]+","");
+            var phoneNumber = Regex.Replace(model.DynamicFormField.DefaultValue ?? string.Empty,@"^[A-Za-z]+","");
             try
             {
                 PhoneDialer.Open(phoneNumber);
