@@ -34,10 +34,13 @@ namespace TalroNor.Mobile.Forms.Controls
         }
 
         /// <summary>
-        /// Handlers run on a thread-pool thread with a null sender, so UI updates must be
-        /// marshalled back.
+        /// Handlers run on the calling (UI) thread with a null sender.
         /// </summary>
-        private Task ExecuteExpandNodeCommand(IExtendedTreeNode p) => Task.Run(() => NodeExpanded?.Invoke(null, p));
+        private Task ExecuteExpandNodeCommand(IExtendedTreeNode p)
+        {
+            NodeExpanded?.Invoke(null, p);
+            return Task.CompletedTask;
+        }
 
         public static readonly BindableProperty ContentProperty = BindableProperty.Create(
             nameof(Content),
