@@ -66,8 +66,8 @@ namespace TalroNor.Mobile.Forms.Controls
 			// the editor.
 			if (e.IsFocused) ((Editor)sender).Unfocus();
 			
-			// Only one tree page may be open. The flag is cleared only by TreeViewClosed, so if
-			// that event never fires the field stays shut.
+			// Only one tree page may be open. The flag is cleared by TreeViewClosed or when the
+			// tree page disappears.
 			if (_isTreeViewOpen) return;
 			_isTreeViewOpen = true;
 
@@ -77,11 +77,13 @@ namespace TalroNor.Mobile.Forms.Controls
 			{
 				_treeViewPage.NodeSelected -= HandleNodeSelected;
 				_treeViewPage.TreeViewClosed -= HandleTreeViewClosed;
+				_treeViewPage.Disappearing -= HandleTreeViewClosed;
 			}
 
 			_treeViewPage = new ExtendedTreeViewPage();
 			_treeViewPage.NodeSelected += HandleNodeSelected;
 			_treeViewPage.TreeViewClosed += HandleTreeViewClosed;
+			_treeViewPage.Disappearing += HandleTreeViewClosed;
 			_treeViewPage.Initialize(ItemsSource, ItemTemplate);
 
 			var navigation = DI.Get<IRootNavigation>();
