@@ -252,23 +252,26 @@ namespace TalroNor.Mobile.Forms.Controls
 
         private void LoadTreeNodes()
         {
-            // Runs on the thread pool, so Nodes and its change notifications are raised off the UI
-            // thread. A search text that is not blank takes priority over the current branch.
+            // Runs on the thread pool, and Nodes is then assigned on the UI thread. A search text
+            // that is not blank takes priority over the current branch.
             Task.Run(() =>
             {
+                List<ExtendedTreeView.IExtendedTreeNode> result;
                 if (!string.IsNullOrWhiteSpace(SearchText))
                 {
                     //Get search result
-                    Nodes = SearchNode().Take(15).ToList();
+                    result = SearchNode().Take(15).ToList();
                 }
                 else if (ParentNode == null)
                 {
-                    Nodes = _rootNodes.ToList();
+                    result = _rootNodes.ToList();
                 }
                 else
                 {
-                    Nodes = ParentNode.Children.ToList();
+                    result = ParentNode.Children.ToList();
                 }
+
+                Device.BeginInvokeOnMainThread(() => Nodes = result);
             });
         }
 
