@@ -139,14 +139,18 @@ namespace TalroNor.Mobile.Forms.Controls
                 DatePicker.IsNull = true;
                 DatePicker.Date = DateTime.MinValue;
             }
-            else if (_shouldFocus || _firstExecution)
+            else
             {
                 DatePicker.IsNull = false;
-                _firstExecution = false;
 
-                // Ensure DatePicker has a value before focusing the control
-                DatePicker.Date = DateTime.Today.Date;
-                DatePicker.Focus();
+                if (_shouldFocus || _firstExecution || DatePicker.Date == DateTime.MinValue || DatePicker.Date == new DateTime(1900, 1, 1))
+                {
+                    _firstExecution = false;
+
+                    // Ensure DatePicker has a value before focusing the control
+                    DatePicker.Date = DateTime.Today.Date;
+                    DatePicker.Focus();
+                }
             }
 
             // Reset after each toggle so a later manual switch-on focuses the picker again.
