@@ -18,8 +18,8 @@ namespace TalroNor.Mobile.Forms.Controls
         const string Past7Days = "Past 7 Days";
         const string Past30Days = "Past 30 Days";
 
-        public static readonly BindableProperty StartDateTimeProperty = BindableProperty.Create("StartDateTime", typeof(DateTime), typeof(QuickDateTimePicker), DateTime.Now, BindingMode.OneWay);
-        public static readonly BindableProperty EndDateTimeProperty = BindableProperty.Create("EndDateTime", typeof(DateTime), typeof(QuickDateTimePicker), DateTime.Now, BindingMode.OneWay);
+        public static readonly BindableProperty StartDateTimeProperty = BindableProperty.Create("StartDateTime", typeof(DateTime), typeof(QuickDateTimePicker), DateTime.Now, BindingMode.TwoWay);
+        public static readonly BindableProperty EndDateTimeProperty = BindableProperty.Create("EndDateTime", typeof(DateTime), typeof(QuickDateTimePicker), DateTime.Now, BindingMode.TwoWay);
 
         public DateTime StartDateTime
         {
