@@ -54,6 +54,7 @@ namespace TalroNor.Mobile.Forms.Controls.RadioButton
                 radioButton.CheckedChanged -= (radioButtonGroup.OnCheckedChanged);
             }
 
+            radioButtonGroup.RadioButtons.Clear();
             radioButtonGroup.Children.Clear();
 
             if (radioButtonGroup.ItemsSource == null) return;
