@@ -14,7 +14,7 @@ namespace TalroNor.Mobile.Forms.Controls
             BindingMode.TwoWay, propertyChanged: OnSelectedTimePropertyChanged);
 
         public static readonly BindableProperty FormatProperty = BindableProperty.Create("Format", typeof(string), typeof(SecondsTimePicker), string.Empty,
-            BindingMode.TwoWay, propertyChanged: null);
+            BindingMode.TwoWay, propertyChanged: OnFormatPropertyChanged);
 
         public TimeSpan Time
         {
@@ -44,10 +44,16 @@ namespace TalroNor.Mobile.Forms.Controls
         static void OnSelectedTimePropertyChanged(BindableObject bindable, object value, object newValue)
         {
             var timepicker = (SecondsTimePicker)bindable;
-            // TimeSpan.ToString gives "hh:mm:ss", for example 01:02:03, and adds a day part such
+            // Without a Format, TimeSpan.ToString gives "hh:mm:ss", for example 01:02:03, and adds a day part such
             // as 1.00:00:00 when the value is 24 hours or more.
-            timepicker.Items[0] = newValue.ToString();
+            var time = (TimeSpan)newValue;
+            timepicker.Items[0] = string.IsNullOrEmpty(timepicker.Format) ? time.ToString() : time.ToString(timepicker.Format);
             timepicker.SelectedIndex = 0;
+        }
+
+        static void OnFormatPropertyChanged(BindableObject bindable, object value, object newValue)
+        {
+            OnSelectedTimePropertyChanged(bindable, null, ((SecondsTimePicker)bindable).Time);
         }
     }
 }
