@@ -53,10 +53,11 @@ namespace TalroNor.Mobile.Forms.Controls.Signature
 
             if (imageStream != null)
             {
-                // The factory returns the same stream instance each time, so the image and the
-                // Base64 copy share one stream.
-                signatureData.ImageSource = ImageSource.FromStream(() => imageStream);
-                signatureData.ImageBase64 = ToBase64(imageStream);
+                // The factory returns a fresh stream over the captured bytes each time, so the
+                // image can be loaded more than once.
+                var imageBase64 = ToBase64(imageStream);
+                signatureData.ImageSource = ImageSource.FromStream(() => new MemoryStream(Convert.FromBase64String(imageBase64)));
+                signatureData.ImageBase64 = imageBase64;
             }
 
             // Invoked without a null check, so a handler must be attached before the user presses
@@ -84,8 +85,8 @@ namespace TalroNor.Mobile.Forms.Controls.Signature
             using (var memoryStream = new MemoryStream())
             {
                 stream.CopyTo(memoryStream);
-                // Rewind so the ImageSource factory, which reads the same stream later, starts
-                // from the first byte rather than the end.
+                // Rewind so any later reader of the same stream starts from the first byte
+                // rather than the end.
                 stream.Position = 0;
                 return Convert.ToBase64String(memoryStream.ToArray());
             }
