@@ -28,10 +28,10 @@ namespace TalroNor.Mobile.Forms.Controls
 
         private System.Threading.Tasks.Task ExecuteExpandNodeCommand(TreeNode p)
         {
-            return System.Threading.Tasks.Task.Run(() =>
+            return Device.InvokeOnMainThreadAsync(() =>
             {
-                // Raised on a thread-pool thread with a null sender, so handlers must marshal any
-                // UI work to the main thread themselves.
+                // Raised on the main thread with a null sender, so handlers may update
+                // bound UI state directly.
                 NodeExpanded?.Invoke(null, p);
             });
         }
