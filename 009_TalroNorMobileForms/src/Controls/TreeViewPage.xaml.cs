@@ -81,14 +81,14 @@ namespace TalroNor.Mobile.Forms.Controls
                     }
                     else
                     {
-                        // The queued load is started but not awaited, so _lastSearch completes
-                        // when that load has started, not when it has finished.
+                        // The queued load is returned and unwrapped, so _lastSearch completes
+                        // when that load has finished.
                         _lastSearch = _lastSearch.ContinueWith(t =>
                         {
                             _currentPage = 1;
                             _hasNodesToLoad = true;
-                            LoadTreeNodes();
-                        });
+                            return LoadTreeNodes();
+                        }).Unwrap();
                     }
                 }
             }
@@ -200,11 +200,33 @@ namespace TalroNor.Mobile.Forms.Controls
             // means there is nothing more to fetch.
             LoadNextPageCommand = new Xamarin.Forms.Command(ExecuteLoadNextPageCommand, HasNodesToLoad);
 
-            // NodeExpanded is a static event, so this page stays subscribed until cancel or
-            // selection removes the handler.
+            // NodeExpanded is a static event, so this page is subscribed only while it is shown
+            // and not closed.
             TreeNodeViewCell.NodeExpanded += HandleNodeExpanded;
 
             BindingContext = this;
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            TreeNodeViewCell.NodeExpanded -= HandleNodeExpanded;
+            if (!_isClosed)
+            {
+                TreeNodeViewCell.NodeExpanded += HandleNodeExpanded;
+            }
+        }
+
+        protected override void OnDisappearing()
+        {
+            TreeNodeViewCell.NodeExpanded -= HandleNodeExpanded;
+            base.OnDisappearing();
+        }
+
+        protected override bool OnBackButtonPressed()
+        {
+            _ = ExecuteCancelCommand();
+            return true;
         }
 
         public void Initialize(TELRETIA.Dto.Group group, TreeViewType treeViewType, DataTemplate itemTemplate)
@@ -306,6 +328,7 @@ namespace TalroNor.Mobile.Forms.Controls
 
             // The page number is bumped before loading, and LoadTreeNodes appends instead of
             // replacing whenever it is above 1.
+            IsLoading = true;
             _currentPage++;
 
             System.Threading.Tasks.Task.Run(() =>
