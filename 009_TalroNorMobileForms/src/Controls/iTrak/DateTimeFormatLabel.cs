@@ -26,6 +26,11 @@ namespace TalroNor.Mobile.Forms.Controls.iTrak
 		/// </summary>
 		private static string _dateTimeFormat;
 
+		/// <summary>
+		/// Shared by all instances and rebuilt from the user settings each time one is constructed.
+		/// </summary>
+		private static string _dateFormat;
+
 		public DateTime? Date
 		{
 			get => (DateTime?)GetValue(DateProperty);
@@ -59,7 +64,10 @@ namespace TalroNor.Mobile.Forms.Controls.iTrak
 
 			// With no settings, the format left by an earlier instance is kept.
 			if (userSettings != null)
+			{
 				_dateTimeFormat = $"{userSettings.DateFormat} {userSettings.TimeFormat}";
+				_dateFormat = userSettings.DateFormat;
+			}
 		}
 
 		/// <summary>
@@ -87,10 +95,9 @@ namespace TalroNor.Mobile.Forms.Controls.iTrak
 			}
 			else
 			{
-				// Keeps only the text before the first space, which is the whole date only when
-				// the date format has no spaces.
-				string[] dateFormats = dateTimeFormatLabel.Date.Value.ToString(_dateTimeFormat).Split(' ');
-				dateTimeFormatLabel.Text = dateFormats[0];
+				// Shows the whole date alone, formatted with the user date format, or the short date
+				// pattern while no settings were read.
+				dateTimeFormatLabel.Text = dateTimeFormatLabel.Date.Value.ToString(_dateFormat ?? "d");
 			}
 		}
 
