@@ -85,8 +85,8 @@ namespace TalroNor.Mobile.Forms.Controls.iTrak
         {
             var control = (FieldDefSwitch)bindable;
             var fieldLabel = GetFieldLabel(control);
-            // A null value clears the caption.
-            fieldLabel.Text = newValue?.ToString();
+            // A null DefaultText clears the caption.
+            fieldLabel.Text = control.DefaultText;
         }
 
         /// <summary>
