@@ -57,10 +57,10 @@ namespace TalroNor.Mobile.Forms.Factories
                     citationModel.Violations.Add(new ViolationModel
                     {
                         Id = reportViolation.ReportViolationId,
-                        ViolationId = violation.Id ?? -1,
-                        Name = violation.FullString,
+                        ViolationId = violation?.Id ?? reportViolation.StatuteId ?? -1,
+                        Name = violation?.FullString,
                         FineAmount = reportViolation.FineAmount ?? 0.00m,
-                        Description = violation.Description,
+                        Description = violation?.Description,
                     });
                 }
             }

@@ -72,7 +72,7 @@ namespace TELRETIA.Dto
             {
                 // A missing statute id is looked up as -1.
                 var statute = violationData.GetHViolationById(violation.StatuteId ?? -1);
-                var description = $" {statute.FullString} ";
+                var description = $" {statute?.FullString} ";
                 violations.Add(description);
             }
             if (violations.Count > 0)
