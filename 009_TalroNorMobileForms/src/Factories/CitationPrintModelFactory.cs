@@ -61,9 +61,8 @@ namespace TalroNor.Mobile.Forms.Factories
                 IsMultipleFieldAddress = citationModel.IsMultipleFieldAddress,
                 ReportOfflineNumber = citationModel.ReportOfflineNumber,
             };
-            // CitationType may be null after cloning. GetAutoCompleteObjectText reads it directly,
-            // and this line sits outside the try, so a null here throws out of Create.
-            model.CitationTypeName = GetAutoCompleteObjectText(model.CitationType);
+            // CitationType may be null after cloning, in which case the name is left empty.
+            model.CitationTypeName = model.CitationType != null ? GetAutoCompleteObjectText(model.CitationType) : string.Empty;
             model.Violations.ReplaceRange(citationModel.Violations.Select(x => x.Clone()));
             model.Contacts.ReplaceRange(citationModel.Contacts.Select(x => x.Clone()));
             model.Vehicles.ReplaceRange(citationModel.Vehicles.Select(x => x.Clone()));
@@ -232,7 +231,7 @@ namespace TalroNor.Mobile.Forms.Factories
         {
             citationPrintModel.OfficerFullName = string.Empty;
             // The officer's CitationName from the user cache is preferred. If it is blank, the
-            // officer's FullName is used instead, which throws if Officer is null.
+            // officer's FullName is used instead, which is empty if Officer is null.
             var user = (_userData.GetUserByIdFromCache(citationPrintModel?.Officer?.Id));
 
             if (!string.IsNullOrWhiteSpace(user?.CitationName))
@@ -241,7 +240,7 @@ namespace TalroNor.Mobile.Forms.Factories
                 return;
             }
 
-            citationPrintModel.OfficerFullName = citationPrintModel.Officer.FullName;
+            citationPrintModel.OfficerFullName = citationPrintModel.Officer?.FullName ?? string.Empty;
         }
 
         private void CreateViolations(CitationPrintModel citationPrintModel)
@@ -318,8 +317,8 @@ namespace TalroNor.Mobile.Forms.Factories
 
             // Runs Count / 2 times, so the formula list is read as pairs: one "initial" and one
             // "final" per violation. With 4 formulas it runs twice; with an odd count the last
-            // formula is never printed. Both filtered lists are indexed by i, so there must be at
-            // least as many "initial" and "final" entries as loop passes, or the indexer throws.
+            // formula is never printed. Both filtered lists are indexed by i, and a missing
+            // "initial" or "final" entry for a pass is skipped.
             for (int i = 0; i < citationPrintModel.CitationPaymentFormulas.Count / 2; i++)
             {
                 // Late dates are counted from the payment due date when one is set, otherwise from
@@ -328,19 +327,19 @@ namespace TalroNor.Mobile.Forms.Factories
                 // Both filtered lists are rebuilt on every pass. TriggerType is compared without
                 // regard to case, and a null TriggerType throws here.
                 var initialFormulas = citationPrintModel.CitationPaymentFormulas.Where(f => f.TriggerType.ToLower().Equals("initial")).ToList();
-                var initialFormula = initialFormulas[i];
-                if (initialFormula.ViolationId != null)
+                var initialFormula = initialFormulas.ElementAtOrDefault(i);
+                if (initialFormula?.ViolationId != null)
                 {
                     var violationName = GetHViolation(initialFormula.ViolationId.Value);
                     text.AppendLine("Fine amount for " + violationName.FullString + " will change to the following amount(s) on the following date(s) for failure to pay:");
                 }
-                if (initialFormula.Days != null)
+                if (initialFormula?.Days != null)
                 {
                     var initialFormulaDate = baseDate.AddDays(initialFormula.Days.Value);
-                    // Each step is worked out from the citation's own FineAmount, not from the
+                    // Each step is worked out from the violation's own FineAmount, not from the
                     // previous step. So an "initial" +10 and a "final" +20 on a 50 fine print 60
                     // and 70.
-                    var initialAmount = GetInitialOrFineAmount(initialFormula.MathOperator, citationPrintModel.FineAmount, initialFormula.Amount);
+                    var initialAmount = GetInitialOrFineAmount(initialFormula.MathOperator, GetViolationFineAmount(citationPrintModel, initialFormula.ViolationId), initialFormula.Amount);
                     // Amounts are rounded to cents, with halves going away from zero, before
                     // currency formatting. For example, 25.125 prints as $25.13. The date is
                     // always printed as MM/dd/yy, whatever dateFormat holds.
@@ -348,11 +347,11 @@ namespace TalroNor.Mobile.Forms.Factories
                 }
 
                 var finalFormulas = citationPrintModel.CitationPaymentFormulas.Where(f => f.TriggerType.ToLower().Equals("final")).ToList();
-                var finalFormula = finalFormulas[i];
+                var finalFormula = finalFormulas.ElementAtOrDefault(i);
                 if (finalFormula?.Days != null)
                 {
                     var finalFormulaDate = baseDate.AddDays(finalFormula.Days.Value);
-                    var finalAmount = GetInitialOrFineAmount(finalFormula.MathOperator, citationPrintModel.FineAmount, finalFormula.Amount);
+                    var finalAmount = GetInitialOrFineAmount(finalFormula.MathOperator, GetViolationFineAmount(citationPrintModel, finalFormula.ViolationId), finalFormula.Amount);
                     text.AppendLine(string.Format("- {0:MM/dd/yy} - {1:C}", finalFormulaDate, Math.Round(finalAmount, 2, MidpointRounding.AwayFromZero)));
                 }
             }
@@ -385,6 +384,12 @@ namespace TalroNor.Mobile.Forms.Factories
                 }
             }
             return 0.00m;
+        }
+
+        private static decimal? GetViolationFineAmount(CitationPrintModel citationPrintModel, int? violationId)
+        {
+            var violation = citationPrintModel.Violations.FirstOrDefault(v => v.ViolationId == violationId);
+            return violation != null ? violation.FineAmount : citationPrintModel.FineAmount;
         }
 
         private static string GetDateFormat(int? groupId)
