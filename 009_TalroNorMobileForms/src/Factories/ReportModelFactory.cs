@@ -166,10 +166,10 @@ namespace TalroNor.Mobile.Forms.Factories
 
             if (report.ReportAddress?.DirectionId > 0)
             {
-                // The row is used without a null check, so a positive direction id that is missing
-                // from the "Direction" dictionary throws here.
+                // A positive direction id that is missing from the "Direction" dictionary leaves
+                // the default direction.
                 var direction = _dictionaryData.GetDictionaryRowCacheByIdAndDictionaryName(report.ReportAddress.DirectionId.Value, "Direction");
-                reportModel.LocationAddressModel.StreetDirection = new AutoCompleteObject(direction.Value, direction.Id);
+                reportModel.LocationAddressModel.StreetDirection = direction != null ? new AutoCompleteObject(direction.Value, direction.Id) : AutoCompleteObject.Default;
             }
             else
             {
@@ -179,7 +179,7 @@ namespace TalroNor.Mobile.Forms.Factories
             if (report.ReportAddress?.StreetTypeId > 0)
             {
                 var streetType = _dictionaryData.GetDictionaryRowCacheByIdAndDictionaryName(report.ReportAddress.StreetTypeId.Value, "C_StreetType");
-                reportModel.LocationAddressModel.StreetType = new AutoCompleteObject(streetType.Value, streetType.Id);
+                reportModel.LocationAddressModel.StreetType = streetType != null ? new AutoCompleteObject(streetType.Value, streetType.Id) : AutoCompleteObject.Default;
             }
             else
             {
