@@ -124,8 +124,8 @@ namespace TalroNor.Mobile.Forms.Factories
         }
 
         /// <summary>
-        /// An id of null or ≤ 0 gives the default entry. The dictionary row is not null-checked, so
-        /// an unknown positive id throws.
+        /// An id of null or ≤ 0 gives the default entry. An unknown positive id also gives the
+        /// default entry.
         /// </summary>
         private AutoCompleteObject SetAutoCompleteObject(int? dictionaryId, string dictionaryName)
         {
@@ -133,6 +133,9 @@ namespace TalroNor.Mobile.Forms.Factories
                 return AutoCompleteObject.Default;
 
             var dictionaryRow = _dictionaryData.GetDictionaryRowCacheByIdAndDictionaryName(dictionaryId.Value, dictionaryName);
+
+            if (dictionaryRow == null)
+                return AutoCompleteObject.Default;
 
             var result = new AutoCompleteObject(dictionaryRow.Value, dictionaryId.Value);
 
