@@ -117,7 +117,18 @@ namespace TalroNor.Mobile.Forms.Models
             }
             set
             {
+                if (_violations != null)
+                {
+                    _violations.CollectionChanged -= HandleViolationsChanged;
+                }
+
                 _violations = value;
+
+                if (_violations != null)
+                {
+                    _violations.CollectionChanged += HandleViolationsChanged;
+                }
+
                 OnPropertyChanged(nameof(Violations));
             }
         }
