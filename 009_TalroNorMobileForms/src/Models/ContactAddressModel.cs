@@ -275,12 +275,11 @@ namespace TalroNor.Mobile.Forms.Models
             {
                 // In multiline mode every part is joined with a single space, whether it is empty
                 // or not. Blank parts therefore leave runs of spaces, for example "100  Main".
-                // Unlike FullAddress, this branch reads StreetDirection and StreetType without a
-                // null check.
+                // As in FullAddress, a null StreetDirection or StreetType is treated as not chosen.
                 addressText += StreetNumber + " " +
-                    (StreetDirection.AutoCompleteObjectId > 0 ? StreetDirection.AutoCompleteObjectText : string.Empty) + " " +
+                    (StreetDirection?.AutoCompleteObjectId > 0 ? StreetDirection.AutoCompleteObjectText : string.Empty) + " " +
                     StreetName + " " +
-                    (StreetType.AutoCompleteObjectId > 0 ? StreetType.AutoCompleteObjectText : string.Empty) + " " +
+                    (StreetType?.AutoCompleteObjectId > 0 ? StreetType.AutoCompleteObjectText : string.Empty) + " " +
                     Apartment + " " +
                     City + " " +
                     State + " " +
@@ -361,9 +360,10 @@ namespace TalroNor.Mobile.Forms.Models
         /// <returns>A hash code for the current object.</returns>
         public override int GetHashCode()
         {
-            // The hash uses only the identifier fields, while Equals uses only the address parts.
-            // Addresses that compare equal can therefore hash differently.
-            return HashCode.Combine(Id, SqliteId, ParentSqliteId, EntityId);
+            // The hash uses the same ten address parts that Equals compares.
+            return HashCode.Combine(
+                HashCode.Combine(AddressType, StreetNumber, StreetDirection, StreetName, StreetType),
+                HashCode.Combine(Apartment, City, State, Zip, Country));
         }
     }
 }
