@@ -489,7 +489,9 @@ namespace TalroNor.Mobile.Forms.Models
             get => _addresses;
             set
             {
+                _addresses.CollectionChanged -= HandleAddressDeleted;
                 _addresses = value ?? new ObservableRangeCollection<ContactAddressModel>();
+                _addresses.CollectionChanged += HandleAddressDeleted;
                 OnPropertyChanged();
             }
         }
@@ -499,7 +501,9 @@ namespace TalroNor.Mobile.Forms.Models
             get => _phoneNumbers;
             set
             {
+                _phoneNumbers.CollectionChanged -= HandlePhonesDeleted;
                 _phoneNumbers = value ?? new ObservableRangeCollection<ContactPhoneModel>();
+                _phoneNumbers.CollectionChanged += HandlePhonesDeleted;
                 OnPropertyChanged();
             }
         }
@@ -686,7 +690,7 @@ namespace TalroNor.Mobile.Forms.Models
             hash.Add(FirstName);
             hash.Add(MiddleName);
             hash.Add(LastName);
-            hash.Add(DateOfBirth);
+            hash.Add(DateOfBirth.Date);
             hash.Add(ContactType);
             hash.Add(Email);
             hash.Add(DigitalMedia);
