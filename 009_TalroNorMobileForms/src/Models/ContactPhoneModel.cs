@@ -116,12 +116,11 @@ namespace TalroNor.Mobile.Forms.Models
         }
 
         /// <summary>
-        /// The hash uses only ids, none of the fields Equals compares, so equal entries can hash
-        /// differently and hash-based lookups may miss them.
+        /// The hash uses the same fields Equals compares: type, number and extension.
         /// </summary>
         public override int GetHashCode()
         {
-            return HashCode.Combine(Id, EntityId, SqliteId, ParentSqliteId);
+            return HashCode.Combine(PhoneType, PhoneNumber, Extension);
         }
     }
 }
