@@ -244,22 +244,23 @@ namespace TalroNor.Mobile.Forms.Models
         {
             get
             {
-                // The derived value is stored in the field, so later reads return it without
-                // re-deriving it. A non-blank ReferenceNumber wins over TrackingNumber. For
+                // The derived value is not stored in the field, so later reads derive it again.
+                // A non-blank ReferenceNumber wins over TrackingNumber. For
                 // example, with ReferenceNumber null and TrackingNumber 42 this yields "42".
-                if (_reportNumber is null && (!string.IsNullOrWhiteSpace(ReferenceNumber) || TrackingNumber > 0))
+                var reportNumber = _reportNumber;
+                if (reportNumber is null && (!string.IsNullOrWhiteSpace(ReferenceNumber) || TrackingNumber > 0))
                 {
-                    _reportNumber = !string.IsNullOrWhiteSpace(ReferenceNumber) ? ReferenceNumber : TrackingNumber.ToString();
+                    reportNumber = !string.IsNullOrWhiteSpace(ReferenceNumber) ? ReferenceNumber : TrackingNumber.ToString();
                 }
 
                 // With no reference or tracking number, the offline number is used. If that is
                 // also null the getter returns null and tries again on the next read.
-                if (_reportNumber is null)
+                if (reportNumber is null)
                 {
-                    _reportNumber = _reportOfflineNumber;
+                    reportNumber = _reportOfflineNumber;
                 }
 
-                return _reportNumber;
+                return reportNumber;
             }
             // No change notification is raised here directly. One only arrives through
             // ReferenceNumber when that value changes.
