@@ -363,7 +363,14 @@ namespace TalroNor.Mobile.Forms.PageModels
             await DisplayLoadingAsync("Loading...");
 
             bool unableToOpen;
-            unableToOpen = await SelectAndPushToCaseReportTabbedPage(model.ReportId);
+            try
+            {
+                unableToOpen = await SelectAndPushToCaseReportTabbedPage(model.ReportId);
+            }
+            catch (Exception)
+            {
+                unableToOpen = true;
+            }
 
             DismissLoading();
 
@@ -424,11 +431,12 @@ namespace TalroNor.Mobile.Forms.PageModels
             // After a group change the officer list is rebuilt for that group, the officer is
             // reset to the current user and the location is cleared, since both may not belong to
             // the new group.
-            await Task.Run(() =>
+            await RunOnUiThreadAsync(() =>
             {
                 RefreshOfficerAutoComplete();
                 // Null when the current user is not in the new group's officer list.
                 CurrentOfficer = OfficerList.FirstOrDefault(x => x.AutoCompleteObjectId == CurrentUserId);
+                CurrentFilters.OfficerId = CurrentOfficer?.AutoCompleteObjectId ?? -1;
                 CurrentLocation = AutoCompleteObject.Default.AutoCompleteObjectText;
                 CurrentFilters.LocationId = AutoCompleteObject.Default.AutoCompleteObjectId;
             });
@@ -596,6 +604,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             // later by InitSortPicker.
             if (SortTextList != null && SortTextList.Count > 0)
             {
+                InitFilterCustomSortTextValues();
                 CurrentFilters.SortByText = SortTextList[0];
             }
         }
@@ -646,9 +655,18 @@ namespace TalroNor.Mobile.Forms.PageModels
                     _currentPage = 1;
                 }
 
-                await RunOnUiThreadAsync(async () => await GetSearchResults());
-
-                this.DismissLoading();
+                try
+                {
+                    await RunOnUiThreadAsync(async () => await GetSearchResults());
+                }
+                catch (Exception)
+                {
+                    ErrorToastNotification("Error loading case reports from server", 3);
+                }
+                finally
+                {
+                    this.DismissLoading();
+                }
             }
 
             // Both Apply and any other close argument hide the panel; only Apply runs a search.

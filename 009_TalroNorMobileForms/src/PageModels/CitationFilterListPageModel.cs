@@ -511,6 +511,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             // InitSortPicker; on reset it becomes the first entry, Report Date.
             if (SortTextList != null && SortTextList.Count > 0)
             {
+                InitFilterCustomSortTextValues();
                 CurrentCitationFilters.SortByText = SortTextList[0];
             }
         }
@@ -666,10 +667,10 @@ namespace TalroNor.Mobile.Forms.PageModels
                 CurrentGroup = selectedItem;
                 CurrentCitationFilters.GroupId = selectedItem.AutoCompleteObjectId;
 
-                // Officer list refresh and resets run off the UI thread; the officer selection
+                // Officer list refresh and resets run on the UI thread; the officer selection
                 // falls back to the current user, or null if they are not in the new group, and
                 // the location is cleared since it may not belong to the group.
-                await Task.Run(() =>
+                await RunOnUiThreadAsync(() =>
                 {
                     RefreshOfficerAutoComplete();
                     CurrentOfficer = OfficerList.FirstOrDefault(x => x.AutoCompleteObjectId == _userData.GetUser().Id);
