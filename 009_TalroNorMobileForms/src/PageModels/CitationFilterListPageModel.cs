@@ -537,7 +537,14 @@ namespace TalroNor.Mobile.Forms.PageModels
 
             var errMsg = string.Empty;
             
-            errMsg = await SelectAndPushToCitationTabbedPage(model.CitationId);
+            try
+            {
+                errMsg = await SelectAndPushToCitationTabbedPage(model.CitationId);
+            }
+            catch (Exception)
+            {
+                errMsg = "Unable to open. Please contact your administrator.";
+            }
 
             DismissLoading();
             if (!string.IsNullOrEmpty(errMsg))
@@ -593,22 +600,32 @@ namespace TalroNor.Mobile.Forms.PageModels
                 TrackEvent("Citation Search Filters Applied");
                 DisplayLoading("Loading...");
 
-                if (OfflineManager.IsOfflineMode)
+                try
                 {
-                    // Offline results replace the whole list in one assignment and are not paged.
-                    await SetSearchResultsFromOfflineSyncTable();
+                    if (OfflineManager.IsOfflineMode)
+                    {
+                        // Offline results replace the whole list in one assignment and are not paged.
+                        await SetSearchResultsFromOfflineSyncTable();
+                    }
+                    else
+                    {
+                        // Online search starts over: the list is emptied, paging is re-enabled and the
+                        // page reset to 1 before the first request, so results from an earlier filter
+                        // are not mixed in.
+                        CitationList.Clear();
+                        _hasRecordsToLoad = true;
+                        _currentPage = 1;
+                        await SetSearchResultsFromServer();
+                    }
                 }
-                else
+                catch (Exception)
                 {
-                    // Online search starts over: the list is emptied, paging is re-enabled and the
-                    // page reset to 1 before the first request, so results from an earlier filter
-                    // are not mixed in.
-                    CitationList.Clear();
-                    _hasRecordsToLoad = true;
-                    _currentPage = 1;
-                    await SetSearchResultsFromServer();
+                    ErrorToastNotification("Error loading citations from server");
                 }
-                DismissLoading();
+                finally
+                {
+                    DismissLoading();
+                }
             }
             // Runs for every close argument, not only "Apply", so closing the filter panel always
             // switches the toolbar text to "Filter" and hides the filters.
@@ -674,6 +691,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                 {
                     RefreshOfficerAutoComplete();
                     CurrentOfficer = OfficerList.FirstOrDefault(x => x.AutoCompleteObjectId == _userData.GetUser().Id);
+                    CurrentCitationFilters.OfficerId = CurrentOfficer?.AutoCompleteObjectId ?? -1;
                     CurrentLocation = AutoCompleteObject.Default.AutoCompleteObjectText;
                     CurrentCitationFilters.LocationId = AutoCompleteObject.Default.AutoCompleteObjectId;
                 });
