@@ -355,6 +355,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             reportDate.ReportId = reportId;
             reportDate.DateTypeId = dateType;
             reportDate.Date = date.Value;
+            reportDate.IsInactive = false;
 
             if (isInsert) await reportDateTable.InsertAsync(reportDate);
             else await reportDateTable.UpdateAsync(reportDate);
