@@ -64,6 +64,11 @@ namespace TalroNor.Mobile.Forms.PageModels
                 {
                     this.LoadCautionsAndTrespasses(contacts);
                 }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Debug.WriteLine(ex);
+                    this.RunOnUiThread(() => this.Title = "Unable to load cautionary alerts");
+                }
                 finally
                 {
                     DismissLoading();
