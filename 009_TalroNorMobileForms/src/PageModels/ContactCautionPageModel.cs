@@ -65,6 +65,11 @@ namespace TalroNor.Mobile.Forms.PageModels
                 {
                     LoadCautionsAndTrespasses(contact);
                 }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Debug.WriteLine("Loading cautions failed: " + ex);
+                    RunOnUiThread(() => Title = "Unable to load cautionary alerts");
+                }
                 finally
                 {
                     DismissLoading();
