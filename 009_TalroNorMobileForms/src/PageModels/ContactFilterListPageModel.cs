@@ -43,12 +43,17 @@ public class ContactFilterListPageModel : TalroNorBasePageModel
         {
             _selectedContact = value;
             // Selecting an item opens it, then clears the selection once the navigation task
-            // finishes so the same row can be tapped again; the clearing runs on a continuation
-            // thread, not necessarily the UI thread.
+            // finishes so the same row can be tapped again; the clearing is marshalled to the UI
+            // thread.
             ExecuteSelectedContactCommand(_selectedContact).ContinueWith(t =>
             {
-                _selectedContact = null;
-                RaisePropertyChanged();
+                RunOnUiThread(() =>
+                {
+                    if (t.IsFaulted)
+                        WarningToastNotification(t.Exception.GetBaseException().Message);
+                    _selectedContact = null;
+                    RaisePropertyChanged();
+                });
             });
             RaisePropertyChanged();
         }
@@ -150,18 +155,24 @@ public class ContactFilterListPageModel : TalroNorBasePageModel
         }
 
         DisplayLoading("Loading...");
-        // ODBC rows are shown only in summary, so the full record is fetched by its ODBC id; if
-        // nothing comes back, the summary model is opened as is.
-        if (!string.IsNullOrWhiteSpace(selectedContact.ODBCContactId))
+        try
         {
-            List<CitationContact> odbcContactRecord = await _contactData.SearchContactsODBC(selectedContact.ODBCContactId, string.Empty, string.Empty);
-            if (odbcContactRecord.Count > 0)
+            // ODBC rows are shown only in summary, so the full record is fetched by its ODBC id; if
+            // nothing comes back, the summary model is opened as is.
+            if (!string.IsNullOrWhiteSpace(selectedContact.ODBCContactId))
             {
-                selectedContact = odbcContactRecord[0].ToContactModel();
+                List<CitationContact> odbcContactRecord = await _contactData.SearchContactsODBC(selectedContact.ODBCContactId, string.Empty, string.Empty);
+                if (odbcContactRecord.Count > 0)
+                {
+                    selectedContact = odbcContactRecord[0].ToContactModel();
+                }
             }
+            PushPageModel<ContactReadOnlyPageModel>(selectedContact);
         }
-        PushPageModel<ContactReadOnlyPageModel>(selectedContact);
-        DismissLoading();
+        finally
+        {
+            DismissLoading();
+        }
     }
 
     public void ExecuteRaceEthnicitySelectedCommand(AutoCompleteObject selectedItem)
@@ -201,7 +212,14 @@ public class ContactFilterListPageModel : TalroNorBasePageModel
 
             AppliedContactFilters = ContactFilters.Clone();
             DisplayLoading("Loading...");
-            await GetFilteredContactsFromServer();
+            try
+            {
+                await GetFilteredContactsFromServer();
+            }
+            catch (Exception ex)
+            {
+                WarningToastNotification(ex.Message);
+            }
         }
 
         FilterAction = "Filter";
