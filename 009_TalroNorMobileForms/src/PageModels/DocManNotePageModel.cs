@@ -16,7 +16,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 	{
 		public const string NO_NOTES = "<p class='lead text-center' style='margin-top: 30px; height: 100%; width: 100%;'>There are no Notes associated to the selected Category.</p>";
 		private readonly IApplicationSettings _appSettings;
-		private readonly Regex _imgRemoteUrlRegex = new Regex("src=\"(.*/api)", RegexOptions.IgnoreCase | RegexOptions.Multiline);
+		private readonly Regex _imgRemoteUrlRegex = new Regex("src=\"([^\"]*?/api)", RegexOptions.IgnoreCase | RegexOptions.Multiline);
 
 		public DocManTabbedPageModel Parent => (DocManTabbedPageModel)PreviousPageModel;
 		public string BaseUrl => _appSettings.BundleUrl;
