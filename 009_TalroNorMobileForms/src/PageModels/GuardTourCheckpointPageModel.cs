@@ -648,7 +648,10 @@ namespace TalroNor.Mobile.Forms.PageModels
                     // the stamp stored for a later sync.
                     await syncTable.UpdateAsync(completedCheckpoint);
                     await Parent.Sync();
-                    RefreshCheckpointPageProperties();
+                    await RunOnUiThreadAsync(() =>
+                    {
+                        RefreshCheckpointPageProperties();
+                    });
 
                     await RunOnUiThreadAsync(() =>
                     {
