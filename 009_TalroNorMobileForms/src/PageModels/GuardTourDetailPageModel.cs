@@ -38,10 +38,9 @@ namespace TalroNor.Mobile.Forms.PageModels
         public GuardTourTabbedPageModel Parent => (GuardTourTabbedPageModel) PreviousPageModel;
 
         /// <summary>
-        /// This is false when GuardTourScheduleReports is null or empty, and it is read before any
-        /// report id is checked.
+        /// This is false when GuardTourScheduleReports is null, empty, or holds only empty report ids.
         /// </summary>
-        public bool HasCaseReport => GuardTour.GuardTourScheduleReports?.Count > 0;
+        public bool HasCaseReport => GuardTour.GuardTourScheduleReports?.Any(x => x.ReportId != Guid.Empty) == true;
         public string CaseReportModuleName { get; set; }
         public string AssociatedCaseReportId { get; set; }
         public string AssociatedCaseReportRefNumber { get; set; }
@@ -142,7 +141,14 @@ namespace TalroNor.Mobile.Forms.PageModels
         private async void HandleOfflineModeChanged(object sender, EventArgs e)
         {
             IsOffline = OfflineManager.IsOfflineMode;
-            if(IsOffline == false) await UpdateCaseReportInfo();
+            try
+            {
+                if(IsOffline == false) await UpdateCaseReportInfo();
+            }
+            catch (Exception ex)
+            {
+                Logger.Log(ex);
+            }
             RaisePropertyChanged(nameof(IsVisibleCaseReportButton));
         }
 
