@@ -51,7 +51,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 					completeCheckpointTask.ContinueWith(t =>
 					{
 						if (SelectedCheckpoint.Completed)
-							PopPageModel(this);
+							Device.BeginInvokeOnMainThread(() => PopPageModel(this));
 					});
 					SelectedTechnologyModel = null;
 				}
