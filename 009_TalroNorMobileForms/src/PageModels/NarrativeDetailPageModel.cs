@@ -218,9 +218,11 @@ namespace TalroNor.Mobile.Forms.PageModels
 		private void SetGroupIdAndTabName()
 		{
 			GroupId = Parent.ReportModel.GroupId;
-			// Handlers are added on every call, and HandleGroupChanged calls this again, so group
-			// handlers pile up with each change.
+			// Any earlier subscription is removed first, so each handler stays attached once even
+			// though HandleGroupChanged calls this again.
+			Parent.ReportModel.GroupChanged -= HandleGroupChanged;
 			Parent.ReportModel.GroupChanged += HandleGroupChanged;
+			Parent.ReportModelChanged -= HandleReportModelChanged;
 			Parent.ReportModelChanged += HandleReportModelChanged;
 			var subReportType = _subReportTypeData.GetSubReportTypeByIdFromCache(1008, (int)Parent.ReportModel.ReportType, GroupId) ?? _subReportTypeData.DefaultSubReportType("Narrative");
 			// Phone labels longer than 12 become 9 chars plus "..."; elsewhere labels longer than
@@ -244,7 +246,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 			var setting = _systemSettingsData.GetIndividualSystemSetting(GroupId, "NarrativeVersioning");
 			if(setting != null)
 			{
-				AllowVersioning = false;
+				AllowVersioning = bool.TryParse(setting.Data, out var allowVersioning) && allowVersioning;
 			}
 		}
 
