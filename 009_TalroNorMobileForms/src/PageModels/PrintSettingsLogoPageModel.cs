@@ -26,9 +26,9 @@ namespace TalroNor.Mobile.Forms.PageModels
 		{
 			_imageResizer = imageResizer;
 			ChangeLogoCommand = GetTapCommand(async () => await ExecuteChangeLogoCommand());
-            // Runs on a worker thread, so LogoSource and the parent's property change are raised
-            // off the UI thread.
-            RemoveLogoCommand = GetTapCommand(async () => await Task.Run(ExecuteRemoveLogoCommand));
+            // Runs on the calling (UI) thread, so LogoSource and the parent's property change are
+            // raised on the UI thread.
+            RemoveLogoCommand = GetTapCommand(ExecuteRemoveLogoCommand);
 		}
 
 		private ImageSource _logoSource;
