@@ -181,7 +181,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             {
                 if (Parent.HasPrintSettingsChanges())
                 {
-                    // The continuation runs after the prompt, possibly off the UI thread; "No"
+                    // The continuation runs after the prompt on the calling (UI) context; "No"
                     // discards edits because loading the new group replaces PrintSettings.
                     DisplayConfirmation("Confirmation", "This group has unsaved changes, do you want to save your changes", "Yes", "No").ContinueWith(async t =>
                    {
@@ -200,7 +200,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                        SelectedGroup = _groupData.GetGroupById(selectedItem.AutoCompleteObjectId);
 
                        LoadGroupPrintSettings();
-                   });
+                   }, System.Threading.Tasks.TaskScheduler.FromCurrentSynchronizationContext());
                 }
                 else
                 {
