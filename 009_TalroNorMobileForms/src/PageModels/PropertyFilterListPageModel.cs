@@ -459,10 +459,19 @@ namespace TalroNor.Mobile.Forms.PageModels
                 // The backing field is replaced without a change notice; the list shown only
                 // changes when page 1 sets PropertyList.
                 _propertyList = new ObservableRangeCollection<PropertyModel>();
-                await GetFilteredPropertiesFromServer();
-                    
-                    
-                DismissLoading();
+                try
+                {
+                    await GetFilteredPropertiesFromServer();
+                }
+                catch (Exception)
+                {
+                    ErrorToastNotification("Error loading properties from server", 3);
+                    return;
+                }
+                finally
+                {
+                    DismissLoading();
+                }
                     
                 RunOnUiThread(() =>
                 {
