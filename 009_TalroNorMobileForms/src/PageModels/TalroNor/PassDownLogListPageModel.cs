@@ -166,7 +166,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
                             // clear for deselect
                             await Task.Delay(TapCommand.HardCodedDelay);
                             _selectedPassDownLog = null;
-                            RaisePropertyChanged("SelectedPassDownLog");
+                            RunOnUiThread(() => RaisePropertyChanged("SelectedPassDownLog"));
                         });
                 }
                 // Raised on every set, including ignored ones. This makes a bound list view fall

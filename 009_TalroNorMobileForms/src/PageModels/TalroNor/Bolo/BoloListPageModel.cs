@@ -61,8 +61,11 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo
                     ExecuteSelectedBoloCommand(_selectedBolo).ContinueWith(async t =>
                     {
                         await Task.Delay(TapCommand.HardCodedDelay);
-                        _selectedBolo = null;
-                        RaisePropertyChanged(nameof(SelectedBolo));
+                        RunOnUiThread(() =>
+                        {
+                            _selectedBolo = null;
+                            RaisePropertyChanged(nameof(SelectedBolo));
+                        });
                     });
                 }
 

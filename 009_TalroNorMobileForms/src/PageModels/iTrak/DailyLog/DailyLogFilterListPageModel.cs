@@ -69,7 +69,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
                     {
                         await Task.Delay(TapCommand.HardCodedDelay);
                         _selectedDailyLog = null;
-                        RaisePropertyChanged(nameof(SelectedDailyLog));
+                        RunOnUiThread(() => RaisePropertyChanged(nameof(SelectedDailyLog)));
                     });
                 }
 

@@ -53,7 +53,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
                     {
                         await Task.Delay(TapCommand.HardCodedDelay);
                         _selectedIncidentFile = null;
-                        RaisePropertyChanged(nameof(SelectedIncidentFile));
+                        RunOnUiThread(() => RaisePropertyChanged(nameof(SelectedIncidentFile)));
                     });
                 }
 

@@ -68,7 +68,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
 							_selectedInfoFrom = null;
 
 							// Publish
-							RaisePropertyChanged("SelectedInfoFrom");
+							RunOnUiThread(() => RaisePropertyChanged("SelectedInfoFrom"));
 						});
 				}
 				RaisePropertyChanged("SelectedInfoFrom");

@@ -49,7 +49,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
 							_selectedInfoFrom = null;
 
 							// Publish
-							RaisePropertyChanged("SelectedInfoFrom");
+							RunOnUiThread(() => RaisePropertyChanged("SelectedInfoFrom"));
 						});
 				}
 				// Raised on every set so the list shows the held value again after an ignored

@@ -79,9 +79,8 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
 							//Unset
 							_selectedIncidentFile = null;
 							// Clearing after the delay lets the list deselect the row so the same
-							// file can be tapped again; this runs on a continuation thread, not
-							// the UI thread.
-							RaisePropertyChanged(nameof(SelectedIncidentFile));
+							// file can be tapped again; the change is raised on the UI thread.
+							RunOnUiThread(() => RaisePropertyChanged(nameof(SelectedIncidentFile)));
 						});
 
 					}

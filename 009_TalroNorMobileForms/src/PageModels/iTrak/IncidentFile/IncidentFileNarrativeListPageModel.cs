@@ -39,12 +39,12 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
                 {
                     _selectedIncidentFileNarrative = value;
                     // ContinueWith runs the reset on a thread-pool thread. The property change for
-                    // the reset is raised from there.
+                    // the reset is raised on the UI thread.
                     ExecuteSelectedCommand(_selectedIncidentFileNarrative).ContinueWith(async t =>
                     {
                         await Task.Delay(Common.Mobile.Forms.Base.TapCommand.HardCodedDelay);
                         _selectedIncidentFileNarrative = null;
-                        RaisePropertyChanged(nameof(SelectedIncidentFileNarrative));
+                        RunOnUiThread(() => RaisePropertyChanged(nameof(SelectedIncidentFileNarrative)));
                     });
                 }
 

@@ -101,7 +101,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
                         Task.Delay(TapCommand.HardCodedDelay).ContinueWith((x) =>
                         {
                             _selectedPerson = null;
-                            RaisePropertyChanged(nameof(SelectedPerson));
+                            RunOnUiThread(() => RaisePropertyChanged(nameof(SelectedPerson)));
                         });
                     });
                 }

@@ -51,7 +51,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
                         Task.Delay(TapCommand.HardCodedDelay).ContinueWith((x) =>
                         {
                             _selectedParticipant = null;
-                            RaisePropertyChanged(nameof(SelectedParticipant));
+                            RunOnUiThread(() => RaisePropertyChanged(nameof(SelectedParticipant)));
                         });
                     });
                 }

@@ -62,7 +62,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.WatchedList
                     {
                         await Task.Delay(Common.Mobile.Forms.Base.TapCommand.HardCodedDelay);
                         _selectedWatchedPerson = null;
-                        RaisePropertyChanged(nameof(SelectedWatchedPerson));
+                        RunOnUiThread(() => RaisePropertyChanged(nameof(SelectedWatchedPerson)));
                     });
                 }
 
