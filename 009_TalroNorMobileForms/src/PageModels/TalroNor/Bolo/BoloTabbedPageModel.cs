@@ -104,8 +104,14 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo
                 if (!OfflineManager.IsOfflineMode)
                 {
                     DisplayLoading(global::TalroNor.Mobile.Resources.LabelResources.Loading);
-                    await _boloData.PullSingleBoloData(Guid.Parse(reportIdStr));
-                    DismissLoading();
+                    try
+                    {
+                        await _boloData.PullSingleBoloData(Guid.Parse(reportIdStr));
+                    }
+                    finally
+                    {
+                        DismissLoading();
+                    }
                 }
 
                 _bolo = _boloData.GetBoloFromCacheByReportId(Guid.Parse(reportIdStr));
