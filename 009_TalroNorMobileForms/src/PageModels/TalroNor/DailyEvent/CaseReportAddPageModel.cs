@@ -333,8 +333,11 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
             }
             catch (Exception ex)
             {
-                // Failures during creation are only logged, and no alert is shown to the user.
+                // Failures during creation are logged, the loading indicator is dismissed and an
+                // alert is shown to the user.
                 Logger.Log(ex);
+                DismissLoading();
+                await AlertNotificationAsync(NotificationResources.ErrorTitle, ("Error creating case report: " + ex.Message));
             }
         }
 
@@ -390,6 +393,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
             catch (Exception ex)
             {
                 Logger.Log(ex);
+                DismissLoading();
                 await AlertNotificationAsync(NotificationResources.ErrorTitle, ("Error opening case report: " + ex.Message));
             }
         }
