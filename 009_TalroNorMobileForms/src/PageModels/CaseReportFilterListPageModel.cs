@@ -630,11 +630,12 @@ namespace TalroNor.Mobile.Forms.PageModels
             else
             {
                 this.DisplayLoading("Loading...");
-                // The officer list is rebuilt after LoadFilters, so the officer chosen from the
-                // old list may not match the refreshed entries.
+                // The officer list is rebuilt after LoadFilters, so the officer is matched again
+                // in the refreshed entries.
                 SetDefaultFilters();
                 LoadFilters();
                 RefreshOfficerAutoComplete();
+                CurrentOfficer = OfficerList.FirstOrDefault(x => x.AutoCompleteObjectId == CurrentFilters.OfficerId);
                 this.DismissLoading();
             }
         }

@@ -650,9 +650,10 @@ namespace TalroNor.Mobile.Forms.PageModels
 
             SetDefaultFilters();
             LoadFilters();
-            // The officer list is rebuilt after the reset so it follows CurrentGroup;
-            // CurrentOfficer was matched in LoadFilters against the list before the rebuild.
+            // The officer list is rebuilt after the reset so it follows CurrentGroup, and the
+            // officer is matched again in the rebuilt list.
             RefreshOfficerAutoComplete();
+            CurrentOfficer = OfficerList.FirstOrDefault(x => x.AutoCompleteObjectId == CurrentCitationFilters.OfficerId);
         }
 
         public void ExecuteIsDescendingCommand()

@@ -134,6 +134,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
         {
             InitSortPicker();
             InitGroupAutoComplete();
+            CurrentGroupId = CurrentFilters.GroupId;
             RefreshOfficerAutoComplete();
             RefreshActivityTypeAutoComplete();
             LoadFilters();
@@ -232,13 +233,13 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
                 SortByText = "Start Date",
                 IncludeDeleted = false
             };
-            // Runs before the list refresh, so officer and activity type lookups hit the lists
-            // built for the previous group. With GroupId reset to -1, the refreshed lists may
-            // differ from those just matched.
-            LoadFilters();
-
+            // The lists are rebuilt for the reset group first, so officer and activity type
+            // lookups in LoadFilters match the refreshed lists.
+            CurrentGroupId = CurrentFilters.GroupId;
             RefreshOfficerAutoComplete();
             RefreshActivityTypeAutoComplete();
+
+            LoadFilters();
 
             DismissLoading();
         }
@@ -280,24 +281,25 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
                 CurrentGroup = selectedItem;
                 CurrentFilters.GroupId = selectedItem.AutoCompleteObjectId;
                 CurrentGroupId = selectedItem.AutoCompleteObjectId;
-                // The list refresh runs off the UI thread. Officers and activity types depend on
-                // CurrentGroupId, which must be set before this block.
-                await Task.Run(() =>
+                // The list refresh runs on the UI thread, since the lists are bound. Officers and
+                // activity types depend on CurrentGroupId, which must be set before this block.
                 {
                     RefreshActivityTypeAutoComplete();
                     RefreshOfficerAutoComplete();
 
                     CurrentActivityType = ActivityTypeList.First();
+                    CurrentFilters.ActivityTypeId = CurrentActivityType.AutoCompleteObjectId;
                     // Selects the signed-in user in the rebuilt officer list when present,
                     // otherwise null. ActivityTypeList.First() is safe because the refresh always
                     // adds the "ALL ACTIVITY TYPES" entry first.
                     CurrentOfficer = OfficerList.FirstOrDefault(x => x.AutoCompleteObjectId == _userData.GetUser().Id);
+                    CurrentFilters.OfficerId = CurrentOfficer?.AutoCompleteObjectId ?? -1;
 
                     // Changing group clears the location back to the default entry, in both the
                     // displayed text and the filter id.
                     CurrentLocation = AutoCompleteObject.Default.AutoCompleteObjectText;
                     CurrentFilters.LocationId = AutoCompleteObject.Default.AutoCompleteObjectId;
-                });
+                }
             }
             finally
             {
@@ -337,8 +339,8 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
         /// <summary>
         /// Copies CurrentFilters into the bound properties. The officer, group and activity type
         /// lookups match against whatever lists are loaded at call time, so an id missing from the
-        /// list yields null. Reset therefore loads filters before rebuilding the officer and
-        /// activity type lists for the new group.
+        /// list yields null. Reset therefore rebuilds the officer and activity type lists for the
+        /// new group before loading filters.
         /// </summary>
         private void LoadFilters()
         {
