@@ -496,7 +496,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
                             return save;
                         })
                     .Concat(
-                        DailyEvent.BackupOfficers)
+                        DailyEvent.BackupOfficers ?? Enumerable.Empty<BackupOfficer>())
                     .ToList()
             };
 
