@@ -291,6 +291,8 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
         {
             if (model == null) return;
             await DisplayLoadingAsync();
+            try
+            {
 
             Guid? caseReportId = null;
             int? dailyEventId = null;
@@ -347,7 +349,15 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
             await _passDownLogData.MarkAsRead(CurrentUserId, caseReportId, dailyEventId, null, OfflineManager.IsOfflineMode);
             model.IsRead = true;
 
-            DismissLoading();
+            }
+            catch (Exception)
+            {
+                ErrorToastNotification("Unable to open. Please contact your administrator.", 3.0);
+            }
+            finally
+            {
+                DismissLoading();
+            }
         }
 
 
@@ -406,6 +416,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
             await Task.Run(async() =>
             {
                 await RefreshPassDownLogList();
+                LoadPassDownLogListFromCache();
             });
             DismissLoading();
         }
