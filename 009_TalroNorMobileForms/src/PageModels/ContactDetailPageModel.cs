@@ -235,7 +235,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 						                             ParentId = Parent.ContactModel.EntityId.ToString(),
 						                             FormerFilename = Path.GetFileNameWithoutExtension(image.Path),
 						                             Extension = Path.GetExtension(image.Path),
-						                             ContentType = "image/" + Path.GetExtension(image.Path).Replace("jpg", "jpeg"),
+						                             ContentType = "image/" + Path.GetExtension(image.Path).TrimStart('.').Replace("jpg", "jpeg"),
 						                             Title = string.Empty,
 						                             Detail = string.Empty
 					                             };

@@ -563,7 +563,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Property
                         ParentId = PropertyModel.PropertyId.ToString(),
 						FormerFilename = Path.GetFileNameWithoutExtension(image.Path),
 						Extension = Path.GetExtension(image.Path),
-						ContentType = $"image/{Path.GetExtension(image.Path).Replace("jpg", "jpeg")}",
+						ContentType = $"image/{Path.GetExtension(image.Path).TrimStart('.').Replace("jpg", "jpeg")}",
 						Title = string.Empty,
 						Detail = string.Empty
 					};
@@ -735,6 +735,8 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Property
             // OnSearchResultAddClicked can pop the modal page before the save finishes.
             Task.Run(async () =>
             {
+              try
+              {
                 if (string.IsNullOrWhiteSpace(searchResultProperty.DigitalMedia))
                 {
                     searchResultProperty.DigitalMedia = await _propertyData.GetPropertyDigitalMedia(searchResultProperty.PropertyId);
@@ -759,6 +761,12 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Property
                 DisplayLoading(LabelResources.Saving);
                 await SaveSearchedPropertyAndAssignToPropertyModel(searchResultProperty);
                 DismissLoading();
+              }
+              catch (Exception)
+              {
+                DismissLoading();
+                Device.BeginInvokeOnMainThread(async () => await AlertNotificationAsync(NotificationResources.WarningTitle, "The property could not be saved."));
+              }
             });
         }
 
