@@ -175,7 +175,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
             {
                 if (HasChanges())
                 {
-                    if (!HasSaveAndAddNewSupport())
+                    if (HasSaveAndAddNewSupport())
                     {
                         action = await DisplayActionSheet("Close", "Cancel", null, "Save & Close",
                             "Save & Add New", "Close Without Saving");
