@@ -109,7 +109,7 @@ namespace TalroNor.Mobile.Forms.PageModels
                         ParentId = Parent.VehicleModel.Id.ToString(),
                         FormerFilename = Path.GetFileNameWithoutExtension(image.Path),
                         Extension = Path.GetExtension(image.Path),
-                        ContentType = "image/" + Path.GetExtension(image.Path).Replace("jpg", "jpeg"),
+                        ContentType = "image/" + Path.GetExtension(image.Path).TrimStart('.').Replace("jpg", "jpeg"),
                         Title = string.Empty,
                         Detail = string.Empty
                     };
@@ -177,9 +177,11 @@ namespace TalroNor.Mobile.Forms.PageModels
             }
             
             // The history load and the save run on a background task that is never awaited. The
-            // handler returns at once, and any exception inside the task is not observed here.
+            // handler returns at once, and any exception inside the task is caught there and shown as a warning.
             Task.Run(async () =>
             {
+                try
+                {
                 if (string.IsNullOrWhiteSpace(selectedVehicle.DigitalMedia))
                 {
                     selectedVehicle.DigitalMedia = await _vehicleData.GetVehicleDigitalMedia(selectedVehicle.Id, selectedVehicle.MasterVehicleId);
@@ -208,8 +210,15 @@ namespace TalroNor.Mobile.Forms.PageModels
                 await Parent.LoadVehicleHistoriesFromServer(selectedVehicle.MasterVehicleId);
 
                 await Parent.SaveSearchedVehicle(selectedVehicle);
-
-                DismissLoading();
+                }
+                catch (Exception)
+                {
+                    WarningToastNotification("Save Failed", 3);
+                }
+                finally
+                {
+                    DismissLoading();
+                }
             });
         }
 
