@@ -647,7 +647,14 @@ namespace TalroNor.Mobile.Forms.PageModels
             // After a sync, the vehicle is found again in the cache by ReferenceId because the
             // cached record may have been updated by the sync.
             var vehicle = vehicleTable.FirstOrDefault(p => p.ReferenceId == VehicleModel.ReferenceId);
+            var pos = ReportModel.Vehicles.IndexOf(VehicleModel);
             VehicleModel = _vehicleModelFactory.Create(vehicle, Parent.GroupId);
+            // The refreshed instance takes the old one's place in the report list.
+            if (pos != -1)
+            {
+                ReportModel.Vehicles.RemoveAt(pos);
+                ReportModel.Vehicles.Insert(pos, VehicleModel);
+            }
             InitVehicleDigitalMedia();
         }
 
