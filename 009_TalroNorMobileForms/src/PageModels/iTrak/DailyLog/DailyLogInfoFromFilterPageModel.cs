@@ -302,14 +302,24 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
 				// Display loading
 				await DisplayLoadingAsync(LabelResources.Loading);
 
-				// Search info from on the web api
-				var searchResult = await _dailyLogData.SearchInfoFromAsync(FullNameSearchText);
-				// If the web search throws, IsSearching stays true and the loading indicator is
-				// not dismissed.
-				FilteredInfoFroms = searchResult.Cast<IPerson>().ToList();
-
-				// Hide loading
-				DismissLoading();
+				try
+				{
+					// Search info from on the web api
+					var searchResult = await _dailyLogData.SearchInfoFromAsync(FullNameSearchText);
+					// If the web search throws, IsSearching is reset and the loading indicator is
+					// dismissed.
+					FilteredInfoFroms = searchResult.Cast<IPerson>().ToList();
+				}
+				catch
+				{
+					IsSearching = false;
+					throw;
+				}
+				finally
+				{
+					// Hide loading
+					DismissLoading();
+				}
 			}
 		}
 
