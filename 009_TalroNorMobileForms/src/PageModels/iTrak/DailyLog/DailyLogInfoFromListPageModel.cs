@@ -42,6 +42,12 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
 					ExecuteSelectedCommand(_selectedInfoFrom)
 						.ContinueWith(async (t) =>
 						{
+							// Report a failed action so it is not lost
+							if (t.IsFaulted)
+							{
+								ErrorToastNotification(Common.Mobile.Resources.NotificationResources.ErrorFailedToSave, 3);
+							}
+
 							// Add a delay to prevent double firing of the control
 							await Task.Delay(TapCommand.HardCodedDelay);
 
@@ -155,6 +161,8 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
 						// Display loading
 						DisplayLoading(LabelResources.Deleting);
 						
+						try
+						{
 						// Mark item as deleted
 						var dailyLogInfoFrom = model as DailyLogInfoFrom;
 						// Removal is a soft delete: the row is kept with IsInactive set and
@@ -172,9 +180,12 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
 
 						// Success
 						SuccessToastNotification(Common.Mobile.Resources.NotificationResources.SuccessDeletedSuccessfully, 3);
-
+						}
+						finally
+						{
 						// Dismiss loading
 						DismissLoading();
+						}
 					}
 					break;
 			}
