@@ -683,6 +683,9 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
             }
 
             IncidentFileParticipantModel = _incidentFileModelFactory.CreateParticipant(_incidentFileParticipant, IncidentFileModel.DepartmentGUID);
+            IsPropertyReadOnly = IncidentFileParticipantModel.PersonType == PersonType.Subject && PropertyList.Count <= 0;
+            IsPersonReadOnly = GetIsPersonReadOnly();
+            IsGlobalReadOnly = GetIsGlobalReadOnly();
         }
 
         /// <summary>
