@@ -319,13 +319,18 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
             if (!OfflineManager.IsOfflineMode)
             {
                 await DisplayLoadingAsync(LabelResources.Loading);
-                List<Person> people = await _incidentFileData.SearchParticipantsAsync(_personType, FullNameSearchText);
-                // The search returns concrete Person objects, which are cast so the list can bind
-                // as IPerson.
-                FilteredPeople = people.Cast<IPerson>().ToList();
-                // If the search throws, this line is skipped and the loading indicator stays on
-                // screen.
-                DismissLoading();
+                try
+                {
+                    List<Person> people = await _incidentFileData.SearchParticipantsAsync(_personType, FullNameSearchText);
+                    // The search returns concrete Person objects, which are cast so the list can bind
+                    // as IPerson.
+                    FilteredPeople = people.Cast<IPerson>().ToList();
+                }
+                finally
+                {
+                    // The loading indicator is dismissed whether or not the search throws.
+                    DismissLoading();
+                }
             }
         }
 
