@@ -156,9 +156,9 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
                     selectedType = PersonType.Subject;
                     break;
             }
-            // An answer other than "Cancel", including null, opens the filter page, and with the
+            // An answer other than "Cancel" or null opens the filter page, and with the
             // fallback above that page opens for contacts.
-            if (answer != "Cancel")
+            if (answer != null && answer != "Cancel")
             {
                 PushPageModel<IncidentFileParticipantFilterPageModel>(selectedType);
             }
@@ -198,6 +198,8 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
                 {
                     Analytics.TrackEvent("Participant Remove Tapped");
                     DisplayLoading(LabelResources.Deleting);
+                    try
+                    {
                     // The participant is found again in the file's own list by assignment GUID, so
                     // the object removed is that list's instance rather than the tapped one.
                     var removeParticipant = IncidentFileModel.Participants.FirstOrDefault(x =>
@@ -210,6 +212,12 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
                     await Sync(false);
                     SuccessToastNotification(NotificationResources.SuccessDeletedSuccessfully);
                     DismissLoading();
+                    }
+                    catch (Exception)
+                    {
+                        DismissLoading();
+                        await DisplayActionSheet("Unable to remove the participant.", "OK", null);
+                    }
                 }
             }
         }
