@@ -259,6 +259,8 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.Login
                 }
             }
 
+            try
+            {
             DisplayLoading("Loading...");
 
             {
@@ -317,11 +319,15 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.Login
                 }
             }
 
-            DismissLoading();
-
-            lock (_initLock)
+            }
+            finally
             {
-                _initIsRunning = false;
+                DismissLoading();
+
+                lock (_initLock)
+                {
+                    _initIsRunning = false;
+                }
             }
         }
 
@@ -380,6 +386,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.Login
             }
             catch (Exception ex)
             {
+                IsLoginExecuting = false;
                 Logger.Log(ex);
                 await CancelLoginAsync($"LOGIN Error: {ex.ToString()} Please try Login again");
             }
@@ -844,7 +851,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.Login
 
             // Results[0] exists because Authenticate returns a null message only when the first
             // result is authenticated.
-            if (isSuccessfullyAuthenticated && authenticateResponse.Results[0].GuardTourSettings.HasGuardTour)
+            if (isSuccessfullyAuthenticated && authenticateResponse.Results[0].GuardTourSettings?.HasGuardTour == true)
             {
                 isSuccessfullyAuthenticated = isSuccessfullyAuthenticated && await TryAuthenticate(async () =>
                 {
