@@ -383,14 +383,20 @@ namespace TalroNor.Mobile.Forms.Pages
 
             // Reference comparison of binding contexts; pops one page at a time until the target
             // model is on top.
-            while (CurrentPage?.BindingContext != targetPageModel)
+            while (Contains(targetPageModel) && CurrentPage?.BindingContext != targetPageModel)
             {
                 if (CurrentPage?.BindingContext == currentPageModel && state != null)
                 {
                     currentPageModel?.PreviousPageModel?.ReverseInit(state);
                 }
 
+                var pageBeforePop = CurrentPage;
                 await PopPageAsync();
+
+                if (CurrentPage == pageBeforePop)
+                {
+                    break;
+                }
             }
         }
 
@@ -580,8 +586,8 @@ namespace TalroNor.Mobile.Forms.Pages
 
 			Device.BeginInvokeOnMainThread(async () => 
 			{
-				// Same "Admin Settings" guard as PopPage. PopToPageModelAsync keeps looping while
-				// such a page is current, so it will not get past one.
+				// Same "Admin Settings" guard as PopPage. PopToPageModelAsync stops when such a
+				// page is current, so it will not get past one.
 				if (((NavigationPage)Detail).CurrentPage.Title == null || !((NavigationPage)Detail).CurrentPage.Title.Contains("Admin Settings"))
 				{
 					await (Detail as NavigationPage).Navigation.PopAsync();
