@@ -212,14 +212,15 @@ public partial class DispatchCallInfoDetailPage : BasePage
 
     public async void OnDecideCommand()
     {
-        // Same re-entry guard as the action command, but this method has no finally, so an
-        // exception below leaves the flag set.
+        // Same re-entry guard as the action command; the finally block always clears the flag.
         if (BusyIndicator.IsRunning)
         {
             return;
         }
         BusyIndicator.IsRunning = true;
 
+        try
+        {
         // Create a blank model and use the UniversalPicker View as the form
         List<AdviceTypeDTO> viewmodels = CacheDataSource.DispatcherAdviceType_GetList();
         List<ReasonCodeDTO> reasoncodes = CacheDataSource.DispatcherReasonCode_GetList();
@@ -236,7 +237,15 @@ public partial class DispatchCallInfoDetailPage : BasePage
         // Index 0 requires both lists to be non-empty; an empty list throws here. The first advice
         // type and reason code become the form's starting values.
         await Navigation.PushPage(new DispatchDecideViewModel(viewmodels[0].Code, reasoncodes[0].Code) { CallId=SelectedItem.Id }, false);
-        BusyIndicator.IsRunning = false;
+        }
+        catch (Exception)
+        {
+            await HandlerHelper.AlertError(AppConstants.DISPATCH_ACTION_RESOLUTION, AppConstants.ERROR_MSG_ACTION_ERROR, AppConstants.OK);
+        }
+        finally
+        {
+            BusyIndicator.IsRunning = false;
+        }
     }
 	#endregion
 
