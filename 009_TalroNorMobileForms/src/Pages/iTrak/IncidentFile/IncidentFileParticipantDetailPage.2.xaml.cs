@@ -46,7 +46,6 @@ namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
                 "PropertySelectedCommand");
             propertyAutoComplete.SetBinding(AutoCompleteView.AllowToBeClearedProperty, "AllowPropertyToBeCleared");
             propertyEditLayout.Children.Add(CreateFieldDefView("ddProperty", "Property", propertyAutoComplete));
-            personEditLayout.Children.Add(propertyEditLayout);
 
             var propertyReadOnlyLayout = new StackLayout();
             propertyReadOnlyLayout.SetBinding(IsVisibleProperty, "IsPropertyReadOnly");
@@ -56,7 +55,6 @@ namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
                 converter: GetResource<IValueConverter>("Replace"),
                 converterParameter: " - Select -"));
             propertyReadOnlyLayout.Children.Add(CreateFieldDefView("ddProperty", "Property", propertyLabel));
-            personEditLayout.Children.Add(propertyReadOnlyLayout);
 
             var participantIdEdit = CreateFieldDefView("tbParticipantId", CreateEntry("IncidentFileParticipantModel.ParticipantId"));
             participantIdEdit.SetBinding(FieldDefView.DefaultTextProperty, "IncidentFileParticipantModel.ParticipantIdLabelText");
@@ -81,6 +79,8 @@ namespace TalroNor.Mobile.Forms.Pages.iTrak.IncidentFile
             editLayout.SetBinding(IsVisibleProperty, new Binding("IsReadOnly", converter: negate));
             editLayout.Children.Add(personEditLayout);
             editLayout.Children.Add(personReadOnlyLayout);
+            editLayout.Children.Add(propertyEditLayout);
+            editLayout.Children.Add(propertyReadOnlyLayout);
             editLayout.Children.Add(CreateFieldDefView("ddPrimaryRole", "Primary Role", CreateAutoComplete(
                 "IncidentFileParticipantModel.PrimaryRole.AutoCompleteObjectText",
                 "PrimaryRoleList",
