@@ -41,6 +41,12 @@ namespace System
                 string timeMode = "";
                 if (timeModeDatum != null)
                 {
+                    // The time comes from TimeMode alone, so the default keeps only the date.
+                    if (dateFormatDatum == null)
+                    {
+                        dateFormat = @"M/d/y";
+                    }
+
                     // The comparison ignores case, so "military" and "Military" both select
                     // 24-hour time.
                     if (timeModeDatum.Data.ToUpper().Equals("MILITARY"))
@@ -52,8 +58,8 @@ namespace System
                         timeMode = "hh:mm tt";
                     }
                 }
-                // When TimeMode is unset the result ends in a trailing space. The default already
-                // holds a time, so a set TimeMode adds a second one, e.g. "M/d/y hh:mm tt HHmm".
+                // When TimeMode is unset the result ends in a trailing space. When TimeMode is set
+                // and there is no override, the date-only default is joined with it, e.g. "M/d/y HHmm".
                 dateFormat = dateFormat + " " + timeMode;
                 // Input is taken as UTC and shown in the device's local time zone.
                 groupDateTime = dateTime.ToLocalTime().ToString(dateFormat);
