@@ -32,15 +32,18 @@ namespace TELRETIA.Dto
                 citationSearch.SingleGroupId = groupData.GetAllGroupIds()[0];
             }
 
-            // Falls back to the current time when the report or its date is missing, but the lines
-            // below dereference Report without a null check.
+            // Falls back to the current time when the report or its date is missing; the lines
+            // below also tolerate a missing report.
             citationSearch.CitationDateTime = citation.Report?.OccurredDate?.Date ?? System.DateTime.Now;
             citationSearch.CitationNumber = GetCitationNumber(citation.Report);
-            citationSearch.OfflineMobileNumber = citation.Report.OfflineMobileNumber;
+            if (citation.Report != null)
+            {
+                citationSearch.OfflineMobileNumber = citation.Report.OfflineMobileNumber;
+            }
             citationSearch.ReportId = citation.ReportId.ToString();
             citationSearch.CitationId = citation.CitationId;
             // -1 stands for "no group" and "no issuing officer" in the search model.
-            citationSearch.GroupId = citation.Report.GroupId ?? -1;
+            citationSearch.GroupId = citation.Report?.GroupId ?? -1;
             citationSearch.Recorder = citation.Recorder;
             citationSearch.IssuingOfficerId = citation.IssuingOfficerId > 0 ? citation.IssuingOfficerId : -1;
 
