@@ -464,7 +464,8 @@ namespace TELRETIA.Mobile.Core.Services.DataManagement
                         if (authorizationInfo.Expiration.ToLocalTime() < DateTime.Now)
                         {
                             // Refreshes the access token without asynchronisim
-                            authorizationInfo = this.RefreshToken(authorizationInfo).Result;
+                            var expiredSession = authorizationInfo;
+                            authorizationInfo = Task.Run(() => this.RefreshToken(expiredSession)).GetAwaiter().GetResult();
                         }
                     }
                 }
@@ -577,7 +578,7 @@ namespace TELRETIA.Mobile.Core.Services.DataManagement
             {
                 this._authenticationManager.SetIsServerUnavailable(true, showServerIsUnavailablePage);
             }
-            catch (HttpServiceException fx) when (fx.StatusCode >= HttpStatusCode.NotImplemented &&
+            catch (HttpServiceException fx) when (fx.StatusCode >= HttpStatusCode.InternalServerError &&
                                 fx.StatusCode <= HttpStatusCode.HttpVersionNotSupported)
             {
                 this._authenticationManager.SetIsServerUnavailable(true, showServerIsUnavailablePage);
