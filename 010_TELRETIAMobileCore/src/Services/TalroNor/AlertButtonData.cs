@@ -314,7 +314,8 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             {
                 for (int i = 0; i < proximityUuidList.Count; i++)
                 {
-                    _bluetoothBeacon.StopRangingRegion(Guid.Parse(proximityUuidList[i]), 0, 0, $"{AlertButtonTag}{i}");
+                    if (Guid.TryParse(proximityUuidList[i], out var proximityUuid))
+                        _bluetoothBeacon.StopRangingRegion(proximityUuid, 0, 0, $"{AlertButtonTag}{i}");
                 }
 
                 _rangingBeacons = false;
