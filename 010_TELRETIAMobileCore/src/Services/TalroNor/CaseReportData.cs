@@ -169,11 +169,13 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
             //Save ReportAddress
             var reportAddress = caseReport.Report.ReportAddress;
-            // ReportAddress is dereferenced without a null check, so callers must always supply an
-            // address on the Report or this throws after Report and CaseReport are already saved.
-            reportAddress.ReportId = report.ReportId;
-            var reportAddressTable = _cacheManager.GetOfflineSyncTable<ReportAddress>();
-            await reportAddressTable.InsertOrUpdateAsync(reportAddress);
+            // ReportAddress is saved only when the Report carries one.
+            if (reportAddress != null)
+            {
+                reportAddress.ReportId = report.ReportId;
+                var reportAddressTable = _cacheManager.GetOfflineSyncTable<ReportAddress>();
+                await reportAddressTable.InsertOrUpdateAsync(reportAddress);
+            }
 
             //Save ReportNarrative
             var narrative = caseReport.Report.Narrative;
@@ -289,6 +291,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             reportDate.ReportId = reportId;
             reportDate.DateTypeId = dateType;
             reportDate.Date = date.Value;
+            reportDate.IsInactive = false;
             if (isInsert)
             {
                 // RecordDate is set only on insert so later edits keep the original creation time.
