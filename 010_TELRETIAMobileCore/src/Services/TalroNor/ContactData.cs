@@ -455,11 +455,12 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 if (entity != null)
                 {
                     // Entities is left holding exactly one item, so the Entities[0] reads in
-                    // ConvertToContactModelUI see that entity. When Entities is null, the fallback
-                    // entity built from the master name is discarded, because the ?. calls skip
-                    // both steps.
-                    masterName.Entities?.Clear();
-                    masterName.Entities?.Add(entity);
+                    // ConvertToContactModelUI see that entity. When Entities is null, a new list
+                    // is created to hold the fallback entity built from the master name.
+                    if (masterName.Entities == null)
+                        masterName.Entities = new List<Entity>();
+                    masterName.Entities.Clear();
+                    masterName.Entities.Add(entity);
                 }
 
                 contactList.Add(ConvertToContactModelUI(masterName));
