@@ -45,10 +45,9 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             var digitalMediaManager = GetDigitalMediaManagerForThumbnailByParentId(parentIdStr, -1, itemTypeId);
             if (digitalMediaManager != null)
             {
-                // The local row is deleted before the server is told. If the server update fails,
-                // the local copy stays deleted and the error is only logged.
-                _dataClient.OfflineDB.Delete(digitalMediaManager);
-                // This is set after the local delete, so the request sent below carries IsInactive
+                // The server is told first. The local row is deleted only after the server update
+                // succeeds; if it fails, the local copy is kept and the error is only logged.
+                // This is set before the request, so the request sent below carries IsInactive
                 // = true and the server record is flagged rather than removed.
                 digitalMediaManager.IsInactive = true;
                 var digitalMedias = new List<DigitalMediaManager>();
@@ -59,11 +58,12 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                     
                 };              
 
-                // A failed server update is logged and swallowed, so the caller cannot tell the
-                // item is still active on the server.
+                // A failed server update is logged and swallowed, and the local row is kept so it
+                // still matches the active item on the server.
                 try
                 {
                     _dataClient.Update<ResponseDTO<DigitalMediaManager>>(DigitalMediaUrl, req);
+                    _dataClient.OfflineDB.Delete(digitalMediaManager);
                 }
                 catch (Exception ex)
                 {
@@ -231,6 +231,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             catch (Exception ex)
             {
                 Logger.Log(ex);
+                results.populateResponseErrors(ex);
             }
             return results;
         }
