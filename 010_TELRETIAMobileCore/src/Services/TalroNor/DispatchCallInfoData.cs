@@ -246,16 +246,16 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             // Local offline changes are pushed before anything is pulled or replaced.
             await _cacheManager.PushOfflineSyncTables();
 
-            // These tasks start as soon as they are created. The cache read below runs while they
-            // are in flight.
+            // These tasks start as soon as they are created. The cache read below waits for the
+            // server retrieval to finish, while the subscription stays in flight.
             var tasks = new List<Task> {
                 RetrieveFromServerAndInsertDispatchCallsIntoCache(),
                 SubscribeToMobileDispatchedOfficerTimeUpdates()
             };
+            await tasks[0];
 
             // Only the first fk_User group is used, so officer records are pulled for one user's
-            // calls per sync. This reads whatever the cache holds at this moment, which can be the
-            // previous contents, because the server retrieval above runs at the same time.
+            // calls per sync. This reads the cache as refreshed by the server retrieval above.
             var dispatchedOfficerResult = _dataClient.OfflineDB.Table<DispatchCallInfo>()
                 .GroupBy(p => p.fk_User, p => p.fk_DispatchCallId)
                     .ToDictionary(p => p.Key, p => p.ToList())
