@@ -72,7 +72,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         {
             // A disposition is dropped when another group marks it private, or when this group
             // marks it removed; inactive rows and other report types are also dropped.
-            var sQlQuery = " SELECT  D.ID, D.Value, D.Abbreviation, D.IsInactive FROM Disposition D "
+            var sQlQuery = " SELECT DISTINCT D.ID, D.Value, D.Abbreviation, D.IsInactive FROM Disposition D "
                       + "  LEFT JOIN GroupDictionaryMapping GM "
                       + " ON GM.ItemId =D.ID AND UPPER(DictionaryName) = 'DISPOSITION'"
                       + " WHERE "
