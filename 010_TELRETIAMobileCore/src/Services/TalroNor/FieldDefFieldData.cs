@@ -58,7 +58,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             foreach (var field in fields.Where(field => field.FieldDefGroupMappings != null && field.FieldDefGroupMappings.Count > 0))
             {
                 // Group mappings are written before the fields themselves.
-                WriteToCache(() => _dataClient.OfflineDB.InsertAll(field.FieldDefGroupMappings, true));
+                WriteToCache(() => _dataClient.OfflineDB.InsertOrReplaceAll(field.FieldDefGroupMappings, true));
             }
 
             WriteToCache(() => _dataClient.OfflineDB.InsertOrReplaceAll(fields, true));
