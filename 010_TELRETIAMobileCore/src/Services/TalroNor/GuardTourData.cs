@@ -84,11 +84,16 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 }
 
                 // ExecuteSyncAsync clears _syncing in its finally block, so the next call after
-                // completion, whether it succeeded or failed, starts a fresh sync.
-                _syncing = ExecuteSyncAsync();
-            }
+                // completion, whether it succeeded or failed, starts a fresh sync. A task that
+                // has already finished here is not stored.
+                var syncing = ExecuteSyncAsync();
+                if (!syncing.IsCompleted)
+                {
+                    _syncing = syncing;
+                }
 
-            return _syncing;
+                return syncing;
+            }
         }
 
         /// <summary>
@@ -216,7 +221,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
             var storedGuardTourScheduleReports = GetGuardTourScheduleReportsFromCache(guardTourScheduleId);
 
-            if (storedGuardTourScheduleReports != null && storedGuardTourScheduleReports.Count > 0)
+            if (guardTourModel != null && storedGuardTourScheduleReports != null && storedGuardTourScheduleReports.Count > 0)
             {
                 guardTourModel.GuardTourScheduleReports = storedGuardTourScheduleReports;
             }
@@ -607,20 +612,16 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 }
                 else
                 {
-                    // Without data-sync support, all pulls start at once. Each one reads its
-                    // parent ids from the local tables as they stand when it starts, not after the
-                    // sibling pulls finish.
-                    tasks.AddRange(new Task[]
-                    {
-                        PullGuardTourScheduleNote(syncKey, guardTourIds),
-                        PullGuardTourPatrol(syncKey, guardTourIds),
-                        PullGuardTourPatrolDigitalMedia(syncKey),
-                        PullGuardTourPatrolDynamicFormData(syncKey),
-                        PullGuardTourPatrolCheckpoint(syncKey),
-                        PullGuardTourPatrolCheckpointDigitalMedia(syncKey),
-                        PullDynamicFormData(syncKey),
-                        PullDynamicFormDataDigitalMedia(syncKey)
-                    });
+                    // Without data-sync support, the pulls run one after another from parents to
+                    // children, so each one reads its parent ids after the earlier pulls finish.
+                    await PullGuardTourScheduleNote(syncKey, guardTourIds);
+                    await PullGuardTourPatrol(syncKey, guardTourIds);
+                    await PullGuardTourPatrolDigitalMedia(syncKey);
+                    await PullGuardTourPatrolDynamicFormData(syncKey);
+                    await PullGuardTourPatrolCheckpoint(syncKey);
+                    await PullGuardTourPatrolCheckpointDigitalMedia(syncKey);
+                    await PullDynamicFormData(syncKey);
+                    await PullDynamicFormDataDigitalMedia(syncKey);
                 }
 
                 await Task.WhenAll(tasks);
@@ -655,7 +656,10 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             }
             finally
             {
-                _syncing = null;
+                lock (_syncLock)
+                {
+                    _syncing = null;
+                }
             }
 
             return guardTourStatusNotifications;
