@@ -86,10 +86,10 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
             CacheStatus = CacheStatus.Started;
 
-            // With zero or one group id, "-1" is sent and the single id is not passed; only two or
-            // more ids are joined, e.g. {3,7} gives "3,7".
+            // With no group id, "-1" is sent; otherwise the ids are joined, e.g. {3,7} gives
+            // "3,7" and {3} gives "3".
             var groupsUrlString = "-1";
-            if(groupIds.Length > 1)
+            if(groupIds.Length > 0)
             {
                 groupsUrlString = String.Join(",", groupIds);
             }
