@@ -133,8 +133,9 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
         public bool InitializeGroupTables(List<Group> groups, List<GroupMember> groupMemberships)
         {
-            // The bool passed to InsertAll runs each batch in one transaction. Groups are cleared
-            // and rebuilt here, while memberships are only added.
+            // The bool passed to InsertAll runs each batch in one transaction. Groups and
+            // memberships are cleared and rebuilt here.
+            _dataClient.OfflineDB.DeleteAll<GroupMember>();
             _dataClient.OfflineDB.InsertAll(groupMemberships, true);
             _dataClient.OfflineDB.DeleteAll<Group>();
 
