@@ -185,7 +185,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 Note = vehicle.Note,
                 IsVehicleTowed = vehicle.IsVehicleTowed,
                 PermitNumbers = vehicle.PermitNumbers,
-                PermitNumbersCache = string.Join("\n", vehicle.PermitNumbers),
+                PermitNumbersCache = vehicle.PermitNumbers == null ? null : string.Join("\n", vehicle.PermitNumbers),
             };
             citationVehicle.VehicleTowInformation = vehicle.VehicleTowInformation;
             // Display names are resolved per group from the offline dictionaries. The dictionary
