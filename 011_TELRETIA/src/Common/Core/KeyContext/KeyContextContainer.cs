@@ -75,9 +75,9 @@ namespace TELRETIA.Common.Core.KeyContext
 
             if (String.IsNullOrEmpty(ret))
             {
-                // The fallback is called for a missing or empty resource; if GetValueMethod is
-                // null, or its result is null, this throws, and an empty result gives null.
-                ret = this.KeyContext.GetValueMethod(key).FirstOrDefault();
+                // The fallback is called for a missing or empty resource; a null GetValueMethod
+                // gives null, a null result throws, and an empty result gives null.
+                ret = this.KeyContext.GetValueMethod?.Invoke(key).FirstOrDefault();
             }
             
             return ret;
