@@ -195,10 +195,11 @@ namespace TELRETIA.Common.Utilities
         }
         public static DateTime[] LastWeekDateRange()
         {
-            // Goes back a week and then to the Sunday before it, so the range runs Sunday to
+            // Goes back a week and then to the Sunday on or before it, so the range runs Sunday to
             // Saturday whatever the culture.
             var quickFromTemp = TodayInUsersTimeZone()
                 .WeekEarlier()
+                .AddDays(1)
                 .Previous(DayOfWeek.Sunday)
                 .Date;
 
