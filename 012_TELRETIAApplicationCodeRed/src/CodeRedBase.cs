@@ -31,9 +31,9 @@ namespace TELRETIA.Application.CodeRed
             {
                 if (disposing)
                 {
-                    // Disposes the HttpClient handed to the constructor, so the caller cannot
-                    // reuse it afterwards.
-                    Client.Dispose();
+                    // Disposes only the last response; the HttpClient handed to the constructor
+                    // belongs to the caller and stays usable afterwards.
+                    Response?.Dispose();
                 }
 
                 disposedValue = true;
