@@ -110,15 +110,15 @@ namespace TELRETIA.Portable.DTO
                     }
                 }
 
-                // Each earlier piece ends with a comma, so priority must follow them and nothing
-                // may be added after data without one.
-                jsonString += "\"priority\":10,";
+                // Each earlier piece ends with a comma, so priority must follow them, and data
+                // starts with its own comma.
+                jsonString += "\"priority\":10";
 
                 if (!string.IsNullOrWhiteSpace(DataJson))
                 {
                     // DataJson always carries its own braces from the setter, so it is appended
                     // raw as a JSON object.
-                    jsonString += "\"data\":" + DataJson;
+                    jsonString += ",\"data\":" + DataJson;
                 }
 
                 jsonString += "}";
