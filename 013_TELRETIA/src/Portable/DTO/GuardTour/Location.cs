@@ -28,7 +28,11 @@ namespace TELRETIA.Portable.DTO.GuardTour
         /// Duplicates  the Location.ID
         /// </summary>
         [JsonIgnore]
-        int? ITreeNode.Id { get; set; }
+        int? ITreeNode.Id
+        {
+            get { return LocationId; }
+            set { if (value.HasValue) LocationId = value.Value; }
+        }
 
         /// <summary>
         /// Contains the name of each individual location.
