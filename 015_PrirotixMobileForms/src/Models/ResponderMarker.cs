@@ -70,8 +70,7 @@ namespace Prirotix.Mobile.Forms.Models
             var forceUpdateBitmap = true;
 
             // SetupUser replaces the pin and resets its position to 0,0 without clearing the
-            // stored timestamp; the position block below only runs if coordinates or timestamp
-            // also changed.
+            // stored timestamp; the position block below therefore also runs after SetupUser.
             if (responder.Name != this.Responder?.Name ||
                 responder.CallSign != this.Responder?.CallSign)
             {
@@ -83,7 +82,8 @@ namespace Prirotix.Mobile.Forms.Models
 
             // A changed timestamp alone counts as movement, so the age text refreshes even when
             // coordinates stay the same.
-            if (responder.Latitude != this.Responder?.Latitude ||
+            if (!forceUpdateBitmap ||
+                responder.Latitude != this.Responder?.Latitude ||
                 responder.Longitude != this.Responder?.Longitude ||
                 responder.CoordinateTimestamp != this.Responder?.CoordinateTimestamp)
             {
@@ -109,9 +109,9 @@ namespace Prirotix.Mobile.Forms.Models
             var latitude = double.Parse(responder.Latitude, new CultureInfo("en-us"));
             var longitude = double.Parse(responder.Longitude, new CultureInfo("en-us"));
             var positionDateTime = DateTime.UtcNow; // default to now as a fallback
-            // Timestamp uses the current culture and keeps whatever Kind it parses to, although
+            // Timestamp uses the current culture and is converted to UTC, because
             // GetPositionAge subtracts it from UtcNow.
-            if (DateTime.TryParse(responder.CoordinateTimestamp, out DateTime result) && result != DateTime.MinValue)
+            if (DateTime.TryParse(responder.CoordinateTimestamp, CultureInfo.CurrentCulture, DateTimeStyles.AdjustToUniversal | DateTimeStyles.AssumeUniversal, out DateTime result) && result != DateTime.MinValue)
             {
                 positionDateTime = result; // replace fallback with an actual value
             }
