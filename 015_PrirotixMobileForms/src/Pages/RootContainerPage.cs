@@ -153,6 +153,19 @@ namespace Prirotix.Mobile.Forms.Pages
             if (targetPageModel == null)
                 return;
 
+            if (Navigation.ModalStack.Any(x => x.BindingContext == targetPageModel))
+            {
+                while (Navigation.ModalStack.LastOrDefault()?.BindingContext != targetPageModel)
+                {
+                    if (Navigation.ModalStack.LastOrDefault()?.BindingContext == currentPageModel && state != null)
+                    {
+                        currentPageModel?.PreviousPageModel?.ReverseInit(state);
+                    }
+                    await PopModalPageAsync();
+                }
+                return;
+            }
+
             await PopAllModalPagesAsync();
 
             while (CurrentPage?.BindingContext != targetPageModel)
