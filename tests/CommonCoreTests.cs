@@ -100,6 +100,21 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal("2024-03-05T10:15:42Z", parsed["At"]);
         }
 
+        [Fact]
+        public void QueryStringWritesNumbersWithAPointWhateverTheDeviceCulture()
+        {
+            var culture = System.Globalization.CultureInfo.CurrentCulture;
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal("Latitude=52.5", QueryStringHelper.ToQueryString(new { Latitude = 52.5 }));
+            }
+            finally
+            {
+                System.Globalization.CultureInfo.CurrentCulture = culture;
+            }
+        }
+
         class Handler : HttpMessageHandler
         {
             readonly Func<HttpRequestMessage, HttpResponseMessage> _reply;
@@ -145,6 +160,28 @@ namespace TalroNor.Mobile.Tests
 
             Assert.Equal("gzip", acceptEncoding);
             Assert.Equal("unit 4", reply["Name"]);
+        }
+
+        [Fact]
+        public async Task HttpServiceUnpacksAGzipReplyAskedForAsAStream()
+        {
+            var gzipped = new MemoryStream();
+            using (var zip = new GZipStream(gzipped, CompressionMode.Compress, true))
+            {
+                zip.Write(Encoding.UTF8.GetBytes("photo bytes"));
+            }
+
+            var service = new HttpService(new Handler(r =>
+            {
+                var content = new ByteArrayContent(gzipped.ToArray());
+                content.Headers.ContentEncoding.Add("gzip");
+                return new HttpResponseMessage(HttpStatusCode.OK) { Content = content };
+            }));
+
+            using (var reader = new StreamReader(await service.GetAsync<Stream>("http://localhost/api/file")))
+            {
+                Assert.Equal("photo bytes", reader.ReadToEnd());
+            }
         }
     }
 }

@@ -186,6 +186,36 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task AnHtmlErrorPageGivesADataSyncExceptionAndTheCreateStaysQueued()
+        {
+            _route = (method, path, body) => path.Contains("/library/") ? (404, "") : (500, "<html><body>Server Error</body></html>");
+            await _manager.InsertAsync(new Note { Text = "draft" });
+
+            var error = await Assert.ThrowsAsync<DataSyncException>(() => _manager.PushAsync());
+            Assert.Equal(DataSyncExceptionType.Unexpected, error.Type);
+            Assert.Equal(1, PendingLogEntries());
+        }
+
+        [Fact]
+        public async Task WithoutBackgroundUploadAnInsertIsStillPushed()
+        {
+            _route = LegacyServer;
+            var manager = new DataSyncManager();
+            manager.Init(cfg =>
+            {
+                cfg.Storage = new DataSyncSQLiteStorage(_db);
+                cfg.Client = new DataSyncHttpClient(_listener.Prefixes.Single() + "api", manager);
+            });
+            manager.ConfigureSyncFor<Note>(false);
+
+            await manager.InsertAsync(new Note { Text = "first" });
+            await manager.PushAsync();
+
+            Assert.Equal(0, PendingLogEntries());
+            Assert.Equal(100, _db.Table<Note>().Single().NoteId);
+        }
+
+        [Fact]
         public async Task AChildCreatedOfflineIsPushedWithTheIdTheServerGaveItsParent()
         {
             _route = LegacyServer;
@@ -271,6 +301,24 @@ namespace TalroNor.Mobile.Tests
             Assert.InRange(lastSync, firstSync.AddSeconds(-5), firstSync);
             Assert.StartsWith("(Text = \"pulled\") OR ", filters[2]);
             Assert.Equal("pulled", _db.Table<Note>().Single().Text);
+        }
+
+        [Fact]
+        public async Task APullAfterTheAppRestartsIsStillIncremental()
+        {
+            var filters = new List<string>();
+            _route = (method, path, body) =>
+            {
+                filters.Add(JsonConvert.DeserializeObject<SyncQueryOptions>(body).FilterExpression);
+                return (200, "[]");
+            };
+
+            await _manager.PullAsync<Note>("officer", new SyncQueryOptions { FilterExpression = "Text = \"pulled\"" });
+            // The next start opens the same database with a new storage.
+            new DataSyncSQLiteStorage(_db);
+            await _manager.PullAsync<Note>("officer", new SyncQueryOptions { FilterExpression = "Text = \"pulled\"" });
+
+            Assert.StartsWith("((UpdatedAt >= Datetime(", filters[1]);
         }
 
         [Fact]
