@@ -200,6 +200,23 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(number, Assert.Single(search.CaseReportList).ReportNumber);
         }
 
+        [Fact]
+        public async Task TheCaseReportSearchTakesTheStartDatePickedInItsDateRange()
+        {
+            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
+            var searches = RecordsApp.Front<SearchesPageModel>();
+            ITrakApp.Until(() => searches.IsCacheLoaded);
+            await RecordsApp.OnMain(() => searches.OpenCaseReportSearchCommand.Execute(null));
+            var search = RecordsApp.Front<CaseReportFilterListPageModel>();
+            var range = ProductJobsTests.Descendants(RecordsApp.FrontPage<CaseReportFilterListPage>()).OfType<TalroNor.Mobile.Forms.Controls.DateTimeRangeView>().Single();
+
+            // The officer picks last week's date as the start of the range.
+            await RecordsApp.OnMain(() => range.FindByName<DatePicker>("StartDatePicker").Date = DateTime.Today.AddDays(-7));
+
+            Assert.Equal(DateTime.Today.AddDays(-7), search.CurrentFilters.StartDateTime.Date);
+        }
+
         /// <summary>
         /// Logs in and adds a citation from the citation search, with a location and a violation.
         /// </summary>
