@@ -271,6 +271,25 @@ namespace TalroNor.Mobile.Tests
             Assert.True(forms.AllRequiredFormsCompleted);
         }
 
+        [Fact]
+        public async Task ACallTapOnAFormsPhoneFieldWithNoNumberMarksTheFieldCalled()
+        {
+            // The checkpoint's form has a phone field whose number is not set.
+            foreach (var tour in _server.Store.Collection(T + "GuardTourModel"))
+                ((JArray)tour["DynamicForms"][0]["Fields"]).Add(JObject.FromObject(new
+                    { DynamicFormFieldId = 705, DynamicFormId = 601, FieldType = DynamicFormFieldType.PhoneNumber, Label = "Site office", Order = 5, IsRequired = false, IsInactive = false, RecordDate = new DateTime(2024, 1, 2), Recorder = 1 }));
+            var checkpoints = await StartedTour();
+            checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Library");
+            var forms = await Pushed<DynamicFormListPageModel>();
+            forms.SelectedLocationDynamicFormModel = forms.LocationDynamicFormModels.Single();
+            var form = await Pushed<DynamicFormDetailPageModel>();
+
+            var phone = ProductJobsTests.Descendants(await PushedPage<TalroNor.Mobile.Forms.Pages.DynamicFormDetailPage>()).OfType<TalroNor.Mobile.Forms.Controls.DynamicFormFields.DynamicFormPhoneNumberTemplate>().Single();
+            ((IButtonController)ProductJobsTests.Descendants(phone).OfType<Button>().Single()).SendClicked();
+
+            Assert.Equal(bool.TrueString, form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Site office").DataText);
+        }
+
         // ---- C13-C14: daily events and their backup officers ----
 
         [Fact]
