@@ -285,6 +285,18 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task ASavedCitationWhoseStatuteIsNoLongerCachedIsReadBackWithIt()
+        {
+            var citation = await NewCitation();
+            Assert.True(await RecordsApp.OnMain(() => citation.ExecuteSaveCommand()));
+            DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.IDataClient>().OfflineDB.Execute("DELETE FROM HViolation WHERE Id = 1");
+
+            await RecordsApp.OnMain(() => citation.RefreshChanges());
+
+            Assert.Equal(1, Assert.Single(citation.CitationModel.Violations).ViolationId);
+        }
+
+        [Fact]
         public async Task ACitationWithUnsavedChangesIsNotPrinted()
         {
             var citation = await NewCitation();
