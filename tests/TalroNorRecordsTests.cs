@@ -217,6 +217,23 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(DateTime.Today.AddDays(-7), search.CurrentFilters.StartDateTime.Date);
         }
 
+        [Fact]
+        public async Task AfterAGroupChangeTheCaseReportSearchUsesTheOfficerItShows()
+        {
+            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
+            await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
+            var searches = RecordsApp.Front<SearchesPageModel>();
+            ITrakApp.Until(() => searches.IsCacheLoaded);
+            await RecordsApp.OnMain(() => searches.OpenCaseReportSearchCommand.Execute(null));
+            var search = RecordsApp.Front<CaseReportFilterListPageModel>();
+            await RecordsApp.OnMain(() => search.OfficerSelectedCommand.Execute(search.OfficerList.Single(o => o.AutoCompleteObjectText == "ALL OFFICERS")));
+
+            await RecordsApp.OnMain(() => search.GroupSelectedCommand.Execute(search.GroupList.Single(g => g.AutoCompleteObjectText == "Patrol")));
+
+            ITrakApp.Until(() => search.CurrentOfficer?.AutoCompleteObjectId > 0);
+            Assert.Equal(search.CurrentOfficer.AutoCompleteObjectId, search.CurrentFilters.OfficerId);
+        }
+
         /// <summary>
         /// Logs in and adds a citation from the citation search, with a location and a violation.
         /// </summary>
@@ -294,6 +311,19 @@ namespace TalroNor.Mobile.Tests
             await RecordsApp.OnMain(() => citation.RefreshChanges());
 
             Assert.Equal(1, Assert.Single(citation.CitationModel.Violations).ViolationId);
+        }
+
+        [Fact]
+        public async Task APaymentDueDateClearedAndSetAgainIsSavedActive()
+        {
+            var citation = await NewCitation();
+            var due = DateTime.Today.AddDays(14);
+            Assert.True(await RecordsApp.OnMain(() => { citation.CitationModel.PaymentDueDate = due.AddDays(7); return citation.ExecuteSaveCommand(); }));
+            Assert.True(await RecordsApp.OnMain(() => { citation.CitationModel.PaymentDueDate = null; return citation.ExecuteSaveCommand(); }));
+            Assert.True(await RecordsApp.OnMain(() => { citation.CitationModel.PaymentDueDate = due; return citation.ExecuteSaveCommand(); }));
+
+            var saved = ITrakApp.Wait(() => Server.Sync.Rows<ReportDate>().SingleOrDefault(d => d.ReportId.ToString() == citation.CitationModel.ReportId && d.Date == due));
+            Assert.False(saved.IsInactive);
         }
 
         [Fact]
