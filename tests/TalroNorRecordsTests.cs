@@ -165,6 +165,20 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task AnEditedCaseReportOutsideAGuardTourIsNotOfferedSaveAndAddNewOnClose()
+        {
+            var report = await NewCaseReport(_app);
+            await RecordsApp.OnMain(() => report.CaseReportModel.ReportSynopsis = "Door left open");
+
+            var close = RecordsApp.OnMain(async () => { await report.ExecuteCloseCommand(); return true; });
+            var sheet = ITrakApp.Wait(() => HeadlessDialogs.Waiting.OfType<ActionSheetArguments>().FirstOrDefault());
+            HeadlessDialogs.AnswerActionSheet("Cancel");
+            await close;
+
+            Assert.Equal(new[] { "Save & Close", "Close Without Saving" }, sheet.Buttons);
+        }
+
+        [Fact]
         public async Task TheCaseReportSearchFindsASubmittedReportByTheNumberTheServerGaveIt()
         {
             var report = await NewCaseReport(_app);
