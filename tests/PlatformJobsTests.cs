@@ -719,5 +719,19 @@ namespace TalroNor.Mobile.Tests
             var saved = ITrakApp.Wait(() => Server.Store.Collection("TalroNor/PrinterSettings").SingleOrDefault(s => (string)s["CustomHeaderText"] == "Northgate Campus Security - Parking"));
             Assert.Equal((1, "Pay online or at the campus office."), ((int)saved["GroupId"], (string)saved["CustomFooterText"]));
         }
+
+        [Fact]
+        public void AnOfficerLoggingInAfterTheGroupAdministratorOnTheSameDeviceIsNotOfferedThePrintSettings()
+        {
+            LogInToTalroNor(null, () => { }, "apatel", "Supervisor#2");
+            var login = ShellJobsTests.LoggedOutFromTheMenu((MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext);
+            OnMain(() => { (login.Username, login.Password) = ("jsmith", "Patrol#1"); login.LoginCommand.Execute(null); });
+            WaitForFront<TalroNor.Mobile.Forms.Pages.TalroNor.Dashboard.DashboardPage>();
+            ITrakApp.Until(() => DI.Get<TELRETIA.Mobile.Core.Services.TalroNor.DataManagement.ICacheManager>().IsCacheCompletedSuccessfully());
+
+            var menu = (MenuPageModel)((RootContainerPage)Xamarin.Forms.Application.Current.MainPage).Flyout.BindingContext;
+            OnMain(() => menu.SettingsCommand.Execute(null));
+            Assert.False(RecordsApp.Front<AdminSettingsPageModel>().PrintSettingsButtonIsVisible);
+        }
     }
 }
