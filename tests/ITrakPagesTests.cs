@@ -44,7 +44,7 @@ using static TalroNor.Mobile.Tests.ITrakPages;
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// The iTrak jobs (D1-D14) through their page models, as the app joins them, against the server
+    /// The iTrak jobs through their page models, as the app joins them, against the server
     /// stand-in and a local SQLite database. The server reports no mobile-access licence, so the
     /// login refuses; the other jobs start from the state its licensed branch leaves (the login's
     /// own ProcessAuthenticateAsync run on the server's authenticate reply), then the dashboard.

@@ -30,8 +30,8 @@ using static TalroNor.Mobile.Tests.ProductJobsTests;
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// iTrak's watched list and guard tours (JOBS.md D13, D14) from just behind its licence check,
-    /// and the Prirotix map's location reporting, call sign and low-battery prompt (E5, E7, E8)
+    /// iTrak's watched list and guard tours from just behind its licence check,
+    /// and the Prirotix map's location reporting, call sign and low-battery prompt
     /// from the program's start, against the server stand-in.
     /// </summary>
     [Collection("Android platform")]
@@ -46,7 +46,7 @@ namespace TalroNor.Mobile.Tests
         /// </summary>
         public void Dispose() => DI.Get<IGpsService>().StopGpsManager().Wait();
 
-        // ---- D13, D14: iTrak ----
+        // ---- iTrak ----
 
         [Fact]
         public async Task TheWatchedListIsRefreshedFromTheServerAndAPersonTappedOpensTheirDetails()
@@ -84,7 +84,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal("East loop", Assert.Single(mine.GuardTourList).Title);
         }
 
-        // ---- E5, E7, E8: Prirotix ----
+        // ---- Prirotix ----
 
         [Fact]
         public void WithTrackingOnTheDevicesPositionIsReportedUnlessTheUserMovedUnderTwoMetresWithinThreeMinutesAndOffTheGpsStops()
@@ -192,7 +192,7 @@ namespace TalroNor.Mobile.Tests
             Until(() => !ShinyHost.Resolve<IGpsManager>().IsListening);
         }
 
-        // ---- D14 (C26): the tour search's officer filter ----
+        // ---- the tour search's officer filter ----
 
         [Fact]
         public async Task TheTourSearchOffersTheOfficersOfTheUsersGroupAndFindsTheToursOfTheOneChosen()
@@ -212,7 +212,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal("North loop", search.GuardTourList.Single().Title);
         }
 
-        // ---- E3: directions ----
+        // ---- directions ----
 
         [Fact]
         public void DirectionsToAnIncidentOpenItsPlaceInTheMapApp()

@@ -41,9 +41,9 @@ using static TalroNor.Mobile.Tests.StartTests;
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// The app head's background jobs (JOBS.md F), the jobs on the device's printer, alert buttons,
-    /// beacons, NFC tags and location (C10, C28, C31), other TalroNor jobs (C11, C13, C27, C30) and the pushed
-    /// notifications tapped (C22, C25, D13) from the program's start, against the server stand-in: what the device
+    /// The app head's background jobs, the jobs on the device's printer, alert buttons,
+    /// beacons, NFC tags and location, other TalroNor jobs and the pushed
+    /// notifications tapped from the program's start, against the server stand-in: what the device
     /// or the user hands the app reaches the server.
     /// </summary>
     [Collection("Android platform")]
@@ -98,7 +98,7 @@ namespace TalroNor.Mobile.Tests
         internal static void Tap(Notification[] seen, Func<string, bool> title) =>
             ITrakApp.Wait(() => Shade().Except(seen).FirstOrDefault(n => title(n.Extras.GetString(Notification.ExtraTitle) ?? ""))).ContentIntent.Send();
 
-        // ---- F1: GPS tracking ----
+        // ---- GPS tracking ----
 
         [Fact]
         public void WithGeoMappingTheLoginStartsTheGpsAndEachReadingIsSavedAsTheUsersPosition()
@@ -120,7 +120,7 @@ namespace TalroNor.Mobile.Tests
             }
         }
 
-        // ---- F2: alert button ----
+        // ---- alert button ----
 
         [Fact]
         public void APairedAlertButtonsClickSendsTheAlertFromJustBehindTheLicenceCheck()
@@ -154,7 +154,7 @@ namespace TalroNor.Mobile.Tests
             }
         }
 
-        // ---- F4: background upload (the upload itself: ITrakPagesTests' incident file photo) ----
+        // ---- background upload (the upload itself: ITrakPagesTests' incident file photo) ----
 
         [Fact]
         public async Task TappingTheUploadNotificationOpensTheUploadsOverTheRunningApp()
@@ -173,7 +173,7 @@ namespace TalroNor.Mobile.Tests
             UploadEnds(Assert.Single(photos.DigitalMediaList));
         }
 
-        // ---- F6: keep-alive (the ping itself: MobileCoreTests) ----
+        // ---- keep-alive (the ping itself: MobileCoreTests) ----
 
         [Fact]
         public void AfterTheIdleTimeTheIdleCheckPingsTheServerToKeepTheSessionAlive()
@@ -238,7 +238,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal("mlee", (string)report["UserId"]);
         }
 
-        // ---- F5: safety-check reminder ----
+        // ---- safety-check reminder ----
 
         [Fact]
         public void WithTheSafetyCheckOnLeavingTheAppRemindsTheUserWhenTheCheckIsDueAndTheReminderTappedBringsTheAppBack()
@@ -270,7 +270,7 @@ namespace TalroNor.Mobile.Tests
             }
         }
 
-        // ---- F3, C22: push ----
+        // ---- push ----
 
         [Fact]
         public void ABoloPushWithNoTitleReachesItsHandlerAndCountsAsUnreadOnTheDashboard()
@@ -290,7 +290,7 @@ namespace TalroNor.Mobile.Tests
             ITrakApp.Until(() => dashboard.BoloUnreadCount == unread + 1);
         }
 
-        // ---- C10: printing a citation on the paired Zebra printer ----
+        // ---- printing a citation on the paired Zebra printer ----
 
         [Fact]
         public async Task APrintedCitationsLabelOnThePairedZebraPrinterHoldsItsNumberAndViolation()
@@ -310,7 +310,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Contains("^FDExpired Meter", printer.Received);
         }
 
-        // ---- C28: guard tour checkpoints acknowledged by the device ----
+        // ---- guard tour checkpoints acknowledged by the device ----
 
         /// <summary>
         /// The officer's North loop (seed) opened from the dashboard and started, its checkpoints shown.
@@ -403,7 +403,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(TechnologyType.Geolocation, Acknowledged("Parking Lot B").AcknowledgedTechnology);
         }
 
-        // ---- C31: alert button set-up ----
+        // ---- alert button set-up ----
 
         [Fact]
         public void TwoButtonsPairedOnTheSetUpPageGetTheirOwnNamesAndATestClickShows()
@@ -430,7 +430,7 @@ namespace TalroNor.Mobile.Tests
             ITrakApp.Until(() => Toasts().Any(t => t.EndsWith("Button clicked!")));
         }
 
-        // ---- F3: push notifications (BOLOs) ----
+        // ---- push notifications (BOLOs) ----
 
         static Dictionary<string, string> BoloPush(Guid reportId) => new Dictionary<string, string>
         {
@@ -480,7 +480,7 @@ namespace TalroNor.Mobile.Tests
             ITrakApp.Until(() => Toasts().Skip(shown).Any(t => t.Contains(Common.Mobile.Resources.NotificationResources.InfoYourLocalDataisUpToDate)));
         }
 
-        // ---- F3, C25: a dispatched call's push ----
+        // ---- a dispatched call's push ----
 
         [Fact]
         public void ADispatchNotificationTappedOpensTheCallDispatchedToTheOfficer()
@@ -506,7 +506,7 @@ namespace TalroNor.Mobile.Tests
             ITrakApp.Until(() => call.DispatchCallInfo?.DispatchCallNumber == "D-78" && call.DispatchCallInfoTime != null);
         }
 
-        // ---- F3, D13: a watched-list push ----
+        // ---- a watched-list push ----
 
         [Fact]
         public async Task AWatchedListNotificationTappedOpensTheSubjectsDetails()
@@ -525,7 +525,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(("Dana", "Cole", false), (detail.WatchedPerson.FirstName, detail.WatchedPerson.LastName, detail.IsRemovedLabelVisible));
         }
 
-        // ---- F4: background upload: a photo stays in its list while it uploads ----
+        // ---- background upload: a photo stays in its list while it uploads ----
 
         [Fact]
         public async Task APhotoOnAReportsMediaTabStaysListedAfterTheReportsSync()
@@ -597,7 +597,7 @@ namespace TalroNor.Mobile.Tests
         static void UploadEnds(Melberel.DataSync.Core.IBinarySynchronizable photo) =>
             ITrakApp.Until(() => !DI.Get<IDataSyncManager>().IsUploading(photo));
 
-        // ---- C13: the daily-event search by activity type ----
+        // ---- the daily-event search by activity type ----
 
         [Fact]
         public void TheDailyEventSearchFindsTheOfficersEventsOfTheActivityTypeChosen()
@@ -644,7 +644,7 @@ namespace TalroNor.Mobile.Tests
             ITrakApp.Until(() => list.DailyEventList.Any(d => d.Id == events[0].DailyEventId));
         }
 
-        // ---- C27: a status notice shown once ----
+        // ---- a status notice shown once ----
 
         [Fact]
         public async Task AStatusChangeReportedByTheServerOpensOneStatusPageHoweverOftenTheTourSyncs()
@@ -674,7 +674,7 @@ namespace TalroNor.Mobile.Tests
             RecordsApp.Front<GuardTourListTabbedPageModel>();
         }
 
-        // ---- C30: the safety check's time ----
+        // ---- the safety check's time ----
 
         [Fact]
         public void TheSafetyCheckIsTimedAsTheServerReceivesIt()
@@ -697,7 +697,7 @@ namespace TalroNor.Mobile.Tests
             }
         }
 
-        // ---- C11: print settings ----
+        // ---- print settings ----
 
         [Fact]
         public void AGroupAdministratorChangesThePrintHeaderOfHerGroupOnTheServer()

@@ -37,7 +37,7 @@ using TalroNorLoginPage = TalroNor.Mobile.Forms.Pages.TalroNor.Login.LoginPage;
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// Each product set up and logged in from the program's start (JOBS.md A1, A2, C1, D1, E1), Prirotix turned on and off in the settings (C12),
+    /// Each product set up and logged in from the program's start, Prirotix turned on and off in the settings,
     /// against the server stand-in, as the user does it.
     /// </summary>
     [Collection("Android platform")]

@@ -20,7 +20,7 @@ using LoginPageModel = TalroNor.Mobile.Forms.PageModels.TalroNor.Login.LoginPage
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// TalroNor record jobs C12 and C18-C21 (settings, property, media, documents) through
+    /// TalroNor record jobs (settings, property, media, documents) through
     /// their page models, the app logged in against the server stand-in (RecordsApp).
     /// </summary>
     [Collection("Android platform")]

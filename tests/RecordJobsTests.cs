@@ -14,7 +14,7 @@ namespace TalroNor.Mobile.Tests
 {
     /// <summary>
     /// What an officer adds to a report (its narrative, persons, vehicles) and the contact and
-    /// vehicle searches (jobs C6, C7, C8, C16, C17), through the record pages' own page models,
+    /// vehicle searches, through the record pages' own page models,
     /// logged in against the server stand-in.
     /// </summary>
     [Collection("Android platform")]

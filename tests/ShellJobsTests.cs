@@ -28,8 +28,8 @@ using TalroNorCacheManager = TELRETIA.Mobile.Core.Services.TalroNor.DataManageme
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// The first launch's sales contact and the shell's notices, menu and media jobs (JOBS.md A3,
-    /// A4, B3, B5-B7), from the program's start or from TalroNor logged in, against the server
+    /// The first launch's sales contact and the shell's notices, menu and media jobs,
+    /// from the program's start or from TalroNor logged in, against the server
     /// stand-in.
     /// </summary>
     [Collection("Android platform")]

@@ -170,7 +170,7 @@ namespace TalroNor.Mobile.Tests
             File.Delete(_dbPath);
         }
 
-        // ---- C26-C28: guard tours ----
+        // ---- guard tours ----
 
         [Fact]
         public async Task AnAssignedTourIsStartedAndItsCheckpointIsScannedWithItsOwnBarcode()
@@ -290,7 +290,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(bool.TrueString, form.DynamicFormFields.Single(f => f.DynamicFormField.Label == "Site office").DataText);
         }
 
-        // ---- C13-C14: daily events and their backup officers ----
+        // ---- daily events and their backup officers ----
 
         [Fact]
         public async Task ADailyEventIsCreatedWithABackupOfficerOnlyOnceItsTypeAndLocationAreGiven()
@@ -316,7 +316,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(saved.DailyEventId, ServerRows<TELRETIA.Portable.DTO.DailyEvent.BackupOfficer>().Single(b => b.OfficerId == 2).DailyEventId);
         }
 
-        // ---- C15: a case report made from a daily event ----
+        // ---- a case report made from a daily event ----
 
         [Fact]
         public async Task ACaseReportMadeFromASavedDailyEventIsLinkedToIt()
@@ -341,7 +341,7 @@ namespace TalroNor.Mobile.Tests
             Assert.False(link.IsNewCaseReportVisible);
         }
 
-        // ---- C22: BOLOs ----
+        // ---- BOLOs ----
 
         [Fact]
         public async Task ABoloOpensFromTheListAndIsMarkedReadForTheOfficer()
@@ -383,7 +383,7 @@ namespace TalroNor.Mobile.Tests
             Assert.False(bolos.GetReadInformation(_login.CurrentUser.Id.Value, reportId).IsRead);
         }
 
-        // ---- C23: pass-down log ----
+        // ---- pass-down log ----
 
         [Fact]
         public async Task APassedDownDailyEventOpensFromTheLogAndIsMarkedRead()
@@ -408,7 +408,7 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal((_login.CurrentUser.Id.Value, passedDown.DailyEventId), (read.fk_User, read.fk_UserDailyEvent.Value));
         }
 
-        // ---- C24-C25: dispatch ----
+        // ---- dispatch ----
 
         [Fact]
         public async Task ADispatchedCallOpensFromTheListAndItsTimesAreKeptInOrder()
@@ -451,7 +451,7 @@ namespace TalroNor.Mobile.Tests
             await Steady(() => call.DispatchCallInfoTime);
         }
 
-        // ---- C30: safety check ----
+        // ---- safety check ----
 
         [Fact]
         public async Task TheSafetyCheckComesBackAfterItsIntervalAndIsConfirmedOnlyWithTheSixDigitsItShows()

@@ -37,7 +37,7 @@ using TalroNorUserData = TELRETIA.Mobile.Core.Services.TalroNor.IUserData;
 namespace TalroNor.Mobile.Tests
 {
     /// <summary>
-    /// The shell and TalroNor's record pages (jobs B1-B7, C1-C12, C16-C21) through their page
+    /// The shell and TalroNor's record pages through their page
     /// models, started as the app starts them (the root container, its blank page routing to the
     /// login), against the server stand-in and a local SQLite database.
     /// </summary>
