@@ -140,21 +140,21 @@ namespace TalroNor.Mobile.Forms.PageModels
                 if (entityContact.Count > 0)
                 {
                     Report reportServerById = this._reportData.GetReportFromServerById(entityContact[0].fk_Report);
-                    var str1 = string.Empty;
+                    var modulePrefix = string.Empty;
                     // Only report types 111 and 103 get a module name prefix; any other type shows
                     // just the number.
                     if (reportServerById.ReportTypeId == 111)
-                        str1 = this._userData.GetModuleName(ReportType.Investigation) + " ";
+                        modulePrefix = this._userData.GetModuleName(ReportType.Investigation) + " ";
                     else if (reportServerById.ReportTypeId == 103)
-                        str1 = this._userData.GetModuleName(ReportType.CaseReport) + " ";
+                        modulePrefix = this._userData.GetModuleName(ReportType.CaseReport) + " ";
                     // Falls back to the tracking number when no reference number is set, e.g.
                     // prefix "X " plus tracking number 42 gives "X 42".
-                    var str2 = str1 + (!string.IsNullOrWhiteSpace(reportServerById.ReferenceNumber) ? reportServerById.ReferenceNumber : reportServerById.TrackingNumber.ToString());
+                    var reportNumber = modulePrefix + (!string.IsNullOrWhiteSpace(reportServerById.ReferenceNumber) ? reportServerById.ReferenceNumber : reportServerById.TrackingNumber.ToString());
                     var item = new CautionAlert()
                     {
                         ContactName = contactName,
                         CautionType = "TRESPASSER",
-                        Description = "Active Trespass " + str2
+                        Description = "Active Trespass " + reportNumber
                     };
                     cautions.Add(item);
                 }

@@ -137,20 +137,20 @@ namespace TalroNor.Mobile.Forms.PageModels
                 if (entityContact.Count > 0)
                 {
                     Report reportServerById = this._reportData.GetReportFromServerById(entityContact[0].fk_Report);
-                    var str1 = string.Empty;
+                    var modulePrefix = string.Empty;
                     // Only types 111 and 103 are prefixed with a module name plus a space; other
                     // report types get no prefix.
                     if (reportServerById.ReportTypeId == 111)
-                        str1 = this._userData.GetModuleName(ReportType.Investigation) + " ";
+                        modulePrefix = this._userData.GetModuleName(ReportType.Investigation) + " ";
                     else if (reportServerById.ReportTypeId == 103)
-                        str1 = this._userData.GetModuleName(ReportType.CaseReport) + " ";
+                        modulePrefix = this._userData.GetModuleName(ReportType.CaseReport) + " ";
                     // The reference number is used when it has text, otherwise the numeric
                     // tracking number.
-                    var str2 = str1 + (!string.IsNullOrWhiteSpace(reportServerById.ReferenceNumber) ? reportServerById.ReferenceNumber : reportServerById.TrackingNumber.ToString());
+                    var reportNumber = modulePrefix + (!string.IsNullOrWhiteSpace(reportServerById.ReferenceNumber) ? reportServerById.ReferenceNumber : reportServerById.TrackingNumber.ToString());
                     var item = new CautionAlert()
                     {
                         CautionType = "TRESPASSER",
-                        Description = "Active Trespass " + str2
+                        Description = "Active Trespass " + reportNumber
                     };
                     cautions.Add(item);
                 }
