@@ -46,7 +46,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             _reportData = reportData;
             _userData = userData;
             _contactData = contactData;
-            this.CloseCommand = (ICommand)this.GetTapCommand(new Action(async () => await this.ExecuteCloseCommand()));
+            this.CloseCommand = this.GetTapCommand(new Action(async () => await this.ExecuteCloseCommand()));
         }
 
         public void Init(List<DispatchContactModel> contacts)
@@ -165,10 +165,10 @@ namespace TalroNor.Mobile.Forms.PageModels
         {
             // Looks up the caution type's display text in the cached CautionType dictionary;
             // returns null when the id is not there.
-            List<DictionaryRowSQLite> list = this._dictionaryData.GetDictionariesCache(-1, "CautionType", false).Where((Func<DictionaryRowSQLite, bool>)(c => c.Id == id)).ToList();
+            List<DictionaryRowSQLite> list = this._dictionaryData.GetDictionariesCache(-1, "CautionType", false).Where(c => c.Id == id).ToList();
             if (list.Any())
                 return list.First().Value;
-            return (string)null;
+            return null;
         }
     }
 }

@@ -47,7 +47,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             _reportData = reportData;
             _userData = userData;
             _contactData = contactData;
-            this.CloseCommand = (ICommand)this.GetTapCommand(new Action(async () => await this.ExecuteCloseCommand()));
+            this.CloseCommand = this.GetTapCommand(new Action(async () => await this.ExecuteCloseCommand()));
         }
 
         public void Init(ContactModel contact)
@@ -160,10 +160,10 @@ namespace TalroNor.Mobile.Forms.PageModels
         private  string GetCautionTypeValue(int id)
         {
             // Returns the first cached CautionType entry with this id, or null when none matches.
-            List<DictionaryRowSQLite> list = this._dictionaryData.GetDictionariesCache(-1, "CautionType", false).Where((Func<DictionaryRowSQLite, bool>)(c => c.Id == id)).ToList();
+            List<DictionaryRowSQLite> list = this._dictionaryData.GetDictionariesCache(-1, "CautionType", false).Where(c => c.Id == id).ToList();
             if (list.Any())
                 return list.First().Value;
-            return (string)null;
+            return null;
         }
     }
 }
