@@ -190,13 +190,11 @@ public class ContactListPageModel : TalroNorBasePageModel
 
         // New contacts are tied to the current report and recorded under the current user;
         // ReportId must parse as a GUID.
-        var datesnotdowork = new TELRETIA.Portable.DTO.Contact.Contact
+        var contactDTO = new TELRETIA.Portable.DTO.Contact.Contact
         {
            ReportId = Guid.Parse(ReportModel.ReportId),
            Recorder = CurrentUserId
         };
-
-        var contactDTO =  datesnotdowork;
 
         var contactModel = _contactModelFactory.Create(contactDTO, GroupId);
         await PushPageModelAsync<ContactTabbedPageModel>(contactModel);

@@ -449,8 +449,7 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
         {
             // This looks up the record by the DTO's MultiNoteId, which RefreshDtoFromModel copied
             // from the model before the insert or update.
-            var ifn = _incidentFileData.GetSyncTableIncidentFileNarrativeById(_incidentFileNarrative.MultiNoteId);
-            _incidentFileNarrative = ifn;
+            _incidentFileNarrative = _incidentFileData.GetSyncTableIncidentFileNarrativeById(_incidentFileNarrative.MultiNoteId);
             IncidentFileNarrativeModel = _incidentFileModelFactory.CreateNarrative(_incidentFileNarrative, IncidentFileModel.PropertyGUID, IncidentFileModel.DepartmentGUID);
         }
 
