@@ -137,7 +137,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
         {
             if (model != null)
             {
-                CurrentCaseReport = _caseReportModelFactory.Create(model as CaseReport);
+                CurrentCaseReport = _caseReportModelFactory.Create(model);
             }
 
             // The add/search controls show only when there is no report or the report has no Id
