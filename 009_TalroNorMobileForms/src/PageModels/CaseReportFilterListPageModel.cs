@@ -253,7 +253,7 @@ namespace TalroNor.Mobile.Forms.PageModels
         /// Page id 1 is used for a single group and 76 otherwise, the same split SetFieldDefConfigs
         /// uses.
         /// </summary>
-        public int FieldDefPageId => IsSingleGroup ? 1 : 76;
+        public int FieldDefPageId => IsSingleGroup ? (int)FieldDefPageEnum.Page.CaseReportMain : (int)FieldDefPageEnum.Page.ReportSearchMain;
 
         public int FieldDefGroupId => IsSingleGroup ? SingleGroupId : -1;
 

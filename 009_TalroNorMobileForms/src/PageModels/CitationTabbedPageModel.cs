@@ -55,7 +55,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             }
         }
 
-        public int FieldDefPageId => 3;
+        public int FieldDefPageId => (int)FieldDefPageEnum.Page.CitationReportMain;
         public override IReportModel ReportModel => CitationModel;
         public MobileFieldConfig ViolationFieldConfig { get; set; }
         protected override string ReportName => "Citation";

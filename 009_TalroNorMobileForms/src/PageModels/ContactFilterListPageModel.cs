@@ -111,7 +111,7 @@ public class ContactFilterListPageModel : TalroNorBasePageModel
     /// <summary>
     /// Page id 66 identifies this screen's field definitions.
     /// </summary>
-    public int FieldDefPageId => 66;
+    public int FieldDefPageId => (int)TELRETIA.Common.Enums.FieldDefPageEnum.Page.EntitySearchFull;
 
     public ICommand ToggleFilterCommand { get; }
     public ICommand RaceEthnicitySelectedCommand { get; }

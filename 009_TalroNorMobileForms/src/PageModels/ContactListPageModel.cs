@@ -78,7 +78,7 @@ public class ContactListPageModel : TalroNorBasePageModel
         }
     }
 
-    public int FieldDefPageId => 15;
+    public int FieldDefPageId => (int)TELRETIA.Common.Enums.FieldDefPageEnum.Page.EntityContactSingle;
 
     public ICommand AddContactCommand { get; private set; }
     public ICommand ContactClickedCommand { get; private set; }

@@ -40,7 +40,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             }
         }
 
-        public int FieldDefPageId => 68;
+        public int FieldDefPageId => (int)TELRETIA.Common.Enums.FieldDefPageEnum.Page.EntityContactSearchFinal;
 
         public ICommand OpenCautionsCommand { get; set; }
         public ICommand ContactHistoryCommand { get; }

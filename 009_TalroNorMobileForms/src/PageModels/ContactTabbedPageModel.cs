@@ -52,7 +52,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 
         public event EventHandler ContactModelChanged;
 
-        public int FieldDefPageId => 15;
+        public int FieldDefPageId => (int)TELRETIA.Common.Enums.FieldDefPageEnum.Page.EntityContactSingle;
 
         private ContactModel _contactModel;
         public ContactModel ContactModel

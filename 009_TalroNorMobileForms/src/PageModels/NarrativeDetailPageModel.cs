@@ -44,7 +44,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 		/// <summary>
 		/// Page id passed to the field-config lookups used by the required-field check.
 		/// </summary>
-		public int FieldDefPageId => 78;
+		public int FieldDefPageId => (int)TELRETIA.Common.Enums.FieldDefPageEnum.Page.Narrative;
 
 		public IReportTabbedPageModel Parent => PreviousPageModel as IReportTabbedPageModel;
 

@@ -102,7 +102,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 
         private bool HasRecordsToLoad() => _hasRecordsToLoad;
 
-        public int FieldDefPageId => 69;
+        public int FieldDefPageId => (int)TELRETIA.Common.Enums.FieldDefPageEnum.Page.PropertySearch;
 
         public int FieldDefGroupId => -1;
 

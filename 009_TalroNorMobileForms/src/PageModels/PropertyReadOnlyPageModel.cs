@@ -47,7 +47,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             }
         }
 
-        public int FieldDefPageId => 69;
+        public int FieldDefPageId => (int)TELRETIA.Common.Enums.FieldDefPageEnum.Page.PropertySearch;
 
         public int FieldDefGroupId => -1;
 

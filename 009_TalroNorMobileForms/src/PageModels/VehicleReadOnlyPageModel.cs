@@ -19,7 +19,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             set { _vehicleModel = value; RaisePropertyChanged(nameof(VehicleModel)); }
         }
 
-        public int FieldDefPageId => 74;
+        public int FieldDefPageId => (int)TELRETIA.Common.Enums.FieldDefPageEnum.Page.VehicleSearchReview;
         public int FieldDefGroupId => -1;
 
         public ICommand NavigateVehicleHistoryCommand { get; private set; }

@@ -82,7 +82,7 @@ namespace TalroNor.Mobile.Forms.PageModels
         /// <summary>
         /// This is the page id used for every field configuration lookup on this screen.
         /// </summary>
-        public int FieldDefPageId => 17;
+        public int FieldDefPageId => (int)TELRETIA.Common.Enums.FieldDefPageEnum.Page.VehicleSingle;
 
         public VehicleModel VehicleModel
         {

@@ -47,7 +47,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor
 
         public bool IsSingleGroup { get; set; }
         public int SingleGroupId { get; set; }
-        public int FieldDefPageId => IsSingleGroup ? 1 : 76;
+        public int FieldDefPageId => IsSingleGroup ? (int)FieldDefPageEnum.Page.CaseReportMain : (int)FieldDefPageEnum.Page.ReportSearchMain;
         public int FieldDefGroupId => IsSingleGroup ? SingleGroupId : -1;
         public string GroupFieldDefControlId => IsSingleGroup ? "ddGroup" : "ddGroupList";
 

@@ -45,7 +45,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.Bolo
             }
         }
 
-        public int FieldDefPageId => 7;
+        public int FieldDefPageId => (int)FieldDefPageEnum.Page.BoloReportMain;
         public override IReportModel ReportModel => BoloModel;
         #endregion
 
