@@ -52,7 +52,7 @@ namespace TalroNor.Mobile.Forms.PageModels
         /// Logo tab and logo saving depend on dictionary item 153 being present in the cached
         /// "ItemType" dictionary.
         /// </summary>
-        public bool HasLogoSupport => DictionaryData.GetDictionariesCache(-1, "ItemType").Any(x => x.Id == 153);
+        public bool HasLogoSupport => DictionaryData.GetDictionariesCache(-1, "ItemType").Any(x => x.Id == (int)TELRETIA.Common.Enums.ItemType.CitationPrintLogo);
 
         private IList<Page> _tabList = new List<Page>();
 
@@ -127,7 +127,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             {
                 // Dictionary cache must be ready before the logo is fetched.
                 await WhenCachesComplete(() => TELRETIA.Mobile.Core.Services.TalroNor.DictionaryData.CacheStatus);
-                LogoToSave = await _digitalMediaData.GetDigitalMediaManagerForThumbnailByParentIdAsync("-1", -1, 153);
+                LogoToSave = await _digitalMediaData.GetDigitalMediaManagerForThumbnailByParentIdAsync("-1", -1, (int)TELRETIA.Common.Enums.ItemType.CitationPrintLogo);
                 // Cleared because loading the current logo through the setter would otherwise
                 // count as a user change.
                 _hasLogoChanges = false;
@@ -226,11 +226,11 @@ namespace TalroNor.Mobile.Forms.PageModels
                 // A null logo means the user removed it.
                 if (LogoToSave == null)
                 {
-                    _digitalMediaData.RemoveDigitalMediaImage(-1, -1, 153);
+                    _digitalMediaData.RemoveDigitalMediaImage(-1, -1, (int)TELRETIA.Common.Enums.ItemType.CitationPrintLogo);
                 }
                 else if (LogoToSave.ID <= 0)
                 {
-                    _digitalMediaData.RemoveDigitalMediaImage(-1, -1, 153);
+                    _digitalMediaData.RemoveDigitalMediaImage(-1, -1, (int)TELRETIA.Common.Enums.ItemType.CitationPrintLogo);
                     _digitalMediaData.SaveUpdateDigitalMedia(new List<DigitalMediaManager> {LogoToSave}, -1);
                 }
                 _hasLogoChanges = false;
