@@ -80,8 +80,8 @@ namespace TELRETIA.Mobile.Core.Services.DataManagement
             // The schema counts as current only when the column count matches and every mapped
             // column name exists; a renamed column or an extra column on disk both force a
             // rebuild.
-            var type2 = OfflineDB.GetMapping<TTable>();
-            if (type2.Columns.Count() == currentTableInfo.Count && type2.Columns.All(x =>
+            var mapping = OfflineDB.GetMapping<TTable>();
+            if (mapping.Columns.Count() == currentTableInfo.Count && mapping.Columns.All(x =>
                     currentTableInfo.Any(y => y.Name == x.Name)))
             {
                 return;
