@@ -66,13 +66,12 @@ namespace TELRETIA.Mobile.Core.Bases
                 }
 
                 var callResult = await dataClient.GetAsync<ResponseDTO<TTable>>(baseUrl + deltaUrl, true);
-                var ret = callResult;
 
                 // The callback runs only when at least one row came back.
-                if (ret?.Results?.Count > 0)
+                if (callResult?.Results?.Count > 0)
                 {
-                    System.Console.WriteLine($"Loaded {ret.Results.Count} {typeof(TTable).Name}");
-                    callback?.Invoke(ret.Results);
+                    System.Console.WriteLine($"Loaded {callResult.Results.Count} {typeof(TTable).Name}");
+                    callback?.Invoke(callResult.Results);
                 }
 
                 var item = new TableCacheStatus { TableName = typeof(TTable).Name, LastSynced = DateTime.UtcNow };
