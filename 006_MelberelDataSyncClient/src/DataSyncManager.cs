@@ -1060,7 +1060,7 @@ namespace Melberel.DataSync.Client
 		{
 			var recordDate = oldRow.RecordDate;
 #pragma warning disable CA1416 // Validate platform compatibility
-			if (((object)oldRow.GetType()).ToString().Contains("GuardTour"))
+			if (oldRow.GetType().ToString().Contains("GuardTour"))
 				recordDate = oldRow.RecordDate.ToLocalTime();
 #pragma warning restore CA1416 // Validate platform compatibility
 
