@@ -95,7 +95,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
         {
             var currentUser = _dataClient.OfflineDB.Table<CurrentUser>().FirstOrDefault();
             // Assumes a CurrentUser row exists. The Id comes from the cache, not from a parameter.
-            var response = await _dataClient.GetAsync<ResponseDTO<DispatchCallInfo>>($"{DispatchCallInfoUrl}/GetAllDispatchCallsByUser/{currentUser.Id}", true) as ResponseDTO<DispatchCallInfo>;
+            var response = await _dataClient.GetAsync<ResponseDTO<DispatchCallInfo>>($"{DispatchCallInfoUrl}/GetAllDispatchCallsByUser/{currentUser.Id}", true);
             if (response.Results != null)
             {
                 // An empty result leaves the existing cache untouched, yet the last-updated time
@@ -198,7 +198,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             {
                 // This is a synchronous network call on the caller's thread. The userId argument
                 // is not used; the cached CurrentUser's Id is.
-                var response = _dataClient.Get<ResponseDTO<bool>>($"{DispatchCallInfoUrl}/IsOfficerOnDuty/{currentUser.Id}", true) as ResponseDTO<bool>;
+                var response = _dataClient.Get<ResponseDTO<bool>>($"{DispatchCallInfoUrl}/IsOfficerOnDuty/{currentUser.Id}", true);
                 // An empty result list falls through to false.
                 if (response?.Results != null && response?.Results.Count > 0)
                     return response.Results[0];
