@@ -35,13 +35,13 @@ namespace TELRETIA.Common.Extensions.Strings
             byte[] b = new byte[value.Length / 2];
             for (int i = 0; i < b.Length; i++)
             {
-                int num1 = value[i * 2];
+                int hexDigit = value[i * 2];
                 // Subtracting 48 maps '0' to '9' onto 0 to 9; for letters the shift mask adds -7
                 // more, so 'A' (65) gives 10.
-                int num2 = num1 - 48 + ((57 - num1) >> 31 & -7) << 4;
-                num1 = value[i * 2 + 1];
-                num2 += num1 - 48 + ((57 - num1) >> 31 & -7);
-                b[i] = checked((byte)num2);
+                int byteValue = hexDigit - 48 + ((57 - hexDigit) >> 31 & -7) << 4;
+                hexDigit = value[i * 2 + 1];
+                byteValue += hexDigit - 48 + ((57 - hexDigit) >> 31 & -7);
+                b[i] = checked((byte)byteValue);
             }
             return b;
         }
