@@ -507,10 +507,10 @@ namespace TELRETIA.Mobile.Core.Utilities
             {
                 // The group title is centered (",0,C") over the full group width at x = 0 in the
                 // large font. It advances 40 dots per line plus 2.
-                var companyNameStrings2 = GetMultipleLineStringArray(_infoToPrintArray[1], _groupNameMaxChars);
-                if (companyNameStrings2.Length > 0)
+                var groupNameStrings = GetMultipleLineStringArray(_infoToPrintArray[1], _groupNameMaxChars);
+                if (groupNameStrings.Length > 0)
                 {
-                    lineCount = companyNameStrings2.Count();
+                    lineCount = groupNameStrings.Count();
                     if (lineCount <= 0)
                         lineCount = 1;
                     printString.Append("^FO").Append(0).Append(",").Append(currentYTextPositionLabel).Append("^")
