@@ -415,10 +415,9 @@ namespace TELRETIA.Mobile.Core.Utilities
                 }
             }
 
-            var newLineStringAddedToWholeString2 = newLineStringAddedToWholeString.ToString();
             // A '|' already in the text also splits here, adding chunks. With a limit of 0 nothing
             // is appended and the split returns one empty element.
-            var splitOnNewLineString = newLineStringAddedToWholeString2.Split(new[] { '|' });
+            var splitOnNewLineString = newLineStringAddedToWholeString.ToString().Split(new[] { '|' });
 
             return splitOnNewLineString;
         }
