@@ -111,7 +111,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 RecordDate = DateTime.Now,
                 Report = new Report
                 {
-                    ReportTypeId = 103,//case report
+                    ReportTypeId = (int)ReportType.CaseReport,
                     GroupId = groupId,
                     RecordDate = DateTime.Now,
                     OfflineMobileNumber = ReportData.OfflineNumber,

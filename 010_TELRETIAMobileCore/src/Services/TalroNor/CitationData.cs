@@ -97,7 +97,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 ReportViolations = new List<ReportViolation>(),
                 Report = new Portable.DTO.Report.Report
                 {
-                    ReportTypeId = 111,
+                    ReportTypeId = (int)ReportType.CitationReport,
                     GroupId = groupId,
                     RecordDate = DateTime.Now,
                     OfflineMobileNumber = ReportData.OfflineNumber,
