@@ -154,8 +154,8 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             // is kept.
             foreach (var entry in dictionaryRowSQLite)
             {
-                var tmp = finalList.FirstOrDefault(ent => ent.Id == entry.Id);  
-                if(tmp == null)
+                var existing = finalList.FirstOrDefault(ent => ent.Id == entry.Id);  
+                if(existing == null)
                 {
                     finalList.Add(entry);
                 }
