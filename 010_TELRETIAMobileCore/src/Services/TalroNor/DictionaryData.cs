@@ -191,18 +191,18 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             // A null, zero or negative id gives an empty string rather than null.
             if (id != null && id > 0)
             {
-                int? groupId2 = -1;
+                int? lookupGroupId = -1;
 
                 // A null or non-positive group is treated as -1, so only unmapped or non-private
                 // rows can match.
                 if (groupId != null && groupId > 0)
                 {
-                    groupId2 = groupId.Value;
+                    lookupGroupId = groupId.Value;
                 }
 
                 // Inactive rows are included, so an id that is now inactive still resolves to its
                 // text.
-                var row = GetDictionariesCache(groupId: groupId2.Value, dictionaryName: dictionaryName, includeInactive: true)
+                var row = GetDictionariesCache(groupId: lookupGroupId.Value, dictionaryName: dictionaryName, includeInactive: true)
                                                 .FirstOrDefault(d => d.Id == id);
 
 
