@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Melberel.DataSync.Core;
 using TELRETIA.Portable.DTO.Sync;
+using TELRETIA.Common.Enums;
 
 namespace TELRETIA.Portable.DTO.GuardTour
 {
@@ -14,7 +15,7 @@ namespace TELRETIA.Portable.DTO.GuardTour
         public GuardTourPatrolCheckpointDigitalMedia()
         {
             // Fixed item type code for checkpoint media.
-            ItemTypeId = 157;
+            ItemTypeId = (int)ItemType.GuardTourCheckpointAdHocImage;
         }
 
         [JsonIgnore]

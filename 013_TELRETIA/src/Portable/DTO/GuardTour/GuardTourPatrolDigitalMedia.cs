@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Melberel.DataSync.Core;
 using TELRETIA.Portable.DTO.Sync;
+using TELRETIA.Common.Enums;
 
 namespace TELRETIA.Portable.DTO.GuardTour
 {
@@ -14,7 +15,7 @@ namespace TELRETIA.Portable.DTO.GuardTour
         public GuardTourPatrolDigitalMedia()
         {
             // Fixed item type code for patrol media, different from checkpoint media.
-            ItemTypeId = 156;
+            ItemTypeId = (int)ItemType.GuardTourAdHocImage;
         }
 
         [JsonIgnore]

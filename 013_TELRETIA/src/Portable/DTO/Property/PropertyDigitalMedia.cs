@@ -1,6 +1,7 @@
 using Melberel.DataSync.Core;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using TELRETIA.Common.Enums;
 
 namespace TELRETIA.Portable.DTO.Property
 {
@@ -13,7 +14,7 @@ namespace TELRETIA.Portable.DTO.Property
         public PropertyDigitalMedia()
         {
             // Fixed item type code for property media; each media subclass sets its own.
-            ItemTypeId = 105;
+            ItemTypeId = (int)ItemType.Property;
         }
 
         [JsonIgnore]

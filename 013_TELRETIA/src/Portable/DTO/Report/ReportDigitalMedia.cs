@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using Melberel.DataSync.Core;
 using SQLite;
+using TELRETIA.Common.Enums;
 
 namespace TELRETIA.Portable.DTO.Report
 {
@@ -16,7 +17,7 @@ namespace TELRETIA.Portable.DTO.Report
         public ReportDigitalMedia()
         {
             // 107 marks the media as belonging to a report, while vehicle media uses 104.
-            ItemTypeId = 107;
+            ItemTypeId = (int)ItemType.Report;
         }
 
         public override DigitalMediaBase Clone()

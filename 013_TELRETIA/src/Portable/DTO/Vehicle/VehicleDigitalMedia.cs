@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using Melberel.DataSync.Core;
 using SQLite;
+using TELRETIA.Common.Enums;
 
 namespace TELRETIA.Portable.DTO.Vehicle
 {
@@ -17,7 +18,7 @@ namespace TELRETIA.Portable.DTO.Vehicle
         {
             // 104 marks the media as belonging to a vehicle, while report media uses 107. The two
             // values must stay distinct.
-            ItemTypeId = 104;
+            ItemTypeId = (int)ItemType.Vehicle;
         }
 
         public override DigitalMediaBase Clone()
