@@ -13,153 +13,153 @@ namespace TalroNor.Mobile.Forms.Pages.TalroNor
             /// GetStaticResource throws and no cell is produced.
             /// </summary>
             internal object LoadDataTemplate() {
-                var __resourcesHolderViewCell = new ViewCell();
-                var __resourcesHolderCardView = new global::Common.Mobile.Forms.Controls.CardView();
-                var __resourcesHolderGrid = new Grid {
+                var cell = new ViewCell();
+                var card = new global::Common.Mobile.Forms.Controls.CardView();
+                var grid = new Grid {
                     HorizontalOptions = LayoutOptions.Fill, 
                     Padding = new Thickness(0), 
                     Margin = new Thickness(0)};
                 // The seven Auto rows line up with the row indexes 0 through 6 used below and with
                 // the BoxView's row span of 7. Adding or removing a field means changing the row
                 // count, the row indexes and the span together.
-                __resourcesHolderGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-                __resourcesHolderGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-                __resourcesHolderGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-                __resourcesHolderGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-                __resourcesHolderGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-                __resourcesHolderGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-                __resourcesHolderGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+                grid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
                 // The Auto column is sized by the 4-unit BoxView, so the marker bar sets its width
                 // and the Star column takes the rest.
-                __resourcesHolderGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
-                __resourcesHolderGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
 
-                var __BoxView = new BoxView {
+                var readStateBar = new BoxView {
                     WidthRequest = 4d};
-                Grid.SetColumn(__BoxView, 0);
+                Grid.SetColumn(readStateBar, 0);
                 // The span must cover all seven rows so the color bar runs the full height of the
                 // card.
-                Grid.SetRowSpan(__BoxView, 7);
-                __BoxView.SetBinding(VisualElement.BackgroundColorProperty, new Binding("IsReadColor"));
-                __resourcesHolderGrid.Children.Add(__BoxView);
+                Grid.SetRowSpan(readStateBar, 7);
+                readStateBar.SetBinding(VisualElement.BackgroundColorProperty, new Binding("IsReadColor"));
+                grid.Children.Add(readStateBar);
 
-                var __StackLayout = new StackLayout {
+                var headerRow = new StackLayout {
                     Orientation = StackOrientation.Horizontal, 
                     Padding = new Thickness(0, 10, 0, 0)};
-                Grid.SetColumn(__StackLayout, 1);
-                Grid.SetRow(__StackLayout, 0);
-                    var __label = new Label();
-                    __label.Text = (string)GetStaticResource("FaCircleSolid");
-                    __label.Style = (Style)GetStaticResource("FontAwesomeSmallCircleLabel");
-                    __label.SetBinding(Label.TextColorProperty, new Binding("IsReadColor"));
+                Grid.SetColumn(headerRow, 1);
+                Grid.SetRow(headerRow, 0);
+                    var unreadDot = new Label();
+                    unreadDot.Text = (string)GetStaticResource("FaCircleSolid");
+                    unreadDot.Style = (Style)GetStaticResource("FontAwesomeSmallCircleLabel");
+                    unreadDot.SetBinding(Label.TextColorProperty, new Binding("IsReadColor"));
                     // The dot shows only while IsRead is false. This depends on the "Negate"
                     // converter inverting the bool, so the dot marks unread entries and the bar
                     // above stays visible either way.
-                    __label.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsRead", converter: (IValueConverter)GetStaticResource("Negate")));
-                    __StackLayout.Children.Add(__label);
-                    var __FieldDefLabel = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel {
+                    unreadDot.SetBinding(VisualElement.IsVisibleProperty, new Binding("IsRead", converter: (IValueConverter)GetStaticResource("Negate")));
+                    headerRow.Children.Add(unreadDot);
+                    var typeLabel = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel {
                         HorizontalTextAlignment = TextAlignment.End};
-                    __FieldDefLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("Type"));
+                    typeLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("Type"));
                     // All seven FieldDefLabels share the same ControlId, PageId and GroupId
                     // wiring. Only Text and DefaultText change between them, and the per-page,
                     // per-group lookup is driven by these three values.
-                    __FieldDefLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
-                    __FieldDefLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
-                    __FieldDefLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
+                    typeLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
+                    typeLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
+                    typeLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
                     // DefaultText is the label used when no configured label exists for this page
                     // and group.
-                    __FieldDefLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Type");
-                    __FieldDefLabel.Style = (Style)GetStaticResource("CardBodyLabel");
-                    __FieldDefLabel.FontAttributes = FontAttributes.Bold;
-                    __StackLayout.Children.Add(__FieldDefLabel);
-                __resourcesHolderGrid.Children.Add(__StackLayout);
+                    typeLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Type");
+                    typeLabel.Style = (Style)GetStaticResource("CardBodyLabel");
+                    typeLabel.FontAttributes = FontAttributes.Bold;
+                    headerRow.Children.Add(typeLabel);
+                grid.Children.Add(headerRow);
 
-                    var __FieldDefLabel0 = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel();
-                    Grid.SetColumn(__FieldDefLabel0, 1);
-                    Grid.SetRow(__FieldDefLabel0, 1);
-                    __FieldDefLabel0.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("ReferenceNumber"));
-                    __FieldDefLabel0.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
-                    __FieldDefLabel0.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
-                    __FieldDefLabel0.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
-                    __FieldDefLabel0.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Ref #");
-                    __FieldDefLabel0.Style = (Style)GetStaticResource("CardBodyLabel");
-                    __resourcesHolderGrid.Children.Add(__FieldDefLabel0);
+                    var referenceNumberLabel = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel();
+                    Grid.SetColumn(referenceNumberLabel, 1);
+                    Grid.SetRow(referenceNumberLabel, 1);
+                    referenceNumberLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("ReferenceNumber"));
+                    referenceNumberLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
+                    referenceNumberLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
+                    referenceNumberLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
+                    referenceNumberLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Ref #");
+                    referenceNumberLabel.Style = (Style)GetStaticResource("CardBodyLabel");
+                    grid.Children.Add(referenceNumberLabel);
 
-                    var __FieldDefLabel1 = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel();
-                    Grid.SetColumn(__FieldDefLabel1, 1);
-                    Grid.SetRow(__FieldDefLabel1, 2);
-                    __FieldDefLabel1.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("FormattedRecordDate"));
-                    __FieldDefLabel1.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
-                    __FieldDefLabel1.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
-                    __FieldDefLabel1.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
-                    __FieldDefLabel1.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Date/Time Reported");
-                    __FieldDefLabel1.Style = (Style)GetStaticResource("CardBodyLabel");
+                    var reportedDateLabel = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel();
+                    Grid.SetColumn(reportedDateLabel, 1);
+                    Grid.SetRow(reportedDateLabel, 2);
+                    reportedDateLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("FormattedRecordDate"));
+                    reportedDateLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
+                    reportedDateLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
+                    reportedDateLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
+                    reportedDateLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Date/Time Reported");
+                    reportedDateLabel.Style = (Style)GetStaticResource("CardBodyLabel");
                     // The reported-date row is hidden when HasFormattedRecordDate is false.
                     // Because the row height is Auto, a hidden label leaves no gap.
-                    __FieldDefLabel1.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.IsVisibleProperty, new Binding("HasFormattedRecordDate"));
-                    __resourcesHolderGrid.Children.Add(__FieldDefLabel1);
+                    reportedDateLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.IsVisibleProperty, new Binding("HasFormattedRecordDate"));
+                    grid.Children.Add(reportedDateLabel);
 
-                    var __FieldDefLabel2 = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel();
-                    Grid.SetColumn(__FieldDefLabel2, 1);
-                    Grid.SetRow(__FieldDefLabel2, 3);
-                    __FieldDefLabel2.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("Location"));
+                    var locationLabel = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel();
+                    Grid.SetColumn(locationLabel, 1);
+                    Grid.SetRow(locationLabel, 3);
+                    locationLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("Location"));
                     // Location and incident/activity type set AllowEmptyText to true, unlike the
                     // other fields, so an empty value here is displayed instead of being treated
                     // like the other fields.
-                    __FieldDefLabel2.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.AllowEmptyTextProperty, true);
-                    __FieldDefLabel2.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
-                    __FieldDefLabel2.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
-                    __FieldDefLabel2.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
-                    __FieldDefLabel2.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Location");
-                    __FieldDefLabel2.Style = (Style)GetStaticResource("CardBodyLabel");
-                    __resourcesHolderGrid.Children.Add(__FieldDefLabel2);
+                    locationLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.AllowEmptyTextProperty, true);
+                    locationLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
+                    locationLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
+                    locationLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
+                    locationLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Location");
+                    locationLabel.Style = (Style)GetStaticResource("CardBodyLabel");
+                    grid.Children.Add(locationLabel);
 
-                    var __FieldDefLabel3 = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel();
-                    Grid.SetColumn(__FieldDefLabel3, 1);
-                    Grid.SetRow(__FieldDefLabel3, 4);
-                    __FieldDefLabel3.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("IncidentActivityType"));
-                    __FieldDefLabel3.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.AllowEmptyTextProperty, true);
-                    __FieldDefLabel3.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
-                    __FieldDefLabel3.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
-                    __FieldDefLabel3.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
-                    __FieldDefLabel3.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Incident/Activity Type");
-                    __FieldDefLabel3.Style = (Style)GetStaticResource("CardBodyLabel");
-                    __resourcesHolderGrid.Children.Add(__FieldDefLabel3);
+                    var incidentActivityTypeLabel = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel();
+                    Grid.SetColumn(incidentActivityTypeLabel, 1);
+                    Grid.SetRow(incidentActivityTypeLabel, 4);
+                    incidentActivityTypeLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("IncidentActivityType"));
+                    incidentActivityTypeLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.AllowEmptyTextProperty, true);
+                    incidentActivityTypeLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
+                    incidentActivityTypeLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
+                    incidentActivityTypeLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
+                    incidentActivityTypeLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Incident/Activity Type");
+                    incidentActivityTypeLabel.Style = (Style)GetStaticResource("CardBodyLabel");
+                    grid.Children.Add(incidentActivityTypeLabel);
 
-                    var __FieldDefLabel4 = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel();
-                    Grid.SetColumn(__FieldDefLabel4, 1);
-                    Grid.SetRow(__FieldDefLabel4, 5);
-                    __FieldDefLabel4.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("FormattedExpirationDate"));
-                    __FieldDefLabel4.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
-                    __FieldDefLabel4.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
-                    __FieldDefLabel4.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
-                    __FieldDefLabel4.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Expiration");
-                    __FieldDefLabel4.Style = (Style)GetStaticResource("CardBodyLabel");
+                    var expirationLabel = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel();
+                    Grid.SetColumn(expirationLabel, 1);
+                    Grid.SetRow(expirationLabel, 5);
+                    expirationLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("FormattedExpirationDate"));
+                    expirationLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
+                    expirationLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
+                    expirationLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
+                    expirationLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Expiration");
+                    expirationLabel.Style = (Style)GetStaticResource("CardBodyLabel");
                     // The expiration row follows the same rule as the reported date: it is bound
                     // to HasFormattedExpirationDate and collapses through its Auto row when false.
-                    __FieldDefLabel4.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.IsVisibleProperty, new Binding("HasFormattedExpirationDate"));
-                    __resourcesHolderGrid.Children.Add(__FieldDefLabel4);
+                    expirationLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.IsVisibleProperty, new Binding("HasFormattedExpirationDate"));
+                    grid.Children.Add(expirationLabel);
 
-                    var __FieldDefLabel5 = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel {
+                    var groupNameLabel = new global::TalroNor.Mobile.Forms.Controls.FieldDefLabel {
                         // The bottom padding sits on the last row so the spacing stays at the foot
                         // of the card. If another row is added after this one, the padding should
                         // move to the new last row.
                         Padding = new Thickness(0, 0, 0, 10)};
-                    Grid.SetColumn(__FieldDefLabel5, 1);
-                    Grid.SetRow(__FieldDefLabel5, 6);
-                    __FieldDefLabel5.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("GroupName"));
-                    __FieldDefLabel5.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
-                    __FieldDefLabel5.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
-                    __FieldDefLabel5.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
-                    __FieldDefLabel5.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Group Name");
-                    __FieldDefLabel5.Style = (Style)GetStaticResource("CardBodyLabel");
-                    __resourcesHolderGrid.Children.Add(__FieldDefLabel5);
+                    Grid.SetColumn(groupNameLabel, 1);
+                    Grid.SetRow(groupNameLabel, 6);
+                    groupNameLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.TextProperty, new Binding("GroupName"));
+                    groupNameLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.ControlIdProperty, "xxxx");
+                    groupNameLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.PageIdProperty, new Binding("FieldDefPageId"));
+                    groupNameLabel.SetBinding(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.GroupIdProperty, new Binding("GroupId"));
+                    groupNameLabel.SetValue(global::TalroNor.Mobile.Forms.Controls.FieldDefLabel.DefaultTextProperty, "Group Name");
+                    groupNameLabel.Style = (Style)GetStaticResource("CardBodyLabel");
+                    grid.Children.Add(groupNameLabel);
 
                 // The grid is assigned as the CardView's content and the CardView as the cell's
                 // View. The ViewCell is what the list uses as a row.
-                __resourcesHolderCardView.CardContent = __resourcesHolderGrid;
-                __resourcesHolderViewCell.View = __resourcesHolderCardView;
-                return __resourcesHolderViewCell;
+                card.CardContent = grid;
+                cell.View = card;
+                return cell;
             }
 
             /// <summary>
