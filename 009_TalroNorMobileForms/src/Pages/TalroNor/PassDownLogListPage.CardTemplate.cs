@@ -5,7 +5,7 @@ namespace TalroNor.Mobile.Forms.Pages.TalroNor
 {
     public partial class PassDownLogListPage : global::TalroNor.Mobile.Forms.Pages.BasePage {
         
-        private sealed partial class dh {
+        private sealed partial class CardTemplateLoader {
             /// <summary>
             /// Builds one list card: a 7-row by 2-column grid inside a CardView inside a ViewCell.
             /// Column 0 holds the read-state bar and column 1 holds the header plus six field

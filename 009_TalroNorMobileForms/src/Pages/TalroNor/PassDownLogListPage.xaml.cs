@@ -11,11 +11,11 @@ namespace TalroNor.Mobile.Forms.Pages.TalroNor
         {
             // Builds the layout from the markup; named elements stay null until then.
             InitializeComponent();
-            // Each row is the card built by dh; resources resolve from this page, then the app.
-            PassDownLogListView.ItemTemplate = new DataTemplate(new dh { parentValues = new object[] { this } }.LoadDataTemplate);
+            // Each row is the card built by CardTemplateLoader; resources resolve from this page, then the app.
+            PassDownLogListView.ItemTemplate = new DataTemplate(new CardTemplateLoader { parentValues = new object[] { this } }.LoadDataTemplate);
         }
 
-        private sealed partial class dh
+        private sealed partial class CardTemplateLoader
         {
             internal object[] parentValues;
         }
