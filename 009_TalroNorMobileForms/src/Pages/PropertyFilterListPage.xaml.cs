@@ -79,7 +79,7 @@ namespace TalroNor.Mobile.Forms.Pages
             propertyListView.SetBinding(ListView.ItemsSourceProperty, "PropertyList");
             propertyListView.SetBinding(ListView.SelectedItemProperty, "SelectedProperty", BindingMode.TwoWay);
 
-            var propertyTemplateLoader = new bt { root = this };
+            var propertyTemplateLoader = new PropertyCardTemplateLoader { root = this };
             var propertyTemplate = new DataTemplate(propertyTemplateLoader.LoadDataTemplate);
             propertyTemplateLoader.parentValues = new object[] { propertyTemplate, propertyListView, listLayout, rootLayout, this };
             propertyListView.ItemTemplate = propertyTemplate;
@@ -261,7 +261,7 @@ namespace TalroNor.Mobile.Forms.Pages
         /// Builds one card of the property list: a thin bar beside the description, type, color
         /// and brand of the item.
         /// </summary>
-        private sealed class bt
+        private sealed class PropertyCardTemplateLoader
         {
             internal PropertyFilterListPage root;
             internal object[] parentValues;
