@@ -34,8 +34,7 @@ namespace TalroNor.Mobile.Forms.Pages.TalroNor.Dispatch {
             __rootElement.Resources = resources;
             
             
-            global::Xamarin.Forms.DataTemplate __dataTemplate1 = detailTemplate;
-            ((global::Xamarin.Forms.Internals.IDataTemplate)__dataTemplate1).LoadTemplate = new DetailTemplateLoader {
+            ((global::Xamarin.Forms.Internals.IDataTemplate)detailTemplate).LoadTemplate = new DetailTemplateLoader {
                 parentValues = new object[] {
                                         detailTemplate,
                                         resources,
@@ -44,8 +43,7 @@ namespace TalroNor.Mobile.Forms.Pages.TalroNor.Dispatch {
                 root = __rootElement
             }.LoadDataTemplate;
             resources.Add("DetailTemplate", detailTemplate);
-            global::Xamarin.Forms.DataTemplate __dataTemplate2 = timesTemplate;
-            ((global::Xamarin.Forms.Internals.IDataTemplate)__dataTemplate2).LoadTemplate = new TimesTemplateLoader {
+            ((global::Xamarin.Forms.Internals.IDataTemplate)timesTemplate).LoadTemplate = new TimesTemplateLoader {
                 parentValues = new object[] {
                                         timesTemplate,
                                         resources,
@@ -54,8 +52,7 @@ namespace TalroNor.Mobile.Forms.Pages.TalroNor.Dispatch {
                 root = __rootElement
             }.LoadDataTemplate;
             resources.Add("TimesTemplate", timesTemplate);
-            global::Xamarin.Forms.DataTemplate __dataTemplate3 = contactTemplate;
-            ((global::Xamarin.Forms.Internals.IDataTemplate)__dataTemplate3).LoadTemplate = new ContactTemplateLoader {
+            ((global::Xamarin.Forms.Internals.IDataTemplate)contactTemplate).LoadTemplate = new ContactTemplateLoader {
                 parentValues = new object[] {
                                         contactTemplate,
                                         resources,
@@ -64,8 +61,7 @@ namespace TalroNor.Mobile.Forms.Pages.TalroNor.Dispatch {
                 root = __rootElement
             }.LoadDataTemplate;
             resources.Add("ContactTemplate", contactTemplate);
-            global::Xamarin.Forms.DataTemplate __dataTemplate4 = noteTemplate;
-            ((global::Xamarin.Forms.Internals.IDataTemplate)__dataTemplate4).LoadTemplate = new NoteTemplateLoader {
+            ((global::Xamarin.Forms.Internals.IDataTemplate)noteTemplate).LoadTemplate = new NoteTemplateLoader {
                 parentValues = new object[] {
                                         noteTemplate,
                                         resources,
@@ -74,8 +70,7 @@ namespace TalroNor.Mobile.Forms.Pages.TalroNor.Dispatch {
                 root = __rootElement
             }.LoadDataTemplate;
             resources.Add("NoteTemplate", noteTemplate);
-            global::Xamarin.Forms.DataTemplate __dataTemplate5 = sectionTemplate;
-            ((global::Xamarin.Forms.Internals.IDataTemplate)__dataTemplate5).LoadTemplate = new SectionTemplateLoader {
+            ((global::Xamarin.Forms.Internals.IDataTemplate)sectionTemplate).LoadTemplate = new SectionTemplateLoader {
                 parentValues = new object[] {
                                         sectionTemplate,
                                         resources,
