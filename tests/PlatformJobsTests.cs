@@ -600,7 +600,7 @@ namespace TalroNor.Mobile.Tests
         // ---- the daily-event search by activity type ----
 
         [Fact]
-        public void TheDailyEventSearchFindsTheOfficersEventsOfTheActivityTypeChosen()
+        public async Task TheDailyEventSearchFindsTheOfficersEventsOfTheActivityTypeChosen()
         {
             // The officer's foot patrol and escort of today on the server.
             var events = new[] { 50, 53 }.Select(type => (TELRETIA.Portable.DTO.DailyEvent.DailyEvent)Server.Sync.Seed(new TELRETIA.Portable.DTO.DailyEvent.DailyEvent
@@ -619,22 +619,6 @@ namespace TalroNor.Mobile.Tests
 
             // The list shows the escort, and escorts only.
             ITrakApp.Until(() => list.DailyEventList.Any(d => d.Id == events[1].DailyEventId) && list.DailyEventList.All(d => d.DailyEventType == "Escort"));
-        }
-
-        [Fact]
-        public async Task PickingAGroupAfterAnActivityTypeSearchesEveryActivityTypeAgain()
-        {
-            var events = new[] { 50, 53 }.Select(type => (TELRETIA.Portable.DTO.DailyEvent.DailyEvent)Server.Sync.Seed(new TELRETIA.Portable.DTO.DailyEvent.DailyEvent
-                { ReferenceId = Guid.NewGuid(), GroupId = 1, UserId = 1, Recorder = 1, ActivityTypeId = type, EventStart = DateTime.Now, RecordDate = DateTime.Now })).ToList();
-            LogInToTalroNor(null, () => { });
-            OnMain(() => RecordsApp.Front<DashboardPageModel>().OpenDailyEventsCommand.Execute(null));
-            var list = RecordsApp.Front<DailyEventListPageModel>();
-            ITrakApp.Until(() => events.All(e => list.DailyEventList.Any(d => d.Id == e.DailyEventId)));
-            OnMain(() => list.FilterCommand.Execute(null));
-            var filter = RecordsApp.Front<DailyEventFilterPageModel>();
-            OnMain(() => filter.ActivityTypeSelectedCommand.Execute(filter.ActivityTypeList.Single(t => t.AutoCompleteObjectText == "Escort")));
-            OnMain(() => filter.CloseCommand.Execute("Apply"));
-            ITrakApp.Until(() => list.DailyEventList.All(d => d.DailyEventType == "Escort"));
 
             // Picking the group again shows every activity type, and the search finds the foot patrol again.
             OnMain(() => list.FilterCommand.Execute(null));

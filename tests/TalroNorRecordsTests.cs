@@ -215,7 +215,7 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
-        public async Task TheCaseReportSearchTakesTheStartDatePickedInItsDateRange()
+        public async Task TheCaseReportSearchTakesTheStartDatePickedInItsDateRangeAndTheOfficerItShowsAfterAGroupChange()
         {
             var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
             await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
@@ -229,17 +229,8 @@ namespace TalroNor.Mobile.Tests
             await RecordsApp.OnMain(() => range.FindByName<DatePicker>("StartDatePicker").Date = DateTime.Today.AddDays(-7));
 
             Assert.Equal(DateTime.Today.AddDays(-7), search.CurrentFilters.StartDateTime.Date);
-        }
 
-        [Fact]
-        public async Task AfterAGroupChangeTheCaseReportSearchUsesTheOfficerItShows()
-        {
-            var dashboard = await _app.LogIn(RecordsApp.Front<LoginPageModel>(), UserName, Password);
-            await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
-            var searches = RecordsApp.Front<SearchesPageModel>();
-            ITrakApp.Until(() => searches.IsCacheLoaded);
-            await RecordsApp.OnMain(() => searches.OpenCaseReportSearchCommand.Execute(null));
-            var search = RecordsApp.Front<CaseReportFilterListPageModel>();
+            // After a group change the search uses the officer that the screen shows.
             await RecordsApp.OnMain(() => search.OfficerSelectedCommand.Execute(search.OfficerList.Single(o => o.AutoCompleteObjectText == "ALL OFFICERS")));
 
             await RecordsApp.OnMain(() => search.GroupSelectedCommand.Execute(search.GroupList.Single(g => g.AutoCompleteObjectText == "Patrol")));
