@@ -95,6 +95,7 @@ namespace TalroNor.Mobile.Tests
 
             OnMain(() => map.ToggleLocationTrackingCommand.Execute(true));
             Report(44.9800, -93.2600);
+            Until(() => (string)user["latitude"] != null);
             Assert.Equal(("44.98", "-93.26"), ((string)user["latitude"], (string)user["longitude"]));
 
             // One metre north is skipped while the last report is fresh, reported once it is three minutes old.
@@ -103,7 +104,7 @@ namespace TalroNor.Mobile.Tests
             using (var db = DI.Get<ISQLite>().GetConnection())
                 db.Execute("UPDATE PrirotixUserSettings SET LastPositionUpdateDate = ?", DateTime.UtcNow.AddMinutes(-4));
             Report(44.98001, -93.2600);
-            Assert.Equal("44.98001", (string)user["latitude"]);
+            Until(() => (string)user["latitude"] == "44.98001");
 
             OnMain(() => map.ToggleLocationTrackingCommand.Execute(false));
             Until(() => !ShinyHost.Resolve<IGpsManager>().IsListening);
