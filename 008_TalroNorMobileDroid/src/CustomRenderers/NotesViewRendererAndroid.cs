@@ -5,6 +5,7 @@ using System.Net;
 using System.Text;
 using Android.Content;
 using Android.Webkit;
+using Common.Mobile.Core.Interfaces;
 using Common.Mobile.Core.Utilities;
 using TELRETIA.Dto;
 using TELRETIA.Mobile.Core.Services.TalroNor;
@@ -66,6 +67,7 @@ namespace TalroNor.Mobile.Droid.CustomRenderers
         public class NotesWebViewClient : WebViewClient
         {
             private readonly IUserData _userData = DI.Get<IUserData>();
+            private readonly IApplicationSettings _applicationSettings = DI.Get<IApplicationSettings>();
 
             public NotesWebViewClient() : base()
             {
@@ -75,7 +77,9 @@ namespace TalroNor.Mobile.Droid.CustomRenderers
             [Obsolete("Overrides obsolete member")]
             public override WebResourceResponse ShouldInterceptRequest(Android.Webkit.WebView view, string url)
             {
-                if (url.Contains("/api/"))
+                if (url.Contains("/api/") && Uri.TryCreate(url, UriKind.Absolute, out Uri uri)
+                    && Uri.TryCreate(_applicationSettings.TalroNorUrl, UriKind.Absolute, out Uri serverUri)
+                    && string.Equals(uri.Host, serverUri.Host, StringComparison.OrdinalIgnoreCase))
                 {
                     try
                     {
