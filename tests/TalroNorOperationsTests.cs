@@ -316,6 +316,23 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(saved.DailyEventId, ServerRows<TELRETIA.Portable.DTO.DailyEvent.BackupOfficer>().Single(b => b.OfficerId == 2).DailyEventId);
         }
 
+        [Fact]
+        public async Task ATappedDailyEventWhosePullFailsClosesTheLoadingOverlayAndSaysItCannotOpen()
+        {
+            // Recorded today by the officer for a colleague: listed by the search, not stored on the device.
+            _server.Sync.Seed(new TELRETIA.Portable.DTO.DailyEvent.DailyEvent { GroupId = 1, UserId = 2, Recorder = 1, ActivityTypeId = 5, EventStart = DateTime.Now, RecordDate = DateTime.Now });
+            var list = await Resolve<TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent.DailyEventListPageModel>();
+            var listed = list.DailyEventList.Single();
+            // The server's address now leads where it answers every call with an error.
+            _host.Settings.Values["TalroNorUrl"] = _server.BaseUrl + "/moved";
+            DI.Get<ICacheManager>().Reset();
+
+            list.SelectedDailyEvent = listed;
+
+            await Until(() => _host.Hud.Calls.Last().Name == "Dismiss");
+            Assert.Equal("Unable to open. Please contact your administrator.", Toasts().Last());
+        }
+
         // ---- a case report made from a daily event ----
 
         [Fact]

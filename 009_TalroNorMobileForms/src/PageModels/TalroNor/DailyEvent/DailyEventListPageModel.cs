@@ -256,7 +256,8 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
 
         /// <summary>
         /// Opens the local copy of the record; when none exists and the app is online it pulls the
-        /// record first, and if it still cannot be found nothing opens.
+        /// record first, and if it still cannot be found nothing opens. A failed pull is reported and
+        /// nothing opens.
         /// </summary>
         public async Task ExecuteSelectedDailyEventCommand(DailyEventSearch model)
         {
@@ -276,7 +277,14 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
             {
                 if (!OfflineManager.IsOfflineMode)
                 {
-                    await _dailyEventData.PullDailyEventById(model.Id.Value);
+                    try
+                    {
+                        await _dailyEventData.PullDailyEventById(model.Id.Value);
+                    }
+                    catch (Exception)
+                    {
+                        ErrorToastNotification("Unable to open. Please contact your administrator.", 3);
+                    }
                     dailyEvent = _dailyEventData.GetSyncTableDailyEventById(model.Id);
                     if (dailyEvent != null)
                     {
