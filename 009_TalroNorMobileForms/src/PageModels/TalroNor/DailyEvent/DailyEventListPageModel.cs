@@ -197,8 +197,8 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
                 return;
             }
             
-            // The page number goes up before loading and is not rolled back on failure, so a
-            // failed page is skipped on the next attempt.
+            // The page number goes up before loading and is rolled back on failure, so the next
+            // attempt asks for the failed page again.
             _currentPage++;
             IsLoading = true;
             try
@@ -207,6 +207,7 @@ namespace TalroNor.Mobile.Forms.PageModels.TalroNor.DailyEvent
             }
             catch (Exception)
             {
+                _currentPage--;
                 ErrorToastNotification("Error loading daily events from server", 3);
             }
             finally
