@@ -135,6 +135,36 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(reportNumber, Assert.Single(history.ContactHistoryList).ReferenceNumber);
             Assert.Equal("Ilona", contact.ContactModel.FirstName);
         }
+
+        [Fact]
+        public async Task AContactSearchCutToItsLimitKeepsTheExternalRegistrysMatchAmongTheTopResults()
+        {
+            // The external (ODBC) registry is on and holds a person of the name; the master names hold 31 more.
+            var name = "Lind" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            var odbc = Server.Store.Collection(T + "Datum").Single(d => (string)d["DataType"] == "EnableOdbcModule");
+            var registry = Server.Store.Add(T + "ODBCData", new { dataXML = $"<NewDataSet><Table1><First_x0020_Name>Ada</First_x0020_Name><Last_x0020_Name>{name}</Last_x0020_Name><pk_id>7</pk_id></Table1></NewDataSet>" });
+            for (var i = 0; i < 31; i++)
+                Server.Store.Add(T + "MasterName", new { FirstName = "Erik" + i, LastName = name + "qvist", EntityTypeId = 1, RecordDate = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString(), Entities = new object[0] }, "Id");
+            odbc["Data"] = "true";
+            try
+            {
+                var searches = await Searches();
+                await RecordsApp.OnMain(() => searches.OpenContactSearchCommand.Execute(null));
+                var search = RecordsApp.Front<ContactFilterListPageModel>();
+
+                await RecordsApp.OnMain(() => { search.ContactFilters.LastName = name; search.CloseCommand.Execute("Apply"); });
+
+                ITrakApp.Until(() => !search.IsFilterVisible && search.ContactList.Count > 0);
+                Assert.Equal(30, search.ContactList.Count);
+                Assert.Equal(name.ToUpper(), search.ContactList[0].LastName);
+            }
+            finally
+            {
+                odbc["Data"] = "false";
+                lock (Server.Store.Sync)
+                    Server.Store.Collection(T + "ODBCData").Remove(registry);
+            }
+        }
     
         [Fact]
         public async Task TheVehicleSearchFindsAMasterVehicleByItsPlateAndOpensItsHistory()

@@ -259,17 +259,17 @@ public class ContactFilterListPageModel : TalroNorBasePageModel
 
         if (contactList.Count > 0)
         {
-            // The limit is applied after the ODBC rows are appended, so merged results from both
-            // sources share the same 30-row cap.
+            // The second OrderBy replaces the first ordering as the primary key; since LINQ
+            // sorting is stable, rows with the same last name keep the ODBC-id descending order.
+            contactList = contactList.OrderByDescending(c => c.ODBCContactId).OrderBy(c => c.LastName).ToList();
+
+            // The limit is applied after the ODBC rows are appended and the list is sorted, so
+            // merged results from both sources share the same 30-row cap and the top rows are kept.
             if (contactList.Count > maxRecordLimit)
             {
                 InfoToastNotification($"Only the top {maxRecordLimit} results were returned. Please refine your search");
                 contactList = contactList.Take(maxRecordLimit).ToList();
             }
-
-            // The second OrderBy replaces the first ordering as the primary key; since LINQ
-            // sorting is stable, rows with the same last name keep the ODBC-id descending order.
-            contactList = contactList.OrderByDescending(c => c.ODBCContactId).OrderBy(c => c.LastName).ToList();
 
             RunOnUiThread(() =>
             {
