@@ -294,6 +294,27 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task ADailyLogFoundBySearchWhosePullFailsStillOpensFromTheDeviceAndClosesTheLoadingOverlay()
+        {
+            var (_, saved) = await NewDailyLog();
+            _app.Root.PopPage();
+            var dashboard = Front<DashboardPageModel>();
+            await RecordsApp.OnMain(() => dashboard.OpenSearchesCommand.Execute(null));
+            await RecordsApp.OnMain(() => Front<SearchesPageModel>().OpenDailyLogSearchCommand.Execute(null));
+            var search = Front<DailyLogFilterListPageModel>();
+            await ITrakRoot.OnMain(async () => { search.CurrentFilters.EndDateTime = DateTime.Now.AddHours(1); await search.ExecuteCloseCommand("Apply"); return true; });
+            var found = search.DailyLogList.Single(x => x.DailyLogId == saved.DailyLogId.ToString());
+            // The server's address now leads where it answers every call with an error.
+            _app.Settings.Values["ITrakUrl"] = Server.BaseUrl + "/moved";
+            DI.Get<TELRETIA.Mobile.Core.Services.iTrak.DataManagement.ICacheManager>().Reset();
+
+            await ITrakRoot.OnMain(async () => { await search.ExecuteSelectedDailyLogCommand(found); return true; });
+
+            Assert.Equal(saved.Synopsis, Front<DailyLogTabbedPageModel>().DailyLogModel.Synopsis);
+            Assert.Equal("Dismiss", ((Fake<IHudDisplay>)(object)DI.Get<IHudDisplay>()).Calls.Last().Name);
+        }
+
+        [Fact]
         public async Task APersonTheInformationCameFromIsOfferedAgainFromTheServersSelectionHistory()
         {
             var (dailyLog, _) = await NewDailyLog();

@@ -208,11 +208,17 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
 
             var dailyLogId = new Guid(model.DailyLogId);
 
-            // Online the record is pulled first so the local table holds a current copy; offline
-            // only what is stored can be opened.
+            // Online the record is pulled first so the local table holds a current copy; offline,
+            // or when the pull fails (it has logged why), only what is stored can be opened.
             if (!OfflineManager.IsOfflineMode)
             {
-                await _dailyLogData.PullDailyLogById(dailyLogId);
+                try
+                {
+                    await _dailyLogData.PullDailyLogById(dailyLogId);
+                }
+                catch (Exception)
+                {
+                }
             }
 
             var dailyLog = _dailyLogData.GetSyncTableDailyLogById(dailyLogId);
