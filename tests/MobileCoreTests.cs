@@ -159,6 +159,21 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task BeaconsLoadedWhileTheServerIsUnreachableKeepTheCachedOnes()
+        {
+            var beaconData = new LocationBeaconData(_client);
+            _route = (m, p, b) => (200, $"{{\"Results\":[{{\"LocationBeaconId\":4,\"Name\":\"Gate\",\"ProximityUid\":\"{Guid.NewGuid()}\"}}]}}");
+            await beaconData.LoadLocationBeaconData();
+            Assert.Equal("Gate", beaconData.GetLocationBeaconsFromSQLite().Single().Name);
+
+            _listener.Stop();
+            await beaconData.LoadLocationBeaconData();
+
+            Assert.Equal(CacheStatus.CompletedFailed, LocationBeaconData.CacheStatus);
+            Assert.Equal("Gate", beaconData.GetLocationBeaconsFromSQLite().Single().Name);
+        }
+
+        [Fact]
         public async Task ABoloReadOfflineIsSentWithTheNextLoadAndTheListComesFromTheServer()
         {
             var reportUserFake = Fake<IReportUserData>.Create();

@@ -36,17 +36,17 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                
         public async Task LoadLocationBeaconData()
         {
-            // Clear the cache.
-            WriteToCache(() =>
-            {
-                _dataClient.OfflineDB.DeleteAll<MobileLocationBeacon>();
-            });
-
             CacheStatus = CacheStatus.Started;
 
             try
             {
                 var response = await _dataClient.GetAsync<ResponseDTO<LocationBeacon>>(LocationBeaconUrl);
+
+                // Clear the cache only after the fetch, so a failed fetch keeps the cached beacons.
+                WriteToCache(() =>
+                {
+                    _dataClient.OfflineDB.DeleteAll<MobileLocationBeacon>();
+                });
 
                 if (response?.Results?.Count > 0)
                 {
