@@ -174,6 +174,24 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task GuardTourOfficersAndGroupReportTypesLoadedWhileTheServerIsUnreachableKeepTheCachedOnes()
+        {
+            var officerData = new GuardTourOfficerData(_client);
+            var reportTypeData = new GroupModuleReportTypeData(_client);
+            _route = (m, p, b) => p.Contains("/api/Officers/") ? (200, "{\"Results\":[{\"Id\":8,\"LastName\":\"Ode\",\"GroupIds\":[3]}]}")
+                : (200, "{\"Results\":[{\"GroupModuleReportId\":6,\"GroupId\":3,\"ReportTypeId\":103}]}");
+            await officerData.LoadGuardTourOfficerData(new[] { 3 });
+            await reportTypeData.LoadGroupModuleReportTypeData();
+
+            _listener.Stop();
+            await officerData.LoadGuardTourOfficerData(new[] { 3 });
+            await reportTypeData.LoadGroupModuleReportTypeData();
+
+            Assert.Equal("Ode", officerData.GetGuardTourOfficersByGroupIdsCache(new[] { 3 }).Single().LastName);
+            Assert.Equal(6, _client.OfflineDB.Table<GroupModuleReportType>().Single().GroupModuleReportId);
+        }
+
+        [Fact]
         public async Task ABoloReadOfflineIsSentWithTheNextLoadAndTheListComesFromTheServer()
         {
             var reportUserFake = Fake<IReportUserData>.Create();

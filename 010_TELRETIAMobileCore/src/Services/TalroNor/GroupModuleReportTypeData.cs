@@ -44,18 +44,17 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 reportTypeIdStringBuilder.Append($"reportTypeIds={reportTypeId}&");
             });
 
-            // Cleared before the download, so on any failure the table stays empty and the lookups
-            // in GroupData answer false.
-            WriteToCache(() =>
-            {
-                _dataClient.OfflineDB.DeleteAll<GroupModuleReportType>();
-            });
-
             CacheStatus = CacheStatus.Started;
 
             try
             {
                 ResponseDTO<GroupModuleReportType> response = await _dataClient.GetAsync<ResponseDTO<GroupModuleReportType>>($"/api/GroupModuleReportType/GetAllByReportTypeIds?{reportTypeIdStringBuilder}");
+
+                // Cleared after the download, so on a failed download the cached rows stay.
+                WriteToCache(() =>
+                {
+                    _dataClient.OfflineDB.DeleteAll<GroupModuleReportType>();
+                });
 
                 // A null response is not guarded here; it throws and is handled by the catch below
                 // as a failure.

@@ -76,14 +76,6 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
 
         public async Task LoadGuardTourOfficerData(int[] groupIds)
         {
-            // The cache is emptied before the request, so a failed request leaves no officers
-            // cached at all.
-            WriteToCache(() =>
-            {
-                _dataClient.OfflineDB.DeleteAll<Officer>();
-                _dataClient.OfflineDB.DeleteAll<Models.OfficerGroupId>();
-            });
-
             CacheStatus = CacheStatus.Started;
 
             // With no group id, "-1" is sent; otherwise the ids are joined, e.g. {3,7} gives
@@ -97,6 +89,15 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             try
             {
                 var response = await _dataClient.GetAsync<ResponseDTO<Officer>>("/api/Officers/GuardTour/AllGuardTourMobileOfficersByGroups?groupIds=" + groupsUrlString);
+
+                // The cache is emptied after the request, so a failed request keeps the cached
+                // officers.
+                WriteToCache(() =>
+                {
+                    _dataClient.OfflineDB.DeleteAll<Officer>();
+                    _dataClient.OfflineDB.DeleteAll<Models.OfficerGroupId>();
+                });
+
                 if (response.Results?.Count > 0)
                 {
                     InsertDataFromServerResponse(response.Results);

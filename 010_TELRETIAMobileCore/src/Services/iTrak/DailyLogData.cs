@@ -467,7 +467,6 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
         {
             try
             {
-                _dataClient.OfflineDB.DeleteAll<DailyLogInfoFromSelectionHistory>();
                 var request = new DailyLogInfoFromSelectionHistoryRequest()
                 {
                     MaxResults = 25,
@@ -478,6 +477,7 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
                 };
 
                 var response = await _dataClient.GetAsync<Response<DailyLogInfoFromSelectionHistory>, DailyLogInfoFromSelectionHistoryRequest>(request, @"/api/v1/DailyLog/InfoFromSelectionHistory");
+                _dataClient.OfflineDB.DeleteAll<DailyLogInfoFromSelectionHistory>();
                 if (response.Results != null && response.Results.Count > 0)
                 {
                     // Passing true runs the insert in one transaction, so the history is stored
