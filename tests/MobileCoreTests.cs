@@ -286,6 +286,33 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(caseReport.RecordDate.Date, saved.Report.DateReported.Date?.Date);
         }
 
+        [Fact]
+        public async Task AFullPullOfACaseReportEndsAfterTheMissingVehicleOwnersArePulled()
+        {
+            _permissions.Handlers["UserBelongsToAGroupWithReadPermission"] = args => true;
+            _cacheManager.SetDataSyncUserPermissions();
+            _cacheManager.CreateOfflineSyncTables();
+            var (reportMisc, pulledOwners) = ReportMiscPullingOwnersSlowly();
+            var caseReportData = new CaseReportData(_client, _cacheManager, new FieldDefFieldData(_client), DI.Get<IAuthenticationManager>(),
+                reportMisc, Fake<IReportUserData>.Create().Proxy, new DictionaryData(_client), new IncidentTypeData(_client));
+            var reportId = Guid.NewGuid();
+            _client.OfflineDB.Insert(new TELRETIA.Portable.DTO.Vehicle.Vehicle { ReferenceId = Guid.NewGuid(), ReportId = reportId, EntityId = 77 });
+            _route = (m, p, b) => p.Contains("/library/") ? (404, "") : p.EndsWith("/Pull") ? (200, "[]") : (200, "{\"Results\":[]}");
+
+            await caseReportData.PullSingleCaseReportAndData(reportId, shouldIgnoreDelta: true);
+
+            Assert.Equal(new[] { 77 }, pulledOwners);
+        }
+
+        // Report data whose owner contact pulls take a moment, as they do over the network.
+        static (IReportMiscData, List<int>) ReportMiscPullingOwnersSlowly()
+        {
+            var reportMisc = Fake<IReportMiscData>.Create();
+            var pulledOwners = new List<int>();
+            reportMisc.Handlers["PullContactById"] = args => Task.Delay(200).ContinueWith(_ => pulledOwners.Add((int)args[1]));
+            return (reportMisc.Proxy, pulledOwners);
+        }
+
         static string EchoWithVersion(string body)
         {
             var row = JObject.Parse(body);

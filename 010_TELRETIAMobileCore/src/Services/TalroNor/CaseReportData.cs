@@ -871,25 +871,25 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             // cache.
             if (shouldIgnoreDelta)
             {
-                GetVehicleOwnerInfoIntoOfflineSyncCache(syncKey);
+                await GetVehicleOwnerInfoIntoOfflineSyncCache(syncKey);
             }
         }
 
-        private void GetVehicleOwnerInfoIntoOfflineSyncCache(string syncKey)
+        private async Task GetVehicleOwnerInfoIntoOfflineSyncCache(string syncKey)
         {
             var ownerIdList = _cacheManager.GetOfflineSyncTable<Portable.DTO.Vehicle.Vehicle>().Where(p => p.EntityId != null).Select(p => p.EntityId).ToList();
             if (!ownerIdList.IsNullOrEmpty())
             {
-                // ForEach with an async lambda does not wait, so these contact pulls continue
-                // after this method returns and their failures are not observed here.
-                ownerIdList.ForEach(async ownerId =>
+                // Each contact pull is awaited, so this method ends after the pulls and their
+                // failures reach the caller.
+                foreach (var ownerId in ownerIdList)
                 {
                     var contact = _reportMiscData.GetContactById(ownerId.Value);
                     if (contact == null)
                     {
                         await _reportMiscData.PullContactById(syncKey, ownerId.Value, true);
                     }
-                });
+                }
             }
         }
 		
