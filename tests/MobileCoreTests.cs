@@ -304,6 +304,25 @@ namespace TalroNor.Mobile.Tests
             Assert.Equal(new[] { 77 }, pulledOwners);
         }
 
+        [Fact]
+        public async Task AFullPullOfACitationEndsAfterTheMissingVehicleOwnersArePulled()
+        {
+            _permissions.Handlers["UserBelongsToAGroupWithReadPermission"] = args => true;
+            _cacheManager.SetDataSyncUserPermissions();
+            _cacheManager.CreateOfflineSyncTables();
+            var (reportMisc, pulledOwners) = ReportMiscPullingOwnersSlowly();
+            var citationData = new CitationData(_client, _cacheManager, new FieldDefFieldData(_client), DI.Get<IAuthenticationManager>(),
+                reportMisc, Fake<IReportUserData>.Create().Proxy);
+            var reportId = Guid.NewGuid();
+            _client.OfflineDB.Insert(new TELRETIA.Portable.DTO.Citation.Citation { ReferenceId = Guid.NewGuid(), CitationId = 12, ReportId = reportId });
+            _client.OfflineDB.Insert(new TELRETIA.Portable.DTO.Vehicle.Vehicle { ReferenceId = Guid.NewGuid(), ReportId = reportId, EntityId = 77 });
+            _route = (m, p, b) => p.Contains("/library/") ? (404, "") : p.EndsWith("/Pull") ? (200, "[]") : (200, "{\"Results\":[]}");
+
+            await citationData.PullSingleCitationAndData(12, shouldIgnoreDelta: true);
+
+            Assert.Equal(new[] { 77 }, pulledOwners);
+        }
+
         // Report data whose owner contact pulls take a moment, as they do over the network.
         static (IReportMiscData, List<int>) ReportMiscPullingOwnersSlowly()
         {

@@ -163,7 +163,7 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
                 }
 
                 //make sure we have the vehicle name for multiple vehicle.
-                FillVehicleData(syncKey);
+                await FillVehicleData(syncKey);
             }
             catch (Exception e)
             {
@@ -196,21 +196,21 @@ namespace TELRETIA.Mobile.Core.Services.TalroNor
             }
         }
 
-        private void FillVehicleData(string syncKey)
+        private async Task FillVehicleData(string syncKey)
         {
             // Owner ids come from every cached vehicle, not only this citation's vehicles. A pull
             // runs only for owners with no cached contact.
             var vehicleOwnerIds = _cacheManager.GetOfflineSyncTable<Vehicle>().Where(p => p.EntityId != null).Select(p => p.EntityId).ToList();
             if (vehicleOwnerIds?.Count > 0)
             {
-                vehicleOwnerIds.ForEach(async ownerId =>
+                foreach (var ownerId in vehicleOwnerIds)
                 {
                     Contact existingContact = _reportMiscData.GetContactById(ownerId.Value);
                     if (existingContact == null)
                     {
                         await _reportMiscData.PullContactById(syncKey, ownerId.Value, true);
                     }
-                });
+                }
             }
         }
 
