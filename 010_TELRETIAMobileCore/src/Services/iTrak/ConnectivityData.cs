@@ -264,24 +264,33 @@ namespace TELRETIA.Mobile.Core.Services.iTrak
 
         private async void OfflineModeChanged(object sender, EventArgs e)
         {
-            if (_offlineManager.IsOfflineMode)
+            try
             {
-                // Reports offline mode only while the offline manager says it is connected;
-                // otherwise the hub is stopped.
-                if (_offlineManager.IsConnected)
+                if (_offlineManager.IsOfflineMode)
                 {
-                    await EnterOfflineModeAsync();
+                    // Reports offline mode only while the offline manager says it is connected;
+                    // otherwise the hub is stopped.
+                    if (_offlineManager.IsConnected)
+                    {
+                        await EnterOfflineModeAsync();
+                    }
+                    else
+                    {
+                        await StopAsync();
+                    }
                 }
                 else
                 {
-                    await StopAsync();
+                    if (!IsConnected && !(await StartAsync())) return;
+
+                    await ExitOfflineModeAsync();
                 }
             }
-            else
+            catch (Exception ex)
             {
-                if (!IsConnected && !(await StartAsync())) return;
-
-                await ExitOfflineModeAsync();
+                // A failed hub call, e.g. on a connection that dropped after the connected check,
+                // is logged rather than escaping this event handler.
+                Logger.Log(ex);
             }
         }
 
