@@ -98,10 +98,17 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.DailyLog
 
             await DisplayLoadingAsync("Loading...");
 
-            // Online the file is pulled first, so it opens with its current children.
+            // Online the file is pulled first, so it opens with its current children; when the pull
+            // fails (it has logged why), it opens as stored.
             if (!OfflineManager.IsOfflineMode)
             {
-                await _incidentFileData.PullIncidentFileById(incidentFile.IncidentFileId);
+                try
+                {
+                    await _incidentFileData.PullIncidentFileById(incidentFile.IncidentFileId);
+                }
+                catch (Exception)
+                {
+                }
             }
 
             var storedIncidentFile = _incidentFileData.GetSyncTableIncidentFileById(incidentFile.IncidentFileId) ?? incidentFile;

@@ -311,10 +311,17 @@ namespace TalroNor.Mobile.Forms.PageModels.iTrak.IncidentFile
 			var unableToOpen = false;
 
 			// Online, the file is pulled first so the local sync table holds a current copy;
-			// offline, only what is already stored can be opened.
+			// offline, or when the pull fails (it has logged why), only what is already stored can
+			// be opened.
 			if (!OfflineManager.IsOfflineMode)
 			{
-				await _incidentFileData.PullIncidentFileById(incidentFileId);
+				try
+				{
+					await _incidentFileData.PullIncidentFileById(incidentFileId);
+				}
+				catch (Exception)
+				{
+				}
 			}
 
 			var incidentFile = _incidentFileData.GetSyncTableIncidentFileById(incidentFileId);
