@@ -295,6 +295,30 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task ACitationWhoseTicketCannotBeBuiltIsNotPrinted()
+        {
+            // The group's payment formulas for the violation, the second without a trigger type.
+            Server.Store.Add("TalroNor/CitationPaymentFormula", new { ID = 901, GroupId = 1, ViolationId = 1, TriggerType = "Initial", Days = 30, MathOperator = "+", Amount = 10m }, "ID");
+            Server.Store.Add("TalroNor/CitationPaymentFormula", new { ID = 902, GroupId = 1, ViolationId = 1, Days = 60, MathOperator = "+", Amount = 20m }, "ID");
+            try
+            {
+                var citation = await NewCitation();
+                Assert.True(await RecordsApp.OnMain(() => citation.ExecuteSaveCommand()));
+                _app.Settings.Values["BluetoothPrinterId"] = "00:22:58:01:02:03";
+                _app.Printer.Handlers["HandlePrintDynamicButtonClick"] = args => Task.FromResult(true);
+
+                await RecordsApp.OnMain(async () => { await RecordsApp.Tab<PrintPageModel>(citation.TabPageList).ExecutePrintCommand(); return true; });
+
+                Assert.DoesNotContain(_app.Printer.Calls, c => c.Name == "HandlePrintDynamicButtonClick");
+                Assert.Contains(_app.Toasts.Calls, c => c.Name == "SendToast" && (string)c.Args[2] == "The citation could not be prepared for printing");
+            }
+            finally
+            {
+                Server.Store.Collection("TalroNor/CitationPaymentFormula").Clear();
+            }
+        }
+
+        [Fact]
         public async Task ASavedCitationIsReadBackWithItsPaymentDueDate()
         {
             var citation = await NewCitation();

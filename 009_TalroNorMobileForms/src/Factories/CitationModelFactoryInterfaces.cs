@@ -12,7 +12,7 @@ namespace TalroNor.Mobile.Forms.Factories
     }
 
     /// <summary>
-    /// Builds the printable form from an edited citation model.
+    /// Builds the printable form from an edited citation model; null when it cannot be built in full.
     /// </summary>
     public interface ICitationPrintModelFactory
     {

@@ -68,8 +68,7 @@ namespace TalroNor.Mobile.Forms.Factories
             model.Vehicles.ReplaceRange(citationModel.Vehicles.Select(x => x.Clone()));
 
             // Each step fills one part of the print model. If one step throws, the rest are
-            // skipped and the model is still returned, partly filled. Steps that come earlier,
-            // such as the header, footer and violations, keep their values.
+            // skipped and no model is returned, so a partly filled one is never printed.
             try
             {
                 CreateCustomText(model);
@@ -86,6 +85,7 @@ namespace TalroNor.Mobile.Forms.Factories
             catch (Exception e)
             {
                 Logger.LogError(e, companyName, ZenmerelMobileSession.UserName);
+                return null;
             }
 
             return model;

@@ -114,7 +114,8 @@ namespace TalroNor.Mobile.Forms.PageModels
         }
 
         /// <summary>
-        /// Only a citation with nothing left unsaved is printed, so the ticket matches the record.
+        /// Only a citation with nothing left unsaved, whose ticket could be built, is printed, so the
+        /// ticket matches the record.
         /// </summary>
         public bool IsAllowedToPrint
         {
@@ -187,8 +188,8 @@ namespace TalroNor.Mobile.Forms.PageModels
             }
 
             CitationPrintModel = _citationPrintModelFactory.Create(Parent.CitationModel);
-            IncludeContactInPrint = CitationPrintModel.Contacts.Count > 0;
-            IsAllowedToPrint = !Parent.HasChanges();
+            IncludeContactInPrint = CitationPrintModel?.Contacts.Count > 0;
+            IsAllowedToPrint = CitationPrintModel != null && !Parent.HasChanges();
         }
 
         private void LoadLogo()
@@ -212,7 +213,7 @@ namespace TalroNor.Mobile.Forms.PageModels
             Refresh();
             if (!IsAllowedToPrint)
             {
-                WarningToastNotification("Save the citation before printing it", 3);
+                WarningToastNotification(CitationPrintModel == null ? "The citation could not be prepared for printing" : "Save the citation before printing it", 3);
                 return;
             }
 
