@@ -440,8 +440,9 @@ namespace TalroNor.Mobile.Forms.PageModels
         private void LoadGroupAutoCompleteList()
         {
             // The list offers only groups in which the user may create case reports. A group
-            // without a permission record is left out, and the list is sorted by name.
-            GroupList.AddRange(_groupData.GetAllGroups().Where(x => _userPermissionData.GetUserRolePermission(ZenmerelModuleType.CaseReport, x.Id.Value)?.IsCreator ?? false).Select(x => new AutoCompleteObject(x.Name, x.Id.Value)).OrderBy(x => x.AutoCompleteObjectText), NotifyCollectionChangedAction.Add);
+            // without a permission record is left out, as is every group when the optional
+            // permission service is absent, and the list is sorted by name.
+            GroupList.AddRange(_groupData.GetAllGroups().Where(x => _userPermissionData?.GetUserRolePermission(ZenmerelModuleType.CaseReport, x.Id.Value)?.IsCreator ?? false).Select(x => new AutoCompleteObject(x.Name, x.Id.Value)).OrderBy(x => x.AutoCompleteObjectText), NotifyCollectionChangedAction.Add);
         }
 
         private void LoadDispositionAutoCompleteListValues()
