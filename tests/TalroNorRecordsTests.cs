@@ -165,6 +165,20 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task ACaseReportsGroupPickedOnItsDetailTabRefillsTheDispositionsOnTheMainThread()
+        {
+            var report = await NewCaseReport(await _app.LogIn(RecordsApp.Front<LoginPageModel>(), "apatel", "Supervisor#2"));
+            var detail = RecordsApp.Tab<CaseReportDetailPageModel>(report.TabPageList);
+            var offMain = new List<bool>();
+            detail.DispositionList.CollectionChanged += (s, e) => offMain.Add(Device.IsInvokeRequired);
+
+            await RecordsApp.OnMain(() => detail.GroupSelectedCommand.Execute(detail.GroupList.Single(g => g.AutoCompleteObjectText == "Investigations")));
+
+            ITrakApp.Until(() => offMain.Count > 0);
+            Assert.DoesNotContain(true, offMain);
+        }
+
+        [Fact]
         public async Task AnEditedCaseReportOutsideAGuardTourIsNotOfferedSaveAndAddNewOnClose()
         {
             var report = await NewCaseReport(_app);
@@ -316,6 +330,20 @@ namespace TalroNor.Mobile.Tests
             {
                 Server.Store.Collection("TalroNor/CitationPaymentFormula").Clear();
             }
+        }
+
+        [Fact]
+        public async Task ACitationsGroupPickedOnItsDetailTabRefillsTheDispositionsOnTheMainThread()
+        {
+            var citation = await AddCitation(await _app.LogIn(RecordsApp.Front<LoginPageModel>(), "apatel", "Supervisor#2"));
+            var detail = RecordsApp.Tab<CitationDetailPageModel>(citation.TabPageList);
+            var offMain = new List<bool>();
+            detail.DispositionList.CollectionChanged += (s, e) => offMain.Add(Device.IsInvokeRequired);
+
+            await RecordsApp.OnMain(() => detail.GroupSelectedCommand.Execute(detail.GroupList.Single(g => g.AutoCompleteObjectText == "Investigations")));
+
+            ITrakApp.Until(() => offMain.Count > 0);
+            Assert.DoesNotContain(true, offMain);
         }
 
         [Fact]

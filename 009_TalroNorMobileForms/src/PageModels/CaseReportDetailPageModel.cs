@@ -253,14 +253,12 @@ namespace TalroNor.Mobile.Forms.PageModels
             {
                 // The lookup runs off the UI thread while the loading indicator shows. The finally
                 // block dismisses the indicator even if the lookup throws.
-                await Task.Run(() =>
-                {
-                    Group selectedGroup = _groupData.GetGroupById(selectedItem.AutoCompleteObjectId);
-                    // The report's group is set before the session's current group. Setting it can
-                    // raise GroupChanged, which rebuilds the page for the new group.
-                    Parent.CaseReportModel.Group = selectedItem;
-                    ZenmerelMobileSession.CurrentGroup = selectedGroup;
-                });
+                Group selectedGroup = await Task.Run(() => _groupData.GetGroupById(selectedItem.AutoCompleteObjectId));
+                // Back on the UI thread, the report's group is set before the session's current
+                // group. Setting it can raise GroupChanged, which rebuilds the page's bound lists
+                // and tabs for the new group.
+                Parent.CaseReportModel.Group = selectedItem;
+                ZenmerelMobileSession.CurrentGroup = selectedGroup;
             }
             finally
             {

@@ -200,13 +200,11 @@ namespace TalroNor.Mobile.Forms.PageModels
             DisplayLoading("Loading...");
             try
             {
-                await Task.Run(() =>
-                {
-                    var selectedGroup = _groupData.GetGroupById(selectedItem.AutoCompleteObjectId);
-                    // Setting the group raises GroupChanged, which reloads the group's lists.
-                    CitationModel.Group = selectedItem;
-                    ZenmerelMobileSession.CurrentGroup = selectedGroup;
-                });
+                var selectedGroup = await Task.Run(() => _groupData.GetGroupById(selectedItem.AutoCompleteObjectId));
+                // Back on the UI thread, setting the group raises GroupChanged, which reloads the
+                // group's bound lists.
+                CitationModel.Group = selectedItem;
+                ZenmerelMobileSession.CurrentGroup = selectedGroup;
             }
             finally
             {
