@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+using TELRETIA.Application.Utility.Json;
 using TELRETIA.Common.Enums;
 using TELRETIA.Portable.Application.Interface.Model;
 using TELRETIA.Portable.Core.Interface.Model;
@@ -12,6 +14,7 @@ namespace TELRETIA.Portable.DTO
         /// <summary>
         /// Gets or sets the entity type
         /// </summary>
+        [JsonConverter(typeof(ConcreteTypeConverter<DocumentSetMappingEntityModel>))]
         public IDocumentSetMappingEntity Entity { get; set; }
 
         /// <summary>
@@ -22,6 +25,7 @@ namespace TELRETIA.Portable.DTO
         /// <summary>
         /// Gets or sets the document set mapped group
         /// </summary>
+        [JsonConverter(typeof(ConcreteTypeConverter<GroupModel>))]
         public IGroup Group { get; set; }
     }
 }
