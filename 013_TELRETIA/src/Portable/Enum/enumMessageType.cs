@@ -14,6 +14,6 @@ namespace TELRETIA.Portable.Enum
         TypingIndicatorHide = 8,
         Video = 16,
         Acknowledgement = 32,
-        Disconnection = 48
+        Disconnection = 64
     }
 }
