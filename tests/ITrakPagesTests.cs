@@ -247,6 +247,14 @@ namespace TalroNor.Mobile.Tests
             var opened = Front<IncidentFileTabbedPageModel>();
             Assert.Equal(id, opened.IncidentFileModel.IncidentFileId);
             ITrakApp.Until(() => opened.IncidentFileNarrativeList.Count == 1 && opened.DigitalMediaList.Count == 1);
+
+            // With the server answering every call with an error, the file opens as the device holds it.
+            _app.Root.PopPage();
+            _app.Settings.Values["ITrakUrl"] = Server.BaseUrl + "/moved";
+            DI.Get<TELRETIA.Mobile.Core.Services.iTrak.DataManagement.ICacheManager>().Reset();
+            await ITrakRoot.OnMain(async () => { await search.ExecuteSelectedIncidentFileCommand(search.IncidentFileList.Single(x => x.IncidentFileId == id.ToString())); return true; });
+            Assert.Equal(id, Front<IncidentFileTabbedPageModel>().IncidentFileModel.IncidentFileId);
+            Assert.Equal("Dismiss", ((Fake<IHudDisplay>)(object)DI.Get<IHudDisplay>()).Calls.Last().Name);
         }
 
         [Fact]
