@@ -367,6 +367,35 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task TheLibrarysTagHeldForTheMainGatesOwnTagLeavesItsNfcUnacknowledged()
+        {
+            // The Main Gate requires its barcode and a tag of its own.
+            var tour = Server.Store.Collection("TalroNor/GuardTourModel").Single(t => (int)t["Id"] == 40);
+            var gate = (Newtonsoft.Json.Linq.JObject)tour["Checkpoints"].Single(c => (string)c["Name"] == "Main Gate");
+            var tag = Newtonsoft.Json.Linq.JObject.FromObject(new { LocationNfcId = 92, LocationId = 1, Name = "Main Gate", NfcId = "GATE-8", IsInactive = false });
+            ((Newtonsoft.Json.Linq.JArray)tour["LocationNfcs"]).Add(tag);
+            gate["LocationNfcId"] = 92;
+            gate["RequiredTechnologyType"] = (int)(TechnologyType.Barcode | TechnologyType.Nfc);
+            try
+            {
+                var checkpoints = await CheckpointsOfTheStartedNorthLoop();
+                OnMain(() => checkpoints.SelectedCheckpoint = checkpoints.AllCheckpoints.Single(c => c.Name == "Main Gate"));
+                var technologies = RecordsApp.Front<GuardTourTechnologyListPageModel>();
+
+                Assert.True(await Android.Nfc.NfcAdapter.HoldTag(new Android.Nfc.NdefMessage(new[] { Android.Nfc.NdefRecord.CreateTextRecord("en", "LIBRARY-3") })));
+
+                Assert.False(technologies.RequiredTechnologies.Single(t => t.TechnologyType == TechnologyType.Nfc).IsCompleted);
+                Assert.Contains(Toasts(), t => t.Contains(Common.Mobile.Resources.NotificationResources.WarningDidNotScanTheSelectedCheckpoint));
+            }
+            finally
+            {
+                tag.Remove();
+                gate.Remove("LocationNfcId");
+                gate.Remove("RequiredTechnologyType");
+            }
+        }
+
+        [Fact]
         public async Task TheLoadingDockCheckpointIsAcknowledgedWithItsBeaconInRange()
         {
             var checkpoints = await CheckpointsOfTheStartedNorthLoop();

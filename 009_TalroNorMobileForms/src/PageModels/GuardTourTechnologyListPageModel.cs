@@ -240,7 +240,7 @@ namespace TalroNor.Mobile.Forms.PageModels
 			var nfcItems = _guardTourData.GetGuardTourScheduledLocationNfcsById(GrandParent.GuardTourId);
 			if (nfcItems.Count <= 0)
 				return;
-			var foundNdef = nfcItems.FirstOrDefault(x => x.LocationNfcId == _selectedNfcCheckpoint.NfcId);
+			var foundNdef = nfcItems.FirstOrDefault(x => x.NfcId == scannedData);
 			if (foundNdef != null)
 			{
 				var pendingCheckpoint = Parent.AllCheckpoints.FirstOrDefault(c => c.NfcId == foundNdef.LocationNfcId);
