@@ -371,6 +371,24 @@ namespace TalroNor.Mobile.Tests
         }
 
         [Fact]
+        public async Task AFineEditedThenDiscardedOnCancelIsNotKept()
+        {
+            var citation = await NewCitation();
+            await RecordsApp.OnMain(() => RecordsApp.Tab<CitationDetailPageModel>(citation.TabPageList).ViolationCommand.Execute(null));
+            var violations = RecordsApp.Front<ViolationListPageModel>();
+            var violation = citation.CitationModel.Violations.Single();
+            var fine = violation.FineAmount;
+            await RecordsApp.OnMain(() => violations.SelectedViolation = violation);
+            var detail = RecordsApp.Front<ViolationDetailPageModel>();
+
+            HeadlessDialogs.AnswerAlert(true);
+            await RecordsApp.OnMain(async () => { detail.FineAmount = (fine + 10).ToString("0.00"); await detail.ExecuteCancelCommand(); return true; });
+
+            Assert.Equal(fine, violation.FineAmount);
+            Assert.DoesNotContain(_app.Toasts.Calls, c => c.Name == "SendToast" && (string)c.Args[2] == Common.Mobile.Resources.NotificationResources.SuccessSavedSuccessfully);
+        }
+
+        [Fact]
         public async Task APaymentDueDateClearedAndSetAgainIsSavedActive()
         {
             var citation = await NewCitation();

@@ -65,14 +65,11 @@ namespace TalroNor.Mobile.Forms.PageModels
             // zero fine.
             var parsedFineAmount = ParseFineAmount();
 
-            // Even on Cancel, a confirmed discard still writes the parsed fine to the model and
-            // reports success.
+            // A confirmed discard leaves the model's fine as it was.
             if (parsedFineAmount != ViolationModel.FineAmount)
             {
                 var isCancelled = await DisplayDiscardChanges(NotificationResources.ConfirmationLoseChangesTitle, NotificationResources.ConfirmationLoseChanges, "Discard", "Keep Editing");
                 if (!isCancelled) return;
-                ViolationModel.FineAmount = parsedFineAmount;
-                SuccessToastNotification(NotificationResources.SuccessSavedSuccessfully, 3);
             }
 
             // A non-null result is passed so the list's ReverseInit runs and the citation fine
