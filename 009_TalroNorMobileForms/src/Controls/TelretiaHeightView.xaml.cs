@@ -57,9 +57,9 @@ namespace TalroNor.Mobile.Forms.Controls
 
         private void OnHeightInputSubmit(object sender, EventArgs e)
         {
-            // Empty text becomes null, a cleared height; Convert.ToInt32 throws on text that is
-            // not an integer.
-            int? number = string.IsNullOrEmpty(HeightInput.Text) ? (int?)null : Convert.ToInt32(HeightInput.Text);
+            // Empty text becomes null, a cleared height; text that is not an integer keeps the
+            // height as it was.
+            int? number = string.IsNullOrEmpty(HeightInput.Text) ? (int?)null : int.TryParse(HeightInput.Text, out var height) ? height : HeightValue;
             this.TelretiaHeight = new TelretiaHeight(number);
             // Writing HeightValue fires HandleHeightChanged, which rebuilds TelretiaHeight again and
             // updates the label.
